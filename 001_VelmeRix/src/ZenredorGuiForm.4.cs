@@ -1,0 +1,867 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Diagnostics;
+using System.Resources;
+using BaseGui;
+using System.Reflection;
+using System.IO;
+using System.Threading;
+using DraveLia;
+
+namespace VelmeRix
+{
+    /// <summary>
+    /// Summary description for the ZenredorGui PlantForm.
+    /// </summary>
+    public partial class ZenredorGuiForm : BaseGuiForm
+    {
+        /// <summary>
+        /// The guard lets the command through only from Stopped or Starting, so a procedure that is
+        /// already running or stopping is never sent a second time.
+        /// </summary>
+        private void StartOptimizeCommand()
+        {
+            if (au != TrackState.Stopped && au != TrackState.Starting)
+                return;
+            // Start the optimize command.
+            string response = string.Empty;
+            dataLogger.iSerial.Transaction("optimize" + "\r\n", out response);
+            // An empty reply means the device accepted the command. Any text is treated as the
+            // device's error message.
+            if (response == "")
+            {
+                au = TrackState.Running;
+            }
+            //If optimize failed because of this...display error to user
+            else
+            {
+                MessageBox.Show(this, "Unable to optimize." + "\r\n" + "Response from device was... " + response, "Optimize Failed!",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+
+                // On failure every procedure is stopped and all buttons are reset, not just this
+                // one.
+                InitializeButtons();
+            }
+        }
+
+        private void OptimizeFrontAndRearButtonClicked(object sender, System.EventArgs e)
+        {
+            // If the procedure is in any state other than Stopped, the button acts as a stop for
+            // all procedures.
+            if (av != TrackState.Stopped)
+                InitializeButtons();
+            else
+            {
+                StartOptimizationForm soform = new StartOptimizationForm(this.Font);
+                soform.label1.Text = "This command starts the optimize aes front followed by aes rear procedure.";
+                soform.StartPosition = FormStartPosition.Manual;
+                soform.Location = new Point( this.Left + 20, this.Top + 20);
+                if (soform.ShowDialog(this) == DialogResult.OK)
+                {
+                    // This only queues the procedure. IndicateCommandResponses decides when the
+                    // command is actually sent.
+                    av = TrackState.Starting;
+                    fg.Text = "Stopping Optimization";
+                    if (soform.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                        // If user wants to also thermatrack when optimazation is done, start the ath
+                        // optimization command.  This will cause the ath state to be set to the start state
+                        // and the indicate command response routine will send the start optimization ath
+                        // command.
+                        an = TrackState.Starting;
+                    IndicateCommandResponses();
+                }
+            }
+        }
+
+        private void StartOptimizeFrontAndRearCommand()
+        {
+            if (av != TrackState.Stopped && av != TrackState.Starting)
+                return;
+            // Start the optimize command.
+            string response = string.Empty;
+            dataLogger.iSerial.Transaction("optimizefrontandrear" + "\r\n", out response);
+            if (response == "")
+            {
+                av = TrackState.Running;
+            }
+            //If optimize failed because of this...display error to user
+            else
+            {
+                MessageBox.Show(this, "Unable to start optimize front and rear AES." + "\r\n" + "Response from device was... " + response, "Optimize Front And Rear Failed!",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+
+                InitializeButtons();
+            }
+        }
+
+        private void LtButtonClicked(object sender, System.EventArgs e)
+        {
+            if (ao != TrackState.Stopped)
+                InitializeButtons();
+            else
+            {
+                StartOptimizationForm soform = new StartOptimizationForm(this.Font);
+                soform.label1.Text = "This command starts the local oscillator fiber track procedure.  " +
+                    "It finds the fiber with the greatest amount of power returned.  It then " +
+                    "adjusts that fibers AGC until the photodiode reports back the specified frequency variation.";
+                soform.StartPosition = FormStartPosition.Manual;
+                soform.Location = new Point( this.Left + 20, this.Top + 20);
+                if (soform.ShowDialog(this) == DialogResult.OK)
+                {
+                    ao = TrackState.Starting;
+                    ef.Text = "Stopping LO Track";
+                    if (soform.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                        // If user wants to also thermatrack, start the ath optimization command
+                        an = TrackState.Starting;
+                    IndicateCommandResponses();
+                }
+            }
+        }
+
+        private void StartLOTrackCommand()
+        {
+            if (ao != TrackState.Stopped && ao != TrackState.Starting)
+                return;
+            string response = string.Empty;
+            // We want to LO track, so send the lotrack command...
+            dataLogger.iSerial.Transaction("lotrack" + "\r\n", out response);
+            if (response == "")
+            {
+                 ao = TrackState.Running;
+            }
+            //If lotrack failed because of this...display error to user
+            else
+            {
+                MessageBox.Show(this, "Unable to LO track." + "\r\n" + "Response from device was... " + response, "LO Track Failed!",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                
+                InitializeButtons();
+
+            }
+        }
+
+        private void PosiLockButtonClicked(object sender, System.EventArgs e)
+        {
+            // When ai is set, this button drives the autotrack procedure (aq) instead of posilock
+            // (ap). Both modes share the ek button text.
+            if (ai)
+            {
+                if (aq != TrackState.Stopped)
+                {
+                    InitializeButtons();
+                    return;
+                }
+                StartOptimizationForm atoForm = new StartOptimizationForm(this.Font);
+                atoForm.label1.Text = "This command starts the automatic track optimization procedure.  " +
+                    "It finds the fiber with the greatest amount of power returned.  It then " +
+                    "adjusts that fibers AGC until the photodiode reports back the specified power.";
+                atoForm.StartPosition = FormStartPosition.Manual;
+                atoForm.Location = new Point( this.Left + 20, this.Top + 20);
+                if (atoForm.ShowDialog(this) == DialogResult.OK)
+                {
+                    aq = TrackState.Starting;
+                    ek.Text = "Stopping PosiLock";
+                    if (atoForm.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                        // If user wants to also thermatrack, start the ath optimization command
+                        an = TrackState.Starting;
+                    IndicateCommandResponses();
+                }
+                return;
+            }
+
+            if (ap != TrackState.Stopped)
+                InitializeButtons();
+            else
+            {
+                StartOptimizationForm soform = new StartOptimizationForm(this.Font);
+                soform.label1.Text = "This command starts the posilock procedure.  " +
+                    "It turns posilock on and uses the frequency error signal to corrext " +
+                    "the external 10 MHz reference input against the plant's internal crystal.";
+                soform.StartPosition = FormStartPosition.Manual;
+                soform.Location = new Point( this.Left + 20, this.Top + 20);
+                if (soform.ShowDialog(this) == DialogResult.OK)
+                {
+                    ap = TrackState.Starting;
+                    ek.Text = "Stopping PosiLock";
+                    if (soform.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                        // If user wants to also thermatrack, start the ath optimization command
+                        an = TrackState.Starting;
+                    IndicateCommandResponses();
+                }
+            }
+
+        }
+
+        /// <summary>
+        /// The guard and reply handling follow the same pattern as StartOptimizeCommand.
+        /// </summary>
+        private void StartPosiLockCommand()
+        {
+            if (ap != TrackState.Stopped && ap != TrackState.Starting)
+                return;
+            string response = string.Empty;
+            // We want to PosiLock, so send the posilock command...
+            dataLogger.iSerial.Transaction("posilock" + "\r\n", out response);
+            if (response == "")
+            {
+                ap = TrackState.Running;
+            }
+            //If posilock failed because of this...display error to user
+            else
+            {
+                MessageBox.Show(this, "Unable to PosiLock." + "\r\n" + "Response from device was... " + response, "PosiLock Failed!",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                
+                InitializeButtons();
+
+            }
+
+        }
+
+        private void StartAtoCommand()
+        {
+            if (aq != TrackState.Stopped && aq != TrackState.Starting)
+                return;
+            string response = string.Empty;
+            // We want to AT0, so send the ato command...
+            dataLogger.iSerial.Transaction("autotrack" + "\r\n", out response);
+            if (response == "")
+            {
+                aq = TrackState.Running;
+            }
+            //If autotrack failed because of this...display error to user
+            else
+            {
+                MessageBox.Show(this, "Unable to AutoTrack." + "\r\n" + "Response from device was... " + response, "AutoTrack Failed!",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+
+                InitializeButtons();
+            }
+        }
+
+        /// <summary>
+        /// Each call starts at most one procedure, so the else-if chain below sets priority: a
+        /// thermatrack request (an) goes before the optimization it was queued with. The buttons
+        /// set a state to Starting and call this, and each Start*Command moves its state to Running
+        /// only when the device accepts.
+        /// </summary>
+        private void IndicateCommandResponses()
+        {
+            // Nothing new is started while any procedure is still running.
+            if (an == TrackState.Running || an == TrackState.Busy ||
+                ar == TrackState.Running || ar == TrackState.Busy ||
+                at == TrackState.Running || at == TrackState.Busy ||
+                au == TrackState.Running || au == TrackState.Busy ||
+                av == TrackState.Running || av == TrackState.Busy ||
+                ao == TrackState.Running || ao == TrackState.Busy ||
+                ap == TrackState.Running || ap == TrackState.Busy ||
+                aq == TrackState.Running || aq == TrackState.Busy)
+                return;
+
+            // Any leftover procedure is halted and the device cleared before a new command is
+            // sent. The one-second pause gives the device time to settle, so the following start
+            // transaction is not answered with output from the stopped procedure.
+            if (an == TrackState.Starting || ar == TrackState.Starting || at == TrackState.Starting ||
+                au == TrackState.Starting || av == TrackState.Starting || ao == TrackState.Starting ||
+                ap == TrackState.Starting || aq == TrackState.Starting)
+            {
+                dataLogger.iSerial.SendCommand("stop");
+                dataLogger.iSerial.SendCommand("clear");
+                Thread.Sleep(1000);
+            }
+
+            // Only the first Starting state found is started here. A second Starting state stays
+            // pending until this method is called again.
+            if (an == TrackState.Starting)
+                StartOptimizeATHCommand();
+            else if (ar == TrackState.Starting)
+                StartNodeTrackCommand();
+            else if (at == TrackState.Starting)
+                StartFiberTrackCommand();
+            else if (au == TrackState.Starting)
+                StartOptimizeCommand();
+            else if (av == TrackState.Starting)
+                StartOptimizeFrontAndRearCommand();
+            else if (ao == TrackState.Starting)
+                StartLOTrackCommand();
+            else if (ap == TrackState.Starting)
+                StartPosiLockCommand();
+            else if (aq == TrackState.Starting)
+                StartAtoCommand();
+        }
+
+        /// <summary>
+        /// Each device parameter is cleared before its state is set to Stopping. After this call no
+        /// state is Running, Busy or Starting.
+        /// </summary>
+        private void InitializeButtons()
+        {
+            // Stop every procedure in the device and reset the buttons.
+            dataLogger.SetParam("optimizeath", 0);
+            gw.Text = "Start";
+            an = TrackState.Stopping;
+            dataLogger.SetParam("nodetrack", 0);
+            er.Text = "Start";
+            ar = TrackState.Stopping;
+            dataLogger.SetParam("fibertrack", 0);
+            ew.Text = "Start";
+            at = TrackState.Stopping;
+            dataLogger.SetParam("optimize", 0);
+            fb.Text = "Start";
+            au = TrackState.Stopping;
+            dataLogger.SetParam("optimizefrontandrear", 0);
+            fg.Text = "Start";
+            av = TrackState.Stopping;
+            dataLogger.SetParam("lotrack", 0);
+            ef.Text = "Start";
+            ao = TrackState.Stopping;
+            dataLogger.SetParam("posilock", 0);
+            ek.Text = "Start";
+            ap = TrackState.Stopping;
+            dataLogger.SetParam("autotrack", 0);
+            ek.Text = "Start";
+            aq = TrackState.Stopping;
+        }
+       
+        private void IndicateButtonClicked(object sender, EventArgs e)
+        {
+            // Indicate.
+            int indicateParamValue;
+            string parameterString;
+            // When ai is false, the receiver-module parameter path is used. The read adds the
+            // group member prefix, while the write uses the bare name.
+            if (ai)
+                parameterString = "indicate";
+            else
+                parameterString = "receivermodule.optimization.indicate";
+            if (dataLogger.iSerial.GetParam(rbPlantGroupMemberName + parameterString, out indicateParamValue))
+            {
+                // The indicate value is toggled. Only a value of exactly 1 counts as on, so any
+                // other reading is switched to 1.
+                if (indicateParamValue == 1)
+                {
+                    dataLogger.SetParam(parameterString, 0);
+                    gn.State = Led.LedState.Off;
+                    if (bf != null)
+                        bf.Stop();
+                }
+                else
+                {
+                    dataLogger.SetParam(parameterString, 1);
+                    gn.State = Led.LedState.On;
+                    // The dither form is stopped or started with indicate only if that form has
+                    // been opened. Starting it also requires its auto-start box to be checked.
+                    if (bf != null)
+                    {
+                        if (bf.autoStartCheckBox.Checked)
+                        {
+                            bf.Start();
+                        }
+                    }
+                }
+            }
+        }
+
+        private void TempIntervalSelectedIndexChange(object sender, System.EventArgs e)
+        {
+            // onNewDataRunning is non-zero while the controls are being filled from device data.
+            // The guard keeps those programmatic changes from being written back to the device.
+            if (onNewDataRunning == 0)
+            {
+                // Set the interval parameter and indicate of success when available...
+                SetParam(globals.tempIntervalGetSetString, "", "", fp);
+            }
+        }
+
+        private void posiLockDelaySelectedIndexChange(object sender, System.EventArgs e)
+        {
+            if (onNewDataRunning == 0)
+            {
+                // Set the interval parameter and indicate of success when available...
+                SetParam(globals.startupDelayGetSetString, "", "", fn);
+            }
+        }
+
+        private void startupModeSelectedIndexChange(object sender, System.EventArgs e)
+        {
+            if (onNewDataRunning == 0)
+            {
+                // Set the interval parameter and indicate of success when available...
+                SetParam(globals.startupModeGetSetString, "", "", fk, 1);
+            }
+        }
+
+        private void posiLockAutoStartStateChanged(object sender, System.EventArgs e)
+        {
+            if (onNewDataRunning == 0)
+            {
+                if (gz.Checked)
+                    dataLogger.SetParam("posilockautostart", 1);
+                else
+                    dataLogger.SetParam("posilockautostart", 0);
+            }
+        }
+
+        private void aggressiveAtoLOstateChanged(object sender, System.EventArgs e)
+        {
+            // The autotrack power control is enabled to match the checkbox even during a device
+            // refresh. Only the write is guarded.
+            ik.Enabled = ij.Checked;
+            if (onNewDataRunning == 0)
+            {
+                if (ij.Checked)
+                    dataLogger.SetParam(globals.aggressiveAtoLOGetSetString, 1);
+                else
+                    dataLogger.SetParam(globals.aggressiveAtoLOGetSetString, 0);
+            }
+        }
+
+        /// <summary>
+        /// While the mouse button is held down on the up/down control, az is true and value changes
+        /// are not sent, so holding an arrow does not flood the serial link. The final value is
+        /// sent once on mouse up.
+        /// </summary>
+        private void mainCrystalPowerNumericUpDownValueChanged(object sender, System.EventArgs e)
+        {
+            // While the mouse button is held down on the up/down, the value
+            // is sent when the button is released instead.
+            if (onNewDataRunning == 0 && !az)
+            {
+                SetParam(globals.posiLockRefPowerGetSetString, 
+                                 globals.posiLockRefPowerMinString, 
+                                 globals.posiLockRefPowerMaxString,
+                                 gp,
+                                 globals.posiLockRefPowerIndicate);
+            }
+        }
+
+        private void mainCrystalPowerMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            az = true;
+        }
+
+        /// <summary>
+        /// This send has no onNewDataRunning check, because mouse up comes only from the user.
+        /// </summary>
+        private void mainCrystalPowerMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            az = false;
+            SetParam(globals.posiLockRefPowerGetSetString, 
+                             globals.posiLockRefPowerMinString, 
+                             globals.posiLockRefPowerMaxString,
+                             gp,
+                             globals.posiLockRefPowerIndicate);
+        }
+
+        /// <summary>
+        /// The ba, bb and bc flags play the same hold-to-scroll role as az for their own controls.
+        /// </summary>
+        private void nodeTrackRefPowNumericUpDownValueChanged( object sender, System.EventArgs e)
+        {
+            if (onNewDataRunning == 0 && !ba)
+            {
+                SetParam(globals.nodeTrackRefPowerGetSetString,
+                                 globals.nodeTrackRefPowerMinString,
+                                 gt);
+            }
+
+        }
+
+        private void nodeTrackMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            ba = true;
+        }
+
+        private void nodeTrackMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            ba = false;
+            SetParam(globals.nodeTrackRefPowerGetSetString,
+                             globals.nodeTrackRefPowerMinString,
+                             gt);
+        }
+
+        private void ltRefPowNumericUpDownValueChanged(object sender, System.EventArgs e)
+        {
+            if (onNewDataRunning == 0 && !bb)
+            {
+                SetParam(globals.loTrackRefPowerGetSetString,
+                                globals.loTrackRefPowerMinString,
+                                gy);
+            }
+
+        }
+
+        private void ltRefPowMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            bb = true;
+        }
+
+        private void ltRefPowMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            bb = false;
+            SetParam(globals.loTrackRefPowerGetSetString,
+                             globals.loTrackRefPowerMinString,
+                             gy);
+        }
+
+        private void atoRefPowValueChange(Object sender, EventArgs e)
+        {
+            if (onNewDataRunning == 0 && !bc)
+            {
+                SetParam(globals.autotrackRefPowerGetSetString,
+                                 globals.autotrackRefPowerMinString,
+                                 ik);
+            }
+        }
+
+        private void atoMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            bc = true;
+        }
+
+        private void atoMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            bc = false;
+            SetParam(globals.autotrackRefPowerGetSetString,
+                             globals.autotrackRefPowerMinString,
+                             ik);
+        }
+
+        // Power calibration callback methods
+        private void powerCalibrationButtonClick(object sender, System.EventArgs e)
+        {
+            PowerCalibrationForm form = new PowerCalibrationForm(this);
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = new Point(this.Left + 20, this.Top + 20);
+            form.ShowDialog(this);
+        }
+
+        private void hyperlinkButton_Click(object sender, System.EventArgs e)
+        {
+            // The manual is searched for in this order: path, the working directory, then the
+            // folder of ZenredorGui.dll. The fixed install path is the last fallback.
+            string userManualPath = path + @"RbUserManual.pdf";
+            while (true)
+            {
+                if (File.Exists(userManualPath))
+                    break;
+                userManualPath = Directory.GetCurrentDirectory() + @"\RbUserManual.pdf";
+                if (File.Exists(userManualPath))
+                    break;
+                Assembly curAssembly = System.Reflection.Assembly.GetExecutingAssembly();
+                // This assumes the assembly file is named ZenredorGui.dll. IndexOf returns -1 for
+                // any other name, and Substring would then throw.
+                userManualPath = curAssembly.Location.Substring(0, curAssembly.Location.IndexOf(@"ZenredorGui.dll")) +
+                                 @"RbUserManual.pdf";
+                if (File.Exists(userManualPath))
+                    break;
+                userManualPath = @"C:\Program Files\Vendor\BaseGui\RbUserManual.pdf";
+                break;
+            }
+            // The existence check is repeated because the fixed fallback path is assigned without
+            // being tested.
+            if (File.Exists(userManualPath))
+            {
+                Process.Start(userManualPath);
+            }
+            else
+            {
+                MessageBox.Show(this, @"Unable to locate the user's manual.  It might be 
+installed at a different place in your computer.  Currently,
+we are looking for it in the following locations.
+
+    1. The executable's directory
+    2. The current working directory
+    3. BaseGui.dll's directory",
+                @"Locate User Manual Error",
+                MessageBoxButtons.OK,
+                MessageBoxIcon.Error);
+            }
+
+        }
+
+        private void tabControl_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            // If the tab selected is the display data tab, then request the plant to 
+            // send data.  
+            TabPage selectedTab = tabControl.SelectedTab;
+            // Parameters are requested only while the last complete read has not succeeded.
+            // Refresh always reloads.
+            if (selectedTab == ir && !be)
+            {
+                GetAllParameters();
+            }
+        }
+
+        private void refreshButtonClicked(object sender, System.EventArgs e)
+        {
+            GetAllParameters();
+        }
+        
+        // Request parameters...
+        private void GetAllParameters()
+        {
+            // The row counter must track every Items.Add, including the blank separator rows,
+            // because the reading for each row is attached through Items[row].
+            int row = 0;
+            bool notAborting = true;
+            it.Items.Clear();
+            // If a read fails, notAborting becomes false. The failing row shows "N/A" and every
+            // following loop is skipped.
+            for (int i = 1; i <= 8 && notAborting; i++)
+            {
+                int readingInt;
+                notAborting = dataLogger.iSerial.GetParam(globals.pumpCurrentGetSetString + i.ToString(), out readingInt);
+                it.Items.Add("Pump Current " + i.ToString());
+                if (notAborting)
+                    it.Items[row].SubItems.Add(readingInt.ToString());
+                else
+                    it.Items[row].SubItems.Add("N/A");
+                row++;
+            }
+            it.Items.Add("");
+            row++;
+            for (int i = 1; i <= 8 && notAborting; i++)
+            {
+                string readingString;
+                notAborting = dataLogger.iSerial.GetParam(globals.laserTempControllerGetSetString + i.ToString(), out readingString);
+                it.Items.Add("Laser Heater Current " + i.ToString());
+                if (notAborting)
+                    it.Items[row].SubItems.Add(readingString);
+                else
+                    it.Items[row].SubItems.Add("N/A");
+                row++;
+            }
+            it.Items.Add("");
+            row++;
+            for (int i = 1; i <= 8 && notAborting; i++)
+            {
+                float readingFloat;
+                notAborting = dataLogger.iSerial.GetParam(globals.loopPowerGetSetString + i.ToString(), out readingFloat);
+                it.Items.Add("Loop Power " + i.ToString());
+                if (notAborting)
+                    it.Items[row].SubItems.Add(readingFloat.ToString());
+                else
+                    it.Items[row].SubItems.Add("N/A");
+                row++;
+            }
+            it.Columns[0].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+            it.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+            ix.Text = "Last Update: " + DateTime.Now.ToShortTimeString();
+            // The tab handler only reloads while be is false. A complete read therefore suppresses
+            // the automatic reload, and a failed read lets the next visit to the tab retry.
+            be = notAborting;
+        }
+
+        private void vitalSignsListViewMouseClick(object sender, MouseEventArgs e)
+        {
+            ListViewMouseClick(sender, null);
+        }
+
+        /// <summary>
+        /// Rows 0-7 hold the pump currents, rows 9-16 the laser heater currents and rows 18-25 the
+        /// loop powers. The blank rows 8 and 17 have only one sub-item, so the SubItems.Count check
+        /// turns them away.
+        /// </summary>
+        private void ListViewMouseClick(object sender, EventArgs e)
+        {
+            int count = it.SelectedIndices.Count;
+            if (count > 0 && it.Items[it.SelectedIndices[0]].SubItems.Count > 1)
+            {
+                // Rows 0-7 hold the pump currents, rows 9-16 the laser heater
+                // currents and rows 18-25 the loop powers.
+                int port = it.SelectedIndices[0];
+                int group;
+                // Each row index is mapped to a 1-based port number. For example, row 20 gives 20
+                // - 17 = port 3 of the loop powers, row 9 gives port 1 of the heater currents, and
+                // row 0 gives port 1 of the pump currents.
+                if (port > 16)
+                {
+                    group = 2;
+                    port -= 17;
+                }
+                else if (port > 8)
+                {
+                    group = 1;
+                    port -= 8;
+                }
+                else
+                {
+                    group = 0;
+                    port++;
+                }
+                TextForm form = new TextForm(this.Font);
+                form.Text = "Enter Value";
+                form.editText = it.Items[it.SelectedIndices[0]].SubItems[1].Text;
+                form.StartPosition = FormStartPosition.Manual;
+                form.Location = new Point( this.Left + 20, this.Top + 20);
+                if (group == 0)
+                {
+                    form.textBoxLabel.Text = "Enter value for pump current " + port.ToString();
+                    form.requireNumber = true;
+                }
+                else if (group == 1)
+                {
+                    form.textBoxLabel.Text = "Enter value for laser heater current " + port.ToString();
+                }
+                else
+                {
+                    form.textBoxLabel.Text = "Enter value for loop power " + port.ToString();
+                    form.requireFloat = true;
+                }
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return;
+
+                string setCommand;
+                if (group == 0)
+                {
+                    setCommand = "pumpcurrent" + port.ToString() + "set " + form.editText;
+                }
+                else if (group == 1)
+                {
+                    string hexString = form.editText;
+                    if (hexString.Length > 8)
+                    {
+                        hexString = hexString.Substring(8);
+                    }
+                    // Heater values shorter than eight characters are padded on the right with
+                    // zeros, so "1A" is sent as "1A000000".
+                    while (hexString.Length < 8)
+                    {
+                        hexString += "0";
+                    }
+                    setCommand = "lassertempcnt" + port.ToString() + "set " + hexString;
+                }
+                else
+                {
+                    setCommand = "loppoutvolt" + port.ToString() + "set " + form.editText;
+                }
+                // After the set command is sent, the device's readback of that same command
+                // replaces the cell text. The list then shows what the device reported, not what
+                // was typed.
+                dataLogger.iSerial.SendCommand(setCommand);
+                string readback;
+                dataLogger.iSerial.GetParam(globals.readbackReceivedGetString + setCommand, out readback);
+                it.Items[it.SelectedIndices[0]].SubItems[1].Text = readback;
+                return;
+            }
+            MessageBox.Show(this, globals.itemNotSelectableOrEditableString,
+                "Enter Value",
+                MessageBoxButtons.OK,
+                MessageBoxIcon.Error);
+        }
+
+        private void posiLockDitherMenuClick(object sender, System.EventArgs e)
+        {
+            // The posilock dither window is offered only when aj is set. Otherwise the user is
+            // told it applies to receiver modules only.
+            if (aj)
+            {
+                // A single instance is kept in bf. A new one is created only when none exists or
+                // the user closed the old one, since a closed form is disposed and cannot be shown
+                // again.
+                if (bf == null)
+                {
+                    bf = new PosiLockDitherForm(this);
+                    bf.MdiParent = this.MdiParent;
+                    bf.Icon = this.Icon;
+                }
+                else if (bf.IsDisposed)
+                {
+                    bf = new PosiLockDitherForm(this);
+                    bf.MdiParent = this.MdiParent;
+                    bf.Icon = this.Icon;
+                }
+                bf.Show();
+                // Restoring the window state and bringing it to front makes a minimized or hidden
+                // existing window visible again.
+                bf.WindowState = FormWindowState.Normal;
+                bf.BringToFront();
+            }
+            else
+            {
+                MessageBox.Show(this, "This only applies to receiver modules!",
+                    "Receiver Module Only",
+                    MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        private void FhgDitherMenuClick(object sender, System.EventArgs e)
+        {
+            if (bh == null)
+            {
+                bh = new FhgDitherForm(this);
+                bh.MdiParent = this.MdiParent;
+                bh.Icon = this.Icon;
+            }
+            else if (bh.IsDisposed)
+            {
+                bh = new FhgDitherForm(this);
+                bh.MdiParent = this.MdiParent;
+                bh.Icon = this.Icon;
+            }
+            bh.Show();
+            bh.WindowState = FormWindowState.Normal;
+            bh.BringToFront();
+        }
+
+        private void ChangeSerialNumberMenuClick( object sender, System.EventArgs e)
+        {
+            // Changing the serial number requires a live serial connection; LAN mode is refused.
+            if (dataLogger.connectionMode != DataLogger.ConnectionModes.Lan && dataLogger.iSerial.connected)
+            {
+                Form form = new SerialNumberChangeForm(this);
+                form.Icon = this.Icon;
+                form.StartPosition = FormStartPosition.Manual;
+                form.Location = new Point(this.Left + 20, this.Top + 20);
+                form.ShowDialog();
+            }
+            else
+            {
+                MessageBox.Show(this, "The serial number can only be changed while connected over a serial port.",
+                    "Change Serial Number",
+                    MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+
+        }
+
+        protected override void commandPromptButton_Click(object sender, System.EventArgs e)
+        {
+            TerminalForm customForm = CreateTerminalForm();
+            if (dataLogger.connectionMode == DataLogger.ConnectionModes.Serial)
+            {
+                // When the serial link uses checksums, the terminal's text box is switched to
+                // upper case.
+                if (dataLogger.serialPort.UseChecksums != CommsLibrary.CheckSum.None)
+                    customForm.textBox.useUpperCase = true;
+            }            
+        }
+
+        private void SetupCrystalClick(object sender, System.EventArgs e)
+        {
+            if (bg == null)
+            {
+                bg = new SetupCrystalForm(this);
+                bg.MdiParent = this.MdiParent;
+                bg.Icon = this.Icon;
+            }
+            else if (bg.IsDisposed)
+            {
+                bg = new SetupCrystalForm(this);
+                bg.MdiParent = this.MdiParent;
+                bg.Icon = this.Icon;
+            }
+            try
+            {
+                bg.Show();
+                bg.WindowState = FormWindowState.Normal;
+                bg.BringToFront();
+            }
+            catch (Exception)
+            {
+            }
+
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Text;
+using System.IO;
+using System.IO.Compression;
+
+
+namespace CommsLibrary
+{
+    /// <summary>
+    /// Decompresses LZO text. Input that doesn't start with a code of 0x11 or lower, or that starts
+    /// with 0x7F "EI", is returned unchanged.
+    /// </summary>
+    public class LZO
+    {
+        /// <summary>
+        /// A 128 KiB shared buffer guarded by a lock. A single Read can return less than the full
+        /// output and never more than 131072 bytes, so longer output is cut short.
+        /// </summary>
+        static byte[] g_MemBuffer = new byte[2048 * 64];
+
+        public static string Decompress(string source)
+        {
+            String result = "";
+            int len = source.Length;
+            if (len > 0 && source[0] <= 0x11 && !source.StartsWith ("\x7F" + "EI"))
+            {
+                // Each char is cut to its low byte, so the input should hold byte values 0 to 255
+                // only.
+                byte[] b = new byte[source.Length];
+                for (int j2 = 0; j2 < source.Length; j2++)
+                {
+                    b[j2] = (byte)source[j2];
+                }
+                MemoryStream MS = new MemoryStream();
+                MS.Write(b, 0, source.Length);
+                MS.Position = 0;
+                lzo.net.LzoStream SS = new lzo.net.LzoStream(MS, CompressionMode.Decompress);
+
+                lock (g_MemBuffer)
+                {
+                    int bytes = SS.Read(g_MemBuffer, 0, g_MemBuffer.Length);
+                    result = System.Text.Encoding.UTF8.GetString(g_MemBuffer, 0, bytes);
+                }
+                SS.Close();
+                SS.Dispose();
+                MS.Close();
+                MS.Dispose();
+                return result;
+            }
+            result = source;
+            return result;
+        }
+    }
+}

@@ -22,6 +22,7 @@ namespace CommsLibrary
 			this.checkSum = checkSum;
 		}
 
-		public enum Level { OFF, FATAL, ERROR, WARN, INFO, DEBUG, TRACE }
+		public enum Level { OFF, FATAL, ERROR, WARN, INFO, DEBUG, TRACE,
+			Error = ERROR, Warning = WARN, Info = INFO, TestInfo = INFO, Debug = DEBUG, Exception = FATAL, ExtraVerbose = TRACE }
 	}
 }

@@ -43,7 +43,8 @@ namespace DraveLia
             /// <summary>
             /// Communicate using HTTP.
             /// </summary>
-            HTTP
+            HTTP,
+            Passive = FTP, Mode_PASV = FTP
         }
 
         /// <summary>

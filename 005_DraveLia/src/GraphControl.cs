@@ -288,7 +288,8 @@ namespace DraveLia {
 			/// <summary>
 			/// lines and rectangles
 			/// </summary>
-			LinesAndRectangles = 2
+			LinesAndRectangles = 2,
+			None = Lines, Line = Lines, SOLID = Lines, Points = Rectangles, Point = LinesAndRectangles, Large = LinesAndRectangles
 		}
 		/// <summary>
 		/// Creates a new GraphControl.

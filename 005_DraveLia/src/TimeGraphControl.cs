@@ -17,9 +17,10 @@ namespace DraveLia
 		public delegate void OnXLabelFormatChangeDelegate();
 		public event OnXLabelFormatChangeDelegate OnXLabelFormatChange;
 		[ComVisible(false)]
-		public enum Axis { Primary, Secondary };
+		public enum Axis { Primary, Secondary, Left = Primary, LEFT = Primary, left = Primary, Right = Secondary, right = Secondary };
 		[ComVisible(false)]
-		public enum LineStyle { Lines, Rectangles, LinesAndRectangles, NumberedMarkers, xDataLabels, Auto};
+		public enum LineStyle { Lines, Rectangles, LinesAndRectangles, NumberedMarkers, xDataLabels, Auto,
+			None = Lines, SOLID = Lines, Point = LinesAndRectangles, Points = LinesAndRectangles};
 		[ComVisible(false)]
 		public enum xLabelType { TimeOnly, DateOnly, TimeAndDate };
 		

@@ -1,0 +1,151 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace BaseGui
+{
+    /// <summary>
+    /// A numeric control bound to a laser parameter: a change made by the user is set on the laser
+    /// and the value read back is shown; values logged for the parameter are shown as they come.
+    /// </summary>
+    [ComVisible(false)]
+    public class GuiUpDownControl : NumericUpDown
+    {
+        public delegate bool ValueChangedDelegate(decimal value);
+
+        /// <summary>
+        /// Asked before a user change is sent; a handler returning false rejects the change.
+        /// </summary>
+        public new event ValueChangedDelegate ValueChanged;
+
+        private string param;
+        private float scale = 1;
+        private BaseGuiForm form;
+        private bool userChange;
+        private decimal lastValue;
+
+        public GuiUpDownControl()
+        {
+        }
+
+        public void Configure(string param, string units, BaseGuiForm form)
+        {
+            Configure(param, units, 1f, form);
+        }
+
+        public void Configure(string param, string units, string format, BaseGuiForm form)
+        {
+            Configure(param, units, 1f, form);
+        }
+
+        /// <summary>
+        /// Binds the control to param (registered for logging); the laser's value times scale is
+        /// what the control shows.
+        /// </summary>
+        public void Configure(string param, string units, float scale, BaseGuiForm form)
+        {
+            if (this.form != null)
+            {
+                this.form.dataLogger.newDataEvent -= OnNewData;
+                this.form.dataLogger.connectionEvent -= OnConnection;
+            }
+            this.param = param;
+            this.scale = scale;
+            this.form = form;
+            lastValue = Value;
+            form.dataLogger.newDataEvent += OnNewData;
+            form.dataLogger.connectionEvent += OnConnection;
+            if (form.dataLogger.iSerial != null && form.dataLogger.iSerial.connected)
+                OnConnection(true, "", 0);
+        }
+
+        /// <summary>
+        /// On connect the parameter is registered for logging and its value read and shown.
+        /// </summary>
+        private void OnConnection(bool connected, string message, int code)
+        {
+            DataLogger dataLogger = form.dataLogger;
+            if (!connected || IsDisposed || dataLogger.iSerial == null)
+                return;
+            if (dataLogger.sqlCe != null)
+                dataLogger.sqlCe.GetParamID(dataLogger.productID, param);
+            float value;
+            if (!dataLogger.iSerial.GetParam(param, out value))
+                return;
+            if (InvokeRequired)
+                BeginInvoke(new Action(() => ShowValue((decimal)(value * scale))));
+            else
+                ShowValue((decimal)(value * scale));
+        }
+
+        public override void UpButton()
+        {
+            userChange = true;
+            base.UpButton();
+            userChange = false;
+        }
+
+        public override void DownButton()
+        {
+            userChange = true;
+            base.DownButton();
+            userChange = false;
+        }
+
+        protected override void ValidateEditText()
+        {
+            userChange = true;
+            base.ValidateEditText();
+            userChange = false;
+        }
+
+        protected override void OnValueChanged(EventArgs e)
+        {
+            base.OnValueChanged(e);
+            if (!userChange || form == null || param == null)
+            {
+                lastValue = Value;
+                return;
+            }
+            userChange = false;
+            if (ValueChanged != null && !ValueChanged(Value))
+            {
+                ShowValue(lastValue);
+                return;
+            }
+            Send();
+        }
+
+        private void Send()
+        {
+            DataLogger dataLogger = form.dataLogger;
+            if (dataLogger.iSerial == null || !dataLogger.iSerial.connected)
+                return;
+            dataLogger.SetParam(param, (float)Value / scale);
+            float readBack;
+            if (dataLogger.iSerial.GetParam(param, out readBack))
+                ShowValue((decimal)(readBack * scale));
+            lastValue = Value;
+        }
+
+        private void ShowValue(decimal value)
+        {
+            Value = Math.Max(Minimum, Math.Min(Maximum, value));
+            lastValue = Value;
+        }
+
+        private void OnNewData(LogDataList paramsList)
+        {
+            if (IsDisposed || !IsHandleCreated || Focused)
+                return;
+            foreach (LogData logData in paramsList)
+            {
+                if (logData.param == param && logData.dataValid)
+                {
+                    decimal value = (decimal)(logData.data * scale);
+                    BeginInvoke(new Action(() => ShowValue(value)));
+                }
+            }
+        }
+    }
+}

@@ -221,6 +221,10 @@ namespace CommsLibrary
         private List<NotificationDetails> newNotifications = new List<NotificationDetails>();
 
 
+        // Mono's ReadExisting waits ReadTimeout and throws on an empty buffer; .NET returns "".
+        public new string ReadExisting() { return BytesToRead > 0 ? base.ReadExisting() : ""; }
+
+
         public SerialCom(string portName)
             : base(portName)
         {

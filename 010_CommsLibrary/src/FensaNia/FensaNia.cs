@@ -63,6 +63,8 @@ namespace FensaNia
 
 
 		public bool IsOpen { get { return iSerial != null && iSerial.IsOpen; } }
+		// The TCP port that Open uses for an IP address or host name (23 unless set).
+		public int TcpPort { get { return ipPort.port; } set { ipPort.port = value; } }
 
 
 		public bool Open(string portName)

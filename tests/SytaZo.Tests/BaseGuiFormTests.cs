@@ -1,0 +1,129 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BaseGui;
+using DraveLia;
+using Microsoft.Win32;
+using Xunit;
+
+namespace SytaZo.Tests
+{
+	/// <summary>
+	/// The shared BaseGui windows, each through a gui connected to the laser stand-in.
+	/// </summary>
+	public class BaseGuiFormTests
+	{
+		static bool WaitFor(Func<bool> done)
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
+			{
+				Application.DoEvents();
+			}
+			return done();
+		}
+
+		static VerdiGui.VerdiGuiForm Connect(LaserSimProcess sim)
+		{
+			VerdiGui.VerdiGuiForm form = new VerdiGui.VerdiGuiForm();
+			form.Show();
+			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
+			return form;
+		}
+
+		[Fact]
+		public void UpDownChangeReachesTheLaser()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PowerSet=5"))
+			using (VerdiGui.VerdiGuiForm form = Connect(sim))
+			{
+				GuiUpDownControl upDown = new GuiUpDownControl() { Maximum = 100 };
+				form.Controls.Add(upDown);
+				upDown.Configure("PowerSet", "%", form);
+				Assert.Equal(5m, upDown.Value);
+				upDown.UpButton();
+				float value;
+				Assert.True(form.dataLogger.iSerial.GetParam("PowerSet", out value));
+				Assert.Equal(6f, value);
+				Assert.Equal(6m, upDown.Value);
+			}
+		}
+
+		[Fact]
+		public void TerminalSendsTypedCommandAndShowsReply()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "Wavelength=532"))
+			using (VerdiGui.VerdiGuiForm form = Connect(sim))
+			{
+				TerminalForm terminal = form.CreateTerminalForm();
+				MethodInfo keyPress = typeof(TerminalControl).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+				foreach (char c in "Wavelength\r")
+				{
+					keyPress.Invoke(terminal.textBox, new object[] { new KeyPressEventArgs(c) });
+				}
+				Assert.Contains("532", terminal.textBox.Text);
+			}
+		}
+
+		[Fact]
+		public void TimeGraphReceivesLoggedParameter()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "Temperature=25.5"))
+			using (VerdiGui.VerdiGuiForm form = Connect(sim))
+			{
+				TimeGraphForm graph = new TimeGraphForm(form);
+				graph.Show();
+				graph.AddParam("Temperature", Color.Red, TimeGraphControl.Axis.Left);
+				TimeGraphControl.Series series = graph.timeGraphControl[0][0].seriesList[0];
+				Assert.True(WaitFor(() => series.data.Count > 0));
+				Assert.Equal(25.5f, series.data[0].y);
+			}
+		}
+
+		[Fact]
+		public void WelcomeConnectSetsProductAndRestartGui()
+		{
+			object address = Registry.GetValue(DataLogger.SettingsKey, "Address", null);
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Verdi_V_5", "SERIAL=V1234"))
+			{
+				Registry.SetValue(DataLogger.SettingsKey, "Address", "127.0.0.1:" + sim.Port);
+				try
+				{
+					WelcomeForm welcome = new WelcomeForm();
+					welcome.Show();
+					welcome.Controls.OfType<Button>().First(b => b.Text == "Auto Connect").PerformClick();
+					Assert.True(WaitFor(() => welcome.IsDisposed));
+					Assert.True(welcome.restartGui);
+					Assert.Equal(SqlCeWrapper.Products.Verdi_V_5, welcome.dataLogger.productID);
+				}
+				finally
+				{
+					if (address != null)
+						Registry.SetValue(DataLogger.SettingsKey, "Address", address);
+					else
+						using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\SytaZo\DataLogger", true))
+							key.DeleteValue("Address", false);
+				}
+			}
+		}
+
+		[Fact]
+		public void PasswordRefusesWrongAndAcceptsRight()
+		{
+			using (NewPasswordForm form = new NewPasswordForm(NewPasswordForm.Mode.Login, "secret", null))
+			{
+				form.Show();
+				TextBox password = (TextBox)form.Controls["passwordTextBox"];
+				Button ok = (Button)form.Controls["okButton"];
+				password.Text = "wrong";
+				ok.PerformClick();
+				Assert.NotEqual(DialogResult.OK, form.DialogResult);
+				password.Text = "secret";
+				ok.PerformClick();
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+			}
+		}
+	}
+}

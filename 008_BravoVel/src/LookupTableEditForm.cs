@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace BravoVel
+namespace BaseGui
 {
 	public class LookupTableEditForm : Form
 	{

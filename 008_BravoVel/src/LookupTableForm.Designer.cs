@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DraveLia;
-namespace BravoVel
+namespace BaseGui
 {
     public partial class LookupTableForm
     {

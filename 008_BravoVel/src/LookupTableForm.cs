@@ -8,8 +8,9 @@ using BaseGui;
 using System.Threading;
 using DraveLia;
 using CommsLibrary;
+using StringTable = BravoVel.StringTable;
 
-namespace BravoVel
+namespace BaseGui
 {
     public partial class LookupTableForm : GuiChildForm
     {

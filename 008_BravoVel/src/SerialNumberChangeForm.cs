@@ -1,10 +1,10 @@
-namespace BravoVel
+namespace BaseGui
 {
     using System;
     using System.Drawing;
     using System.Windows.Forms;
     using BaseGui;
-    using BaseGui.SqlCeWrapper;
+    using static BaseGui.SqlCeWrapper;
 
     /// <summary>
     /// Dialog that changes serial number, product type, wavelength, power and pulser frequency.
@@ -18,6 +18,8 @@ namespace BravoVel
         /// Prefix of the product type string, for example "405-349-50-1000".
         /// </summary>
         protected string LaserName = "405";
+        /// <summary>Command that sets the serial number (the new number is appended) and the query that reads it back.</summary>
+        public string serialCommand = "SERIAL ", serialQuery = "SERIAL";
         private System.ComponentModel.IContainer components = null;
         private Label label1;
         private Label label2;
@@ -157,12 +159,12 @@ namespace BravoVel
                         // failure stops the rest. Changes already sent stay on the laser.
                         if (newSerialTextBox.Text != currentSerialTextBox.Text)
                         {
-                            string sendString = "SERIAL " + newSerialTextBox.Text;
+                            string sendString = serialCommand + newSerialTextBox.Text;
                             if (dataLogger.iSerial.Transaction(sendString, out retString) && retString == "")
                             {
                                 // Reading the value back confirms that the laser actually took the
                                 // new serial before the database is changed.
-                                if (dataLogger.iSerial.GetParam("SERIAL", out retString) && retString == newSerialTextBox.Text)  // check response 
+                                if (dataLogger.iSerial.GetParam(serialQuery, out retString) && retString == newSerialTextBox.Text)  // check response 
                                 {
                                     if (dataLogger.sqlCe.ChangeSerialNumber(systemID, newSerialTextBox.Text))
                                     {

@@ -132,7 +132,7 @@ namespace BaseGui
 
 		/// <summary>
 		/// Set to have the log thread close the port, open it again and read who the laser is;
-		/// it stays set from a connect until the first pass of the log thread.
+		/// it stays set while the laser cannot be reached.
 		/// </summary>
 		public bool reconnect;
 		public bool runLogThread;
@@ -154,7 +154,6 @@ namespace BaseGui
 		int logInterval = 1000;
 		string portName = "";
 		Thread logThread;
-		bool freshConnection;
 
 		public DataLogger()
 		{
@@ -180,7 +179,6 @@ namespace BaseGui
 			Disconnect();
 			connectionMode = mode;
 			this.portName = portName;
-			reconnect = true;
 			bool ok = Open(true);
 			if (ok)
 			{
@@ -219,6 +217,7 @@ namespace BaseGui
 		bool Open(bool report)
 		{
 			string message = "";
+			reconnect = false;
 			ClosePort();
 			paramsList = null;
 			ISerial port;
@@ -305,7 +304,6 @@ namespace BaseGui
 			{
 				ReadLaserInfo();
 				message = serialNumber;
-				freshConnection = true;
 			}
 			else if (message == "")
 			{
@@ -319,6 +317,7 @@ namespace BaseGui
 			{
 				ConnectPowerMeter(ok);
 			}
+			reconnect |= !ok;
 			return ok;
 		}
 
@@ -444,26 +443,27 @@ namespace BaseGui
 		void LogThread()
 		{
 			Dictionary<string, LogData> last = new Dictionary<string, LogData>();
+			bool lost = false;
 			while (runLogThread)
 			{
 				DateTime passStart = DateTime.UtcNow;
-				if (reconnect && !freshConnection)
+				if (reconnect)
 				{
 					last.Clear();
 					Open(false);
 				}
-				freshConnection = false;
 				if (!iSerial.connected)
 				{
-					if (!reconnect && connectionEvent != null)
+					if (!lost && connectionEvent != null)
 					{
 						connectionEvent(false, "Connection lost", (int)productID);
 					}
+					lost = true;
 					reconnect = true;
 				}
 				else
 				{
-					reconnect = false;
+					lost = false;
 					gettingLatestData = true;
 					LogDataList list = new LogDataList();
 					list.timeStamp = passStart;

@@ -568,8 +568,9 @@ namespace BaseGui
 		public bool ReadLaserAccess(out BaseGui.AccessLevel level)
 		{
 			level = accessLevel;
+			string reply;
 			int value;
-			if (!iSerial.connected || !iSerial.GetParam(cAccessLevel, out value))
+			if (!Query(cAccessLevel, out reply) || !int.TryParse(reply, out value))
 			{
 				return false;
 			}

@@ -599,10 +599,19 @@ namespace BaseGui
             return true;
         }
 
+        protected virtual ToradexUpgradeForm CreateToradexUpgradeForm()
+        {
+            return new ToradexUpgradeForm(this);
+        }
+
+        /// <summary>
+        /// Opens the firmware upgrade window when connected and the product allows it.
+        /// </summary>
         protected virtual void softwareUpgradeButton_Click(object sender, EventArgs e)
         {
             if (!Connected || !OkToUpgradeFirmware())
                 return;
+            AddForm(CreateToradexUpgradeForm(), FormLocation.Pop);
         }
 
         protected virtual void shutterButton_Click(object sender, EventArgs e)

@@ -48,6 +48,7 @@ namespace BaseGui
             for (int i = 0; i < count; i++)
             {
                 row[i] = new TimeGraphControl();
+                row[i].title = "";
                 row[i].showLegend = true;
                 row[i].enableZooming = true;
                 row[i].Height = graphPanel.ClientSize.Height / Math.Max(1, timeGraphControl.Length);

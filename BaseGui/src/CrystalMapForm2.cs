@@ -510,7 +510,7 @@ namespace BaseGui
         #region Event handlers
         private void CrystalMapForm2_Load(object sender, EventArgs e)
         {
-            if (dataLogger == null)
+            if (dataLogger == null || dataLogger.iSerial == null)
                 return;
             ReadMap();
             dataLogger.newDataEvent += OnNewData;

@@ -70,11 +70,11 @@ namespace BaseGui
         private void TakeSnapshot()
         {
             List<string[]> snapshot = new List<string[]>();
-            lock (dataLogger.paramsList)
-            {
-                foreach (LogData data in dataLogger.paramsList)
-                    snapshot.Add(new string[] { data.param, ValueText(data), data.timeStamp.ToString("yyyy-MM-dd HH:mm:ss") });
-            }
+            // The logger replaces paramsList with a full list each pass, so the list taken here stays whole.
+            LogDataList list = dataLogger.paramsList;
+            if (list != null)
+                foreach (LogData data in list)
+                    snapshot.Add(new string[] { data.param, ValueText(data), data.timeStamp.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss") });
             snapshots.Add(snapshot);
             snapshotComboBox.Items.Add(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "  (" + snapshot.Count + " parameters)");
             snapshotComboBox.SelectedIndex = snapshotComboBox.Items.Count - 1;

@@ -299,7 +299,8 @@ namespace BaseGui
             }
             finally
             {
-                Cursor = Cursors.Default;
+                if (!IsDisposed)
+                    Cursor = Cursors.Default;
             }
         }
 
@@ -474,8 +475,16 @@ namespace BaseGui
 
         #region Shared jobs: windows
 
+        /// <summary>
+        /// A terminal on the laser's port; null, after saying so, when not connected.
+        /// </summary>
         public TerminalForm CreateTerminalForm()
         {
+            if (!Connected)
+            {
+                MessageBox.Show(this, "Connect to a laser first.", "Terminal");
+                return null;
+            }
             TerminalForm form = new TerminalForm(this, dataLogger.iSerial);
             form.Text = "Terminal " + dataLogger.serialNumber;
             AddForm(form);
@@ -637,6 +646,8 @@ namespace BaseGui
         /// </summary>
         protected virtual void SytaZoForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.Cancel)
+                return;
             closing = true;
             oneSecondTimer.Stop();
             dataLogger.connectionEvent -= OnBaseConnectionEvent;

@@ -213,6 +213,7 @@ namespace BaseGui
             emailAuthorButton.Click += emailAuthorButton_Click;
             newGuiButton.Click += newGuiButton_Click;
             tileFormsButton.Click += tileFormsButton_Click;
+            scriptButton.Click += (s, e) => AddForm(new ScriptForm(this));
             detailsSearchTextBox.TextChanged += detailsSearchTextBox_TextChanged;
         }
 

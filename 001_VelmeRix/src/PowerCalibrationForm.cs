@@ -33,7 +33,7 @@ namespace VelmeRix
 
         private void PowerCalibrationForm_Load(object sender, EventArgs e)
         {
-            NewData paramsList = dataLogger.paramsList;
+            LogDataList paramsList = dataLogger.paramsList;
             // The current snapshot is processed before subscribing. This fills currentMode and
             // powerCalibrationNo, which are needed by the reads below within this same Load call.
             OnNewData(paramsList);

@@ -15,7 +15,6 @@ namespace VelmeRix
     /// <summary>
     /// Summary description for ZenredorGuiForm.
     /// </summary>
-    [ClassInterface(ClassInterfaceType.None)]
     public partial class ZenredorGuiForm : BaseGuiForm
     {
         /// <summary>

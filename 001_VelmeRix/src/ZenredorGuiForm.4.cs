@@ -550,9 +550,9 @@ namespace VelmeRix
                 if (File.Exists(userManualPath))
                     break;
                 Assembly curAssembly = System.Reflection.Assembly.GetExecutingAssembly();
-                // This assumes the assembly file is named ZenredorGui.dll. IndexOf returns -1 for
-                // any other name, and Substring would then throw.
-                userManualPath = curAssembly.Location.Substring(0, curAssembly.Location.IndexOf(@"ZenredorGui.dll")) +
+                // The assembly's folder is its location up to its own file name, whatever that
+                // name is.
+                userManualPath = curAssembly.Location.Substring(0, curAssembly.Location.IndexOf(Path.GetFileName(curAssembly.Location))) +
                                  @"RbUserManual.pdf";
                 if (File.Exists(userManualPath))
                     break;

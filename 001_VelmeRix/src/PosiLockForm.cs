@@ -520,7 +520,8 @@ namespace VelmeRix
 				}
 			}
 
-			statusDelegate( Program.Get("WAITING_FOR_TEMPERATURES"), 0, "" );
+			if( runScript )
+				statusDelegate( Program.Get("WAITING_FOR_TEMPERATURES"), 0, "" );
 			servoCmd.servo = OptimizeServoScriptNode.servoType.Temp1;
 			servoCmd.WaitForTemperature( statusDelegate, 0, ref runScript );
 			if( zenredorGuiForm.thgInstalled )

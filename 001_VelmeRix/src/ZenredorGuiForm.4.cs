@@ -26,7 +26,7 @@ namespace VelmeRix
                 return;
             // Start the optimize command.
             string response = string.Empty;
-            dataLogger.iSerial.Transaction("optimize" + "\r\n", out response);
+            dataLogger.iSerial.Transaction("optimize", out response);
             // An empty reply means the device accepted the command. Any text is treated as the
             // device's error message.
             if (response == "")
@@ -80,7 +80,7 @@ namespace VelmeRix
                 return;
             // Start the optimize command.
             string response = string.Empty;
-            dataLogger.iSerial.Transaction("optimizefrontandrear" + "\r\n", out response);
+            dataLogger.iSerial.Transaction("optimizefrontandrear", out response);
             if (response == "")
             {
                 av = TrackState.Running;
@@ -125,7 +125,7 @@ namespace VelmeRix
                 return;
             string response = string.Empty;
             // We want to LO track, so send the lotrack command...
-            dataLogger.iSerial.Transaction("lotrack" + "\r\n", out response);
+            dataLogger.iSerial.Transaction("lotrack", out response);
             if (response == "")
             {
                  ao = TrackState.Running;
@@ -202,7 +202,7 @@ namespace VelmeRix
                 return;
             string response = string.Empty;
             // We want to PosiLock, so send the posilock command...
-            dataLogger.iSerial.Transaction("posilock" + "\r\n", out response);
+            dataLogger.iSerial.Transaction("posilock", out response);
             if (response == "")
             {
                 ap = TrackState.Running;
@@ -225,7 +225,7 @@ namespace VelmeRix
                 return;
             string response = string.Empty;
             // We want to AT0, so send the ato command...
-            dataLogger.iSerial.Transaction("autotrack" + "\r\n", out response);
+            dataLogger.iSerial.Transaction("autotrack", out response);
             if (response == "")
             {
                 aq = TrackState.Running;

@@ -169,6 +169,32 @@ namespace VelmeRix
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
+            // The base form builds its shared controls; me() places the bottom row on the form and
+            // the rest on its pages, and the texts are given here.
+            this.graphButton.Text = "Graph";
+            this.commandPromptButton.Text = "Terminal";
+            this.excelExportButton.Text = "Excel";
+            this.lockoutButton.Text = "Lock";
+            this.scriptButton.Text = "Script";
+            this.tileFormsButton.Text = "Tile";
+            this.settingsButton.Text = "Settings";
+            this.softwareUpgradeButton.Text = "Upgrade";
+            foreach (Control button in new Control[] { this.graphButton, this.commandPromptButton, this.excelExportButton,
+                this.lockoutButton, this.scriptButton, this.tileFormsButton, this.settingsButton, this.softwareUpgradeButton })
+                button.Size = new Size(50, 40);
+            this.epromToolButton.Text = "EPROM Tool";
+            this.newGuiButton.Text = "New GUI";
+            this.blogButton.Text = "Blog";
+            this.wrikeButton.Text = "Wrike";
+            this.webPageButton.Text = "Web Page";
+            this.emailAuthorButton.Text = "Email Author";
+            this.laserManualButton.Text = "Laser Manual";
+            this.shutterButton.Text = "Shutter";
+            foreach (Control button in new Control[] { this.epromToolButton, this.newGuiButton, this.blogButton,
+                this.webPageButton, this.emailAuthorButton, this.laserManualButton })
+                button.Size = new Size(190, 50);
+            this.Controls.AddRange(new Control[] { this.graphButton, this.commandPromptButton, this.excelExportButton,
+                this.lockoutButton, this.scriptButton, this.tileFormsButton, this.settingsButton, this.softwareUpgradeButton });
             me();
             this.SuspendLayout();
 
@@ -260,9 +286,9 @@ namespace VelmeRix
             this.ih.Columns.Add("Record", 60);
             this.ih.Columns.Add("Reading", 120);
             this.ih.Columns.Add("Flag", 140);
-            this.ig = new Button { Text = "<", Enabled = false };
-            this.ie = new Button { Text = "Go To", Enabled = false };
-            this.id = new Button { Text = ">", Enabled = false };
+            this.ig = new Button { Text = "<" };
+            this.ie = new Button { Text = "Go To" };
+            this.id = new Button { Text = ">" };
             this.gw = new Button { Text = "Start" }; this.er = new Button { Text = "Start" };
             this.ew = new Button { Text = "Start" }; this.fb = new Button { Text = "Start" };
             this.fg = new Button { Text = "Start" }; this.ef = new Button { Text = "Start" };

@@ -1,0 +1,356 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BaseGui;
+using DraveLia;
+using Microsoft.Win32;
+using VelmeRix;
+using Xunit;
+
+namespace SytaZo.Tests
+{
+	/// <summary>
+	/// 001_VelmeRix: ZenredorGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// </summary>
+	public class VelmeRixTests
+	{
+		const string DiagKey = @"HKEY_CURRENT_USER\Software\ExampleVendor\Diag VA";
+
+		static bool WaitFor(Func<bool> done)
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
+				Application.DoEvents();
+			return done();
+		}
+
+		static T Get<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+		}
+
+		static string Laser(LaserSimProcess sim, string name)
+		{
+			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
+			string value;
+			port.Open();
+			port.GetParam(name, out value);
+			port.Close();
+			return value;
+		}
+
+		/// <summary>
+		/// Clicks the button with the given text on the next dialog that shows one.
+		/// </summary>
+		static void Answer(string buttonText)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
+				{
+					Button button = Find(dialog, buttonText);
+					if (dialog.Modal && button != null)
+					{
+						timer.Stop();
+						button.PerformClick();
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		static Button Find(Control parent, string text)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is Button && c.Text == text)
+					return (Button)c;
+				Button inner = Find(c, text);
+				if (inner != null)
+					return inner;
+			}
+			return null;
+		}
+
+		static ZenredorGuiForm Open(LaserSimProcess sim, string fhgResume = "0")
+		{
+			Registry.SetValue(DiagKey, "FirstSession", 1);
+			Registry.SetValue(DiagKey, "FhgDitherForm", int.Parse(fhgResume));
+			ZenredorGuiForm form = new ZenredorGuiForm();
+			form.Show();
+			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
+			return form;
+		}
+
+		/// <summary>
+		/// Shows the page that holds the button, then clicks it.
+		/// </summary>
+		static void Click(object form, string button)
+		{
+			Button b = Get<Button>(form, button);
+			for (Control c = b.Parent; c != null; c = c.Parent)
+				if (c is TabPage)
+					((TabControl)c.Parent).SelectedTab = (TabPage)c;
+			b.PerformClick();
+		}
+
+		static void SetLaser(LaserSimProcess sim, string name, string value)
+		{
+			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
+			port.Open();
+			port.SendCommand(name + "=" + value);
+			port.Close();
+		}
+
+		[Fact]
+		public void Connect_shows_product_pages_posilock_and_faults()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Tripler", "SERIAL=T100", "SOFTWARE_VERSION=7.6", "RV=1", "DB=1", "Faults=3&99"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				TabControl tabs = Get<TabControl>(form, "tabControl");
+				Assert.Contains(Get<TabPage>(form, "crystalTabPage"), tabs.TabPages.Cast<TabPage>());
+				Assert.Contains(Get<TabPage>(form, "softInterlocksTabPage"), tabs.TabPages.Cast<TabPage>());
+				Assert.True(Get<Button>(form, "posiLockStartButton").Enabled);
+				form.dataLogger.GetLatestData("Faults");
+				Label faults = Get<Label>(form, "faultsText");
+				Assert.True(WaitFor(() => faults.Text == "3: PX, 99: Unknown Code"));
+			}
+		}
+
+		[Fact]
+		public void Lock_reply_other_than_0_or_1_and_old_firmware_hide_posilock_and_soft_interlocks()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Tripler", "SOFTWARE_VERSION=7.5", "RV=5"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Assert.False(Get<Button>(form, "posiLockStartButton").Enabled);
+				Assert.DoesNotContain(Get<TabPage>(form, "softInterlocksTabPage"), Get<TabControl>(form, "tabControl").TabPages.Cast<TabPage>());
+			}
+		}
+
+		[Fact]
+		public void Connect_resumes_the_flagged_fhg_dither_which_sends_its_amplitude()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "DV=1", "LaserAmp=2", "CompTemp=30", "TempSet=30"))
+			using (ZenredorGuiForm form = Open(sim, "1"))
+			{
+				FhgDitherForm dither = Get<FhgDitherForm>(form, "fhgDitherForm");
+				Assert.True(dither.threadRunning);
+				Assert.False(dither.Visible);
+				dither.Stop();
+				Assert.True(WaitFor(() => !dither.threadRunning));
+				Assert.Equal("DitherFinalText", Get<TextBox>(dither, "statusBox").Text);
+				dither.Dispose();
+			}
+		}
+
+		[Fact]
+		public void Power_button_switches_ignition_on_and_off()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Answer("Proceed");
+				Click(form, "dr");
+				Assert.Equal("1", Laser(sim, "IgnEnaSw"));
+				Assert.Equal("Power Off", Get<Button>(form, "dr").Text);
+				Click(form, "dr");
+				Assert.Equal("0", Laser(sim, "IgnEnaSw"));
+				Assert.Equal(Led.LedState.Off, Get<Led>(form, "dp").State);
+			}
+		}
+
+		[Fact]
+		public void Graph_terminal_crystal_and_manual_buttons_open_their_windows()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Click(form, "graph1Button");
+				Click(form, "serialPortWriteButton");
+				Click(form, "editCrystalButton");
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TimeGraphForm);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TerminalForm);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is SetupCrystalForm);
+				bool errorShown = false;
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+				timer.Tick += (s, e) =>
+				{
+					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Locate User Manual Error");
+					if (box != null) { errorShown = true; timer.Stop(); Find(box, "OK").PerformClick(); }
+				};
+				timer.Start();
+				Click(form, "helpButton");
+				Assert.True(errorShown);
+			}
+		}
+
+		[Fact]
+		public void Map_records_load_and_the_step_button_moves_the_highlight()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser",
+				"HiddenString:l.va:217941=1.5", "HiddenString:l.va:218001=0", "HiddenString:l.va:217942=2.5", "HiddenString:l.va:218002=1"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				ListView records = Get<ListView>(form, "ih");
+				Assert.True(WaitFor(() => records.Items.Count == 2 && records.Items[1].SubItems[2].Text == "HiddenString:l.va:21779"));
+				Assert.Equal("1.5", records.Items[0].SubItems[1].Text);
+				Click(form, "id");
+				Assert.Equal(System.Drawing.Color.DarkSeaGreen, records.Items[0].BackColor);
+				Assert.True(Get<Button>(form, "id").Enabled);
+			}
+		}
+
+		[Fact]
+		public void Optimize_runs_until_the_button_stops_every_procedure()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "optimizefrontandrear=", "HiddenString:l.va:18642="))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Answer("Start");
+				Click(form, "fg");
+				Assert.Equal("Stopping Optimization", Get<Button>(form, "fg").Text);
+				Click(form, "fg");
+				Assert.Equal("0", Laser(sim, "optimizefrontandrear"));
+				Assert.Equal("0", Laser(sim, "autotrack"));
+				Assert.Equal("Start", Get<Button>(form, "fg").Text);
+				Assert.True(WaitFor(() => Get<object>(form, "av").ToString() == "Stopped"));
+				Answer("HiddenString:l.va:22351");
+				Click(form, "gw");
+				Assert.Equal("HiddenString:l.va:18648", Get<Button>(form, "gw").Text);
+			}
+		}
+
+		[Fact]
+		public void A_refused_procedure_is_reported_and_all_are_stopped()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Answer("Start");
+				Answer("OK");
+				Click(form, "fb");
+				Assert.Equal("0", Laser(sim, "optimize"));
+				Assert.Equal("Start", Get<Button>(form, "fb").Text);
+			}
+		}
+
+		[Fact]
+		public void Indicate_and_tracking_settings_are_written()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "receivermodule.optimization.indicate=0"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Click(form, "indicateButton");
+				Assert.Equal("1", Laser(sim, "receivermodule.optimization.indicate"));
+				Assert.Equal(Led.LedState.On, Get<Led>(form, "gn").State);
+				Get<CheckBox>(form, "gz").Checked = true;
+				Assert.Equal("1", Laser(sim, "posilockautostart"));
+				Get<NumericUpDown>(form, "gp").Value = 5;
+				Assert.Equal(5f, float.Parse(Laser(sim, "posiLockRefPowerGetSetString")));
+			}
+		}
+
+		[Fact]
+		public void Vital_signs_list_stops_at_the_first_failed_read_and_edits_a_pump_current()
+		{
+			string[] values = Enumerable.Range(1, 8).Select(n => "pumpCurrentGetSetString" + n + "=" + (10 + n))
+				.Concat(new[] { "PRODUCT=Laser", "laserTempControllerGetSetString1=AB" }).ToArray();
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, values))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Click(form, "refreshButton");
+				ListView list = Get<ListView>(form, "it");
+				Assert.Equal("11", list.Items[0].SubItems[1].Text);
+				Assert.Equal("AB", list.Items[9].SubItems[1].Text);
+				Assert.Equal("N/A", list.Items[18].SubItems[1].Text);
+				Assert.Equal(19, list.Items.Count);
+				list.Items[1].Selected = true;
+				Answer("OK");
+				form.GetType().GetMethod("ListViewMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { list, EventArgs.Empty });
+				Assert.Equal("12", Laser(sim, "pumpcurrent2set"));
+			}
+		}
+
+		[Fact]
+		public void Power_calibration_shows_the_logged_tx_power()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Tx_POWER_DES=11.25"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				form.dataLogger.GetLatestData("Tx_POWER_DES");
+				string shown = null;
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+				timer.Tick += (s, e) =>
+				{
+					PowerCalibrationForm dialog = Application.OpenForms.OfType<PowerCalibrationForm>().FirstOrDefault();
+					TextBox box = dialog == null ? null : Get<TextBox>(dialog, "textBoxCalibratedPower");
+					if (box != null && box.Text != "") { shown = box.Text; timer.Stop(); dialog.Close(); }
+				};
+				timer.Start();
+				Click(form, "powerCalibrationButton");
+				Assert.Equal("11.25", shown);
+			}
+		}
+
+		[Fact]
+		public void Posilock_dither_drives_tip_tilt_until_stopped()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "DV=0", "TTX_ENABLED=1", "TT_ENABLED=1.5", "CURRENT_TT_SET=1", "COUNTS_MA=100"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Click(form, "posiLockDitherMenu");
+				PosiLockDitherForm dither = Get<PosiLockDitherForm>(form, "posiLockDitherForm");
+				Get<Button>(dither, "ditherButton").PerformClick();
+				TextBox status = Get<TextBox>(dither, "statusBox");
+				Assert.True(WaitFor(() => status.Text.StartsWith("V-shape mod")));
+				dither.Stop();
+				Assert.True(WaitFor(() => !dither.threadRunning));
+				Assert.Equal("1.5", Laser(sim, "TT_ENABLED"));
+				Assert.Equal("Dither complete!", status.Text);
+			}
+		}
+
+		[Fact]
+		public void Posilock_calibration_script_optimises_each_servo_in_turn()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Temp1Locked=1", "CavityLengthLocked=1", "ActuatorLocked=1"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Answer("HiddenString:l.va:22193");
+				Click(form, "calibrateButton");
+				foreach (string servo in new[] { "Temp1", "CavityLength", "Actuator" })
+				{
+					Assert.True(WaitFor(() => Laser(sim, servo + "Optimize") == "1"));
+					SetLaser(sim, servo + "Optimize", "0");
+				}
+				ScriptFormOld script = Application.OpenForms.OfType<ScriptFormOld>().Single();
+				ListView results = Get<ListView>(script, "resultsListView");
+				Assert.True(WaitFor(() => results.Items.Count == 3 && results.Items[2].SubItems[1].Text == "Optimized"));
+				script.Close();
+			}
+		}
+
+		[Fact]
+		public void Servo_optimisation_stops_when_the_servos_are_disabled()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "SERVOS_ENABLED=0", "POWER_STATE=1", "OUTPUT_STATE=1"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Click(form, "posiLockButton");
+				Assert.False(form.posiLockButton.Enabled);
+				PosiLockForm script = Application.OpenForms.OfType<PosiLockForm>().Single();
+				Get<Button>(script, "startStopButton").PerformClick();
+				Label status = Get<Label>(script, "statusLabel");
+				Button start = Get<Button>(script, "startStopButton");
+				Assert.True(WaitFor(() => start.Text == "START" && status.Text == "SERVOS_DISABLED_MSG"));
+				script.Close();
+				Assert.True(form.posiLockButton.Enabled);
+			}
+		}
+	}
+}

@@ -688,13 +688,13 @@ namespace HyperNxGui
             // Each handler delegate is kept in a field rather than created inline, so the exact
             // same instance can later be passed to -= to unsubscribe. An inline new delegate could
             // not be removed that way. The power-meter handler below is not kept in a field.
-            connectionDelegate = new BaseGui.DataLogger.ConnectionDelegate(OnConnection);
+            connectionDelegate = new BaseGui.DataLogger.ConnectionDelegate(ConnectionChanged);
             dataLogger.connectionEvent += connectionDelegate;
 
             newDataDelegate = new BaseGui.DataLogger.NewDataDelegate(OnNewData);
             dataLogger.newDataEvent += newDataDelegate;
 
-            accessLevelChangeDelegate = new BaseGui.DataLogger.AccessLevelChangeDelegate(OnAccessLevelChange);
+            accessLevelChangeDelegate = new BaseGui.DataLogger.AccessLevelChangeDelegate(converterFrame_AccessLevelChanged);
             // accessLevelChangeEvent is accessed through the type name DataLogger rather than
             // through the dataLogger instance, so the subscription is shared by all forms. Every
             // window that is constructed adds another handler to it.
@@ -703,7 +703,7 @@ namespace HyperNxGui
             // runs.
             DataLogger.SetAccessLevelChangeEvent();
 
-            dataLogger.powerMeterConnectionEvent += new DataLogger.PowerMeterConnectionDelegate(OnPowerMeterConnectionEvent);
+            dataLogger.powerMeterConnectionEvent += new DataLogger.PowerMeterConnectionDelegate(PowerMeterConnectionChanged);
 
             // Registry.GetValue returns the supplied default 0 when a value is missing. It returns
             // null only when the key itself does not exist, and then the (int) cast throws

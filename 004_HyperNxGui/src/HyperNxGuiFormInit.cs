@@ -16,7 +16,7 @@ namespace HyperNxGui
     {
       // The toolbar buttons stay pinned to the lower-left corner, so they keep their place along
       // the bottom edge as the window grows.
-      foreach (Button button in new Button[] { graphButton, tileFormsButton, settingsButton, scriptButton, excelExportButton, commandPromptButton, lockoutButton })
+      foreach (Control button in new Control[] { graphButton, tileFormsButton, settingsButton, scriptButton, excelExportButton, commandPromptButton, lockoutButton })
       {
         button.Anchor = (AnchorStyles) (AnchorStyles.Bottom | AnchorStyles.Left);
       }

@@ -2236,7 +2236,7 @@ namespace HyperNxGui
 
         private bool HasPhotodiode(int channel)
         {
-            return dataLogger.connected && IsPhotodiodePresent(channel);
+            return dataLogger.iSerial != null && dataLogger.iSerial.connected && IsPhotodiodePresent(channel);
         }
 
         /// <summary>

@@ -1974,6 +1974,15 @@ namespace MonacoGui
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.buttonOK;
 			this.ClientSize = new System.Drawing.Size(716, 370);
+			this.titleLabel = new System.Windows.Forms.Label();
+			this.titleLabel.Location = new System.Drawing.Point(300, 291);
+			this.titleLabel.Size = new System.Drawing.Size(400, 13);
+			this.textBox = new System.Windows.Forms.TextBox();
+			this.textBox.Location = new System.Drawing.Point(300, 310);
+			this.textBox.Size = new System.Drawing.Size(400, 20);
+			this.textBox.ReadOnly = true;
+			this.Controls.Add(this.titleLabel);
+			this.Controls.Add(this.textBox);
 			this.Controls.Add(this.buttonSaveToLaser);
 			this.Controls.Add(this.buttonUndo);
 			this.Controls.Add(this.buttonOK);
@@ -2138,6 +2147,9 @@ namespace MonacoGui
 		private DraveLia.MyNumericUpDown xN;
 		private System.Windows.Forms.Label pssIndex11;
 		private System.Windows.Forms.Label label_Baud;
+		// Captions the lookup-table forms write: the row being edited (titleLabel) or its description.
+		public System.Windows.Forms.Label titleLabel;
+		public System.Windows.Forms.TextBox textBox;
 		private System.Windows.Forms.Button buttonOK;
 		private System.Windows.Forms.Button buttonUndo;
 		private System.Windows.Forms.ToolTip toolTip1;

@@ -21,6 +21,7 @@ namespace MonacoGui
         public MonacoBaseGuiForm(BaseGuiForm parentGuiForm)
             : base(parentGuiForm)
         {
+            InitializeComponent();
 
             #region Manually Hooked Up Events
 
@@ -51,18 +52,18 @@ namespace MonacoGui
             // Terminal read timeout, set to 10000.
             terminalTextBox.readTimeout = 10000;
 
-            connectionEventHandler = new DataLogger.ConnectionDelegate(HandleConnectionEvent);
-            dataLogger.connectionEvent += connectionEventHandler;
+            newConnectionDelegate = new DataLogger.ConnectionDelegate(SetConnection);
+            dataLogger.connectionEvent += newConnectionDelegate;
 
-            newDataEventHandler = new DataLogger.NewDataDelegate(OnNewData);
-            dataLogger.newDataEvent += newDataEventHandler;
+            newDataDelegate = new DataLogger.NewDataDelegate(OnNewData);
+            dataLogger.newDataEvent += newDataDelegate;
 
-            accessLevelChangeHandler = new DataLogger.AccessLevelChangeDelegate(GuiForm_HandleAccessLevelChange);
+            newAccessLevelDelegate = new DataLogger.AccessLevelChangeDelegate(SetAccessLevel);
             // The access level event is static on DataLogger, unlike the instance connection and
             // data events above.
-            DataLogger.accessLevelChangeEvent += accessLevelChangeHandler;
+            DataLogger.accessLevelChangeEvent += newAccessLevelDelegate;
 
-            dataLogger.powerMeterConnectionEvent += new DataLogger.PowerMeterConnectionDelegate(dataLogger_PowerMeterConnectionEvent);
+            dataLogger.powerMeterConnectionEvent += new DataLogger.PowerMeterConnectionDelegate(ResetState);
 
             #region Automatically Hooked up Events
             // Each Configure call takes a setting key, a display name and sometimes a tab-prefixed

@@ -14,7 +14,6 @@ using DraveLia;
 
 namespace MonacoGui
 {
-    [ClassInterface(ClassInterfaceType.None)]
     public partial class MonacoBaseGuiForm : BaseGuiForm
     {
         /// <summary>

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using BaseGui;
+using MonacoGui.Properties;
 
 namespace MonacoGui
 {

@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DraveLia;
 using BaseGui;
+using CommsLibrary;
 
 namespace MonacoGui
 {
@@ -1721,6 +1722,343 @@ namespace MonacoGui
 		}
 
 		#endregion
-//METHODS
+
+		#region Methods the other files call
+
+		/// <summary>
+		/// Sends the value of upDown to param; the description and errorText make the message shown
+		/// when the laser refuses it.
+		/// </summary>
+		public void AddCommand(string param, string description, MyNumericUpDown upDown, string errorText)
+		{
+			string reply;
+			if (!dataLogger.SetParam(param, (float)upDown.Value, out reply) || reply != "")
+				MessageBox.Show(this, description + ": " + errorText + (reply != "" ? "\n" + reply : ""), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		/// <summary>
+		/// Selects the current amplifier rep rate after the list was filled.
+		/// </summary>
+		private void aff()
+		{
+			UpdateAmplifierControls();
+		}
+
+		/// <summary>
+		/// Puts the amplifier rep rate list back on the rate the laser runs at.
+		/// </summary>
+		private void onRepRateChange()
+		{
+			amplifierRepRateComboBox.SelectedIndex = amplifierRepRateComboBox.Items.IndexOf(FormatAmpRepRateComboBoxSetting(setRow, so, st, su, setPower));
+		}
+
+		/// <summary>
+		/// The list text of an amplifier rep rate: a grating with its own pulse picker (gratingPulsePicker
+		/// 1) shows its description, any other the rate, pulses and power as the list is filled.
+		/// </summary>
+		private string FormatAmpRepRateComboBoxSetting(int row, int grid, string gratingDescription, int gratingPulsePicker, float power)
+		{
+			return FormatAmplifierRepRate(row.ToString(), grid.ToString(), gratingDescription, gratingPulsePicker == 1 ? 1 : 0, power);
+		}
+
+		/// <summary>
+		/// Marks the step rows of the last head (lastHead in the first column) in the step list.
+		/// </summary>
+		private void CheckAeShifts(int lastHead)
+		{
+			foreach (ListViewItem item in yg.Items)
+				item.BackColor = item.Text == lastHead.ToString() ? Color.LightYellow : Color.White;
+		}
+
+		/// <summary>
+		/// Rebuilds the output rep rate list when the divider limits change; a divider below the
+		/// minimum starts from the default.
+		/// </summary>
+		private void FillRepRateComboBox()
+		{
+			if (repRateDivider < repRateDividerMin && repRateDividerDefault >= repRateDividerMin)
+				repRateDivider = repRateDividerDefault;
+			if (repRateDividerMax > 0 && repRateDivider > repRateDividerMax)
+				repRateDivider = repRateDividerMax;
+			FillOutputRepRateComboBox();
+		}
+
+		public string FormattedBaudRate()
+		{
+			return dataLogger.iSerial.BaudRate.ToString() + " baud";
+		}
+
+		public string FormattedLaserType()
+		{
+			return dataLogger.productDescription;
+		}
+
+		/// <summary>
+		/// Reads the hardware versions and the amplifier rates of the connected head, and asks the
+		/// timer to read the seed rep rate.
+		/// </summary>
+		private void InitializeOptions(object sender, EventArgs e)
+		{
+			ReadHardwareVersion();
+			onNewDataRunning++;
+			FillAmplifierRepRateComboBox();
+			onNewDataRunning--;
+			populateSeedControl = true;
+		}
+
+		/// <summary>
+		/// Takes the head and OS image versions from the module versions text.
+		/// </summary>
+		private void ModuleStrToVersionDic(string modules)
+		{
+			ParseVersionInfo(modules);
+		}
+
+		/// <summary>
+		/// Reads the factory status; a head outside factory calibration (status not 1) is reported
+		/// in the status line, and a calibrated one has its monitor temperature read.
+		/// </summary>
+		private void ReadBadFactoryCalibrationMode()
+		{
+			if (!dataLogger.iSerial.GetParam(Commands.FACTORY_STATUS_PARAM, out factoryStatus))
+				return;
+			updateCounter = 0;
+			updateMonTemperature = factoryStatus == 1;
+			statusMessageLabel.Text = factoryStatus == 1 ? "" : "Factory calibration mode " + factoryStatus.ToString();
+		}
+
+		/// <summary>
+		/// Reads the settings made at the factory: the register and crossing-attempt states the
+		/// toggle buttons start from, whether a lookup table is loaded and the output divider.
+		/// </summary>
+		private void ReadFactorySettings()
+		{
+			ISerial port = dataLogger.iSerial;
+			if (!port.GetParam("reg0", out ro)) ro = 0;
+			if (!port.GetParam("reg00", out rs)) rs = 0;
+			if (!port.GetParam("reg10", out rw)) rw = 0;
+			if (!port.GetParam("reg20", out sa)) sa = 0;
+			if (!port.GetParam("reg30", out se)) se = 0;
+			if (!port.GetParam("SettingApdA1AMinimumCrossingAttempt", out qx)) qx = 0;
+			if (!port.GetParam("SettingApdB1MinimumCrossingAttempt", out rd)) rd = 0;
+			if (!port.GetParam("SettingFiveVolt1AMinimumCrossingAttempt", out rj)) rj = 0;
+			sr = port.GetParam("lookupTableRows", out int rows) && rows > 0 ? 1 : 0;
+			sq = port.GetParam("rrd", out int divider) ? 1 : 0;
+			if (sq == 1)
+				repRateDivider = divider;
+			readFirstData = true;
+			guiNeedsRefresh = true;
+		}
+
+		/// <summary>
+		/// Brings the displays that follow several values up to date after a batch of new data.
+		/// </summary>
+		private void RefreshControlStates()
+		{
+			DisplayStates();
+			DisplayState();
+			DisplayModeLabel();
+			DisplayLabelButtons();
+			DisplayLEDs();
+			UpdateDisplay();
+			UpdateParams();
+			if (parametersChanged)
+			{
+				parametersChanged = false;
+				UpdateAmplifierControls();
+			}
+		}
+
+		/// <summary>
+		/// Marks the spot the laser uses now in the spot list. It is called from the spot reader's
+		/// thread.
+		/// </summary>
+		private void SetCurrentSpot(int spot)
+		{
+			if (IsDisposed)
+				return;
+			if (InvokeRequired)
+			{
+				Invoke(new IntDelegate(SetCurrentSpot), new object[] { spot });
+				return;
+			}
+			foreach (ListViewItem item in spotsListView.Items)
+				item.BackColor = item.Index == spot - 1 ? Color.LightGreen : Color.White;
+		}
+
+		/// <summary>
+		/// Shows whether the laser converts to harmonics: the harmonic power settings are usable only
+		/// then.
+		/// </summary>
+		private void SetHarmonicsIndicator()
+		{
+			bool harmonics = dataLogger.iSerial.GetParam(Commands.CONVERSION_METHOD_PARAM, out int conversion) && conversion > 0;
+			nupHarmonicPower.Enabled = harmonics;
+			seHarmPower.Enabled = harmonics && !lowPower;
+			DisplayState();
+		}
+
+		/// <summary>
+		/// A system lockout (non-zero value) stops the target state from being set and is shown by
+		/// name in the control state.
+		/// </summary>
+		private void SetSysLockout_W0_S0(LogData lockout)
+		{
+			bool locked = lockout.dataValid && lockout.data != 0;
+			controlStateText.Text = locked ? "Lockout " + lockout.param.Substring(lockout.param.IndexOf('_') + 1) : "";
+			setTargetStateButton.Enabled = !locked && dataLogger.iSerial.connected && dataLogger.connectionMode != DataLogger.ConnectionModes.File;
+		}
+
+		/// <summary>
+		/// Lights the baseplate LEDs when each temperature is inside its limits.
+		/// </summary>
+		private void SetTempLimitOk()
+		{
+			baseplateSetPointLed.State = baseplateTemp1 >= laserTempMin && baseplateTemp1 <= laserTempMax ? Led.LedState.On : Led.LedState.Warning;
+			baseplateSetPointLed2.State = baseplateTemp2 >= seedTempMin && baseplateTemp2 <= seedTempMax ? Led.LedState.On : Led.LedState.Warning;
+		}
+
+		/// <summary>
+		/// Enables the laser controls while a laser is connected (not replaying a file).
+		/// </summary>
+		private void UpdateControlStates()
+		{
+			bool connected = dataLogger.iSerial.connected && dataLogger.connectionMode != DataLogger.ConnectionModes.File;
+			setTargetStateButton.Enabled = connected;
+			targetStateComboBox.Enabled = connected;
+			highVoltOnButton.Enabled = connected && dataLogger.accessLevel >= DataLogger.AccessLevels.Drs;
+			highVoltOffButton.Enabled = connected && dataLogger.accessLevel >= DataLogger.AccessLevels.Drs;
+			triggerModeComboBox.Enabled = connected;
+			gateModeComboBox.Enabled = connected;
+			burstLengthComboBox.Enabled = connected;
+			dividedModeCheckBox.Visible = showDividedModeCheckBox;
+			dividedModeCheckBox.Enabled = connected;
+			pulseEqModeCheckBox.Visible = showPulseEQmodeCheckbox;
+			pulseEqModeCheckBox.Enabled = connected;
+			externalPowerUpDown.Enabled = connected;
+			structuredLaserTecUpDown2.Enabled = connected;
+			amplifierRepRateComboBox.Enabled = connected && amplifierRepRateComboBox.Items.Count > 0;
+		}
+
+		/// <summary>
+		/// Writes a listener's value, level or state into its row (rows from 1); -1 leaves a column.
+		/// </summary>
+		private void UpdateListViewRow(int row, float value, int level, int state)
+		{
+			if (row < 1 || row > listenersListView.Items.Count)
+				return;
+			ListViewItem item = listenersListView.Items[row - 1];
+			while (item.SubItems.Count < 4)
+				item.SubItems.Add("");
+			if (value != -1)
+				item.SubItems[1].Text = value.ToString("0.000");
+			if (level != -1)
+				item.SubItems[2].Text = level.ToString();
+			if (state != -1)
+				item.SubItems[3].Text = state.ToString();
+		}
+
+		/// <summary>
+		/// The main chassis mode word: bit 0 pulse equalisation, bit 1 divided mode, bit 2 burst mode.
+		/// </summary>
+		private void UpdateMainChassisModeCheckBoxes(int mode)
+		{
+			pulseEqModeCheckBox.Checked = (mode & 1) != 0;
+			dividedModeCheckBox.Checked = (mode & 2) != 0;
+			burstModeCheckBox.Checked = (mode & 4) != 0;
+		}
+
+		/// <summary>
+		/// Shows the chiller set point the laser holds while it is factory calibrated; a failed read
+		/// stops these reads.
+		/// </summary>
+		private void UpdateMonitorTemperature()
+		{
+			if (dataLogger.iSerial.GetParam("chillerSetPoint", out float setPoint))
+				chillerSetPointActualText.Text = setPoint.ToString(STR_FormatDecimal) + STR_C;
+			else
+				updateMonTemperature = false;
+		}
+
+		/// <summary>
+		/// Sets the output mode check boxes from the mode the laser reported (the inverse of
+		/// ToggleOutputMode).
+		/// </summary>
+		private void UpdateParams()
+		{
+			onNewDataRunning++;
+			abn.Checked = pulseMode == 6;
+			xw.Checked = pulseMode == 1 || pulseMode == 3 || pulseMode == 4 || pulseMode == 5;
+			xv.Checked = pulseMode == 4 || pulseMode == 5;
+			yk.Checked = pulseMode == 2 || pulseMode == 3 || pulseMode == 5;
+			onNewDataRunning--;
+		}
+
+		/// <summary>
+		/// Shows the photodiode gains: from one reported gain (node), or, with null, from the gain
+		/// parameters of the batch.
+		/// </summary>
+		private void UpdatePhotodiodeGain(LogData node)
+		{
+			if (node == null)
+			{
+				photodiode1Gain = gainParameter1;
+				photodiode2Gain = gainParameter2;
+				photodiode3Gain = gainParameter3;
+				photodiode4Gain = gainParameter4;
+				if (gainParameter5Received)
+					photodiodeAllGain = gainParameter5;
+				photodiodeSGain = gainParameter6;
+			}
+			else if (node.dataValid)
+			{
+				if (node.param == "Info.UVPhotodiodeGain")
+					photodiodeSGain = node.data;
+				else if (node.param == "Info.LeftPhotodiodeGain")
+					photodiode1Gain = node.data;
+				else if (node.param == "Info.RightPhotodiodeGain")
+					photodiode2Gain = node.data;
+				else
+					photodiodeAllGain = node.data;
+			}
+			photodiode1Label.Text = "Gain " + photodiode1Gain.ToString("0.###");
+			photodiode2Label.Text = "Gain " + photodiode2Gain.ToString("0.###");
+			uvPhotodiodeLabel.Text = "Gain " + photodiodeSGain.ToString("0.###");
+		}
+
+		private void UpdatePumpSourceText()
+		{
+			lampTriggerSourceText.Text = pumpSourceSetting == 0 ? "Pump Source: Internal" : "Pump Source: External " + pumpSourceSetting.ToString();
+		}
+
+		private void UpdateSlaveLinearOptLabel()
+		{
+			powerRatingsLabel.Text = diodeLinearOptPower.ToString("0.000") + " / " + slaveLinearOptPower.ToString("0.000") + " W";
+		}
+
+		/// <summary>
+		/// The crystal temperature servo buttons work once the laser reports a running state.
+		/// </summary>
+		private void UpdateStButtonStates()
+		{
+			bool running = laserState > 0 && dataLogger.connectionMode != DataLogger.ConnectionModes.File;
+			sTempServoOn.Enabled = running;
+			sTempServoOff.Enabled = running;
+			shgTempServoOn.Enabled = running;
+		}
+
+		/// <summary>
+		/// Takes the head versions from the firmware version text and shows it with the serial
+		/// number.
+		/// </summary>
+		private void WriteSerialLabelFirmwareVersion(string firmwareVersion)
+		{
+			if (firmwareVersion == null)
+				firmwareVersion = "";
+			ParseVersionInfo(firmwareVersion);
+			statusMessageLabel.Text = "S/N " + dataLogger.serialNumber + "  Firmware " + firmwareVersion;
+		}
+
+		#endregion
 	}
 }

@@ -18,6 +18,8 @@ namespace MonacoGui
 	{
 		#region Controls and fields
 
+		private delegate void ListViewEvent(int spot, double value, int startCount, int status);
+		private delegate void RefreshStepDelegate(int step);
 		private System.Windows.Forms.Button aab;
 		private System.Windows.Forms.Label aae;
 		private DraveLia.Led aah;
@@ -1652,7 +1654,7 @@ namespace MonacoGui
 		/// </summary>
 		private T NewControl<T>(Control parent, string name) where T : Control, new()
 		{
-			T control = new T();
+			Control control = new T();
 			control.Name = name;
 			if (control is Label || control is ButtonBase || control is GroupBox || control is TabPage)
 				control.Text = Regex.Replace(Regex.Replace(name, "(GroupBox|TabPage|Button|Label|CheckBox|Checkbox)$", ""), "(?<=[a-z0-9])(?=[A-Z])", " ");
@@ -1672,7 +1674,7 @@ namespace MonacoGui
 			if (control is TabPage)
 				((TabPage)control).AutoScroll = true;
 			parent.Controls.Add(control);
-			return control;
+			return (T)control;
 		}
 
 		/// <summary>

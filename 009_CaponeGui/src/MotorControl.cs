@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using BaseGui;
-using DraveLia.TimeGraphControl;
+using static DraveLia.TimeGraphControl;
 
 namespace CaponeGui
 {
@@ -287,7 +287,7 @@ namespace CaponeGui
 
         private void btnGraph_Click(object sender, EventArgs e)
         {
-            TimeGraphForm timeGraphForm = caponeGuiForm.SelectTimeGraphForm();
+            TimeGraphForm timeGraphForm = caponeGuiForm.GetTimeGraphForm();
             timeGraphForm.SelectParam(pc_iSpeedParam, Color.Red);
             timeGraphForm.AddParam(posParam, Color.Green, Axis.Left);
         }

@@ -6,7 +6,7 @@ namespace DraveLia
     {
         public static string Get(int id)
         {
-            return "DraveLia.StringTable#" + id;
+            return "StringTable[" + id + "]";
         }
     }
 }

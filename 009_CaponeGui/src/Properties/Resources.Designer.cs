@@ -50,6 +50,36 @@ namespace CaponeGui.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap ip {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("ip", resourceCulture)));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap iq {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("iq", resourceCulture)));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap ir {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("ir", resourceCulture)));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap it {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("it", resourceCulture)));
+            }
+        }
+        
+        internal static System.Drawing.Bitmap iu {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("iu", resourceCulture)));
+            }
+        }
+        
         internal static System.Drawing.Bitmap fit {
             get {
                 object obj = ResourceManager.GetObject("fit", resourceCulture);

@@ -50,3 +50,15 @@ namespace BaseGui
 		public const AccessLevel ProdTest = AccessLevel.Factory;
 	}
 }
+
+namespace SerialPortCommon
+{
+	/// <summary>
+	/// The names CaponeGui's motor control gives the access levels.
+	/// </summary>
+	public static class AccessLevels
+	{
+		public const BaseGui.AccessLevel Programmer = BaseGui.AccessLevel.Factory;
+		public const BaseGui.AccessLevel Administrator = BaseGui.AccessLevel.Admin;
+	}
+}

@@ -2847,6 +2847,8 @@ namespace ObisGui
 			this.Load += new System.EventHandler(this.ObisGuiForm_Load);
 			this.Shown += new System.EventHandler(this.ObisGuiForm_Shown);
 			this.Resize += new System.EventHandler(this.ObisGuiForm_Resize);
+			// The bottom row of the base form's shared controls goes on the form itself.
+			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.laserDatasheetButton, this.heartBeatPictureBox, this.graphButton, this.commandPromptButton, this.excelExportButton, this.scriptButton, this.settingsButton, this.tileFormsButton, this.lockoutButton });
 			this.Controls.SetChildIndex(this.laserDatasheetButton, 0);
 			this.Controls.SetChildIndex(this.heartBeatPictureBox, 0);
 			this.Controls.SetChildIndex(this.graphButton, 0);

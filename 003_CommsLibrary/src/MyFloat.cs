@@ -21,7 +21,7 @@ namespace CommsLibrary
         }
 
         /// <summary>
-        /// "x" followed by hex reads the big-endian bit pattern of a float, so "x3F800000" gives
+        /// "x" followed by hex reads a float's bytes in memory order, as SetParam sends them, so "x0000803F" gives
         /// 1.0. "0x" followed by hex gives the integer value, so "0x10" gives 16. Anything else
         /// returns false and leaves NaN.
         /// </summary>

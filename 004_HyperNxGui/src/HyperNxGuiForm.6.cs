@@ -566,6 +566,7 @@ namespace HyperNxGui
         private void attenuatorButton_Click(object sender, EventArgs e)
         {
             AttenuatorForm frm = new AttenuatorForm(this);
+            if (frm.IsDisposed) return; // closed itself: the access level does not allow it
             frm.Icon = this.Icon;
             frm.Show();
             this.AddForm(frm, FormLocation.CENTERED);

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using BaseGui;
 using DraveLia;
+using Microsoft.Win32;
 
 namespace HyperNxGui
 {
@@ -677,6 +678,7 @@ namespace HyperNxGui
         private ToolStripMenuItem quickGraphsToolStripMenuItem;
         private ToolStripMenuItem utilitiesToolStripMenuItem;
         private Label statusSummaryLabel;
+        private TabPage statusTabPage;
         private float averagePower;
         private float averagePowerCw;
         private int averagePowerMode;
@@ -796,7 +798,7 @@ namespace HyperNxGui
         private Image unlockedImage;
         private bool updatingFromDevice;
         private int vbsMode;
-        private string VolatileRegistryKey = "";
+        private string VolatileRegistryKey = CreateVolatileKey(@"Software\SytaZo\HyperNxGui");
         private int wavelength1ParameterValue;
         private int wavelength1StepValue;
         private int wavelengthFixParameterValue;
@@ -828,6 +830,7 @@ namespace HyperNxGui
             this.wavelengthFixFixWavelengthGroup = new GroupBox();
             this.wavelength1BeamSharpenerGroup = new GroupBox();
             this.wavelength1FixWavelengthGroup = new GroupBox();
+            this.statusTabPage = new TabPage();
             this.hyperNxMenuStrip = new MenuStrip();
             this.quickGraphsToolStripMenuItem = new ToolStripMenuItem();
             this.utilitiesToolStripMenuItem = new ToolStripMenuItem();
@@ -892,11 +895,66 @@ namespace HyperNxGui
             this.lookupTableToolStripMenuItem.Text = "Lookup Table";
             this.outputPowerCalibrationToolStripMenuItem.Name = "outputPowerCalibrationToolStripMenuItem";
             this.outputPowerCalibrationToolStripMenuItem.Text = "Output Power Calibration";
+            this.statusTabPage.Name = "statusTabPage";
+            this.statusTabPage.Text = "Status";
+            this.statusTabPage.Size = new Size(962, 634);
+            Add(this.statusTabPage, this.detailsSearchTextBox, "detailsSearchTextBox", 6, 6, "");
+            Add(this.statusTabPage, this.detailsListView, "detailsListView", 6, 34, "").Size = new Size(440, 560);
+            Add(this.statusTabPage, this.terminalTextBox, "terminalTextBox", 452, 6, "").Size = new Size(500, 588);
+            Add(this, this.connectionButton, "connectionButton", 4, 30, "").Width = 90;
+            Add(this, this.connectionLed, "connectionLed", 98, 30, "").Width = 20;
+            Add(this, this.connectionText1, "connectionText1", 122, 30, "").Width = 110;
+            Add(this, this.connectionText2, "connectionText2", 236, 30, "").Width = 110;
+            Add(this, this.keySwitchLed, "keySwitchLed", 350, 30, "").Width = 20;
+            Add(this, this.keySwitchText, "keySwitchText", 374, 30, "").Width = 110;
+            Add(this, this.shutterButton, "shutterButton", 488, 30, "Shutter").Width = 90;
+            Add(this, this.shutterLed, "shutterLed", 582, 30, "").Width = 20;
+            Add(this, this.shutterText, "shutterText", 606, 30, "").Width = 110;
+            Add(this, this.faultsLed, "faultsLed", 720, 30, "").Width = 20;
+            Add(this, this.faultsText, "faultsText", 744, 30, "").Width = 240;
+            Add(this, this.graphButton, "graphButton", 4, 60, "Graph").Width = 112;
+            this.graphButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.tileFormsButton, "tileFormsButton", 4, 88, "Tile Forms").Width = 112;
+            this.tileFormsButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.settingsButton, "settingsButton", 4, 116, "Settings").Width = 112;
+            this.settingsButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.scriptButton, "scriptButton", 4, 144, "Script").Width = 112;
+            this.scriptButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.excelExportButton, "excelExportButton", 4, 172, "Excel Export").Width = 112;
+            this.excelExportButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.commandPromptButton, "commandPromptButton", 4, 200, "Command Prompt").Width = 112;
+            this.commandPromptButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.lockoutButton, "lockoutButton", 4, 228, "Lockout").Width = 112;
+            this.lockoutButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.emailAuthorButton, "emailAuthorButton", 4, 256, "Email Author").Width = 112;
+            this.emailAuthorButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.softwareUpgradeButton, "softwareUpgradeButton", 4, 284, "Software Upgrade").Width = 112;
+            this.softwareUpgradeButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.newGuiButton, "newGuiButton", 4, 312, "New Gui").Width = 112;
+            this.newGuiButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.blogButton, "blogButton", 4, 340, "Blog").Width = 112;
+            this.blogButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.epromToolButton, "epromToolButton", 4, 368, "Eprom Tool").Width = 112;
+            this.epromToolButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.laserDatasheetButton, "laserDatasheetButton", 4, 396, "Laser Datasheet").Width = 112;
+            this.laserDatasheetButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.laserManualButton, "laserManualButton", 4, 424, "Laser Manual").Width = 112;
+            this.laserManualButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.webPageButton, "webPageButton", 4, 452, "Web Page").Width = 112;
+            this.webPageButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.wrikeButton, "wrikeButton", 4, 480, "Wrike").Width = 112;
+            this.wrikeButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.versionLabel, "versionLabel", 4, 508, "").Width = 112;
+            this.versionLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.copyrightLabel, "copyrightLabel", 4, 536, "").Width = 112;
+            this.copyrightLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            Add(this, this.externalPowerText, "externalPowerText", 4, 564, "").Width = 112;
+            this.externalPowerText.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.tabControl.Name = "tabControl";
-            this.tabControl.Location = new Point(0, 24);
-            this.tabControl.Size = new Size(1000, 640);
-            this.tabControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.tabControl.Controls.AddRange(new Control[] { this.operationTabPage, this.temperatureTabPage, this.diagnosticsTabPage, this.tabPage1, this.pulseGenTabPage, this.kontronPageTabPage, this.temperatureAdjustTabPage, this.waveMeterTabPage, this.photoresistorTabPage, this.gainOptimizationTabPage, this.powerTimeTabPage, this.numCounterTabPage, this.temperatureLoggingTabPage, this.seederDataTabPage, this.testPointsTabPage, this.tabPage2, this.flashlampPage });
+            this.tabControl.Location = new Point(120, 60);
+            this.tabControl.Size = new Size(970, 660);
+            this.tabControl.Multiline = true;
+            this.tabControl.Controls.AddRange(new Control[] { this.statusTabPage, this.operationTabPage, this.temperatureTabPage, this.diagnosticsTabPage, this.tabPage1, this.pulseGenTabPage, this.kontronPageTabPage, this.temperatureAdjustTabPage, this.waveMeterTabPage, this.photoresistorTabPage, this.gainOptimizationTabPage, this.powerTimeTabPage, this.numCounterTabPage, this.temperatureLoggingTabPage, this.seederDataTabPage, this.testPointsTabPage, this.tabPage2, this.flashlampPage });
             this.actualCoolerFrequencyButton = Add(this.pulseGenTabPage, new Button(), "actualCoolerFrequencyButton", 6, 6, "Actual Cooler Frequency");
             this.actualNitrogenFrequencyButton = Add(this.pulseGenTabPage, new Button(), "actualNitrogenFrequencyButton", 6, 34, "Actual Nitrogen Frequency");
             this.agentText = Add(this.operationTabPage, new Label(), "agentText", 6, 6, "Agent Text");
@@ -1157,6 +1215,7 @@ namespace HyperNxGui
             this.flashlampPage.Name = "flashlampPage";
             this.flashlampPage.Text = "Flashlamp Page";
             this.flashlampPage.AutoScroll = true;
+            this.flashlampPage.Size = new Size(962, 634);
             this.flashlampPrivateBytesUsageLabel = Add(this.flashlampPage, new Label(), "flashlampPrivateBytesUsageLabel", 6, 258, "Flashlamp Private Bytes Usage");
             this.flashlampUp = Add(this.flashlampPage, new Button(), "flashlampUp", 6, 286, "Flashlamp Up");
             this.flashlampWorkingSetUsageLabel = Add(this.flashlampPage, new Label(), "flashlampWorkingSetUsageLabel", 6, 314, "Flashlamp Working Set Usage");
@@ -1177,6 +1236,7 @@ namespace HyperNxGui
             this.kontronPageTabPage.Name = "kontronPageTabPage";
             this.kontronPageTabPage.Text = "Kontron Page";
             this.kontronPageTabPage.AutoScroll = true;
+            this.kontronPageTabPage.Size = new Size(962, 634);
             this.ky = Add(this.operationTabPage, new Button(), "ky", 182, 202, "Ky");
             this.l1PresentCheckBox = Add(this.pulseGenTabPage, new CheckBox(), "l1PresentCheckBox", 6, 146, "L 1 Present");
             this.l1PresentWidthInput = Add(this.pulseGenTabPage, new NumericUpDown(), "l1PresentWidthInput", 6, 174, "");
@@ -1296,6 +1356,7 @@ namespace HyperNxGui
             this.photoresistorTabPage.Name = "photoresistorTabPage";
             this.photoresistorTabPage.Text = "Photoresistor";
             this.photoresistorTabPage.AutoScroll = true;
+            this.photoresistorTabPage.Size = new Size(962, 634);
             this.pl = Add(this.operationTabPage, new NumericUpDown(), "pl", 710, 202, "");
             this.pm = Add(this.operationTabPage, new NumericUpDown(), "pm", 710, 230, "");
             this.postCollectDelayUpDown = Add(this.pulseGenTabPage, new GuiUpDownControl(), "postCollectDelayUpDown", 182, 314, "");
@@ -1303,6 +1364,7 @@ namespace HyperNxGui
             this.pulseGenTabPage.Name = "pulseGenTabPage";
             this.pulseGenTabPage.Text = "Pulse Gen";
             this.pulseGenTabPage.AutoScroll = true;
+            this.pulseGenTabPage.Size = new Size(962, 634);
             this.pulseGenTempButton = Add(this.temperatureTabPage, new Button(), "pulseGenTempButton", 182, 118, "Pulse Gen Temp");
             this.pumpDowncountLabel = Add(this.temperatureTabPage, new Label(), "pumpDowncountLabel", 182, 146, "Pump Downcount");
             this.pumpDowncountTextLabel = Add(this.temperatureTabPage, new Label(), "pumpDowncountTextLabel", 182, 174, "Pump Downcount Text");
@@ -1406,6 +1468,7 @@ namespace HyperNxGui
             this.temperatureAdjustTabPage.Name = "temperatureAdjustTabPage";
             this.temperatureAdjustTabPage.Text = "Temperature Adjust";
             this.temperatureAdjustTabPage.AutoScroll = true;
+            this.temperatureAdjustTabPage.Size = new Size(962, 634);
             this.textboxShgFundPercent = Add(this.operationTabPage, new TextBox(), "textboxShgFundPercent", 1062, 258, "");
             this.textboxShgFundTarget = Add(this.operationTabPage, new TextBox(), "textboxShgFundTarget", 1062, 286, "");
             this.timingComputerWorkingSetLabel = Add(this.flashlampPage, new Label(), "timingComputerWorkingSetLabel", 6, 510, "Timing Computer Working Set");
@@ -1500,6 +1563,7 @@ namespace HyperNxGui
             this.waveMeterTabPage.Name = "waveMeterTabPage";
             this.waveMeterTabPage.Text = "Wave Meter";
             this.waveMeterTabPage.AutoScroll = true;
+            this.waveMeterTabPage.Size = new Size(962, 634);
             this.wflLowIgnore = Add(this.operationTabPage, new Label(), "wflLowIgnore", 1238, 454, "Wfl Low Ignore");
             this.wh = Add(this.operationTabPage, new Button(), "wh", 1238, 482, "Wh");
             this.xp = Add(this.operationTabPage, new Button(), "xp", 1238, 510, "Xp");
@@ -1518,15 +1582,19 @@ namespace HyperNxGui
             this.operationTabPage.Name = "operationTabPage";
             this.operationTabPage.Text = "Operation";
             this.operationTabPage.AutoScroll = true;
+            this.operationTabPage.Size = new Size(962, 634);
             this.temperatureTabPage.Name = "temperatureTabPage";
             this.temperatureTabPage.Text = "Temperature";
             this.temperatureTabPage.AutoScroll = true;
+            this.temperatureTabPage.Size = new Size(962, 634);
             this.diagnosticsTabPage.Name = "diagnosticsTabPage";
             this.diagnosticsTabPage.Text = "Diagnostics";
             this.diagnosticsTabPage.AutoScroll = true;
+            this.diagnosticsTabPage.Size = new Size(962, 634);
             this.tabPage1.Name = "tabPage1";
             this.tabPage1.Text = "Tab Page 1";
             this.tabPage1.AutoScroll = true;
+            this.tabPage1.Size = new Size(962, 634);
             this.light3SnapshotButton = Add(this.operationTabPage, new Button(), "light3SnapshotButton", 1414, 146, "Light 3 Snapshot");
             this.laserGroupbox = Add(this.operationTabPage, new GroupBox(), "laserGroupbox", 1414, 174, "Laser");
             this.orangeTemperatureLabel = Add(this.temperatureTabPage, new Label(), "orangeTemperatureLabel", 358, 146, "Orange Temperature");
@@ -1534,9 +1602,11 @@ namespace HyperNxGui
             this.gainOptimizationTabPage.Name = "gainOptimizationTabPage";
             this.gainOptimizationTabPage.Text = "Gain Optimization";
             this.gainOptimizationTabPage.AutoScroll = true;
+            this.gainOptimizationTabPage.Size = new Size(962, 634);
             this.powerTimeTabPage.Name = "powerTimeTabPage";
             this.powerTimeTabPage.Text = "Power Time";
             this.powerTimeTabPage.AutoScroll = true;
+            this.powerTimeTabPage.Size = new Size(962, 634);
             this.loadSeederDataFromHardwareButton = Add(this.operationTabPage, new Button(), "loadSeederDataFromHardwareButton", 1414, 230, "Load Seeder Data From Hardware");
             this.label2 = Add(this.tabPage2, new Label(), "label2", 6, 90, "Label 2");
             this.photodiode4GraphButton = Add(this.tabPage1, new Button(), "photodiode4GraphButton", 182, 174, "Photodiode 4 Graph");
@@ -1572,6 +1642,7 @@ namespace HyperNxGui
             this.numCounterTabPage.Name = "numCounterTabPage";
             this.numCounterTabPage.Text = "Num Counter";
             this.numCounterTabPage.AutoScroll = true;
+            this.numCounterTabPage.Size = new Size(962, 634);
             this.label20 = Add(this.tabPage2, new Label(), "label20", 182, 146, "Label 20");
             this.label117 = Add(this.tabPage2, new Label(), "label117", 182, 174, "Label 117");
             this.groupBox26 = Add(this.tabPage2, new GroupBox(), "groupBox26", 182, 202, "Group Box 26");
@@ -1606,6 +1677,7 @@ namespace HyperNxGui
             this.temperatureLoggingTabPage.Name = "temperatureLoggingTabPage";
             this.temperatureLoggingTabPage.Text = "Temperature Logging";
             this.temperatureLoggingTabPage.AutoScroll = true;
+            this.temperatureLoggingTabPage.Size = new Size(962, 634);
             this.photodiode3Button = Add(this.tabPage1, new Button(), "photodiode3Button", 182, 370, "Photodiode 3");
             this.photodiode3VoltageLabel = Add(this.tabPage1, new Label(), "photodiode3VoltageLabel", 182, 398, "Photodiode 3 Voltage");
             this.photodiode3Led = Add(this.tabPage1, new Led(), "photodiode3Led", 182, 426, "");
@@ -1836,6 +1908,7 @@ namespace HyperNxGui
             this.seederDataTabPage.Name = "seederDataTabPage";
             this.seederDataTabPage.Text = "Seeder Data";
             this.seederDataTabPage.AutoScroll = true;
+            this.seederDataTabPage.Size = new Size(962, 634);
             this.label32 = Add(this.tabPage2, new Label(), "label32", 1590, 538, "Label 32");
             this.squeezerTec1TargetTempControl = Add(this.temperatureTabPage, new GuiUpDownControl(), "squeezerTec1TargetTempControl", 358, 510, "");
             this.label35 = Add(this.tabPage2, new Label(), "label35", 1766, 6, "Label 35");
@@ -1853,6 +1926,7 @@ namespace HyperNxGui
             this.testPointsTabPage.Name = "testPointsTabPage";
             this.testPointsTabPage.Text = "Test Points";
             this.testPointsTabPage.AutoScroll = true;
+            this.testPointsTabPage.Size = new Size(962, 634);
             this.label73 = Add(this.tabPage2, new Label(), "label73", 1766, 62, "Label 73");
             this.label72 = Add(this.tabPage2, new Label(), "label72", 1766, 90, "Label 72");
             this.label71 = Add(this.tabPage2, new Label(), "label71", 1766, 118, "Label 71");
@@ -1931,6 +2005,7 @@ namespace HyperNxGui
             this.tabPage2.Name = "tabPage2";
             this.tabPage2.Text = "Tab Page 2";
             this.tabPage2.AutoScroll = true;
+            this.tabPage2.Size = new Size(962, 634);
             this.groupBox40 = Add(this.tabPage2, new GroupBox(), "groupBox40", 2294, 90, "Group Box 40");
             this.label206 = Add(this.tabPage2, new Label(), "label206", 2294, 118, "Label 206");
             this.label207 = Add(this.tabPage2, new Label(), "label207", 2294, 146, "Label 207");
@@ -2193,7 +2268,7 @@ namespace HyperNxGui
             this.Load += this.InitControlStacks;
             this.Name = "HyperNxGuiForm";
             this.Text = "HyperNxGuiForm";
-            this.ClientSize = new Size(1000, 664);
+            this.ClientSize = new Size(1094, 724);
             this.Controls.Add(this.tabControl);
             this.Controls.Add(this.hyperNxMenuStrip);
             this.MainMenuStrip = this.hyperNxMenuStrip;
@@ -2216,6 +2291,16 @@ namespace HyperNxGui
             invokeTarget = this;
             SetAnchors();
             setCalNamesInApp();
+        }
+
+        /// <summary>
+        /// Creates the session's volatile key (gone at the next start of the machine) and returns
+        /// its full name for Registry.GetValue and SetValue.
+        /// </summary>
+        private static string CreateVolatileKey(string subKey)
+        {
+            Registry.CurrentUser.CreateSubKey(subKey, RegistryKeyPermissionCheck.Default, RegistryOptions.Volatile).Close();
+            return Registry.CurrentUser.Name + "\\" + subKey;
         }
 
         /// <summary>

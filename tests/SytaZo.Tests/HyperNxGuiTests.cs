@@ -1,0 +1,154 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BaseGui;
+using HyperNxGui;
+using Xunit;
+
+namespace SytaZo.Tests
+{
+	/// <summary>
+	/// 004_HyperNxGui: HyperNxGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// Hidden names follow their placeholders (HyperNxGui.f#id).
+	/// </summary>
+	public class HyperNxGuiTests
+	{
+		static bool WaitFor(Func<bool> done)
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
+				Application.DoEvents();
+			return done();
+		}
+
+		static T Get<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+		}
+
+		static object Call(object form, string method, params object[] args)
+		{
+			return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, args);
+		}
+
+		static string Laser(LaserSimProcess sim, string name)
+		{
+			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
+			string value;
+			port.Open();
+			port.GetParam("?" + name, out value);
+			port.Close();
+			return value;
+		}
+
+		static HyperNxGuiForm Open(LaserSimProcess sim)
+		{
+			HyperNxGuiForm form = new HyperNxGuiForm();
+			form.Show();
+			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
+			Application.DoEvents();
+			return form;
+		}
+
+		static void Click(object form, string button)
+		{
+			Button b = Get<Button>(form, button);
+			for (Control c = b.Parent; c != null; c = c.Parent)
+				if (c is TabPage)
+					((TabControl)c.Parent).SelectedTab = (TabPage)c;
+			b.PerformClick();
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void Connect_shows_title_and_named_fault_codes()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "Faults=12&7", "NIMFaultCode_12=Overheat", "NIMFaultCode_7=Low flow"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Assert.Equal("HyperNxGui.f#47804", form.Text);
+				form.dataLogger.GetLatestData("Faults");
+				Label faults = Get<Label>(form, "faultsText");
+				WaitFor(() => faults.Text == "12-Overheat, 7-Low flow");
+				Assert.Equal("12-Overheat, 7-Low flow", faults.Text);
+			}
+		}
+
+		[Fact]
+		public void Flow_reset_rep_rate_and_serial_heartbeat_reach_the_laser()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4", "ping=PONG", "detach="))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Click(form, "flowResetButton");
+				Assert.Equal("1", Laser(sim, "FlowReset"));
+				Get<ComboBox>(form, "vb").SelectedIndex = 2;
+				Assert.Equal("2", Laser(sim, "RepRateCommand"));
+				Label heartbeat = Get<Label>(form, "mf");
+				Click(form, "connectSerialButton");
+				Assert.Equal("Heartbeat (Serial)", heartbeat.Text);
+				Click(form, "reconnectSerialButton");
+				Assert.Equal("Heartbeat (OFF)", heartbeat.Text);
+			}
+		}
+
+		[Fact]
+		public void Signal_generator_pulse_toggles_and_denomination_mode_is_set()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4", "lsg rfpulse enable=0"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Get<CheckBox>(form, "rs").Checked = true;
+				Assert.Equal("1", Laser(sim, "lsg rfpulse enable"));
+				Get<ComboBox>(form, "os").SelectedIndex = 1;
+				Get<ComboBox>(form, "ou").SelectedIndex = 3;
+				Assert.Equal("3", Laser(sim, "HyperNxGui.f#435962HyperNxGui.f#43593"));
+			}
+		}
+
+		[Fact]
+		public void Head_command_reply_goes_to_the_seeder_data_window_and_shutter_closes()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4", "HyperNxGui.f#53801HyperNxGui.f#53940=chip 1 approved"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Click(form, "headCommand1");
+				SeederDataForm seeder = Get<SeederDataForm>(form, "seederDataForm");
+				Assert.Contains("chip 1 approved", Get<TextBox>(seeder, "dataTextBox").Text);
+				Click(form, "shutterButton");
+				Assert.Equal("0", Laser(sim, "HyperNxGui.f#56355"));
+			}
+		}
+
+		[Fact]
+		public void Amplifier_attenuator_burst_and_lookup_windows_open()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=2", "frequencylookuptable=1"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Click(form, "ampCurrent1Button");
+				Click(form, "attenuatorButton");
+				Click(form, "lowRepMainButton");
+				Call(form, "onMenu_View", form, EventArgs.Empty);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is AmpCurrentForm);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is AttenuatorForm);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is LowRepRateBurstForm);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is LookupTableForm);
+			}
+		}
+
+		[Fact]
+		public void Rep_rate_list_runs_from_the_laser_minimum_in_hundreds()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "MinimumRepRate=150 Hz"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				typeof(HyperNxGuiForm).GetField("ht", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 250d);
+				typeof(HyperNxGuiForm).GetField("hu", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 1000d);
+				form.FillRepRateComboBox();
+				Assert.Equal(new[] { "150", "200", "300", "400", "500", "600", "700", "800", "900", "1000" }, Get<ComboBox>(form, "mp").Items.Cast<string>());
+			}
+		}
+	}
+}

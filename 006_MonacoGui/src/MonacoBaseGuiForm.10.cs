@@ -150,7 +150,7 @@ namespace MonacoGui
 				}
 				// Clears the highlight on the previously marked step only when the step actually
 				// changed.
-				if (oldStepNumber != oi && yg.Items.Count >= oldStepNumber)
+				if (oldStepNumber != oi && yg.Items.Count >= oldStepNumber && oldStepNumber > 0)
 				{
 					yg.Items[oldStepNumber - 1].BackColor = Color.White;
 					yg.Items[oldStepNumber - 1].ForeColor = Color.Black;

@@ -262,7 +262,7 @@ namespace MonacoGui
 						}
 						else
 						{
-							bool kHz = amplifierRepRateComboBox.Text.Contains("kHz");
+							bool kHz = amplifierRepRateComboBox.Text.Split(' ')[0].EndsWith("k");
 
 							// Voltage suffixes and "Hz" are stripped so the first word is the bare
 							// number. For example "2.5 kHz" becomes "2.5 k", words[0] is "2.5",
@@ -274,8 +274,8 @@ namespace MonacoGui
 							// Splitting on space and 'x' lets "100 x 3"-style text yield the rate
 							// in words[0]; with pulses in the combo text the pulse count is
 							// expected in words[1].
-							string[] words = rr.Split(new char[] {' ', 'x'});
-							double rate = double.Parse(words[0]);
+							string[] words = rr.Split(new char[] {' ', 'x'}, StringSplitOptions.RemoveEmptyEntries);
+							double rate = double.Parse(words[0].TrimEnd('k'));
 
 							int pulses;
 							if(pulsesInAmplifierRepRateComboBox)

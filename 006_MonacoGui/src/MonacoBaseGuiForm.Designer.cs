@@ -1640,6 +1640,24 @@ namespace MonacoGui
 			this.showAnalogRegistersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem("Show Analog Registers");
 			this.analogRegistersGroupBox.ContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.analogRegistersGroupBox.ContextMenuStrip.Items.Add(this.showAnalogRegistersToolStripMenuItem);
+			// The shared controls that BaseGuiForm creates, placed in this form's containers.
+			System.Windows.Forms.TabPage detailsTabPage = NewControl<System.Windows.Forms.TabPage>(this.tabControl, "detailsTabPage");
+			detailsTabPage.Text = "Details";
+			this.detailsListView.Size = new System.Drawing.Size(380, 400);
+			detailsTabPage.Controls.AddRange(new Control[] { this.detailsSearchTextBox, this.detailsListView });
+			this.sumChatterTabPage.Controls.Add(this.terminalTextBox);
+			this.terminalTextBox.Size = new System.Drawing.Size(600, 400);
+			this.statusGroupBox.Controls.AddRange(new Control[] { this.connectionButton, this.connectionLed, this.connectionText1, this.connectionText2, this.keySwitchLed, this.keySwitchText, this.shutterButton, this.shutterLed, this.shutterText, this.externalPowerText });
+			this.faultsGroupBox.Controls.AddRange(new Control[] { this.faultsLed, this.faultsText, this.heartBeatPictureBox });
+			this.toolsPanel.Controls.AddRange(new Control[] { this.graphButton, this.scriptButton, this.settingsButton, this.newGuiButton, this.tileFormsButton, this.commandPromptButton, this.excelExportButton, this.softwareUpgradeButton, this.wrikeButton, this.lockoutButton, this.blogButton, this.epromToolButton });
+			this.copyrightMonacoTabPage.Controls.AddRange(new Control[] { this.aboutTabPictureBox, this.copyrightLabel, this.versionLabel, this.webPageButton, this.laserManualButton, this.laserDatasheetButton, this.emailAuthorButton });
+			foreach (Control control in new Control[] { this.keySwitchLed, this.shutterLed, this.faultsLed, this.connectionLed })
+				control.Size = new Size(16, 16);
+			string[] sharedNames = { "graphButton", "scriptButton", "settingsButton", "newGuiButton", "tileFormsButton", "commandPromptButton", "excelExportButton", "softwareUpgradeButton", "wrikeButton", "lockoutButton", "blogButton", "epromToolButton", "shutterButton", "webPageButton", "laserManualButton", "laserDatasheetButton", "emailAuthorButton" };
+			Control[] sharedButtons = { this.graphButton, this.scriptButton, this.settingsButton, this.newGuiButton, this.tileFormsButton, this.commandPromptButton, this.excelExportButton, this.softwareUpgradeButton, this.wrikeButton, this.lockoutButton, this.blogButton, this.epromToolButton, this.shutterButton, this.webPageButton, this.laserManualButton, this.laserDatasheetButton, this.emailAuthorButton };
+			for (int i = 0; i < sharedButtons.Length; i++)
+				if (sharedButtons[i].Text == "")
+					sharedButtons[i].Text = DesignerText(sharedNames[i]);
 			this.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tabControl.BringToFront();
 			LayOut(this.tabControl);
@@ -1657,7 +1675,7 @@ namespace MonacoGui
 			Control control = new T();
 			control.Name = name;
 			if (control is Label || control is ButtonBase || control is GroupBox || control is TabPage)
-				control.Text = Regex.Replace(Regex.Replace(name, "(GroupBox|TabPage|Button|Label|CheckBox|Checkbox)$", ""), "(?<=[a-z0-9])(?=[A-Z])", " ");
+				control.Text = DesignerText(name);
 			if (control is Led)
 				control.Size = new Size(16, 16);
 			if (control is ListView)
@@ -1675,6 +1693,14 @@ namespace MonacoGui
 				((TabPage)control).AutoScroll = true;
 			parent.Controls.Add(control);
 			return (T)control;
+		}
+
+		/// <summary>
+		/// A caption made from a control's name: "diode1TempGraphButton" gives "diode1 Temp Graph".
+		/// </summary>
+		private static string DesignerText(string name)
+		{
+			return Regex.Replace(Regex.Replace(name, "(GroupBox|TabPage|Button|Label|CheckBox|Checkbox)$", ""), "(?<=[a-z0-9])(?=[A-Z])", " ");
 		}
 
 		/// <summary>
@@ -1743,6 +1769,8 @@ namespace MonacoGui
 		/// </summary>
 		private void aff()
 		{
+			if (setRow == 0)
+				dataLogger.iSerial.GetParam("amprow", out setRow);
 			UpdateAmplifierControls();
 		}
 

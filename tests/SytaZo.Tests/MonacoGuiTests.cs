@@ -1,0 +1,290 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BaseGui;
+using DraveLia;
+using MonacoGui;
+using Xunit;
+
+namespace SytaZo.Tests
+{
+	/// <summary>
+	/// 006_MonacoGui: MonacoGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// </summary>
+	public class MonacoGuiTests
+	{
+		static readonly string[] Laser0 = { "PRODUCT=Monaco", "SERIAL=1234", "ACCESS_LEVEL=5", "bootloader=ZERNIKE",
+			"SOFTWARE_VERSION=Head version: 0.600.1, OS Image: 1.2.3", "STATE_PARAM=2", "StateCount=2", "StateName-1=Off",
+			"StateName0=Idle", "StateName1=LASING", "StateName2=Lasing high", "HrCapCap.LaserState=2", "HrCapCap.KeyswitchOn=1",
+			"lookupTableRows=2", "AmplifierRepRates=1000:1:<Grating A>:40,2000:2:<Grating B>:40", "amprow=1000",
+			"amplifierPulsePicker=0", "actualgrat=1", "actualgratdesc=Grating A", "gratingpulsepicker=0", "ampmodepw=40",
+			"rrd=2", "SpaCAN.Registers.0x42=1", "SpaCAN.Registers.0x43=2", "SpaCAN.Registers.0x44=1" };
+
+		static bool WaitFor(Func<bool> done)
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
+				Application.DoEvents();
+			return done();
+		}
+
+		static T Get<T>(object form, string name)
+		{
+			for (Type type = form.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (field != null)
+					return (T)field.GetValue(form);
+			}
+			throw new ArgumentException(name);
+		}
+
+		static string Laser(LaserSimProcess sim, string name)
+		{
+			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
+			string value;
+			port.Open();
+			port.GetParam(name, out value);
+			port.Close();
+			return value;
+		}
+
+		/// <summary>
+		/// While it lives, answers each modal dialog with the first of the buttons it has and keeps
+		/// the dialog's title and texts.
+		/// </summary>
+		sealed class Dialogs : IDisposable
+		{
+			public readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+
+			public Dialogs(params string[] buttons)
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+					{
+						Button button = buttons.Select(t => All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == t)).FirstOrDefault(b => b != null);
+						if (button != null)
+						{
+							FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+							seen.Add(dialog.Text + ": " + (message != null ? message.GetValue(dialog) + "|" : "") + string.Join("|", All(dialog).Select(c => c.Text).Where(t => t != "")));
+							button.PerformClick();
+							return;
+						}
+					}
+				};
+				timer.Start();
+			}
+
+			public void Dispose()
+			{
+				timer.Stop();
+			}
+		}
+
+		static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				yield return c;
+				foreach (Control inner in All(c))
+					yield return inner;
+			}
+		}
+
+		/// <summary>
+		/// Shows the page that holds the control, then clicks it (a check box toggles).
+		/// </summary>
+		static void Click(object form, string name)
+		{
+			Control control = Get<Control>(form, name);
+			for (Control c = control.Parent; c != null; c = c.Parent)
+				if (c is TabPage)
+					((TabControl)c.Parent).SelectedTab = (TabPage)c;
+			if (control is CheckBox)
+				((CheckBox)control).Checked = !((CheckBox)control).Checked;
+			else if (control is Button)
+				((Button)control).PerformClick();
+			else
+				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+			Application.DoEvents();
+		}
+
+		static MonacoGuiForm Open(LaserSimProcess sim, params string[] logged)
+		{
+			MonacoGuiForm form = new MonacoGuiForm();
+			form.Show();
+			foreach (string param in logged.Concat(new[] { "SpaCAN.Registers.0x42", "SpaCAN.Registers.0x43", "SpaCAN.Registers.0x44" }))
+				form.dataLogger.sqlCe.GetParamID(SqlCeWrapper.Products.Monaco, param);
+			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
+			Assert.True(WaitFor(() => form.Text == "Monaco GUI for 1234"));
+			return form;
+		}
+
+		static LaserSimProcess Start(params string[] values)
+		{
+			return LaserSimProcess.Start(false, Laser0.Concat(values).ToArray());
+		}
+
+		[Fact]
+		public void Connect_shows_status_state_spots_faults_and_rep_rates()
+		{
+			using (LaserSimProcess sim = Start("SpotCount=2", "SpotStartTime1=1.5", "SpotStatus1=2", "StartSpotLocalStateCountDeci1=7",
+				"SpotStartTime2=3", "SpotStatus2=1", "StartSpotLocalStateCountDeci2=9", "CurrentSpot=2",
+				"Faults=3&7", "FaultDescription3=Overheat", "FaultDescription7=Interlock open (refresh)"))
+			using (MonacoGuiForm form = Open(sim, "HrCapCap.KeyswitchOn", "HrCapCap.LaserState", "Faults"))
+			{
+				Assert.True(WaitFor(() => Get<Label>(form, "keySwitchText").Text == "Keyswitch On"));
+				Assert.True(WaitFor(() => Get<TextBox>(form, "laserStateTextBox").Text == "Lasing high"));
+				Assert.True(WaitFor(() => Get<Label>(form, "faultsText").Text == "3: Overheat, 7: Interlock open"));
+				ListView spots = Get<ListView>(form, "spotsListView");
+				Assert.True(WaitFor(() => spots.Items.Count == 2 && spots.Items[1].BackColor == System.Drawing.Color.LightGreen));
+				Assert.Equal(new[] { "1", "1.50", "7", "Finished" }, spots.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text));
+				Assert.Equal("1k x 1 = 40Hz x Grating A", Get<ComboBox>(form, "amplifierRepRateComboBox").Text);
+				Assert.True(WaitFor(() => Get<ComboBox>(form, "outputRepRateComboBox").Text == "500 kHz"));
+			}
+		}
+
+		[Fact]
+		public void Rep_rate_choices_reach_the_laser_and_a_refused_divider_is_put_back()
+		{
+			using (LaserSimProcess sim = Start("rrd4="))
+			using (MonacoGuiForm form = Open(sim, "SpaCAN.Registers.0x44"))
+			using (Dialogs dialogs = new Dialogs("OK"))
+			{
+				ComboBox output = Get<ComboBox>(form, "outputRepRateComboBox");
+				Assert.True(WaitFor(() => output.Items.Count == 101));
+				Get<ComboBox>(form, "amplifierRepRateComboBox").SelectedIndex = 1;
+				Assert.Equal("v2", Laser(sim, "rep_rate2000"));
+				output.SelectedIndex = 3;
+				Assert.Equal("250 kHz", output.Text);
+				output.SelectedIndex = 4;
+				Assert.True(WaitFor(() => dialogs.seen.Count == 1));
+				Assert.Contains("Error setting output rep rate: ?", dialogs.seen[0]);
+				Assert.Equal("500 kHz", output.Text);
+			}
+		}
+
+		[Fact]
+		public void System_start_heartbeat_registers_modes_and_interlock_latch_reach_the_laser()
+		{
+			using (LaserSimProcess sim = Start("reset1=", "enableHeartbeat=", "interlocklatch=0", "accessLevel=5", "interlockClearMask=0"))
+			using (MonacoGuiForm form = Open(sim))
+			{
+				Click(form, "systemStartButton");
+				Assert.True(Get<Button>(form, "xl").Enabled);
+				Click(form, "enableHeartbeatButton");
+				Assert.Equal("Press Try Heartbeat button", Get<Label>(form, "xn").Text);
+				Click(form, "registersButton");
+				Assert.Equal("1", Laser(sim, "reg0"));
+				Click(form, "uiBurstMode");
+				Assert.Equal("6", Laser(sim, "setOutputMode"));
+				Click(form, "uiMaintMode");
+				Assert.Equal("0", Laser(sim, "laseronoff"));
+				Assert.Equal("1", Laser(sim, "maintmode"));
+				Click(form, "pd1EnableLed");
+				Assert.Equal("32", Laser(sim, "interlockcontrol"));
+			}
+		}
+
+		[Fact]
+		public void Manual_pulsing_power_supply_apd_and_explore_os_commands()
+		{
+			using (LaserSimProcess sim = Start("HrCapCap.PulsingOn=1", "DisableManualPulsing=", "PowerSupplyOutputState=0",
+				"SettingPowerSupply1OutputState=", "SettingActiveAPD1A1Maximum=", "ReadExploreOsSoftwareCompletionIterationState="))
+			using (MonacoGuiForm form = Open(sim, "HrCapCap.PulsingOn"))
+			using (Dialogs dialogs = new Dialogs("Yes", "OK"))
+			{
+				Button pulsing = Get<Button>(form, "pulsingButton");
+				Assert.True(WaitFor(() => pulsing.Enabled && pulsing.Text == "Off"));
+				Click(form, "pulsingButton");
+				Assert.Equal("Manual Pulsing ON", pulsing.Text);
+				Click(form, "setResetApdA1Button");
+				Assert.Equal("1", Laser(sim, "SettingApdA1AMinimumCrossingAttempt"));
+				Click(form, "pulseOsButton");
+				Assert.Equal("Power Supply ON", Get<Label>(form, "wb").Text);
+				Click(form, "apdA1Button");
+				Assert.Equal("Done", Get<Button>(form, "aab").Text);
+				Click(form, "oriTransactionButton");
+				Assert.True(WaitFor(() => dialogs.seen.Count == 2));
+				Assert.Contains("Completion Iteration Successfully Read.", dialogs.seen[1]);
+			}
+		}
+
+		[Fact]
+		public void Tool_buttons_open_their_windows()
+		{
+			using (LaserSimProcess sim = Start("lookupTableVersion=new", "LASOPT_PARAM=345"))
+			using (MonacoGuiForm form = Open(sim))
+			using (Dialogs dialogs = new Dialogs("OK", "Close"))
+			{
+				foreach (string button in new[] { "timeGraphButton", "graphPreset1Button", "crystalMapButton", "snapshotToolButton", "animeventsButton",
+					"lookupTableToolButton", "pulseShapingToolButton", "peakPowerOptimizerToolButton", "modelockWindowToolButton",
+					"uiGratingRotationButton", "buttonPulseWidthCalibration", "softwareUpgradeButton", "timeZoneToolButton" })
+					Click(form, button);
+				Type[] open = Application.OpenForms.Cast<Form>().Select(f => f.GetType()).ToArray();
+				foreach (Type window in new[] { typeof(TimeGraphForm), typeof(CrystalMapForm2), typeof(SnapshotForm), typeof(EventViewerForm),
+					typeof(MonacoLookupTableForm), typeof(BurstShapeForm), typeof(PeakPowerOptimizerForm), typeof(ModelockWindowForm),
+					typeof(GratingRotationForm), typeof(PulseWidthCalibrationForm), typeof(ToradexUpgradeForm) })
+					Assert.Contains(window, open);
+				Assert.Contains(dialogs.seen, d => d.StartsWith("Set System Time"));
+			}
+		}
+
+		[Fact]
+		public void An_empty_lookup_table_is_initialised_only_on_an_OK_reply_and_old_tables_open_the_old_form()
+		{
+			using (LaserSimProcess sim = Start("lookupTableRows=0", "lookupTableInit=FAIL", "lookupTableVersion=old", "INDICES=0"))
+			using (MonacoGuiForm form = Open(sim))
+			using (Dialogs dialogs = new Dialogs("OK"))
+			{
+				Click(form, "lookupTableToolButton");
+				Assert.True(WaitFor(() => dialogs.seen.Count == 2));
+				Assert.Contains("holds 0 entries", dialogs.seen[0]);
+				Assert.Contains("Error from laser: FAIL", dialogs.seen[1]);
+				form.dataLogger.iSerial.SendCommand("lookupTableRows=3");
+				Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
+				Application.DoEvents();
+				Click(form, "lookupTableToolButton");
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is MonacoLookupTableFormOld);
+			}
+		}
+
+		[Fact]
+		public void Calibration_steps_channel_enables_and_set_points_reach_the_laser()
+		{
+			using (LaserSimProcess sim = Start("SET_CALIBRATION_MODE:PH=", "SET_ENERGY_CALIBRATION=", "photodiode1GainPercent=0.5"))
+			using (MonacoGuiForm form = Open(sim))
+			using (Dialogs dialogs = new Dialogs("OK"))
+			{
+				Click(form, "buttonSwitchModeToPH");
+				Click(form, "buttonAcceptEnergyCalibration");
+				Assert.Empty(dialogs.seen);
+				Assert.True(Get<Button>(form, "yi").Enabled);
+				Click(form, "checkBoxChannel1Enabled");
+				Assert.Equal("1", Laser(sim, "SET_OUTPUTCHANNEL1_ENABLED"));
+				GuiUpDownControl gain = Get<GuiUpDownControl>(form, "photodiode1GainUpDown");
+				Assert.Equal(0.5m, gain.Value);
+				gain.UpButton();
+				Assert.Equal("0.501", Laser(sim, "photodiode1GainPercent"));
+			}
+		}
+
+		[Fact]
+		public void Closing_while_lasing_with_harmonics_asks_first()
+		{
+			using (LaserSimProcess sim = Start("CONVERSION_METHOD_PARAM=1"))
+			using (MonacoGuiForm form = Open(sim))
+			using (Dialogs dialogs = new Dialogs("Cancel"))
+			{
+				Assert.True(WaitFor(() => Get<TextBox>(form, "laserStateTextBox").Text == "Lasing high"));
+				form.Close();
+				Assert.True(WaitFor(() => dialogs.seen.Count == 1));
+				Assert.Contains("laserShutdownWarning", dialogs.seen[0]);
+				Assert.True(form.Visible);
+			}
+		}
+	}
+}

@@ -122,6 +122,20 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Wavelength_fix_mode_selects_beam_sharpener_and_sends_the_target_in_tenths()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Get<ComboBox>(form, "wavelengthFixBs").SelectedIndex = 3;
+				Assert.True(Get<CheckBox>(form, "wavelengthFixBeamSharpenerCheckBox").Checked);
+				Get<TextBox>(form, "wavelengthFixTargetBs").Text = "532.7";
+				Click(form, "wavelengthFixSetWavelengthButton");
+				Assert.Equal("5327", Laser(sim, "HyperNxGui.f#571873HyperNxGui.f#55494"));
+			}
+		}
+
+		[Fact]
 		public void Amplifier_attenuator_burst_and_lookup_windows_open()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=2", "frequencylookuptable=1"))

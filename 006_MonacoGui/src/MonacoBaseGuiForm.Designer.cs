@@ -1002,7 +1002,7 @@ namespace MonacoGui
 			this.diode3ServoStatusLabel = NewControl<System.Windows.Forms.Label>(this.diode3GroupBox, "diode3ServoStatusLabel");
 			this.diodeAllCurrentButton = NewControl<System.Windows.Forms.Button>(this.diodeAllCurrentGroupBox, "diodeAllCurrentButton");
 			this.diodeAllCurrentCaptionLabel = NewControl<System.Windows.Forms.Label>(this.diodeAllCurrentGroupBox, "diodeAllCurrentCaptionLabel");
-			this.diodeAllCurrentGraphButton = NewControl<System.Windows.Forms.Button>(this.diodeAllCurrentGroupBox, "diodeAllCurrentGraphButton");
+			this.diodeAllCurrentGraphButton = NewControl<System.Windows.Forms.Button>(this.currentTabPage, "diodeAllCurrentGraphButton");
 			this.diodeAllCurrentLed = NewControl<DraveLia.Led>(this.diodeAllCurrentGroupBox, "diodeAllCurrentLed");
 			this.diodeAllCurrentSetLabel = NewControl<System.Windows.Forms.Label>(this.diodeAllCurrentGroupBox, "diodeAllCurrentSetLabel");
 			this.diodeAllCurrentSetUpDown = NewControl<BaseGui.GuiUpDownControl>(this.diodeAllCurrentGroupBox, "diodeAllCurrentSetUpDown");
@@ -1114,7 +1114,7 @@ namespace MonacoGui
 			this.label18 = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "label18");
 			this.label26 = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "label26");
 			this.label29 = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "label29");
-			this.label30 = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "label30");
+			this.label30 = NewControl<System.Windows.Forms.Label>(this.photodiode3GroupBox, "label30");
 			this.label33 = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "label33");
 			this.label34 = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "label34");
 			this.label36 = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "label36");
@@ -1244,14 +1244,14 @@ namespace MonacoGui
 			this.photodiode1Button = NewControl<System.Windows.Forms.Button>(this.photodiode1GroupBox, "photodiode1Button");
 			this.photodiode1GainUpDown = NewControl<BaseGui.GuiUpDownControl>(this.photodiode1GroupBox, "photodiode1GainUpDown");
 			this.photodiode1GraphButton = NewControl<System.Windows.Forms.Button>(this.photodiode1GroupBox, "photodiode1GraphButton");
-			this.photodiode1Label = NewControl<System.Windows.Forms.Label>(this.photodiode1GroupBox, "photodiode1Label");
+			this.photodiode1Label = NewControl<System.Windows.Forms.Label>(this.photodiodesTabPage, "photodiode1Label");
 			this.photodiode1Led = NewControl<DraveLia.Led>(this.photodiode1GroupBox, "photodiode1Led");
 			this.photodiode1ThresholdUpDown = NewControl<BaseGui.GuiUpDownControl>(this.photodiode1GroupBox, "photodiode1ThresholdUpDown");
 			this.photodiode1VoltageLabel = NewControl<System.Windows.Forms.Label>(this.photodiode1GroupBox, "photodiode1VoltageLabel");
 			this.photodiode2Button = NewControl<System.Windows.Forms.Button>(this.photodiode2GroupBox, "photodiode2Button");
 			this.photodiode2GainUpDown = NewControl<BaseGui.GuiUpDownControl>(this.photodiode2GroupBox, "photodiode2GainUpDown");
 			this.photodiode2GraphButton = NewControl<System.Windows.Forms.Button>(this.photodiode2GroupBox, "photodiode2GraphButton");
-			this.photodiode2Label = NewControl<System.Windows.Forms.Label>(this.photodiode2GroupBox, "photodiode2Label");
+			this.photodiode2Label = NewControl<System.Windows.Forms.Label>(this.photodiodesTabPage, "photodiode2Label");
 			this.photodiode2Led = NewControl<DraveLia.Led>(this.photodiode2GroupBox, "photodiode2Led");
 			this.photodiode2ThresholdUpDown = NewControl<BaseGui.GuiUpDownControl>(this.photodiode2GroupBox, "photodiode2ThresholdUpDown");
 			this.photodiode2VoltageLabel = NewControl<System.Windows.Forms.Label>(this.photodiode2GroupBox, "photodiode2VoltageLabel");

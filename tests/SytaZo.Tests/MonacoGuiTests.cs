@@ -114,12 +114,19 @@ namespace SytaZo.Tests
 
 		static MonacoGuiForm Open(LaserSimProcess sim, params string[] logged)
 		{
-			MonacoGuiForm form = new MonacoGuiForm();
+			MonacoGuiForm form = Open(new MonacoGuiForm(), sim, logged);
+			Assert.True(WaitFor(() => form.Text == "Monaco GUI for 1234"));
+			return form;
+		}
+
+		static T Open<T>(T form, LaserSimProcess sim, params string[] logged) where T : MonacoBaseGuiForm
+		{
+			foreach (Form left in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+				left.Dispose();
 			form.Show();
 			foreach (string param in logged.Concat(new[] { "SpaCAN.Registers.0x42", "SpaCAN.Registers.0x43", "SpaCAN.Registers.0x44" }))
 				form.dataLogger.sqlCe.GetParamID(SqlCeWrapper.Products.Monaco, param);
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
-			Assert.True(WaitFor(() => form.Text == "Monaco GUI for 1234"));
 			return form;
 		}
 
@@ -284,6 +291,65 @@ namespace SytaZo.Tests
 				Assert.True(WaitFor(() => dialogs.seen.Count == 1));
 				Assert.Contains("laserShutdownWarning", dialogs.seen[0]);
 				Assert.True(form.Visible);
+			}
+		}
+
+		[Fact]
+		public void He_start_asks_for_the_safety_state_then_resets_and_the_diode3_controls_reach_the_laser()
+		{
+			using (LaserSimProcess sim = Start("MON-SSHG-PRESENT=1", "MonacoHeGui.ResourceStrings#28706=0", "MonacoHeGui.ResourceStrings#28799=", "reset1=",
+				"DIODES:D3-SERVO-CURRENT-SET-POINT=2"))
+			using (MonacoHeGui.MonacoHeGuiForm form = Open(new MonacoHeGui.MonacoHeGuiForm(), sim))
+			using (Dialogs dialogs = new Dialogs("Yes"))
+			{
+				Assert.True(WaitFor(() => form.Text == "Device Control:  1234"));
+				Click(form, "systemStartButton");
+				Assert.True(WaitFor(() => Get<Button>(form, "xl").Enabled));
+				Assert.Equal(new[] { "Enter Safety Unlock Code" }, dialogs.seen.Select(d => d.Substring(0, d.IndexOf(':'))));
+				Click(form, "diode3TempLed");
+				Assert.Equal("1", Laser(sim, "MonacoHeGui.ResourceStrings#30238"));
+				Get<GuiUpDownControl>(form, "diode3ServoCurrentSetUpDown").UpButton();
+				Assert.Equal("2.01", Laser(sim, "DIODES:D3-SERVO-CURRENT-SET-POINT"));
+			}
+		}
+
+		[Fact]
+		public void He_live_diode3_temperature_graph_settings_and_upgrade()
+		{
+			using (LaserSimProcess sim = Start("ALIGNMENT_MODE_PARAM=0", "MON-SSHG-PRESENT=1", "MonacoHeGui.ResourceStrings#29537=25.5"))
+			using (MonacoHeGui.MonacoHeGuiForm form = Open(new MonacoHeGui.MonacoHeGuiForm(), sim, "MonacoHeGui.ResourceStrings#29537"))
+			using (Dialogs dialogs = new Dialogs("Cancel"))
+			{
+				Assert.True(WaitFor(() => Get<Label>(form, "diode3TempLabel").Text.StartsWith("25.500") && Get<Button>(form, "diode3TempGraphButton").Enabled));
+				foreach (string button in new[] { "diode3TempGraphButton", "settingsButton", "softwareUpgradeButton" })
+					Click(form, button);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TimeGraphForm);
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is ToradexUpgradeForm);
+				Assert.Contains(dialogs.seen, d => d.StartsWith("Settings"));
+			}
+		}
+
+		[Fact]
+		public void Hx_pd3_latch_reset_set_points_tools_and_the_upgrade_gate()
+		{
+			using (LaserSimProcess sim = Start("interlocklatch=0", "accessLevel=5", "interlockClearMask=0", "MonacoHxGui.ResourceLookup#13154=1",
+				"MonacoHxGui.ResourceLookup#12875=no"))
+			using (MonacoHxGui.MonacoHxGuiForm form = Open(new MonacoHxGui.MonacoHxGuiForm(), sim))
+			{
+				Assert.True(WaitFor(() => form.Text.EndsWith("1234")));
+				Click(form, "pd3EnableLed");
+				Assert.Equal("128", Laser(sim, "interlockcontrol"));
+				Get<GuiUpDownControl>(form, "diodeASetpointUpDown").UpButton();
+				Assert.Equal("1.01", Laser(sim, "MonacoHxGui.ResourceLookup#13154"));
+				Click(form, "modelockWindowToolButton");
+				Click(form, "peakPowerOptimizerToolButton");
+				Assert.Equal("MonacoHxGui.ResourceLookup#12659", Application.OpenForms.OfType<ModelockWindowForm>().Single().photodiodeName);
+				Assert.Equal("MonacoHxGui.ResourceLookup#12663", Application.OpenForms.OfType<PeakPowerOptimizerForm>().Single().photodiodeName);
+				Click(form, "softwareUpgradeButton");
+				Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is ToradexUpgradeForm);
+				form.dataLogger.iSerial.SendCommand("MonacoHxGui.ResourceLookup#12875=MonacoHxGui.ResourceLookup#12877");
+				Click(form, "softwareUpgradeButton");
+				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is ToradexUpgradeForm);
 			}
 		}
 	}

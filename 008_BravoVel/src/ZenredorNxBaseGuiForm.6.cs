@@ -689,7 +689,7 @@ namespace BravoVel
 					}
 					return;
 				}
-				SetParam(DraviFen.Optics.Properties.Strings.TempModeNotMatchTitle, DataLogger.cBeginExtGetSet, DataLogger.cBeginExtGetSet, tmComboBox);
+				SetParam(DataLogger.cBeginExtGetSet, DraviFen.Optics.Properties.Strings.TempModeNotMatchTitle, DataLogger.cBeginExtGetSet, tmComboBox);
 			}
 		}
 		#endregion

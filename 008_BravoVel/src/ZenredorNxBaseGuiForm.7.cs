@@ -43,7 +43,7 @@ namespace BravoVel
 				}
 				else
 				{
-					SetParam("WARNING", "pulseModulation", "pulseModulation", pmComboBox);
+					SetParam("pulseModulation", "WARNING", "pulseModulation", pmComboBox);
 				}
 			}
 		}
@@ -55,7 +55,7 @@ namespace BravoVel
 				// Mode numbers are offset from the combo index: when the list starts with "None",
 				// index 0 is mode 1, otherwise index 0 is mode 2.
 				int base1 = (pdComboBox.Items[0].ToString() == "None") ? 1 : 2;
-				SetParam("pulse delete", "pulseDeleteMode", "pulseDeleteMode", pdComboBox, base1);
+				SetParam("pulseDeleteMode", "pulse delete", "pulseDeleteMode", pdComboBox, base1);
 				pulseDeleteMode = pdComboBox.SelectedIndex + base1;
 				UpdateUpDownEnabledStates();
 			}

@@ -3368,6 +3368,8 @@ namespace BravoVel
             this.Load += new System.EventHandler(this.InitCrystalColumns);
             this.Shown += new System.EventHandler(this.InitLayoutAndTooltips);
             this.Resize += new System.EventHandler(this.OnAboutTabLayout);
+            // The base form's own buttons along the bottom edge: BaseGuiForm creates them, they sit on this form.
+            this.Controls.AddRange(new Control[] { this.tileFormsButton, this.settingsButton, this.scriptButton, this.lockoutButton, this.excelExportButton, this.commandPromptButton, this.graphButton });
             this.Controls.SetChildIndex(this.tileFormsButton, 0);
             this.Controls.SetChildIndex(this.tabControl, 0);
             this.Controls.SetChildIndex(this.settingsButton, 0);

@@ -475,15 +475,16 @@ namespace BravoVel
       /// </summary>
       private void InitCrystalColumns( object o, EventArgs e )
       {
+         // Keyed by the names UpdateCrystalRow fills (.5.cs), column for column.
          ColumnHeader ampsLessThan = crystalListView.Columns.Add( "ampsLT", "ampsLT" );
-         ColumnHeader ampsGreaterThan = crystalListView.Columns.Add( "ampsGT", "ampsGT" );
-         ColumnHeader ampsError = crystalListView.Columns.Add( "ampsE", "ampsE" );
+         ColumnHeader ampsGreaterThan = crystalListView.Columns.Add( "status", "ampsGT" );
+         ColumnHeader ampsError = crystalListView.Columns.Add( "signal", "ampsE" );
          if ( hasSpotTemperature )
          {
-            crystalListView.Columns.Add( "spotTemp", "spotTemp" );
+            crystalListView.Columns.Add( "signalP", "spotTemp" );
          }
-         crystalListView.Columns.Add( "hours", "hours" );
-         crystalListView.Columns.Add( "shifts", "shifts" );
+         crystalListView.Columns.Add( "background", "hours" );
+         crystalListView.Columns.Add( "backgroundP", "shifts" );
          crystalListView.AutoResizeColumns( ColumnHeaderAutoResizeStyle.HeaderSize );
 
          // In the designer the columns are still added, but the static access-level call is

@@ -21,26 +21,27 @@ namespace BaseGui
     {
         public enum FormLocation { Cascade, CENTERED, CenterPage, Custom, DONT_CARE, ForwardOf, Left, OverParent, Pop, Right, RightJustified };
 
-        // Command names used by the diode and pulsing controls; each value is its own name.
+        // Command names used by the diode and pulsing controls; each value is its own name. The labels are
+        // the texts that BravoVel's live status puts on the on/off buttons ("On" offers to turn on).
         protected const string CANCEL_BUTTON = "CANCEL_BUTTON";
         protected const string OK_BUTTON = "OK_BUTTON";
         protected const string DIODE_CONTROL = "DIODE_CONTROL";
         protected const string DIODE_OFF_FAILED = "DIODE_OFF_FAILED";
         protected const string DIODE_ON_FAILED = "DIODE_ON_FAILED";
         protected const string DIODES_OFF = "DIODES_OFF";
-        protected const string DIODES_OFF_LABEL = "DIODES_OFF_LABEL";
+        protected const string DIODES_OFF_LABEL = "Off";
         protected const string DIODES_ON = "DIODES_ON";
-        protected const string DIODES_ON_LABEL = "DIODES_ON_LABEL";
+        protected const string DIODES_ON_LABEL = "On";
         protected const string DIODES_STATUS = "DIODES_STATUS";
         protected const string GET_DIODE_STATUS = "GET_DIODE_STATUS";
         protected const string GET_PULSING_STATUS = "GET_PULSING_STATUS";
         protected const string PULSING_CONTROL = "PULSING_CONTROL";
         protected const string PULSING_OFF = "PULSING_OFF";
         protected const string PULSING_OFF_FAILED = "PULSING_OFF_FAILED";
-        protected const string PULSING_OFF_LABEL = "PULSING_OFF_LABEL";
+        protected const string PULSING_OFF_LABEL = "Off";
         protected const string PULSING_ON = "PULSING_ON";
         protected const string PULSING_ON_FAILED = "PULSING_ON_FAILED";
-        protected const string PULSING_ON_LABEL = "PULSING_ON_LABEL";
+        protected const string PULSING_ON_LABEL = "On";
         protected const string PULSING_STATUS = "PULSING_STATUS";
         protected const string TURNING_ON_DIODES = "TURNING_ON_DIODES";
         protected const string TURNING_ON_PULSING = "TURNING_ON_PULSING";
@@ -231,13 +232,13 @@ namespace BaseGui
 
         private void connectionButton_Click(object sender, EventArgs e)
         {
+            // The product's guard asks the connected laser whether its connection may be left.
             if (Connected)
             {
-                Disconnect();
+                if (CanShowConnectionForm())
+                    Disconnect();
                 return;
             }
-            if (!CanShowConnectionForm())
-                return;
             string address = ShowConnectionDialog(LaserAddress);
             if (address != null)
                 Connect(address);
@@ -335,7 +336,8 @@ namespace BaseGui
         #region Shared jobs: live status
 
         /// <summary>
-        /// Shows every logged parameter in the details list and the fault codes in the faults box.
+        /// Shows every logged parameter in the details list and the fault codes in the faults box, and keeps the
+        /// laser's Warnings in warningString.
         /// Runs before the product's own handler, which was attached after this one.
         /// </summary>
         private void OnBaseNewData(LogDataList paramsList)
@@ -375,6 +377,8 @@ namespace BaseGui
                             || faultString == "None" || faultString == "No Faults";
                         faultsLed.State = noFaults ? Led.LedState.Green : Led.LedState.Red;
                     }
+                    if (string.Equals(logData.param, "Warnings", StringComparison.OrdinalIgnoreCase))
+                        warningString = logData.text ?? "";
                 }
             }
             finally

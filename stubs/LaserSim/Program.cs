@@ -179,6 +179,14 @@ namespace LaserSim
 					text = text.Substring(5).Trim();
 				}
 			}
+			// A seeded name that holds a blank ("getStateCode 3") is a query with an argument.
+			lock (values)
+			{
+				if (values.ContainsKey(text))
+				{
+					return Reply(command, text);
+				}
+			}
 			int eq = text.IndexOf('=');
 			int space = text.IndexOf(' ');
 			if (eq > 0)

@@ -5,6 +5,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
+// The GUI tests share Mono's one WinForms driver, the open-forms list and the dialogs they answer: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SytaZo.Tests
 {
 	/// <summary>

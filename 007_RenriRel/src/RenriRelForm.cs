@@ -994,7 +994,7 @@ namespace RenriRel
 
     protected override void changeSerialNumberButton_Click(object sender, EventArgs e)
     {
-      ShowChangeSerialNumberForm(new ZenredorLxSerialNumberChangeForm(this));
+      ShowChangeSerialNumberForm(new SerialNumberChangeForm(this));
     }
 
 

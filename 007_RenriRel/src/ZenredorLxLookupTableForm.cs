@@ -926,7 +926,7 @@ namespace RenriRel
                 MessageBox.Show (this, EncodedStringTable.LookupString (37204), EncodedStringTable.LookupString (37006), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            var lookupTableEditForm = new ZenredorLxLookupTableEditForm (this.Font)
+            var lookupTableEditForm = new LookupTableEditForm (this.Font)
             {
                 StartPosition = FormStartPosition.Manual,
                 Location = new System.Drawing.Point (this.Left + 20, this.Top + 20)

@@ -2144,6 +2144,8 @@ namespace CaponeGui
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(398, 548);
             Controls.Add(tabControl);
+            // The base form's own buttons and text sit on the form itself, as the child-index lines below expect.
+            Controls.AddRange(new Control[] { wrikeButton, externalPowerText, tileFormsButton, settingsButton, scriptButton, lockoutButton, excelExportButton, commandPromptButton, graphButton });
             DoubleBuffered = true;
             MaximizeBox = false;
             MinimumSize = new Size(414, 586);

@@ -116,7 +116,7 @@ namespace BaseGui
 		public IpPort ipPort = new IpPort();
 		public ISerial iSerial;
 		public SerialCom serialPort;
-		public XmlPort xmlPort;
+		public XmlPort xmlPort = new XmlPort();
 		public PowerMeter powerMeter;
 		public SqlCeWrapper sqlCe;
 
@@ -264,7 +264,7 @@ namespace BaseGui
 			if (port != null)
 			{
 				ipPort = port as IpPort;
-				xmlPort = port as XmlPort;
+				xmlPort = port as XmlPort ?? new XmlPort();
 				serialPort = port as SerialCom;
 				if (serialPort == null)
 				{

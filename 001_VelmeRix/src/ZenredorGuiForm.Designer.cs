@@ -193,6 +193,8 @@ namespace VelmeRix
             foreach (Control button in new Control[] { this.epromToolButton, this.newGuiButton, this.blogButton,
                 this.webPageButton, this.emailAuthorButton, this.laserManualButton })
                 button.Size = new Size(190, 50);
+            foreach (Led led in new Led[] { this.connectionLed, this.keySwitchLed, this.shutterLed, this.faultsLed })
+                led.Size = new Size(30, 30);
             this.Controls.AddRange(new Control[] { this.graphButton, this.commandPromptButton, this.excelExportButton,
                 this.lockoutButton, this.scriptButton, this.tileFormsButton, this.settingsButton, this.softwareUpgradeButton });
             me();
@@ -584,6 +586,7 @@ namespace VelmeRix
             {
                 parent.Text = text;
                 parent.AutoSize = true;
+                ((GroupBox)parent).AutoSizeMode = AutoSizeMode.GrowAndShrink;
                 flow.Location = new Point(3, 16);
                 flow.AutoSize = true;
                 flow.MaximumSize = new Size(340, 0);

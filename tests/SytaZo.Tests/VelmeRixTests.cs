@@ -45,18 +45,22 @@ namespace SytaZo.Tests
 		/// </summary>
 		static void Answer(string buttonText)
 		{
+			OnDialog(f => f.Modal && Find(f, buttonText) != null, f => Find(f, buttonText).PerformClick());
+		}
+
+		/// <summary>
+		/// Acts on the first open window that matches, from a UI timer (for modal dialogs).
+		/// </summary>
+		static void OnDialog(Func<Form, bool> match, Action<Form> act)
+		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
-				foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
+				if (dialog != null)
 				{
-					Button button = Find(dialog, buttonText);
-					if (dialog.Modal && button != null)
-					{
-						timer.Stop();
-						button.PerformClick();
-						return;
-					}
+					timer.Stop();
+					act(dialog);
 				}
 			};
 			timer.Start();
@@ -176,16 +180,12 @@ namespace SytaZo.Tests
 				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TimeGraphForm);
 				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TerminalForm);
 				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is SetupCrystalForm);
-				bool errorShown = false;
-				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-				timer.Tick += (s, e) =>
-				{
-					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Locate User Manual Error");
-					if (box != null) { errorShown = true; timer.Stop(); Find(box, "OK").PerformClick(); }
-				};
-				timer.Start();
+				bool errorShown = false, serialShown = false;
+				OnDialog(f => f.Text == "Locate User Manual Error", f => { errorShown = true; Find(f, "OK").PerformClick(); });
 				Click(form, "helpButton");
-				Assert.True(errorShown);
+				OnDialog(f => f is SerialNumberChangeForm, f => { serialShown = true; f.Close(); });
+				Click(form, "changeSerialNumberMenu");
+				Assert.True(errorShown && serialShown);
 			}
 		}
 
@@ -284,14 +284,8 @@ namespace SytaZo.Tests
 			{
 				form.dataLogger.GetLatestData("Tx_POWER_DES");
 				string shown = null;
-				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-				timer.Tick += (s, e) =>
-				{
-					PowerCalibrationForm dialog = Application.OpenForms.OfType<PowerCalibrationForm>().FirstOrDefault();
-					TextBox box = dialog == null ? null : Get<TextBox>(dialog, "textBoxCalibratedPower");
-					if (box != null && box.Text != "") { shown = box.Text; timer.Stop(); dialog.Close(); }
-				};
-				timer.Start();
+				OnDialog(f => f is PowerCalibrationForm && Get<TextBox>(f, "textBoxCalibratedPower").Text != "",
+					f => { shown = Get<TextBox>(f, "textBoxCalibratedPower").Text; f.Close(); });
 				Click(form, "powerCalibrationButton");
 				Assert.Equal("11.25", shown);
 			}

@@ -45,18 +45,18 @@ namespace SytaZo.Tests
 		/// </summary>
 		static void Answer(string buttonText)
 		{
-			OnDialog(f => f.Modal && Find(f, buttonText) != null, f => Find(f, buttonText).PerformClick());
+			OnDialog(f => Find(f, buttonText) != null, f => Find(f, buttonText).PerformClick());
 		}
 
 		/// <summary>
-		/// Acts on the first open window that matches, from a UI timer (for modal dialogs).
+		/// Acts on the first modal dialog that matches, from a UI timer.
 		/// </summary>
 		static void OnDialog(Func<Form, bool> match, Action<Form> act)
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
-				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && match(f));
 				if (dialog != null)
 				{
 					timer.Stop();
@@ -174,12 +174,14 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
 			using (ZenredorGuiForm form = Open(sim))
 			{
+				Form[] before = Application.OpenForms.Cast<Form>().ToArray();
 				Click(form, "graph1Button");
 				Click(form, "serialPortWriteButton");
 				Click(form, "editCrystalButton");
-				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TimeGraphForm);
-				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TerminalForm);
-				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is SetupCrystalForm);
+				Form[] opened = Application.OpenForms.Cast<Form>().Except(before).ToArray();
+				Assert.Contains(opened, f => f is TimeGraphForm);
+				Assert.Contains(opened, f => f is TerminalForm);
+				Assert.Contains(opened, f => f is SetupCrystalForm);
 				bool errorShown = false, serialShown = false;
 				OnDialog(f => f.Text == "Locate User Manual Error", f => { errorShown = true; Find(f, "OK").PerformClick(); });
 				Click(form, "helpButton");
@@ -322,7 +324,7 @@ namespace SytaZo.Tests
 					Assert.True(WaitFor(() => Laser(sim, servo + "Optimize") == "1"));
 					SetLaser(sim, servo + "Optimize", "0");
 				}
-				ScriptFormOld script = Application.OpenForms.OfType<ScriptFormOld>().Single();
+				ScriptFormOld script = Application.OpenForms.OfType<ScriptFormOld>().Last();
 				ListView results = Get<ListView>(script, "resultsListView");
 				Assert.True(WaitFor(() => results.Items.Count == 3 && results.Items[2].SubItems[1].Text == "Optimized"));
 				script.Close();
@@ -337,7 +339,7 @@ namespace SytaZo.Tests
 			{
 				Click(form, "posiLockButton");
 				Assert.False(form.posiLockButton.Enabled);
-				PosiLockForm script = Application.OpenForms.OfType<PosiLockForm>().Single();
+				PosiLockForm script = Application.OpenForms.OfType<PosiLockForm>().Last();
 				Get<Button>(script, "startStopButton").PerformClick();
 				Label status = Get<Label>(script, "statusLabel");
 				Button start = Get<Button>(script, "startStopButton");

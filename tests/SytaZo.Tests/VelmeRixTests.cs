@@ -9,6 +9,10 @@ using Microsoft.Win32;
 using VelmeRix;
 using Xunit;
 
+// The forms of all the test classes share Mono's one WinForms driver, which does not take forms on
+// several threads at once: the classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SytaZo.Tests
 {
 	/// <summary>
@@ -307,7 +311,7 @@ namespace SytaZo.Tests
 				dither.Stop();
 				Assert.True(WaitFor(() => !dither.threadRunning));
 				Assert.Equal("1.5", Laser(sim, "TT_ENABLED"));
-				Assert.Equal("Dither complete!", status.Text);
+				Assert.True(WaitFor(() => status.Text == "Dither complete!"));
 			}
 		}
 

@@ -9,10 +9,6 @@ using Microsoft.Win32;
 using VelmeRix;
 using Xunit;
 
-// The forms of all the test classes share Mono's one WinForms driver, which does not take forms on
-// several threads at once: the classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace SytaZo.Tests
 {
 	/// <summary>

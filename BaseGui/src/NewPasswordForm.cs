@@ -7,8 +7,8 @@ namespace BaseGui
 {
     /// <summary>
     /// Asks for the saved password before the gui opens (Mode.Login). OK closes the form with
-    /// DialogResult.OK only when the password typed is the saved one; a wrong one is refused and
-    /// the form stays open.
+    /// DialogResult.OK only when the password typed is the saved one; a wrong one ends the form
+    /// with DialogResult.Abort.
     /// </summary>
     [ComVisible(false)]
     public class NewPasswordForm : Form
@@ -18,7 +18,6 @@ namespace BaseGui
         private Mode mode;
         private string password;
         private TextBox passwordTextBox;
-        private Label messageLabel;
 
         public NewPasswordForm(Mode mode, string password, object owner)
         {
@@ -31,11 +30,10 @@ namespace BaseGui
             ClientSize = new Size(280, 100);
             Controls.Add(new Label() { Text = "Password:", Location = new Point(8, 12), AutoSize = true });
             passwordTextBox = new TextBox() { Name = "passwordTextBox", Location = new Point(80, 8), Width = 190, UseSystemPasswordChar = true };
-            messageLabel = new Label() { Location = new Point(8, 40), AutoSize = true, ForeColor = Color.Red };
             Button ok = new Button() { Name = "okButton", Text = "OK", Location = new Point(114, 66) };
             Button cancel = new Button() { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(195, 66) };
             ok.Click += ok_Click;
-            Controls.AddRange(new Control[] { passwordTextBox, messageLabel, ok, cancel });
+            Controls.AddRange(new Control[] { passwordTextBox, ok, cancel });
             AcceptButton = ok;
             CancelButton = cancel;
         }
@@ -44,9 +42,8 @@ namespace BaseGui
         {
             if (mode == Mode.Login && passwordTextBox.Text != password)
             {
-                messageLabel.Text = "Wrong password";
-                passwordTextBox.SelectAll();
-                passwordTextBox.Focus();
+                // A wrong password ends the login, so Program quits before any gui opens.
+                DialogResult = DialogResult.Abort;
                 return;
             }
             DialogResult = DialogResult.OK;

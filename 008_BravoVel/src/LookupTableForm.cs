@@ -165,7 +165,8 @@ namespace BaseGui
                 {
                     j = i + 10;
                     if (j > count) j = count;
-                    line = "GetSupportPolynomial " + i.ToString() + "-" + j.ToString() + '\r';
+                    // The port ends the line itself; a CR of the command's own would not be in the echo.
+                    line = "GetSupportPolynomial " + i.ToString() + "-" + j.ToString();
                     i = j + 1;
                     string result;
                     if (dataLogger.iSerial.GetParam(line, out result))
@@ -786,7 +787,7 @@ namespace BaseGui
                             commandLine += "-1";
                         else
                             commandLine += item.SubItems[2].Text;
-                        commandLine += " 0 0 0 0 0 0 0\r";
+                        commandLine += " 0 0 0 0 0 0 0";
                         string result;
                         if (dataLogger.iSerial.Transaction(commandLine, out result))
                         {

@@ -571,7 +571,8 @@ namespace BravoVel
 		private void OpenDeviceWebPage(object e, System.EventArgs y)
 		{
 			// The XML port takes priority over the IP port; with neither connected, nothing
-			// happens.
+			// happens. Without a browser (no xdg-open under Mono) the failure is shown.
+			try {
 			if (dataLogger.xmlPort.connected)
 			{
 				System.Diagnostics.Process.Start("http://" + dataLogger.xmlPort.IPAddress);
@@ -580,6 +581,7 @@ namespace BravoVel
 			{
 				System.Diagnostics.Process.Start("http://" + dataLogger.ipPort.IPAddress);
 			}
+			} catch (System.ComponentModel.Win32Exception ex) { MessageBox.Show(this, ex.Message, "http://" + dataLogger.iSerial.IPAddress); }
 		}	// OpenDeviceWebPage | click
 
 		/// <summary>

@@ -263,7 +263,8 @@ namespace BaseGui
 			}
 			if (port != null)
 			{
-				ipPort = port as IpPort;
+				// The port of the other kind is an unconnected one, so that "connected" can be asked of each.
+				ipPort = port as IpPort ?? new IpPort();
 				xmlPort = port as XmlPort ?? new XmlPort();
 				serialPort = port as SerialCom;
 				if (serialPort == null)
@@ -583,7 +584,7 @@ namespace BaseGui
 		/// </summary>
 		public bool UsingEP()
 		{
-			if (ipPort != null)
+			if (iSerial == ipPort)
 			{
 				return ipPort.UseChecksums != CheckSum.None;
 			}

@@ -59,6 +59,8 @@ namespace SytaZo.Tests
 
 		static BravoVelForm Open(LaserSimProcess sim, params string[] logged)
 		{
+			foreach (Form left in Application.OpenForms.Cast<Form>().ToList())
+				left.Dispose();
 			BravoVelForm form = new BravoVelForm();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
@@ -86,7 +88,34 @@ namespace SytaZo.Tests
 				{
 					Button button = texts.Select(t => Find(dialog, t)).FirstOrDefault(b => b != null);
 					if (button != null)
+					{
+						Answered.Add(dialog.Text);
 						button.PerformClick();
+					}
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
+		/// Captions of the dialogs Answer clicked.
+		/// </summary>
+		static readonly System.Collections.Generic.List<string> Answered = new System.Collections.Generic.List<string>();
+
+		/// <summary>
+		/// Runs act once on the first shown window of type T, e.g. a modal dialog that a click opens.
+		/// </summary>
+		static System.Windows.Forms.Timer When<T>(Action<T> act) where T : Form
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+				if (form != null)
+				{
+					timer.Stop();
+					act(form);
 				}
 			};
 			timer.Start();
@@ -109,11 +138,15 @@ namespace SytaZo.Tests
 		/// </summary>
 		static void Click(object form, string button)
 		{
-			Button b = Get<Button>(form, button);
-			for (Control c = b.Parent; c != null; c = c.Parent)
+			ShowPage(Get<Button>(form, button)).PerformClick();
+		}
+
+		static T ShowPage<T>(T control) where T : Control
+		{
+			for (Control c = control.Parent; c != null; c = c.Parent)
 				if (c is TabPage)
 					((TabControl)c.Parent).SelectedTab = (TabPage)c;
-			b.PerformClick();
+			return control;
 		}
 
 		[Fact]
@@ -210,6 +243,219 @@ namespace SytaZo.Tests
 				Assert.False(Get<Button>(form, "crystalMapButton").Enabled);
 				map.Close();
 				Assert.True(Get<Button>(form, "crystalMapButton").Enabled);
+			}
+		}
+
+		[Fact]
+		public void ShgOptimisationStartsRunsAndIsCancelled()
+		{
+			using (LaserSimProcess sim = Sim("cShgOptimization=0", "cTtKitOptReq=0", "cThgFhgOpt=0", "shg.o.i=0"))
+			using (BravoVelForm form = Open(sim, "shg.o.i"))
+			using (Answer("Start"))
+			{
+				Button button = ShowPage(Get<Button>(form, "shgOptimizeButton"));
+				Assert.True(WaitFor(() => button.Visible && button.Enabled));
+				Click(form, "shgOptimizeButton");
+				Assert.Equal("0", Query(form, "cSetTtKitCtl"));
+				Assert.Equal("1", Query(form, "dtK"));
+				Assert.Equal(DraviFen.Optics.Properties.Strings.TerminateSHGOptButtonText, button.Text);
+				object shg = Get<object>(form, "shgOptimization");
+				Query(form, "cShgOptimization=1");
+				Assert.True(WaitFor(() => Get<object>(shg, "status").ToString() == "Running"));
+				Click(form, "shgOptimizeButton");
+				Assert.Equal("0", Query(form, "cCanShgOptimization"));
+				Assert.Equal("Cancelling...", button.Text);
+				Query(form, "cShgOptimization=0");
+				Assert.True(WaitFor(() => Get<object>(shg, "status").ToString() == "Idle"));
+			}
+		}
+
+		[Fact]
+		public void PulseAndTriggerModesReachTheLaserAndRefusalsAreUndone()
+		{
+			using (LaserSimProcess sim = Sim("pulseMode=0", "triggerMode=0", "pulseDeleteMode=2", "cReadFrequency=0", "user.enablePulseDelay=0"))
+			using (BravoVelForm form = Open(sim, "pulseMode", "triggerMode", "pulseDeleteMode", "user.enablePulseDelay"))
+			using (Answer("OK"))
+			{
+				ComboBox pm = Get<ComboBox>(form, "pmComboBox"), tm = Get<ComboBox>(form, "tmComboBox"), pd = Get<ComboBox>(form, "pdComboBox");
+				CheckBox rf = Get<CheckBox>(form, "rfCheckBox");
+				Assert.True(WaitFor(() => pm.Enabled && tm.Enabled && pd.Enabled && rf.Enabled));
+				pm.SelectedIndex = 2;
+				pd.SelectedIndex = 1;
+				tm.SelectedIndex = 2;
+				Assert.Equal("2", Query(form, "pulseModulation"));
+				Assert.Equal("3", Query(form, "pulseDeleteMode"));
+				Assert.Equal("2", Query(form, "cBeginExtGetSet"));
+				// The laser does not answer the RF command: the box goes back to its frequency state.
+				rf.Checked = true;
+				Assert.False(rf.Checked);
+				Assert.Contains(BravoVel.Properties.EnglishStrings.FailedExtGetSetBegMessage, Answered);
+			}
+		}
+
+		[Fact]
+		public void GraphsEventLogSnapshotsTimeAndSettingsOpen()
+		{
+			using (LaserSimProcess sim = Sim(S(32563) + "=5", S(30285) + "=G100", "EventCount=1", "Event1=Diodes on", "diode1TempsActual=20"))
+			using (BravoVelForm form = Open(sim, S(32563), "diode1TempsActual"))
+			{
+				Assert.True(WaitFor(() => Get<Button>(form, "diode12CurrentGraphButton").Enabled));
+				Click(form, "diode12CurrentGraphButton");
+				TimeGraphForm graph = Application.OpenForms.OfType<TimeGraphForm>().Single();
+				Assert.Equal(S(32733) + "G100", graph.Text);
+				Assert.Equal(2, graph.timeGraphControl.Length);
+				Assert.NotEmpty(graph.timeGraphControl[0][0].seriesList[0].data);
+
+				Click(form, "eventLogButton");
+				ListView events = Application.OpenForms.OfType<EventViewerForm>().Single().Controls.OfType<ListView>().Single();
+				Assert.Equal("Diodes on", events.Items[0].SubItems[1].Text);
+				Click(form, "snapshotsButton");
+				Assert.Single(Application.OpenForms.OfType<SnapshotForm>());
+				string settings = null;
+				using (When<TimeZoneForm>(f => f.Close()))
+					Click(form, "timezoneToolButton");
+				using (When<SettingsForm>(f => { settings = f.Text; f.Close(); }))
+					Click(form, "settingsButton");
+				Assert.Equal("G100" + S(29870), settings);
+			}
+		}
+
+		[Fact]
+		public void SerialNumberAndProductTypeChangeNeedsTheAccessLevel()
+		{
+			string serial = "G" + Guid.NewGuid().ToString("N").Substring(0, 8), changed = serial + "X";
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Genis5b", "SERIAL=" + serial, "ACCESS_LEVEL=5", "PROD=405-349-50-1000", "PULSF=50", "PULSE=1000", "WAVEL=349"))
+			using (BravoVelForm form = Open(sim))
+			using (Answer("OK"))
+			{
+				int systemID = form.dataLogger.systemID;
+				// The laser is asked again: a level below DraviFen there refuses.
+				Query(form, "ACCESS_LEVEL=2");
+				Answered.Clear();
+				Click(form, "changeSerialNumberButton");
+				Assert.Equal(new[] { DraviFen.Optics.Properties.Strings.MessageBoxTitle }, Answered);
+				Query(form, "ACCESS_LEVEL=5");
+				using (When<SerialNumberChangeForm>(f =>
+				{
+					Get<TextBox>(f, "newSerialTextBox").Text = changed;
+					Get<ComboBox>(f, "newWavelengthComboBox").Text = "343";
+					Get<ComboBox>(f, "newPowerComboBox").Text = "70";
+					Get<TextBox>(f, "newPulserFreqTextBox").Text = "1000";
+					Get<Button>(f, "okButton").PerformClick();
+				}))
+					Click(form, "changeSerialNumberButton");
+				Assert.Equal(changed, Query(form, "SERIAL"));
+				Assert.Equal("343", Query(form, "WAVEL"));
+				Assert.Equal("70", Query(form, "PULSF"));
+				Assert.Equal(systemID, form.dataLogger.sqlCe.GetSystemID(SqlCeWrapper.Products.Nx343_50, changed));
+			}
+		}
+
+		[Fact]
+		public void LookupTableReadsOffsetsAndDestroysAPolynomial()
+		{
+			using (LaserSimProcess sim = Sim(S(16394) + "=1", "SupportPolynomialCount=1", "GetSupportPolynomial 1-1=3E8,7,25000,3,0x1,0x2,0x3"))
+			using (BravoVelForm form = Open(sim))
+			{
+				Click(form, "lookupTableButton");
+				LookupTableForm table = Application.OpenForms.OfType<LookupTableForm>().Single();
+				Assert.True(((CheckBox)table.Controls.Find("amb1CheckBox", true)[0]).Checked);
+				ListView list = (ListView)table.Controls.Find("listView", true)[0];
+				Assert.Equal(new[] { "7", "25", "<unknown>", "3", "1", "2", "3" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(7).Select(c => c.Text));
+				list.Items[0].Selected = true;
+				using (When<LookupTableEditForm>(f =>
+				{
+					((NumericUpDown)f.Controls.Find("AmountUpDown", true)[0]).Value = 0.5m;
+					((RadioButton)f.Controls.Find("RadioButton2", true)[0]).Checked = true;
+					((Button)f.Controls.Find("OkButton", true)[0]).PerformClick();
+				}))
+					((Button)table.Controls.Find("offsetButton", true)[0]).PerformClick();
+				Assert.Equal(System.Drawing.Color.Red, list.Items[0].SubItems[4].BackColor);
+				Assert.Equal(1.5.ToString(S(19410)), list.Items[0].SubItems[4].Text);
+				using (Answer("OK"))
+					((Button)table.Controls.Find("destroyButton", true)[0]).PerformClick();
+				Assert.Equal("7 25 -1 0 0 0 0 0 0 0", Query(form, "ScSupportPolyn"));
+			}
+		}
+
+		[Fact]
+		public void ConfigurationToolListsTheSettingsAndStopsAtARefusedOne()
+		{
+			using (LaserSimProcess sim = Sim(S(23808) + S(24043) + "=" + S(24050)))
+			using (BravoVelForm form = Open(sim))
+			using (Answer("OK"))
+			{
+				Click(form, "configurationToolButton");
+				ConfigurationToolForm tool = Application.OpenForms.OfType<ConfigurationToolForm>().Single();
+				ListView list = Get<ListView>(tool, "configToolListView");
+				Assert.Equal(7, list.Items.Count);
+				Assert.Equal(new[] { S(24043), S(24050), S(24050), S(23822) }, list.Items[1].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text));
+				Assert.Equal(S(23821), list.Items[2].SubItems[3].Text);
+				Answered.Clear();
+				Get<Button>(tool, "runButton").PerformClick();
+				Assert.True(WaitFor(() => Answered.Count(c => c == S(23639)) == 2));
+				Assert.True(Get<Button>(tool, "runButton").Enabled);
+			}
+		}
+
+		[Fact]
+		public void ThermaTrackStartsAndSetsThePower()
+		{
+			using (LaserSimProcess sim = Sim("ELECTRIC POWER IN=2550", "TEMPERATURE=30", "MAX POWER CONTROLLED=10000", "TRACKING ACTIVE E1000=0"))
+			using (BravoVelForm form = Open(sim))
+			{
+				Click(form, "thermaTrackToolButton");
+				ThermaTrackForm tt = Application.OpenForms.OfType<ThermaTrackForm>().Single();
+				Assert.Equal(25m, Get<MyNumericUpDown>(tt, "powerPercentUpDown").Value);
+				Button start = Get<Button>(tt, "startButton");
+				start.PerformClick();
+				Assert.Equal("Stop", start.Text);
+				Get<TrackBar>(tt, "powerTrackBar").Value = 40;
+				Call(tt, "powerTrackBar_Scroll", null, EventArgs.Empty);
+				Assert.Equal("4000", Query(form, "E1000PWR"));
+				start.PerformClick();
+				Assert.Equal("0", Query(form, "TRSTART"));
+			}
+		}
+
+		[Fact]
+		public void PowerCalibrationSendsTheSetPowerAndRefusesText()
+		{
+			using (LaserSimProcess sim = Sim("APC8Act=12.3"))
+			using (BravoVelForm form = Open(sim, "APC8Act"))
+			using (Answer("OK"))
+			{
+				Thread.Sleep(1500);
+				string shown = null;
+				using (When<PowerCalibrationForm>(f =>
+				{
+					shown = Get<TextBox>(f, "actPower1TextBox").Text;
+					Get<TextBox>(f, "setPowerTextBox").Text = "abc";
+					Get<Button>(f, "nextButton").PerformClick();
+					Get<TextBox>(f, "setPowerTextBox").Text = "12.5";
+					Get<Button>(f, "nextButton").PerformClick();
+					f.Close();
+				}))
+				{
+					Answered.Clear();
+					Click(form, "powerCalibrationToolButton");
+				}
+				Assert.Equal("12.3", shown);
+				Assert.Equal(new[] { "BravoVel" }, Answered);
+				Assert.Equal("12.5", Query(form, "calibrate"));
+			}
+		}
+
+		[Fact]
+		public void CrystalHoursWarningShowsWhenTheLaserWarns()
+		{
+			using (LaserSimProcess sim = Sim("Warnings=" + S(29838), S(29834) + "=3", S(29846) + "=1234.5", S(29843) + "=0.5"))
+			using (BravoVelForm form = Open(sim, "Warnings"))
+			{
+				string text = null;
+				using (When<CrystalHoursWarningForm>(f => { text = f.Controls["MessageLabel2"].Text; f.Close(); }))
+					Assert.True(WaitFor(() => text != null));
+				Assert.Equal("Spot frequency 3 has reached 1234.50 hours.", text);
 			}
 		}
 	}

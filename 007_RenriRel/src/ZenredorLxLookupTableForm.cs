@@ -692,7 +692,8 @@ namespace RenriRel
         private void ExportToExcel ()
         {
             System.Globalization.CultureInfo savedCulture = null;
-            if (System.Threading.Thread.CurrentThread.CurrentCulture.Name != EncodedStringTable.LookupString (38038))
+            // A culture this system does not know (such as a placeholder name) leaves the current one.
+            if (System.Threading.Thread.CurrentThread.CurrentCulture.Name != EncodedStringTable.LookupString (38038) && Array.Exists (System.Globalization.CultureInfo.GetCultures (System.Globalization.CultureTypes.AllCultures), c => c.Name == EncodedStringTable.LookupString (38038)))
             {
                 savedCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo (EncodedStringTable.LookupString (38038));
@@ -746,7 +747,8 @@ namespace RenriRel
         {
             var saveFileDialog = new SaveFileDialog
             {
-                Filter = EncodedStringTable.LookupString (38898)
+                // A filter without its "|" pattern (such as a placeholder) would throw; the dialog then lists all files.
+                Filter = EncodedStringTable.LookupString (38898).Contains ("|") ? EncodedStringTable.LookupString (38898) : ""
             };
             saveFileDialog.FilterIndex = 1;
             saveFileDialog.RestoreDirectory = true;
@@ -863,7 +865,8 @@ namespace RenriRel
         {
             var openFileDialog = new OpenFileDialog
             {
-                Filter = EncodedStringTable.LookupString (38435)
+                // A filter without its "|" pattern (such as a placeholder) would throw; the dialog then lists all files.
+                Filter = EncodedStringTable.LookupString (38435).Contains ("|") ? EncodedStringTable.LookupString (38435) : ""
             };
             openFileDialog.FilterIndex = 0;
             if (openFileDialog.ShowDialog (this) == DialogResult.OK)

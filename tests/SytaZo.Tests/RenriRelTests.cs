@@ -1,0 +1,344 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BaseGui;
+using DraveLia;
+using RenriRel;
+using Xunit;
+
+namespace SytaZo.Tests
+{
+	/// <summary>
+	/// 007_RenriRel: RenriRelForm, made as Program makes it, connected to the laser stand-in. Hidden names
+	/// are the RenriRel.EncodedStringTable placeholders, E(id); the inherited 008 ones are B(id).
+	/// </summary>
+	public class RenriRelTests
+	{
+		static readonly string[] Laser = { "PRODUCT=Nx349_50", "SERIAL=R100", "SOFTWARE_VERSION=1.2", "ACCESS_LEVEL=5" };
+
+		static string E(int id)
+		{
+			return EncodedStringTable.LookupString(id);
+		}
+
+		static string B(int id)
+		{
+			return BravoVel.StringTable.GetString(id);
+		}
+
+		static bool WaitFor(Func<bool> done)
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
+				Application.DoEvents();
+			return done();
+		}
+
+		static T Get<T>(object form, string name)
+		{
+			for (Type t = form.GetType(); ; t = t.BaseType)
+			{
+				FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (field != null)
+					return (T)field.GetValue(form);
+			}
+		}
+
+		static object Call(object form, string method, params object[] args)
+		{
+			for (Type t = form.GetType(); ; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+				if (m != null)
+					return m.Invoke(form, args);
+			}
+		}
+
+		static LaserSimProcess Sim(params string[] values)
+		{
+			return LaserSimProcess.Start(false, Laser.Concat(values).ToArray());
+		}
+
+		static RenriRelForm Open(LaserSimProcess sim, params string[] logged)
+		{
+			RenriRelForm form = new RenriRelForm();
+			form.Show();
+			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
+			foreach (string param in logged)
+				form.dataLogger.GetLatestData(param);
+			return form;
+		}
+
+		static string Query(RenriRelForm form, string name)
+		{
+			string value;
+			form.dataLogger.iSerial.GetParam(name, out value);
+			return value;
+		}
+
+		/// <summary>
+		/// On each modal dialog: records it once (type and title) in seen, lets fill set it up, then clicks the first
+		/// button whose text is listed.
+		/// </summary>
+		static System.Windows.Forms.Timer Answer(List<string> seen, Action<Form> fill, params string[] texts)
+		{
+			HashSet<Form> known = new HashSet<Form>();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				{
+					if (known.Add(dialog))
+					{
+						seen.Add(dialog.GetType().Name + ": " + dialog.Text);
+						if (fill != null)
+							fill(dialog);
+					}
+					Button button = texts.Select(t => Find(dialog, t)).FirstOrDefault(b => b != null);
+					if (button != null)
+						button.PerformClick();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
+		/// Shows the page that holds the control, then clicks it.
+		/// </summary>
+		static void Click(object form, string button)
+		{
+			Button b = Get<Button>(form, button);
+			for (Control c = b.Parent; c != null; c = c.Parent)
+				if (c is TabPage)
+					((TabControl)c.Parent).SelectedTab = (TabPage)c;
+			b.PerformClick();
+		}
+
+		static string[][] Rows(ListView list)
+		{
+			return list.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray()).ToArray();
+		}
+
+		static int RedCells(ListView list)
+		{
+			return list.Items.Cast<ListViewItem>().Sum(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Count(c => c.BackColor == System.Drawing.Color.Red));
+		}
+
+		/// <summary>
+		/// The stand-in with a lookup table of two rows (read in one block) and its options, and the form opened from the
+		/// lookup table button.
+		/// </summary>
+		static LaserSimProcess TableSim(params string[] values)
+		{
+			return Sim(new[] { E(34907) + "=50000", E(34917) + "=300000", E(34927) + "=2", E(35791) + "=1", E(35800) + "=0", E(35813) + "=1",
+				E(34938) + "1" + E(35723) + "2" + E(35729) + "=0,1090000,x0000003F,x0000A03F,x0000A041" + E(35734) + "0,2000000,x00000040,x00004040" }.Concat(values).ToArray());
+		}
+
+		static ZenredorLxLookupTableForm OpenTable(RenriRelForm form)
+		{
+			Click(form, "lookupTableButton");
+			return Application.OpenForms.OfType<ZenredorLxLookupTableForm>().Single();
+		}
+
+		static Button Find(Control parent, string text)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				Button inner = c is Button && c.Text == text ? (Button)c : Find(c, text);
+				if (inner != null)
+					return inner;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void LiveStatusShowsTheAuxModuleChillerAndBaseplateLeds()
+		{
+			string[] logged = { E(34483), E(34673), E(34677), E(34682), "intbp", "intbpmn", "intbpmx", "deviceEnabled", E(34508), E(34516), E(34790) };
+			using (LaserSimProcess sim = Sim(E(33816) + "=1.0", E(34483) + "=1", E(34673) + "=20", E(34677) + "=15", E(34682) + "=25",
+				"intbp=30", "intbpmn=10", "intbpmx=60", "deviceEnabled=0", E(34508) + "=20", E(34516) + "=25", E(34790) + "=1"))
+			using (RenriRelForm form = Open(sim, logged))
+			{
+				Assert.Equal(E(34017) + "R100", form.Text);
+				Assert.True(WaitFor(() => Get<Led>(form, "auxModuleLed").State == Led.LedState.Green));
+				Assert.Equal(E(34393), Get<Label>(form, "auxModuleText3").Text);
+				Assert.True(WaitFor(() => Get<Led>(form, "chillerTempStaLed").State == Led.LedState.Green));
+				// Out of its soft range with the diodes off, but in range (live value) under five minutes ago: green.
+				Assert.True(WaitFor(() => !Get<bool>(form, "updateSettings") && Get<Led>(form, "baseplateTempLed").State == Led.LedState.Green));
+
+				// Not in range now: the log database (its hidden query) and the amplifier log give no time, so yellow.
+				Query(form, E(34790) + "=0");
+				form.dataLogger.Disconnect();
+				Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
+				foreach (string param in logged)
+					form.dataLogger.GetLatestData(param);
+				Assert.True(WaitFor(() => !Get<bool>(form, "updateSettings") && Get<Led>(form, "baseplateTempLed").State == Led.LedState.Yellow));
+			}
+		}
+
+		[Fact]
+		public void LookupTableReadsTheUnitOffsetsAddsAndDeletes()
+		{
+			string delete = E(37294) + "2000" + E(37302) + E(37309);
+			using (LaserSimProcess sim = TableSim(E(37445) + "=", delete + "="))
+			using (RenriRelForm form = Open(sim))
+			using (ZenredorLxLookupTableForm table = OpenTable(form))
+			{
+				MyListView list = Get<MyListView>(table, "myListView");
+				Assert.Equal(new[] { new[] { "1090", "0.500000", "1.250000", "20.000000" }, new[] { "2000", "2.000000", "3.000000", "" } }, Rows(list));
+				Assert.True(Get<CheckBox>(table, "wineLevel").Checked);
+				Assert.False(Get<CheckBox>(table, "gpsLevel").Checked);
+				Assert.Equal(300m, Get<MyNumericUpDown>(table, "TOcalBits").Value);
+
+				List<string> seen = new List<string>();
+				Action<Form> fill = dialog =>
+				{
+					if (dialog is LookupTableEditForm)
+					{
+						((NumericUpDown)dialog.Controls["AmountUpDown"]).Value = 1.5m;
+						((RadioButton)dialog.Controls["RadioButton2"]).Checked = true;
+					}
+					if (dialog is LookUpTableAddForm)
+						((NumericUpDown)dialog.Controls["rateUpDown"]).Value = 1500;
+				};
+				using (Answer(seen, fill, "OK"))
+				{
+					// Offset: the TO cell of the selected row changes locally and waits, red, for Save Changes.
+					list.Items[0].Selected = true;
+					Click(table, "setButton");
+					Assert.Equal(System.Drawing.Color.Red, list.Items[0].SubItems[2].BackColor);
+					Assert.True(Get<Button>(table, "applyButton").Enabled);
+					// Add: the entry's three commands are taken (blank replies), then the table is read again.
+					Click(table, "addButton");
+					Assert.Equal(0, RedCells(list));
+					// Delete: confirmed, then the unit takes the delete of the selected frequency.
+					list.Items[1].Selected = true;
+					Click(table, "subtractButton");
+				}
+				Assert.Equal(new[] { "LookupTableEditForm: Lookup Table Adjust", "LookUpTableAddForm: Add Lookup Table Entry", "MessageBoxForm: " + E(37282) }, seen);
+			}
+		}
+
+		static string Cell(string rf, string column, string value)
+		{
+			return E(37757) + rf + E(37509) + column + E(37516) + value + "=";
+		}
+
+		[Fact]
+		public void LookupTableImportsCsvXlsAndBinaryAndSavesTheChangedCells()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "renrirel-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string csv = Path.Combine(dir, "table.csv"), xls = Path.Combine(dir, "table.xls"), bin = Path.Combine(dir, "table.aiml");
+			File.WriteAllLines(csv, new[] { E(35584), E(35595), "RF\tCAL\tTO\tTCXO", "1090\t0.75\t1.25\t20", "3000\t1\t2\t", "" });
+			using (ClosedXML.Excel.XLWorkbook workbook = new ClosedXML.Excel.XLWorkbook())
+			{
+				ClosedXML.Excel.IXLWorksheet sheet = workbook.AddWorksheet("Sheet1");
+				sheet.Cell(1, 1).Value = E(35519);
+				sheet.Cell(2, 1).Value = E(35527);
+				for (int j = 0; j < 4; j++)
+					sheet.Cell(3, j + 1).Value = E(new[] { 35532, 35537, 35543, 35549 }[j]);
+				sheet.Cell(4, 1).Value = 2000;
+				sheet.Cell(4, 2).Value = 2;
+				sheet.Cell(4, 3).Value = 3.5;
+				workbook.SaveAs(xls + "x");
+			}
+			File.Move(xls + "x", xls);
+			using (BinaryWriter writer = new BinaryWriter(File.Create(bin)))
+			{
+				writer.Write((short)2); writer.Write(0u); writer.Write((short)1);
+				writer.Write(0u); writer.Write(4000000); writer.Write(4f); writer.Write(5f); writer.Write(-1f);
+			}
+			using (LaserSimProcess sim = TableSim(E(36947) + "=50000", E(37817) + "=300000", Cell("1090", "CAL", "0.750000"), Cell("3000", "CAL", "1.000000"), Cell("3000", "TO", "2.000000"),
+				Cell("2000", "TO", "3.500000"), Cell("4000", "CAL", "4.000000"), Cell("4000", "TO", "5.000000")))
+			using (RenriRelForm form = Open(sim))
+			using (ZenredorLxLookupTableForm table = OpenTable(form))
+			{
+				MyListView list = Get<MyListView>(table, "myListView");
+				List<string> seen = new List<string>();
+				using (Answer(seen, null, "OK"))
+				{
+					foreach (string file in new[] { csv, xls, bin })
+					{
+						DialogDriver.AnswerFileDialog(file);
+						Click(table, "importButton");
+					}
+					Assert.Equal(new[] { "1090", "0.750000", "1.250000", "20.000000" }, Rows(list)[0]);
+					Assert.Equal(new[] { "2000", "2.000000", "3.500000", "" }, Rows(list)[1]);
+					Assert.Equal(new[] { "3000", "1.000000", "2.000000", "" }, Rows(list)[2]);
+					Assert.Equal(new[] { "4000", "4.000000", "5.000000", "" }, Rows(list)[3]);
+					Assert.Equal(6, RedCells(list));
+					// Save Changes writes each red cell; the unit answers each with nothing, so each is taken.
+					Click(table, "applyButton");
+					Assert.True(WaitFor(() => Get<Button>(table, "cancelButton").Text == E(37592)));
+					Assert.Equal(0, RedCells(list));
+					Assert.False(Get<Button>(table, "applyButton").Enabled);
+				}
+				Assert.DoesNotContain(seen, d => d.StartsWith("MessageBoxForm"));
+			}
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void LookupTableExportsToTextBinaryClipboardAndExcel()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "renrirel-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string text = Path.Combine(dir, "table.txt"), bin = Path.Combine(dir, "table." + E(38692));
+			using (LaserSimProcess sim = TableSim())
+			using (RenriRelForm form = Open(sim))
+			using (ZenredorLxLookupTableForm table = OpenTable(form))
+			{
+				string choice = null;
+				Action<Form> fill = dialog =>
+				{
+					if (dialog is DataTableExportForm)
+						((RadioButton)typeof(DataTableExportForm).GetField(choice).GetValue(dialog)).Checked = true;
+				};
+				using (Answer(new List<string>(), fill, "OK"))
+				{
+					choice = "saveDataRadioButton";
+					DialogDriver.AnswerFileDialog(text);
+					Click(table, "exportButton");
+					Assert.Equal(table.ToString(), File.ReadAllText(text));
+					Assert.Contains("1090\t0.500000\t1.250000\t20.000000\t", table.ToString());
+
+					// A name ending in the binary extension (a placeholder) saves the table itself: version 2, 2 rows.
+					DialogDriver.AnswerFileDialog(bin);
+					Click(table, "exportButton");
+					using (BinaryReader reader = new BinaryReader(File.OpenRead(bin)))
+					{
+						Assert.Equal(2, reader.ReadInt16());
+						reader.ReadUInt32();
+						Assert.Equal(2, reader.ReadInt16());
+						reader.ReadUInt32();
+						Assert.Equal(1090000, reader.ReadInt32());
+						Assert.Equal(0.5f, reader.ReadSingle());
+					}
+
+					choice = "copyDataRadioButton";
+					Click(table, "exportButton");
+					Assert.Equal(table.ToString(), Clipboard.GetText());
+
+					choice = "excelRadioButton";
+					Click(table, "exportButton");
+				}
+				FileInfo xlsx = new DirectoryInfo(Path.GetTempPath()).GetFiles(E(38132) + " *.xlsx").OrderBy(f => f.LastWriteTime).Last();
+				using (ClosedXML.Excel.XLWorkbook workbook = new ClosedXML.Excel.XLWorkbook(xlsx.FullName))
+				{
+					ClosedXML.Excel.IXLWorksheet sheet = workbook.Worksheet(1);
+					Assert.Equal(E(38132), sheet.Name);
+					Assert.Equal("CAL", sheet.Cell(1, 2).GetString());
+					Assert.Equal(0.5, sheet.Cell(1, 6).GetDouble());
+				}
+				xlsx.Delete();
+			}
+			Directory.Delete(dir, true);
+		}
+	}
+}

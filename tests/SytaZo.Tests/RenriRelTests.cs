@@ -224,6 +224,47 @@ namespace SytaZo.Tests
 			}
 		}
 
+		[Fact]
+		public void OptimisationsTogglesIpofAndPulseDeleteModeReachTheLaser()
+		{
+			using (LaserSimProcess sim = Sim("SOFTWARE_VERSION=" + B(29872) + ":1.50.3", B(30109) + "=" + B(29829) + ":9.36", "cShgOptimization=0", "cThgFhgOpt=0", "shg.o.i=0", "thg.o.i=0",
+				E(33816) + "=1.0", E(34444) + "=0", E(34483) + "=0", E(34655) + "=1"))
+			using (RenriRelForm form = Open(sim, "shg.o.i", "thg.o.i", E(34444), E(34483), E(34655)))
+			using (Answer(new List<string>(), null, "OK"))
+			{
+				// Queued optimisations start at once (level 1); the same button cancels.
+				Assert.True(WaitFor(() => Get<Button>(form, "shgOptimizeButton").Enabled && Get<Button>(form, "thgFhgOptimizeButton").Enabled));
+				Click(form, "shgOptimizeButton");
+				Assert.Equal("1", Query(form, "dtK"));
+				Click(form, "shgOptimizeButton");
+				Assert.Equal("0", Query(form, "cCanShgOptimization"));
+				Click(form, "thgFhgOptimizeButton");
+				Assert.Equal("1", Query(form, "dfK"));
+
+				// THG/FHG and aux-module LEDs read off (status 0): a click switches each on.
+				ComboBox ipof = Get<ComboBox>(form, "ipofModeComboBox");
+				Assert.True(WaitFor(() => Get<Led>(form, "auxModuleLed").State == Led.LedState.Red && ipof.Enabled));
+				Call(form, "thgFhgLed_Click", null, EventArgs.Empty);
+				Call(form, "auxModuleLed_Click", null, EventArgs.Empty);
+				Assert.Equal("1", Query(form, E(33257)));
+				Assert.Equal("1", Query(form, E(33131)));
+
+				// IPOF mode (FPGA 9.36 shows it): the laser's mode is shown and a choice is written.
+				Assert.Equal(1, ipof.SelectedIndex);
+				ipof.SelectedIndex = 0;
+				Assert.Equal("0", Query(form, E(32781)));
+
+				// Advanced pulse deleting goes with the Service level: mode 2 is written in its place.
+				ComboBox pd = Get<ComboBox>(form, "pdComboBox");
+				Assert.Equal(E(34419), pd.Items[0]);
+				pd.SelectedIndex = 0;
+				form.dataLogger.accessLevel = AccessLevel.Operator;
+				DataLogger.SetAccessLevelChangeEvent();
+				Assert.Equal("2", Query(form, E(34431)));
+				Assert.DoesNotContain(E(34419), pd.Items.Cast<object>());
+			}
+		}
+
 		static string Cell(string rf, string column, string value)
 		{
 			return E(37757) + rf + E(37509) + column + E(37516) + value + "=";

@@ -47,7 +47,7 @@ namespace SytaZo.Tests
 				}
 				serialArgs = " --serial " + p.dir + "/laser";
 			}
-			string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+			string bin = Path.GetDirectoryName(typeof(LaserSimProcess).Assembly.Location);
 			string exe = Path.GetFullPath(Path.Combine(bin, "../../../../../stubs/LaserSim/bin", Path.GetFileName(Path.GetDirectoryName(bin)), "net48/LaserSim.exe"));
 			p.Port = FreePort();
 			p.sim = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + p.Port + " \"" + valuesFile + "\"" + serialArgs) { UseShellExecute = false, RedirectStandardOutput = true });

@@ -63,7 +63,7 @@ namespace SytaZo.Tests
 			{
 				timer.Tick += (s, e) =>
 				{
-					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+					foreach (Form dialog in Windows().Where(f => f.Modal && f.Visible).ToList())
 					{
 						Button button = buttons.Select(t => All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == t)).FirstOrDefault(b => b != null);
 						if (button != null)
@@ -82,6 +82,14 @@ namespace SytaZo.Tests
 			{
 				timer.Stop();
 			}
+		}
+
+		/// <summary>
+		/// The open windows of this test's thread (test classes run side by side).
+		/// </summary>
+		static Form[] Windows()
+		{
+			return Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray();
 		}
 
 		static System.Collections.Generic.IEnumerable<Control> All(Control parent)
@@ -121,7 +129,7 @@ namespace SytaZo.Tests
 
 		static T Open<T>(T form, LaserSimProcess sim, params string[] logged) where T : MonacoBaseGuiForm
 		{
-			foreach (Form left in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+			foreach (Form left in Windows().Where(f => f != form))
 				left.Dispose();
 			form.Show();
 			foreach (string param in logged.Concat(new[] { "SpaCAN.Registers.0x42", "SpaCAN.Registers.0x43", "SpaCAN.Registers.0x44" }))
@@ -231,7 +239,7 @@ namespace SytaZo.Tests
 					"lookupTableToolButton", "pulseShapingToolButton", "peakPowerOptimizerToolButton", "modelockWindowToolButton",
 					"uiGratingRotationButton", "buttonPulseWidthCalibration", "softwareUpgradeButton", "timeZoneToolButton" })
 					Click(form, button);
-				Type[] open = Application.OpenForms.Cast<Form>().Select(f => f.GetType()).ToArray();
+				Type[] open = Windows().Select(f => f.GetType()).ToArray();
 				foreach (Type window in new[] { typeof(TimeGraphForm), typeof(CrystalMapForm2), typeof(SnapshotForm), typeof(EventViewerForm),
 					typeof(MonacoLookupTableForm), typeof(BurstShapeForm), typeof(PeakPowerOptimizerForm), typeof(ModelockWindowForm),
 					typeof(GratingRotationForm), typeof(PulseWidthCalibrationForm), typeof(ToradexUpgradeForm) })
@@ -255,7 +263,7 @@ namespace SytaZo.Tests
 				Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
 				Application.DoEvents();
 				Click(form, "lookupTableToolButton");
-				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is MonacoLookupTableFormOld);
+				Assert.Contains(Windows(), f => f is MonacoLookupTableFormOld);
 			}
 		}
 
@@ -323,8 +331,8 @@ namespace SytaZo.Tests
 				Assert.True(WaitFor(() => Get<Label>(form, "diode3TempLabel").Text.StartsWith("25.500") && Get<Button>(form, "diode3TempGraphButton").Enabled));
 				foreach (string button in new[] { "diode3TempGraphButton", "settingsButton", "softwareUpgradeButton" })
 					Click(form, button);
-				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is TimeGraphForm);
-				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is ToradexUpgradeForm);
+				Assert.Contains(Windows(), f => f is TimeGraphForm);
+				Assert.Contains(Windows(), f => f is ToradexUpgradeForm);
 				Assert.Contains(dialogs.seen, d => d.StartsWith("Settings"));
 			}
 		}
@@ -343,13 +351,13 @@ namespace SytaZo.Tests
 				Assert.Equal("1.01", Laser(sim, "MonacoHxGui.ResourceLookup#13154"));
 				Click(form, "modelockWindowToolButton");
 				Click(form, "peakPowerOptimizerToolButton");
-				Assert.Equal("MonacoHxGui.ResourceLookup#12659", Application.OpenForms.OfType<ModelockWindowForm>().Single().photodiodeName);
-				Assert.Equal("MonacoHxGui.ResourceLookup#12663", Application.OpenForms.OfType<PeakPowerOptimizerForm>().Single().photodiodeName);
+				Assert.Equal("MonacoHxGui.ResourceLookup#12659", Windows().OfType<ModelockWindowForm>().Single().photodiodeName);
+				Assert.Equal("MonacoHxGui.ResourceLookup#12663", Windows().OfType<PeakPowerOptimizerForm>().Single().photodiodeName);
 				Click(form, "softwareUpgradeButton");
-				Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is ToradexUpgradeForm);
+				Assert.DoesNotContain(Windows(), f => f is ToradexUpgradeForm);
 				form.dataLogger.iSerial.SendCommand("MonacoHxGui.ResourceLookup#12875=MonacoHxGui.ResourceLookup#12877");
 				Click(form, "softwareUpgradeButton");
-				Assert.Contains(Application.OpenForms.Cast<Form>(), f => f is ToradexUpgradeForm);
+				Assert.Contains(Windows(), f => f is ToradexUpgradeForm);
 			}
 		}
 	}

@@ -19,19 +19,19 @@ namespace SytaZo.Tests
 	{
 		static readonly string[] Laser = { "PRODUCT=Genis5b", "SERIAL=G100", "SOFTWARE_VERSION=1.2", "ACCESS_LEVEL=5" };
 
-		static string S(int id)
+		internal static string S(int id)
 		{
 			return BravoVel.StringTable.GetString(id);
 		}
 
-		static bool WaitFor(Func<bool> done)
+		internal static bool WaitFor(Func<bool> done)
 		{
 			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
 				Application.DoEvents();
 			return done();
 		}
 
-		static T Get<T>(object form, string name)
+		internal static T Get<T>(object form, string name)
 		{
 			for (Type t = form.GetType(); ; t = t.BaseType)
 			{
@@ -41,7 +41,7 @@ namespace SytaZo.Tests
 			}
 		}
 
-		static object Call(object form, string method, params object[] args)
+		internal static object Call(object form, string method, params object[] args)
 		{
 			for (Type t = form.GetType(); ; t = t.BaseType)
 			{
@@ -59,9 +59,18 @@ namespace SytaZo.Tests
 
 		static BravoVelForm Open(LaserSimProcess sim, params string[] logged)
 		{
+			return Open<BravoVelForm>(sim, logged);
+		}
+
+		/// <summary>
+		/// A new gui made as Program makes it (windows left by earlier tests closed first), connected over a direct
+		/// link, with the named parameters logged.
+		/// </summary>
+		internal static T Open<T>(LaserSimProcess sim, params string[] logged) where T : BaseGuiForm, new()
+		{
 			foreach (Form left in Application.OpenForms.Cast<Form>().ToList())
 				left.Dispose();
-			BravoVelForm form = new BravoVelForm();
+			T form = new T();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
 			foreach (string param in logged)
@@ -69,7 +78,7 @@ namespace SytaZo.Tests
 			return form;
 		}
 
-		static string Query(BravoVelForm form, string name)
+		internal static string Query(BaseGuiForm form, string name)
 		{
 			string value;
 			form.dataLogger.iSerial.GetParam(name, out value);
@@ -79,7 +88,7 @@ namespace SytaZo.Tests
 		/// <summary>
 		/// Clicks, on each modal dialog that shows one, the first button whose text is listed.
 		/// </summary>
-		static System.Windows.Forms.Timer Answer(params string[] texts)
+		internal static System.Windows.Forms.Timer Answer(params string[] texts)
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
@@ -101,12 +110,12 @@ namespace SytaZo.Tests
 		/// <summary>
 		/// Captions of the dialogs Answer clicked.
 		/// </summary>
-		static readonly System.Collections.Generic.List<string> Answered = new System.Collections.Generic.List<string>();
+		internal static readonly System.Collections.Generic.List<string> Answered = new System.Collections.Generic.List<string>();
 
 		/// <summary>
 		/// Runs act once on the first shown window of type T, e.g. a modal dialog that a click opens.
 		/// </summary>
-		static System.Windows.Forms.Timer When<T>(Action<T> act) where T : Form
+		internal static System.Windows.Forms.Timer When<T>(Action<T> act) where T : Form
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
@@ -122,7 +131,7 @@ namespace SytaZo.Tests
 			return timer;
 		}
 
-		static Button Find(Control parent, string text)
+		internal static Button Find(Control parent, string text)
 		{
 			foreach (Control c in parent.Controls)
 			{
@@ -136,12 +145,12 @@ namespace SytaZo.Tests
 		/// <summary>
 		/// Shows the page that holds the control, then clicks it.
 		/// </summary>
-		static void Click(object form, string button)
+		internal static void Click(object form, string button)
 		{
 			ShowPage(Get<Button>(form, button)).PerformClick();
 		}
 
-		static T ShowPage<T>(T control) where T : Control
+		internal static T ShowPage<T>(T control) where T : Control
 		{
 			for (Control c = control.Parent; c != null; c = c.Parent)
 				if (c is TabPage)

@@ -180,7 +180,8 @@ namespace BaseGui
 			connectionMode = mode;
 			this.portName = portName;
 			bool ok = Open(true);
-			if (ok)
+			// A connectionEvent handler may already have disconnected (a window closed on connect).
+			if (ok && iSerial.connected)
 			{
 				runLogThread = true;
 				logThread = new Thread(LogThread);

@@ -37,14 +37,14 @@ namespace SytaZo.Tests
         /// </summary>
         static List<Form> RunMain(Action<Form> answer)
         {
-            List<Form> seen = new List<Form>();
+            List<Form> before = Application.OpenForms.Cast<Form>().ToList(), seen = new List<Form>();
             Exception error = null;
             Thread thread = new Thread(() =>
             {
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
                 timer.Tick += delegate
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !seen.Contains(f)).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && !seen.Contains(f)).ToList())
                     {
                         seen.Add(form);
                         answer(form);

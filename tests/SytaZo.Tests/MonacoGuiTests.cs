@@ -135,6 +135,7 @@ namespace SytaZo.Tests
 			foreach (string param in logged.Concat(new[] { "SpaCAN.Registers.0x42", "SpaCAN.Registers.0x43", "SpaCAN.Registers.0x44" }))
 				form.dataLogger.sqlCe.GetParamID(SqlCeWrapper.Products.Monaco, param);
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
+			Assert.True(WaitFor(() => form.dataLogger.paramsList != null));
 			return form;
 		}
 

@@ -330,6 +330,23 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void DebugButtonOpensTheDeviceWebPageInServiceMode()
+		{
+			using (LaserSimProcess sim = Sim(S(30285) + "=" + S(30292)))
+			using (BravoVelForm form = new BravoVelForm())
+			using (Answer("OK"))
+			{
+				form.Show();
+				Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Service, "127.0.0.1:" + sim.Port));
+				Assert.True(WaitFor(() => Get<Button>(form, "calibrationButton").Enabled));
+				Answered.Clear();
+				Click(form, "calibrationButton");
+				// Without a browser (xdg-open) the failure to open the laser's page is shown under its address.
+				Assert.Equal(System.IO.File.Exists("/usr/bin/xdg-open") ? new string[0] : new[] { "http://127.0.0.1" }, Answered);
+			}
+		}
+
+		[Fact]
 		public void SerialNumberAndProductTypeChangeNeedsTheAccessLevel()
 		{
 			string serial = "G" + Guid.NewGuid().ToString("N").Substring(0, 8), changed = serial + "X";

@@ -63,13 +63,17 @@ namespace SytaZo.Tests
 		}
 
 		/// <summary>
-		/// A new gui made as Program makes it (windows left by earlier tests closed first), connected over a direct
+		/// A new gui made as Program makes it (windows left by earlier tests disconnected and closed first), connected over a direct
 		/// link, with the named parameters logged.
 		/// </summary>
 		internal static T Open<T>(LaserSimProcess sim, params string[] logged) where T : BaseGuiForm, new()
 		{
 			foreach (Form left in Application.OpenForms.Cast<Form>().ToList())
+			{
+				if (left is BaseGuiForm)
+					((BaseGuiForm)left).dataLogger.Disconnect();
 				left.Dispose();
+			}
 			T form = new T();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));

@@ -62,6 +62,13 @@ namespace SytaZo.Tests
 
 		public void Dispose()
 		{
+			// The windows a test leaves open stop logging, so no thread of theirs outlives the laser.
+			foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+			{
+				BaseGui.BaseGuiForm gui = form as BaseGui.BaseGuiForm;
+				if (gui != null && gui.dataLogger != null)
+					gui.dataLogger.Disconnect();
+			}
 			foreach (Process process in new[] { sim, socat })
 			{
 				if (process != null && !process.HasExited)

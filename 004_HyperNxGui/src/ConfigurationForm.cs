@@ -225,9 +225,8 @@ namespace HyperNxGui
 			DialogResult dialogResult = MessageBox.Show("This will upload the selected configuration\n" + "to the Hyper-NX modem and restart it.\n\n" + "Are you sure you want to do this?", "Hyper-NX", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 			if (dialogResult == DialogResult.OK)
 			{
-				// GetTempPath already ends in a separator, so the path holds a doubled backslash,
-				// which Windows accepts.
-				string text = Path.GetTempPath() + "\\Hyper-NX\\";
+				// The folder ends in a separator: the file is saved as folder + name, the FTP dialog reads folder + "/" + name.
+				string text = Path.Combine(Path.GetTempPath(), "Hyper-NX") + Path.DirectorySeparatorChar;
 				string text2 = "configuration.hnc";
 				try
 				{

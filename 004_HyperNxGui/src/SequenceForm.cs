@@ -656,7 +656,7 @@ namespace HyperNxGui
 					Directory.CreateDirectory(strTmp);
 					// The file is written under its plain name into the temporary folder. The FTP
 					// upload takes it from there, and the finally block deletes it.
-					SaveXml(strTmp+m_FileName);
+					SaveXml(Path.Combine(strTmp,m_FileName));
 					MinimalisticTelnet.TelnetConnection digiGate=new MinimalisticTelnet.TelnetConnection(m_Dl.ipPort.IPAddress, 24);
 					string s=digiGate.Login(KkStr.Str(15461),KkStr.Str(15471),1000);
 					digiGate.WriteLine(KkStr.Str(15479));
@@ -718,7 +718,7 @@ namespace HyperNxGui
 				} finally {
 					// This runs whether or not the upload succeeded or was cancelled, so the
 					// temporary copy never remains. The created folder is left in place.
-					File.Delete(strTmp+m_FileName);
+					File.Delete(Path.Combine(strTmp,m_FileName));
 				}
 			}
 		}

@@ -391,6 +391,9 @@ namespace DraveLia
 
                 // The worker starts before the modal loop. It ends the dialog itself by calling
                 // Cancel once it has finished, so that call is what makes base.ShowDialog return.
+                // The window is made first: a transfer that ends before it exists would otherwise close
+                // (dispose) a form that ShowDialog has yet to show.
+                if (!IsHandleCreated) CreateHandle();
                 Thread thread=new Thread(thread_DoWork);
                 done=false;
                 thread.Name="FTPForm.thread_DoWork";

@@ -1,5 +1,7 @@
 // Stand-ins for HyperNxGui's hidden string tables (f.anh, KkStr.Str, StringTable.Get). The real texts are not in
-// the sources and are not decoded: each id gives a placeholder made from the class and the id.
+// the sources and are not decoded: each id gives a placeholder made from the class and the id. KkStr's are lower case
+// and hold no '#': SequenceForm compares them with lower-cased telnet replies and uses them as XML element, file and
+// FTP folder names.
 namespace HyperNxGui
 {
     public static class f
@@ -14,7 +16,7 @@ namespace HyperNxGui
     {
         public static string Str(int id)
         {
-            return "HyperNxGui.KkStr#" + id;
+            return "hypernxgui.kkstr." + id;
         }
     }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -42,11 +44,11 @@ namespace SytaZo.Tests
 			return value;
 		}
 
-		static HyperNxGuiForm Open(LaserSimProcess sim)
+		static HyperNxGuiForm Open(LaserSimProcess sim, DataLogger.ConnectionModes mode = DataLogger.ConnectionModes.Tcp)
 		{
 			HyperNxGuiForm form = new HyperNxGuiForm();
 			form.Show();
-			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
+			Assert.True(form.dataLogger.Connect(mode, "127.0.0.1:" + sim.Port));
 			Application.DoEvents();
 			return form;
 		}
@@ -59,6 +61,37 @@ namespace SytaZo.Tests
 					((TabControl)c.Parent).SelectedTab = (TabPage)c;
 			b.PerformClick();
 			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Clicks, once on each modal dialog, the first of the named buttons that it holds; adds the texts of
+		/// the dialogs answered to seen. Disposing the timer stops it.
+		/// </summary>
+		static System.Windows.Forms.Timer Answer(List<string> seen, params string[] buttons)
+		{
+			HashSet<Form> done = new HashSet<Form>();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !done.Contains(f)).ToList())
+				{
+					Button button = buttons.Select(t => All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == t)).FirstOrDefault(b => b != null);
+					if (button != null)
+					{
+						done.Add(dialog);
+						FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+						seen.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+						dialog.BeginInvoke((Action)button.PerformClick);
+					}
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		static IEnumerable<Control> All(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 		}
 
 		[Fact]
@@ -162,6 +195,72 @@ namespace SytaZo.Tests
 				typeof(HyperNxGuiForm).GetField("hu", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 1000d);
 				form.FillRepRateComboBox();
 				Assert.Equal(new[] { "150", "200", "300", "400", "500", "600", "700", "800", "900", "1000" }, Get<ComboBox>(form, "mp").Items.Cast<string>());
+			}
+		}
+
+		[Fact]
+		public void Cooling_flow_and_fcps_setpoints_go_to_the_chosen_configuration()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Get<ComboBox>(form, "os").SelectedIndex = 1;
+				Get<GuiUpDownControl>(form, "op").Value = 21;
+				Get<GuiUpDownControl>(form, "oq").Value = 3.5m;
+				Get<GuiUpDownControl>(form, "vw").Value = 2;
+				Call(form, "temperatureSetpoint_NumericUpDown_Leave", form, EventArgs.Empty);
+				Call(form, "flow_NumericUpDown_Leave", form, EventArgs.Empty);
+				Call(form, "fcpsNumericUpDown_Leave", form, EventArgs.Empty);
+				Assert.Equal("21", Laser(sim, "CoolingFlowTemperatureCommand_2"));
+				Assert.Equal("3.5", Laser(sim, "cavityFlowReferenceCommand_2"));
+				Assert.Equal("2", Laser(sim, "FCPS_ReferenceCommand_2"));
+			}
+		}
+
+		[Fact]
+		public void Dds_configuration_read_over_http_is_sent_back_by_ftp_and_telnet()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4", "SOFTWARE_VERSION=HyperNxGui.f#48007:1.6.1", "REBOOT="))
+			using (DeviceServices device = new DeviceServices("service", "<password>", "=>"))
+			using (HyperNxGuiForm form = Open(sim, DataLogger.ConnectionModes.nx1KpCic))
+			{
+				File.WriteAllText(Path.Combine(device.Root, "MODULES.AVR"), "<modules><module><name>snmp</name></module></modules>");
+				List<string> seen = new List<string>();
+				using (Answer(seen, "Send To Modem", "OK"))
+					Call(form, "onMenu_Dds", form, EventArgs.Empty);
+				Assert.True(File.Exists(Path.Combine(device.Root, "configuration.hnc")), string.Join(" / ", seen));
+				Assert.Contains("<name>snmp</name>", File.ReadAllText(Path.Combine(device.Root, "configuration.hnc")));
+				Assert.Equal(new[] { "update mtccp", "upload", "1", "configuration.hnc", "2" }, device.Commands());
+			}
+		}
+
+		[Fact]
+		public void Sequence_opened_from_the_device_over_http_is_uploaded_by_ftp_and_telnet()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4"))
+			using (DeviceServices device = new DeviceServices(KkStr.Str(15461), KkStr.Str(15471), KkStr.Str(15381)))
+			using (HyperNxGuiForm form = Open(sim, DataLogger.ConnectionModes.nx1KpCic))
+			{
+				string item = "<" + KkStr.Str(2285) + "><" + KkStr.Str(10907) + ">wait</" + KkStr.Str(10907) + "></" + KkStr.Str(2285) + ">";
+				Directory.CreateDirectory(Path.Combine(device.Root, KkStr.Str(15505)));
+				foreach (string folder in new[] { "RecipeDownloads", "downloaded" })
+				{
+					Directory.CreateDirectory(Path.Combine(device.Root, folder));
+					File.WriteAllText(Path.Combine(device.Root, folder, "recipe.xml"), "<sequence><steps>" + item + "</steps></sequence>");
+				}
+				List<string> seen = new List<string>();
+				using (Answer(seen, "&Download", "OK"))
+				{
+					Call(form, "onMenu_Sequence", form, EventArgs.Empty);
+					SequenceForm sequence = Application.OpenForms.OfType<SequenceForm>().Single();
+					Click(sequence, "btnOpenDevice");
+					Click(sequence, "btnDownloadDevice");
+				}
+				string uploaded = Path.Combine(device.Root, KkStr.Str(15505), "recipe.xml");
+				Assert.True(File.Exists(uploaded), string.Join(" / ", seen));
+				Assert.Contains(">wait<", File.ReadAllText(uploaded));
+				string xml = "recipe" + KkStr.Str(15466);
+				Assert.Equal(new[] { KkStr.Str(15479), KkStr.Str(15386) + xml, KkStr.Str(15319) + "recipe.xml" + KkStr.Str(15329) + xml, KkStr.Str(15351) + "recipe.xml" + KkStr.Str(15375) }, device.Commands());
 			}
 		}
 	}

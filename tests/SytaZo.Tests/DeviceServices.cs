@@ -21,29 +21,44 @@ namespace SytaZo.Tests
 		public DeviceServices(string user, string password, string prompt)
 		{
 			Directory.CreateDirectory(Root);
-			string telnet = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/DeviceTelnet/telnet.py"));
-			Start(80, "-m http.server 80 --bind 127.0.0.1 --directory \"" + Root + "\"");
-			Start(21, "-m pyftpdlib -i 127.0.0.1 -p 21 -w -d \"" + Root + "\" -u \"" + user + "\" -P \"" + password + "\"");
-			Start(24, "\"" + telnet + "\" 24 \"" + user + "\" \"" + password + "\" \"" + prompt + "\" \"" + Transcript + "\"");
+			string telnet = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(DeviceServices).Assembly.Location), "../../../../../stubs/DeviceTelnet/telnet.py"));
+			try
+			{
+				Start(80, "-m http.server 80 --bind 127.0.0.1 --directory \"" + Root + "\"");
+				Start(21, "-m pyftpdlib -i 127.0.0.1 -p 21 -w -d \"" + Root + "\" -u \"" + user + "\" -P \"" + password + "\"");
+				Start(24, "\"" + telnet + "\" 24 \"" + user + "\" \"" + password + "\" \"" + prompt + "\" \"" + Transcript + "\"");
+			}
+			catch
+			{
+				Dispose();
+				throw;
+			}
+		}
+
+		static bool Listening(int port)
+		{
+			try
+			{
+				new TcpClient("127.0.0.1", port).Close();
+				return true;
+			}
+			catch (SocketException)
+			{
+				return false;
+			}
 		}
 
 		void Start(int port, string arguments)
 		{
+			if (Listening(port))
+				throw new InvalidOperationException("Port " + port + " is in use");
 			Process p = Process.Start(new ProcessStartInfo("/usr/bin/python3", arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
 			p.BeginOutputReadLine();
 			p.BeginErrorReadLine();
 			processes.Add(p);
-			for (DateTime end = DateTime.Now.AddSeconds(10); ; Thread.Sleep(100))
-			{
-				try
-				{
-					new TcpClient("127.0.0.1", port).Close();
-					return;
-				}
-				catch (SocketException) when (DateTime.Now < end && !p.HasExited)
-				{
-				}
-			}
+			for (DateTime end = DateTime.Now.AddSeconds(10); !Listening(port); Thread.Sleep(100))
+				if (p.HasExited || DateTime.Now > end)
+					throw new InvalidOperationException("python3 " + arguments + " did not start (port " + port + " needs root)");
 		}
 
 		public string[] Commands()

@@ -81,26 +81,30 @@ namespace SytaZo.Tests
 		}
 
 		/// <summary>
-		/// On each modal dialog: records it once (type and title) in seen, lets fill set it up, then clicks the first
-		/// button whose text is listed.
+		/// On the topmost modal dialog: records it once (type and title) in seen, lets fill set it up, then clicks the
+		/// first button whose text is listed. The click is posted, so that a dialog it opens is answered too.
 		/// </summary>
 		static System.Windows.Forms.Timer Answer(List<string> seen, Action<Form> fill, params string[] texts)
 		{
 			HashSet<Form> known = new HashSet<Form>();
+			bool posted = false;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
-				foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (dialog == null || posted)
+					return;
+				if (known.Add(dialog))
 				{
-					if (known.Add(dialog))
-					{
-						seen.Add(dialog.GetType().Name + ": " + dialog.Text);
-						if (fill != null)
-							fill(dialog);
-					}
-					Button button = texts.Select(t => Find(dialog, t)).FirstOrDefault(b => b != null);
-					if (button != null)
-						button.PerformClick();
+					seen.Add(dialog.GetType().Name + ": " + dialog.Text);
+					if (fill != null)
+						fill(dialog);
+				}
+				Button button = texts.Select(t => Find(dialog, t)).FirstOrDefault(b => b != null);
+				if (button != null)
+				{
+					posted = true;
+					dialog.BeginInvoke((Action)(() => { posted = false; button.PerformClick(); }));
 				}
 			};
 			timer.Start();
@@ -160,7 +164,9 @@ namespace SytaZo.Tests
 		public void LiveStatusShowsTheAuxModuleChillerAndBaseplateLeds()
 		{
 			string[] logged = { E(34483), E(34673), E(34677), E(34682), "intbp", "intbpmn", "intbpmx", "deviceEnabled", E(34508), E(34516), E(34790) };
-			using (LaserSimProcess sim = Sim(E(33816) + "=1.0", E(34483) + "=1", E(34673) + "=20", E(34677) + "=15", E(34682) + "=25",
+			// A product of its own: the log thread reads every parameter logged for the product, and the one-second check
+			// waits for a pass to end.
+			using (LaserSimProcess sim = Sim("PRODUCT=Nx266_INF", E(33816) + "=1.0", E(34483) + "=1", E(34673) + "=20", E(34677) + "=15", E(34682) + "=25",
 				"intbp=30", "intbpmn=10", "intbpmx=60", "deviceEnabled=0", E(34508) + "=20", E(34516) + "=25", E(34790) + "=1"))
 			using (RenriRelForm form = Open(sim, logged))
 			{
@@ -262,6 +268,77 @@ namespace SytaZo.Tests
 				DataLogger.SetAccessLevelChangeEvent();
 				Assert.Equal("2", Query(form, E(34431)));
 				Assert.DoesNotContain(E(34419), pd.Items.Cast<object>());
+			}
+		}
+
+		[Fact]
+		public void CrystalMapIsOneRowOfSpotsWithTheirHours()
+		{
+			using (LaserSimProcess sim = Sim("SpxMax=20", "SpxAct=3", "SpxSp=2500", "SpxMins=0", "SpxMaxS=10000", "SpxOr=100", "Mx=100", "CurrentSpot=2",
+				E(33189) + "1=12.5", E(33189) + "2=3", E(33189) + "3=0", "SpotPulses1=1000"))
+			using (RenriRelForm form = Open(sim))
+			{
+				Click(form, "crystalMapButton");
+				ZenredorLxCrystalMap map = Application.OpenForms.OfType<ZenredorLxCrystalMap>().Single();
+				ListView spots = Get<ListView>(map, "spotStatusListView");
+				Assert.Equal(new[] { "12.5", "3.0", "0.0" }, spots.Items.Cast<ListViewItem>().Select(i => i.SubItems[3].Text));
+				Assert.Equal("1000", spots.Items[0].SubItems[4].Text);
+				Assert.Equal(System.Drawing.Color.LightGreen, spots.Items[1].BackColor);
+				Assert.False(Get<Button>(form, "crystalMapButton").Enabled);
+				// Going to spot 3 moves the crystal along X only.
+				Get<TextBox>(map, "spotNumberTextBox").Text = "3";
+				Get<Button>(map, "editButton").PerformClick();
+				Assert.Equal("3", Query(form, "CurrentSpot"));
+				Assert.Equal(System.Drawing.Color.LightGreen, spots.Items[2].BackColor);
+				map.Close();
+				Assert.True(Get<Button>(form, "crystalMapButton").Enabled);
+			}
+		}
+
+		[Fact]
+		public void GraphsFirmwareUpgradeSettingsAndSerialNumberWindows()
+		{
+			using (LaserSimProcess sim = Sim("PROD=405-349-50-1000", "PULSF=50", "PULSE=1000", "WAVEL=349", E(33816) + "=1.0", E(34673) + "=20"))
+			using (RenriRelForm form = Open(sim, E(34673)))
+			{
+				// Graphs: THG/FHG with the aux module's parameters, the aux module (after an access re-read) and the chiller.
+				Assert.True(WaitFor(() => Get<Button>(form, "chillerTempGraphButton").Enabled));
+				DataLogger.SetAccessLevelChangeEvent();
+				Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+				foreach (string button in new[] { "tghFhgGraphButton", "auxModuleGraphButton", "chillerTempGraphButton" })
+					Click(form, button);
+				TimeGraphForm[] graphs = Application.OpenForms.OfType<TimeGraphForm>().Where(f => !before.Contains(f)).ToArray();
+				Assert.Equal(new[] { new[] { E(33152), E(33158), E(33167) }, new[] { E(33197), E(33203), E(33208) }, new[] { E(33193) } },
+					graphs.Select(g => g.timeGraphControl[0][0].seriesList.Select(series => series.description).ToArray()));
+
+				Click(form, "softwareUpgradeButton");
+				ToradexUpgradeForm upgrade = Application.OpenForms.OfType<ToradexUpgradeForm>().Single(f => !before.Contains(f));
+				Assert.True(upgrade.checkForMultipleFpgaFiles);
+				Assert.False(upgrade.allowStaging);
+				foreach (Form window in graphs.Concat(new Form[] { upgrade }))
+					window.Close();
+
+				List<string> seen = new List<string>();
+				bool thermaTrackShown = true;
+				Action<Form> fill = dialog =>
+				{
+					if (dialog is SettingsForm)
+						thermaTrackShown = ((SettingsForm)dialog).confirmThermaTrackCheckBox.Visible;
+					if (dialog is SerialNumberChangeForm)
+					{
+						Get<TextBox>(dialog, "newSerialTextBox").Text = "R200";
+						Get<ComboBox>(dialog, "newWavelengthComboBox").Text = "349";
+						Get<ComboBox>(dialog, "newPowerComboBox").Text = "50";
+					}
+				};
+				using (Answer(seen, fill, "Ok", "OK"))
+				{
+					Click(form, "settingsButton");
+					Assert.False(thermaTrackShown);
+					Click(form, "changeSerialNumberButton");
+					Assert.Equal("R200", Query(form, "SERIAL"));
+				}
+				Assert.Equal(new[] { "SettingsForm", "SerialNumberChangeForm", "MessageBoxForm" }, seen.Select(d => d.Split(':')[0]).Take(3));
 			}
 		}
 

@@ -375,7 +375,8 @@ namespace BaseGui
 			}
 			UseHelpQuery = true;
 			BaseGui.AccessLevel level;
-			if (ReadLaserAccess(out level) && level != accessLevel)
+			// Raised on every connect, so that a new window learns the level even when it is unchanged.
+			if (ReadLaserAccess(out level))
 			{
 				accessLevel = level;
 				SetAccessLevelChangeEvent();

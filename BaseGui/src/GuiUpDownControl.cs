@@ -28,6 +28,15 @@ namespace BaseGui
         {
         }
 
+        /// <summary>
+        /// A value outside Minimum..Maximum (such as a GUI's -1 for "not read yet") shows as the nearest limit.
+        /// </summary>
+        public new decimal Value
+        {
+            get { return base.Value; }
+            set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
+        }
+
         public void Configure(string param, string units, BaseGuiForm form)
         {
             Configure(param, units, 1f, form);

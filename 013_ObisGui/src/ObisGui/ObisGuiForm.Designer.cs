@@ -192,9 +192,10 @@ namespace ObisGui
 		private void ObisGuiForm_Load(object sender, EventArgs e)
 		{
 			maintenanceListView.Columns.Add("Sequence", "Sequence");
-			maintenanceListView.Columns.Add(ResourceStringTable.LookupString(19710), ResourceStringTable.LookupString(19710));
-			maintenanceListView.Columns.Add(ResourceStringTable.LookupString(19703), ResourceStringTable.LookupString(19703));
-			maintenanceListView.Columns.Add("Current", "Current");
+			// Keyed by the names AddSnapshotRow looks up (description, value, current), in the order it fills them.
+			maintenanceListView.Columns.Add(ResourceStringTable.LookupString(18743), ResourceStringTable.LookupString(19710));
+			maintenanceListView.Columns.Add(ResourceStringTable.LookupString(18689), ResourceStringTable.LookupString(19703));
+			maintenanceListView.Columns.Add(ResourceStringTable.LookupString(18695), "Current");
 			maintenanceListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
 		}
 

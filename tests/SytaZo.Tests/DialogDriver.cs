@@ -11,6 +11,8 @@ namespace SytaZo.Tests
     {
         public static void AnswerFileDialog(string fileName)
         {
+            // Mono's file dialog opens in its last folder, the desktop at first, and stops to complain when it is missing.
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {

@@ -836,7 +836,7 @@ namespace VelmeRix
 						this.fhgDitherForm.Hide();
 						this.fhgDitherForm.Start();
 					} else if (this.posiLockInstalled == true) {
-						object lookForPosiLockDitherForm = Registry.GetValue("HKEY_CURRENT_USER\\Software\\ExampleVendor\\Diag VA", "PosiLockDitherForm", null);
+						object lookForPosiLockDitherForm = Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\SamToolkit\ZENREDOR", @"PosiLockDitherForm_AutoStart", null);
 						if (lookForPosiLockDitherForm != null && (int)lookForPosiLockDitherForm == 1) {
 							this.ShowPosiLockForm(null, null);
 							posiLockDitherForm.Hide();

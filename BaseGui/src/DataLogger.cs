@@ -471,6 +471,7 @@ namespace BaseGui
 					LogDataList list = new LogDataList();
 					list.timeStamp = passStart;
 					List<string> names = sqlCe != null ? sqlCe.GetParams(productID) : new List<string>();
+					Dictionary<string, string> descriptions = sqlCe != null ? sqlCe.GetParamDescriptions(productID) : new Dictionary<string, string>();
 					foreach (string name in names)
 					{
 						if (!runLogThread || !iSerial.connected)
@@ -483,7 +484,10 @@ namespace BaseGui
 						{
 							logData = new LogData();
 							logData.param = name;
-							logData.description = name;
+							if (!descriptions.TryGetValue(name, out logData.description))
+							{
+								logData.description = name;
+							}
 							logData.text = reply;
 							logData.dataValid = float.TryParse(reply, NumberStyles.Float, CultureInfo.InvariantCulture, out logData.data);
 							logData.timeStamp = DateTime.UtcNow;

@@ -33,6 +33,7 @@ namespace BaseGui
 			connection.Open();
 			Execute("CREATE TABLE IF NOT EXISTS Systems (systemID INTEGER PRIMARY KEY AUTOINCREMENT, product INTEGER, serialNumber TEXT)");
 			Execute("CREATE TABLE IF NOT EXISTS Params (paramID INTEGER PRIMARY KEY AUTOINCREMENT, product INTEGER, param TEXT)");
+			Execute("CREATE TABLE IF NOT EXISTS ParamDescriptions (product INTEGER, param TEXT, description TEXT)");
 			Execute("CREATE TABLE IF NOT EXISTS LogData (systemID INTEGER, paramID INTEGER, timeStamp DATETIME, value REAL, text TEXT)");
 		}
 

@@ -7,7 +7,7 @@ namespace BaseGui
 {
 	/// <summary>
 	/// The log database of the connected lasers: each laser (product and serial number) is a
-	/// system, each parameter name of a product has an id, and every logged reading is a row of
+	/// system, each parameter name of a product has an id (and may have a description), and every logged reading is a row of
 	/// system, parameter, time (UTC), value and text.
 	/// </summary>
 	public class SqlCeWrapper : SqlCeInterface
@@ -225,6 +225,25 @@ namespace BaseGui
 				rs.Close();
 			}
 			return names;
+		}
+
+		/// <summary>
+		/// The descriptions the log database holds for parameters of a product, by name.
+		/// </summary>
+		public Dictionary<string, string> GetParamDescriptions(SqlCeWrapper.Products product)
+		{
+			Dictionary<string, string> descriptions = new Dictionary<string, string>();
+			using (SqlCeCommand command = Command("SELECT param, description FROM ParamDescriptions WHERE product = @product",
+				new SqlCeParameter("@product", (int)product)))
+			{
+				SqlCeResultSet rs = command.ExecuteResultSet(ResultSetOptions.None);
+				while (rs.Read())
+				{
+					descriptions[rs.GetString(0)] = rs.GetString(1);
+				}
+				rs.Close();
+			}
+			return descriptions;
 		}
 
 		public void WriteData(int systemID, int paramID, LogData logData)

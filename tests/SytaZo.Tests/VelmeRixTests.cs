@@ -278,18 +278,76 @@ namespace SytaZo.Tests
 			}
 		}
 
-		[Fact]
-		public void Power_calibration_shows_the_logged_tx_power()
+		/// <summary>
+		/// Gives a logged parameter of the Laser product a description in the log database.
+		/// </summary>
+		static void Describe(string param, string description)
 		{
-			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Tx_POWER_DES=11.25"))
+			string file = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SytaZo", "DataLog.sdf");
+			new SqlCeWrapper(file);
+			using (System.Data.SqlServerCe.SqlCeConnection connection = new System.Data.SqlServerCe.SqlCeConnection("Data Source=" + file))
+			{
+				connection.Open();
+				foreach (string sql in new[] { "DELETE FROM ParamDescriptions WHERE product = @product AND param = @param",
+					"INSERT INTO ParamDescriptions (product, param, description) VALUES (@product, @param, @description)" })
+					using (System.Data.SqlServerCe.SqlCeCommand command = new System.Data.SqlServerCe.SqlCeCommand(sql, connection))
+					{
+						command.Parameters.Add(new System.Data.SqlServerCe.SqlCeParameter("@product", (int)SqlCeWrapper.Products.Laser));
+						command.Parameters.Add(new System.Data.SqlServerCe.SqlCeParameter("@param", param));
+						command.Parameters.Add(new System.Data.SqlServerCe.SqlCeParameter("@description", description));
+						command.ExecuteNonQuery();
+					}
+			}
+		}
+
+		[Fact]
+		public void Power_calibration_sends_the_corrected_power_then_writes_the_stored_one()
+		{
+			Describe("PGU2", "Power Gain used");
+			Describe("RFV3", "Radio Firmware Version");
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Tx_POWER_DES=11.2", "PGU2=1", "RFV3=1",
+				"PWR_CALIBRATED_2=0.5", "PWR_CALIBRATED_3=0.4", "setp PWR_SETTINGS=", "setp PWR_CALIBRATED_3="))
 			using (ZenredorGuiForm form = Open(sim))
 			{
-				form.dataLogger.GetLatestData("Tx_POWER_DES");
+				foreach (string name in new[] { "Tx_POWER_DES", "PGU2", "RFV3" })
+					form.dataLogger.GetLatestData(name);
+				Assert.True(WaitFor(() => new[] { "Tx_POWER_DES", "PGU2", "RFV3" }.All(name => form.dataLogger.GetLatestData(name) != null)));
 				string shown = null;
-				OnDialog(f => f is PowerCalibrationForm && Get<TextBox>(f, "textBoxCalibratedPower").Text != "",
-					f => { shown = Get<TextBox>(f, "textBoxCalibratedPower").Text; f.Close(); });
+				OnDialog(f => f is PowerCalibrationForm && Get<TextBox>(f, "textBoxCalibratedPower").Text != "", f =>
+				{
+					shown = Get<TextBox>(f, "textBoxSelectedOverview").Text;
+					Get<TextBox>(f, "textBoxMeasuredOutPower").Text = "12";
+					Get<Button>(f, "buttonCalibrate").PerformClick();
+					Get<Button>(f, "buttonWriteCalibration").PerformClick();
+					f.Close();
+				});
 				Click(form, "powerCalibrationButton");
-				Assert.Equal("11.25", shown);
+				Assert.Equal("0.500", shown);
+				Assert.Equal("\"3 1.200", Laser(sim, "setp PWR_SETTINGS"));
+				Assert.Equal("\"0.400", Laser(sim, "setp PWR_CALIBRATED_3"));
+			}
+		}
+
+		[Fact]
+		public void Connect_resumes_the_posilock_dither_set_to_start_automatically()
+		{
+			Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\SamToolkit\ZENREDOR", "PosiLockDitherForm_AutoStart", 1);
+			try
+			{
+				using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "DV=0", "TTX_ENABLED=1", "TT_ENABLED=1.5", "CURRENT_TT_SET=1", "COUNTS_MA=100"))
+				using (ZenredorGuiForm form = Open(sim))
+				{
+					PosiLockDitherForm dither = Get<PosiLockDitherForm>(form, "posiLockDitherForm");
+					Assert.True(dither.threadRunning);
+					Assert.False(dither.Visible);
+					dither.Stop();
+					Assert.True(WaitFor(() => !dither.threadRunning));
+					dither.Dispose();
+				}
+			}
+			finally
+			{
+				Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\SamToolkit\ZENREDOR", "PosiLockDitherForm_AutoStart", 0);
 			}
 		}
 

@@ -8,6 +8,7 @@ using BaseGui;
 using DraveLia;
 using Microsoft.Win32;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -16,15 +17,6 @@ namespace SytaZo.Tests
 	/// </summary>
 	public class BaseGuiFormTests
 	{
-		static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-			{
-				Application.DoEvents();
-			}
-			return done();
-		}
-
 		static VerdiGui.VerdiGuiForm Connect(LaserSimProcess sim)
 		{
 			VerdiGui.VerdiGuiForm form = new VerdiGui.VerdiGuiForm();

@@ -8,6 +8,7 @@ using BravoVel;
 using DraveLia;
 using Microsoft.Win32;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -22,23 +23,6 @@ namespace SytaZo.Tests
 		internal static string S(int id)
 		{
 			return BravoVel.StringTable.GetString(id);
-		}
-
-		internal static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-				Application.DoEvents();
-			return done();
-		}
-
-		internal static T Get<T>(object form, string name)
-		{
-			for (Type t = form.GetType(); ; t = t.BaseType)
-			{
-				FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (field != null)
-					return (T)field.GetValue(form);
-			}
 		}
 
 		internal static object Call(object form, string method, params object[] args)
@@ -133,33 +117,6 @@ namespace SytaZo.Tests
 			};
 			timer.Start();
 			return timer;
-		}
-
-		internal static Button Find(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				Button inner = c is Button && c.Text == text ? (Button)c : Find(c, text);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		/// <summary>
-		/// Shows the page that holds the control, then clicks it.
-		/// </summary>
-		internal static void Click(object form, string button)
-		{
-			ShowPage(Get<Button>(form, button)).PerformClick();
-		}
-
-		internal static T ShowPage<T>(T control) where T : Control
-		{
-			for (Control c = control.Parent; c != null; c = c.Parent)
-				if (c is TabPage)
-					((TabControl)c.Parent).SelectedTab = (TabPage)c;
-			return control;
 		}
 
 		[Fact]

@@ -7,6 +7,7 @@ using BaseGui;
 using CaponeGui;
 using DraveLia;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -15,42 +16,6 @@ namespace SytaZo.Tests
 	/// </summary>
 	public class CaponeGuiTests
 	{
-		static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-				Application.DoEvents();
-			return done();
-		}
-
-		static T Get<T>(object form, string name)
-		{
-			for (Type t = form.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (field != null)
-					return (T)field.GetValue(form);
-			}
-			throw new ArgumentException(name);
-		}
-
-		static string Laser(LaserSimProcess sim, string name)
-		{
-			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
-			string value;
-			port.Open();
-			port.GetParam(name, out value);
-			port.Close();
-			return value;
-		}
-
-		static void SetLaser(LaserSimProcess sim, string name, string value)
-		{
-			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
-			port.Open();
-			port.SendCommand(name + "=" + value);
-			port.Close();
-		}
-
 		/// <summary>
 		/// Clicks the button with the given text on the next modal dialog; the result gives the
 		/// message the dialog showed.
@@ -81,31 +46,6 @@ namespace SytaZo.Tests
 		static int Count(Type window)
 		{
 			return Application.OpenForms.Cast<Form>().Count(window.IsInstanceOfType);
-		}
-
-		static Button Find(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && c.Text == text)
-					return (Button)c;
-				Button inner = Find(c, text);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
-		/// <summary>
-		/// Shows the page that holds the control, then clicks it.
-		/// </summary>
-		static void Click(object form, string button)
-		{
-			Button b = Get<Button>(form, button);
-			for (Control c = b.Parent; c != null; c = c.Parent)
-				if (c is TabPage)
-					((TabControl)c.Parent).SelectedTab = (TabPage)c;
-			b.PerformClick();
 		}
 
 		static CaponeGuiForm Open(LaserSimProcess sim, params string[] logged)

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using BaseGui;
 using HyperNxGui;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -17,18 +18,6 @@ namespace SytaZo.Tests
 	/// </summary>
 	public class HyperNxGuiTests
 	{
-		static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-				Application.DoEvents();
-			return done();
-		}
-
-		static T Get<T>(object form, string name)
-		{
-			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
-		}
-
 		static object Call(object form, string method, params object[] args)
 		{
 			return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, args);

@@ -7,6 +7,7 @@ using BaseGui;
 using DraveLia;
 using MonacoGui;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -21,34 +22,6 @@ namespace SytaZo.Tests
 			"lookupTableRows=2", "AmplifierRepRates=1000:1:<Grating A>:40,2000:2:<Grating B>:40", "amprow=1000",
 			"amplifierPulsePicker=0", "actualgrat=1", "actualgratdesc=Grating A", "gratingpulsepicker=0", "ampmodepw=40",
 			"rrd=2", "SpaCAN.Registers.0x42=1", "SpaCAN.Registers.0x43=2", "SpaCAN.Registers.0x44=1" };
-
-		static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-				Application.DoEvents();
-			return done();
-		}
-
-		static T Get<T>(object form, string name)
-		{
-			for (Type type = form.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-				if (field != null)
-					return (T)field.GetValue(form);
-			}
-			throw new ArgumentException(name);
-		}
-
-		static string Laser(LaserSimProcess sim, string name)
-		{
-			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
-			string value;
-			port.Open();
-			port.GetParam(name, out value);
-			port.Close();
-			return value;
-		}
 
 		/// <summary>
 		/// While it lives, answers each modal dialog with the first of the buttons it has and keeps

@@ -8,6 +8,7 @@ using BaseGui;
 using DraveLia;
 using ObisGui;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -19,28 +20,6 @@ namespace SytaZo.Tests
 		static string R(int id)
 		{
 			return ResourceStringTable.LookupString(id);
-		}
-
-		static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-				Application.DoEvents();
-			return done();
-		}
-
-		static T Get<T>(object form, string name)
-		{
-			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
-		}
-
-		static string Laser(LaserSimProcess sim, string name)
-		{
-			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
-			string value;
-			port.Open();
-			port.GetParam(name, out value);
-			port.Close();
-			return value;
 		}
 
 		/// <summary>
@@ -63,18 +42,6 @@ namespace SytaZo.Tests
 		static void Handler(object form, string name)
 		{
 			form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-		}
-
-		/// <summary>
-		/// Shows the page that holds the control, then clicks it.
-		/// </summary>
-		static void Click(object form, string button)
-		{
-			Button b = Get<Button>(form, button);
-			for (Control c = b.Parent; c != null; c = c.Parent)
-				if (c is TabPage)
-					((TabControl)c.Parent).SelectedTab = (TabPage)c;
-			b.PerformClick();
 		}
 
 		/// <summary>
@@ -148,14 +115,6 @@ namespace SytaZo.Tests
 					Click(form, "keySwitchOverrideButton");
 				Assert.Equal(new[] { "Bypass Line Interlock (Key Switch)" }, captions);
 			}
-		}
-
-		static void SetLaser(LaserSimProcess sim, string name, string value)
-		{
-			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
-			port.Open();
-			port.SendCommand(name + "=" + value);
-			port.Close();
 		}
 
 		[Fact]

@@ -9,6 +9,7 @@ using BaseGui;
 using DraveLia;
 using RenriRel;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -28,23 +29,6 @@ namespace SytaZo.Tests
 		static string B(int id)
 		{
 			return BravoVel.StringTable.GetString(id);
-		}
-
-		static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-				Application.DoEvents();
-			return done();
-		}
-
-		static T Get<T>(object form, string name)
-		{
-			for (Type t = form.GetType(); ; t = t.BaseType)
-			{
-				FieldInfo field = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (field != null)
-					return (T)field.GetValue(form);
-			}
 		}
 
 		static object Call(object form, string method, params object[] args)
@@ -111,18 +95,6 @@ namespace SytaZo.Tests
 			return timer;
 		}
 
-		/// <summary>
-		/// Shows the page that holds the control, then clicks it.
-		/// </summary>
-		static void Click(object form, string button)
-		{
-			Button b = Get<Button>(form, button);
-			for (Control c = b.Parent; c != null; c = c.Parent)
-				if (c is TabPage)
-					((TabControl)c.Parent).SelectedTab = (TabPage)c;
-			b.PerformClick();
-		}
-
 		static string[][] Rows(ListView list)
 		{
 			return list.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray()).ToArray();
@@ -147,17 +119,6 @@ namespace SytaZo.Tests
 		{
 			Click(form, "lookupTableButton");
 			return Application.OpenForms.OfType<ZenredorLxLookupTableForm>().Single();
-		}
-
-		static Button Find(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				Button inner = c is Button && c.Text == text ? (Button)c : Find(c, text);
-				if (inner != null)
-					return inner;
-			}
-			return null;
 		}
 
 		[Fact]

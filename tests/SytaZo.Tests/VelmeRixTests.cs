@@ -8,6 +8,7 @@ using DraveLia;
 using Microsoft.Win32;
 using VelmeRix;
 using Xunit;
+using static SytaZo.Tests.GuiHelpers;
 
 namespace SytaZo.Tests
 {
@@ -17,28 +18,6 @@ namespace SytaZo.Tests
 	public class VelmeRixTests
 	{
 		const string DiagKey = @"HKEY_CURRENT_USER\Software\ExampleVendor\Diag VA";
-
-		static bool WaitFor(Func<bool> done)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; Thread.Sleep(20))
-				Application.DoEvents();
-			return done();
-		}
-
-		static T Get<T>(object form, string name)
-		{
-			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
-		}
-
-		static string Laser(LaserSimProcess sim, string name)
-		{
-			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
-			string value;
-			port.Open();
-			port.GetParam(name, out value);
-			port.Close();
-			return value;
-		}
 
 		/// <summary>
 		/// Clicks the button with the given text on the next dialog that shows one.
@@ -66,19 +45,6 @@ namespace SytaZo.Tests
 			timer.Start();
 		}
 
-		static Button Find(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && c.Text == text)
-					return (Button)c;
-				Button inner = Find(c, text);
-				if (inner != null)
-					return inner;
-			}
-			return null;
-		}
-
 		static ZenredorGuiForm Open(LaserSimProcess sim, string fhgResume = "0")
 		{
 			Registry.SetValue(DiagKey, "FirstSession", 1);
@@ -87,26 +53,6 @@ namespace SytaZo.Tests
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
 			return form;
-		}
-
-		/// <summary>
-		/// Shows the page that holds the button, then clicks it.
-		/// </summary>
-		static void Click(object form, string button)
-		{
-			Button b = Get<Button>(form, button);
-			for (Control c = b.Parent; c != null; c = c.Parent)
-				if (c is TabPage)
-					((TabControl)c.Parent).SelectedTab = (TabPage)c;
-			b.PerformClick();
-		}
-
-		static void SetLaser(LaserSimProcess sim, string name, string value)
-		{
-			CommsLibrary.IpPort port = new CommsLibrary.IpPort { IPAddress = "127.0.0.1", port = sim.Port };
-			port.Open();
-			port.SendCommand(name + "=" + value);
-			port.Close();
 		}
 
 		[Fact]

@@ -165,7 +165,7 @@ namespace VelmeRix
                         {
                             // A value past the end of the list selects nothing (-1) instead of an
                             // item.
-                            if ( current.Value.data <= doors0StateComboBox.Items.Count )
+                            if ( current.Value.data < doors0StateComboBox.Items.Count )
                                 doors0StateComboBox.SelectedIndex = (int) current.Value.data ;
                             else
                                 doors0StateComboBox.SelectedIndex = -1 ;
@@ -175,7 +175,7 @@ namespace VelmeRix
                         }
                         else if (current.Value.param == TI18N.zenredorGuiForm8 && current.Value.dataValid) //"Doors1State"
                         {
-                            if ( current.Value.data <= doors1StateComboBox.Items.Count )
+                            if ( current.Value.data < doors1StateComboBox.Items.Count )
                                 doors1StateComboBox.SelectedIndex = (int) current.Value.data ;
                             else
                                 doors1StateComboBox.SelectedIndex = -1 ;

@@ -590,6 +590,8 @@ namespace VelmeRix
                 flow.Location = new Point(3, 16);
                 flow.AutoSize = true;
                 flow.MaximumSize = new Size(340, 0);
+                // Mono sizes an AutoSize flow as one row: its height is that of the rows wrapped at 340.
+                flow.MinimumSize = new Size(0, flow.GetPreferredSize(flow.MaximumSize).Height);
             }
             parent.Controls.Add(flow);
         }

@@ -326,10 +326,10 @@ namespace MonacoGui
 
         void pulsingButton_Click(Object e, EventArgs @as)
         {
-            // The button caption is the only pulsing state: any text other than "Enable Pulsing"
-            // means disable. Captions set in enablePulsing must keep this exact string, or the
-            // toggle direction changes.
-            if (pulsingButton.Text == "Enable Pulsing")
+            // The button caption is the only pulsing state: it offers what a click does. "On" (set
+            // by the status while pulsing is off) and "Manual Pulsing ON" (set in enablePulsing
+            // after disabling) mean enable; any other text means disable.
+            if (pulsingButton.Text == "On" || pulsingButton.Text == "Manual Pulsing ON")
                 enablePulsing(true);
             else
                 enablePulsing(false);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Threading;
 using CommsLibrary;
 using DraveLia;
@@ -149,11 +150,20 @@ namespace BaseGui
 		public LogDataList paramsList;
 
 		/// <summary>
-		/// Time between the starts of two passes of the log thread.
+		/// Time between the end of a pass of the log thread and the start of the next: a window that waits
+		/// for a pass to end (gettingLatestData) has this long, however many parameters a pass reads.
 		/// </summary>
 		int logInterval = 1000;
 		string portName = "";
 		Thread logThread;
+		/// <summary>
+		/// The names that each window class reads from the logged data, from LoggedParams.txt.
+		/// </summary>
+		static Dictionary<string, List<string>> loggedParams;
+		/// <summary>
+		/// The listening classes whose names are in the log database for the connected product.
+		/// </summary>
+		HashSet<Type> listenerParamsAdded = new HashSet<Type>();
 
 		public DataLogger()
 		{
@@ -346,6 +356,7 @@ namespace BaseGui
 		{
 			string reply;
 			connectTime = DateTime.Now;
+			listenerParamsAdded.Clear();
 			productID = SqlCeWrapper.Products.Unknown;
 			if (Query(cProduct, out reply))
 			{
@@ -470,6 +481,7 @@ namespace BaseGui
 					gettingLatestData = true;
 					LogDataList list = new LogDataList();
 					list.timeStamp = passStart;
+					AddListenerParams();
 					List<string> names = sqlCe != null ? sqlCe.GetParams(productID) : new List<string>();
 					Dictionary<string, string> descriptions = sqlCe != null ? sqlCe.GetParamDescriptions(productID) : new Dictionary<string, string>();
 					foreach (string name in names)
@@ -507,18 +519,93 @@ namespace BaseGui
 					paramsList = list;
 					gettingLatestData = false;
 					forceReadEprom = false;
-					if (runLogThread && newDataEvent != null)
+					NewDataDelegate listeners = newDataEvent;
+					if (runLogThread && listeners != null)
 					{
-						newDataEvent(list);
+						// A listener that fails, such as one of a window closed without unsubscribing, stops neither the others nor the log.
+						foreach (NewDataDelegate listener in listeners.GetInvocationList())
+						{
+							try
+							{
+								listener(list);
+							}
+							catch (Exception e)
+							{
+								DebugText(NotificationDetails.Level.ERROR, "newDataEvent: " + e.Message);
+							}
+						}
 					}
 				}
-				int wait = logInterval - (int)(DateTime.UtcNow - passStart).TotalMilliseconds;
+				int wait = logInterval;
 				for (; runLogThread && wait > 0; wait -= 50)
 				{
 					Thread.Sleep(50);
 				}
 			}
 			gettingLatestData = false;
+		}
+
+		/// <summary>
+		/// The names that each listener of newDataEvent (its class and base classes) reads from the
+		/// logged data join the connected product's parameters in the log database.
+		/// </summary>
+		void AddListenerParams()
+		{
+			NewDataDelegate listeners = newDataEvent;
+			if (sqlCe == null || listeners == null)
+			{
+				return;
+			}
+			try
+			{
+				if (loggedParams == null)
+				{
+					loggedParams = ReadLoggedParams();
+				}
+				foreach (Delegate listener in listeners.GetInvocationList())
+				{
+					for (Type type = listener.Target != null ? listener.Target.GetType() : null; type != null; type = type.BaseType)
+					{
+						List<string> names;
+						if (listenerParamsAdded.Add(type) && loggedParams.TryGetValue(type.FullName, out names))
+						{
+							foreach (string name in names)
+							{
+								sqlCe.GetParamID(productID, name);
+							}
+						}
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				DebugText(NotificationDetails.Level.ERROR, "Log database: " + e.Message);
+			}
+		}
+
+		/// <summary>
+		/// LoggedParams.txt: a line a name, the window's class (with its namespace), a tab and the name.
+		/// </summary>
+		static Dictionary<string, List<string>> ReadLoggedParams()
+		{
+			Dictionary<string, List<string>> names = new Dictionary<string, List<string>>();
+			using (StreamReader reader = new StreamReader(typeof(DataLogger).Assembly.GetManifestResourceStream("BaseGui.LoggedParams.txt")))
+			{
+				string line;
+				while ((line = reader.ReadLine()) != null)
+				{
+					string[] fields = line.Split('\t');
+					if (fields.Length == 2 && !line.StartsWith("#"))
+					{
+						if (!names.ContainsKey(fields[0]))
+						{
+							names[fields[0]] = new List<string>();
+						}
+						names[fields[0]].Add(fields[1]);
+					}
+				}
+			}
+			return names;
 		}
 
 		void WriteData(string name, LogData logData)

@@ -41,16 +41,16 @@ namespace SytaZo.Tests
 			return LaserSimProcess.Start(false, Laser.Concat(values).ToArray());
 		}
 
-		static BravoVelForm Open(LaserSimProcess sim, params string[] logged)
+		static BravoVelForm Open(LaserSimProcess sim)
 		{
-			return Open<BravoVelForm>(sim, logged);
+			return Open<BravoVelForm>(sim);
 		}
 
 		/// <summary>
 		/// A new gui made as Program makes it (windows left by earlier tests disconnected and closed first), connected over a direct
-		/// link, with the named parameters logged.
+		/// link.
 		/// </summary>
-		internal static T Open<T>(LaserSimProcess sim, params string[] logged) where T : BaseGuiForm, new()
+		internal static T Open<T>(LaserSimProcess sim) where T : BaseGuiForm, new()
 		{
 			foreach (Form left in Application.OpenForms.Cast<Form>().ToList())
 			{
@@ -61,8 +61,6 @@ namespace SytaZo.Tests
 			T form = new T();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
-			foreach (string param in logged)
-				form.dataLogger.GetLatestData(param);
 			return form;
 		}
 
@@ -125,7 +123,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = Sim(S(30285) + "=G100", "temperatureControl=1", "deviceEnabled=0", "pulsingOn=1", "tesi.c=3",
 				"getStateCode 3=Ready", "Faults=7", S(30734) + "7=Diode overtemperature", S(32419) + "=2", S(32406) + "=1", S(32427) + "=2",
 				S(32439) + "1=0.5", S(32433) + "1=0", S(32389) + "1=1", S(32396) + "1=2", S(32439) + "2=0.7", S(32433) + "2=2", S(32389) + "2=1", S(32396) + "2=2"))
-			using (BravoVelForm form = Open(sim, "temperatureControl", "deviceEnabled", "pulsingOn", "tesi.c", "Faults"))
+			using (BravoVelForm form = Open(sim))
 			{
 				Assert.True(WaitFor(() => Get<Label>(form, "fhgValueLabel").Text == "Status: Ready"));
 				Assert.Equal("Key switch is turned on. Temperature control is on.", Get<Label>(form, "keySwitchText").Text);
@@ -163,7 +161,7 @@ namespace SytaZo.Tests
 		public void DiodesPulsingResetAndTemperatureControl()
 		{
 			using (LaserSimProcess sim = Sim("deviceEnabled=0", "pulsingOn=0", "DIODES_ON=", "DIODES_OFF=", "DIODES_STATUS=1", "PULSING_ON=", "PULSING_STATUS=1", S(24889) + "="))
-			using (BravoVelForm form = Open(sim, "deviceEnabled", "pulsingOn"))
+			using (BravoVelForm form = Open(sim))
 			using (Answer("OK_BUTTON", "OK"))
 			{
 				Assert.True(WaitFor(() => Get<Button>(form, "diodesButton").Enabled && Get<Button>(form, "pulsingButton").Enabled));
@@ -193,7 +191,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = Sim(S(32419) + "=3", S(32406) + "=1", S(32427) + "=2", S(32347) + "=", S(32309) + "=",
 				S(32439) + "1=1", S(32433) + "1=0", S(32389) + "1=1", S(32396) + "1=1", S(32439) + "2=1", S(32433) + "2=0", S(32389) + "2=1", S(32396) + "2=1",
 				S(32439) + "3=1", S(32433) + "3=0", S(32389) + "3=1", S(32396) + "3=1", "SpxAct=3", "SpyAct=1"))
-			using (BravoVelForm form = Open(sim, "Faults"))
+			using (BravoVelForm form = Open(sim))
 			using (Answer("OK"))
 			{
 				MyListView crystals = Get<MyListView>(form, "crystalListView");
@@ -220,7 +218,7 @@ namespace SytaZo.Tests
 		public void ShgOptimisationStartsRunsAndIsCancelled()
 		{
 			using (LaserSimProcess sim = Sim("cShgOptimization=0", "cTtKitOptReq=0", "cThgFhgOpt=0", "shg.o.i=0"))
-			using (BravoVelForm form = Open(sim, "shg.o.i"))
+			using (BravoVelForm form = Open(sim))
 			using (Answer("Start"))
 			{
 				Button button = ShowPage(Get<Button>(form, "shgOptimizeButton"));
@@ -244,7 +242,7 @@ namespace SytaZo.Tests
 		public void PulseAndTriggerModesReachTheLaserAndRefusalsAreUndone()
 		{
 			using (LaserSimProcess sim = Sim("pulseMode=0", "triggerMode=0", "pulseDeleteMode=2", "cReadFrequency=0", "user.enablePulseDelay=0"))
-			using (BravoVelForm form = Open(sim, "pulseMode", "triggerMode", "pulseDeleteMode", "user.enablePulseDelay"))
+			using (BravoVelForm form = Open(sim))
 			using (Answer("OK"))
 			{
 				ComboBox pm = Get<ComboBox>(form, "pmComboBox"), tm = Get<ComboBox>(form, "tmComboBox"), pd = Get<ComboBox>(form, "pdComboBox");
@@ -267,14 +265,14 @@ namespace SytaZo.Tests
 		public void GraphsEventLogSnapshotsTimeAndSettingsOpen()
 		{
 			using (LaserSimProcess sim = Sim(S(32563) + "=5", S(30285) + "=G100", "EventCount=1", "Event1=Diodes on", "diode1TempsActual=20"))
-			using (BravoVelForm form = Open(sim, S(32563), "diode1TempsActual"))
+			using (BravoVelForm form = Open(sim))
 			{
 				Assert.True(WaitFor(() => Get<Button>(form, "diode12CurrentGraphButton").Enabled));
 				Click(form, "diode12CurrentGraphButton");
 				TimeGraphForm graph = Application.OpenForms.OfType<TimeGraphForm>().Single();
 				Assert.Equal(S(32733) + "G100", graph.Text);
 				Assert.Equal(2, graph.timeGraphControl.Length);
-				Assert.NotEmpty(graph.timeGraphControl[0][0].seriesList[0].data);
+				Assert.True(WaitFor(() => graph.timeGraphControl[0][0].seriesList[0].data.Count > 0));
 
 				Click(form, "eventLogButton");
 				ListView events = Application.OpenForms.OfType<EventViewerForm>().Single().Controls.OfType<ListView>().Single();
@@ -409,13 +407,13 @@ namespace SytaZo.Tests
 		public void PowerCalibrationSendsTheSetPowerAndRefusesText()
 		{
 			using (LaserSimProcess sim = Sim("APC8Act=12.3"))
-			using (BravoVelForm form = Open(sim, "APC8Act"))
+			using (BravoVelForm form = Open(sim))
 			using (Answer("OK"))
 			{
-				Thread.Sleep(1500);
 				string shown = null;
 				using (When<PowerCalibrationForm>(f =>
 				{
+					WaitFor(() => Get<TextBox>(f, "actPower1TextBox").Text != "");
 					shown = Get<TextBox>(f, "actPower1TextBox").Text;
 					Get<TextBox>(f, "setPowerTextBox").Text = "abc";
 					Get<Button>(f, "nextButton").PerformClick();
@@ -437,7 +435,7 @@ namespace SytaZo.Tests
 		public void CrystalHoursWarningShowsWhenTheLaserWarns()
 		{
 			using (LaserSimProcess sim = Sim("Warnings=" + S(29838), S(29834) + "=3", S(29846) + "=1234.5", S(29843) + "=0.5"))
-			using (BravoVelForm form = Open(sim, "Warnings"))
+			using (BravoVelForm form = Open(sim))
 			{
 				string text = null;
 				using (When<CrystalHoursWarningForm>(f => { text = f.Controls["MessageLabel2"].Text; f.Close(); }))

@@ -48,13 +48,11 @@ namespace SytaZo.Tests
 			return Application.OpenForms.Cast<Form>().Count(window.IsInstanceOfType);
 		}
 
-		static CaponeGuiForm Open(LaserSimProcess sim, params string[] logged)
+		static CaponeGuiForm Open(LaserSimProcess sim)
 		{
 			CaponeGuiForm form = new CaponeGuiForm();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
-			foreach (string name in logged)
-				form.dataLogger.GetLatestData(name);
 			return form;
 		}
 
@@ -64,7 +62,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "SERIAL=C7", "SOFTWARE_VERSION=Head: 1.2.3a, OS Image: 4.5b6",
 				"PCBA Versions=Head PCBA: 3.1", "Laser Status=2", "State Count=3", "State Name 0=Off", "State Name 1=Warming Up", "State Name 2=Ready",
 				"Key Switch=1", "Faults=4&9", "Fault Name 4=4 - Head Temp (Latched)", "Fault Name 9=#9 Interlock"))
-			using (CaponeGuiForm form = Open(sim, "Laser Status", "Key Switch", "Faults"))
+			using (CaponeGuiForm form = Open(sim))
 			{
 				Assert.Equal("Capone GUI - C7", form.Text);
 				Assert.Equal(new object[] { 1, 2, 3, 6, "3", "1" }, new object[] { form.headMajor, form.headMinor, Get<int>(form, "headBuild"),
@@ -81,7 +79,7 @@ namespace SytaZo.Tests
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "FIRMWARE VERSION=3", "Laser Status=2", "State Count=3",
 				"State Name 0=Off", "State Name 1=EMISSION PERMITTED", "State Name 2=Laser On"))
-			using (CaponeGuiForm form = Open(sim, "Laser Status"))
+			using (CaponeGuiForm form = Open(sim))
 			{
 				Assert.True(WaitFor(() => Get<Label>(form, "laserStateText").Text == "Laser On" && !Get<bool>(form, "readingStateNames")));
 				Func<string> asked = Answer("Cancel");
@@ -116,11 +114,11 @@ namespace SytaZo.Tests
 		public void Power_percent_is_bounded_by_the_power_limits_and_sent()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Configuration Version=1", "Power Limits=10-90", "Power Setting=95"))
-			using (CaponeGuiForm form = Open(sim, "Configuration Version", "Power Setting"))
+			using (CaponeGuiForm form = Open(sim))
 			{
 				NumericUpDown power = Get<NumericUpDown>(form, "powerSetPercentNumericUpDown");
-				Assert.True(WaitFor(() => power.Enabled && power.Maximum == 90));
-				Assert.Equal(new[] { 10m, 90m }, new[] { power.Minimum, power.Value });
+				Assert.True(WaitFor(() => power.Enabled && power.Value == 90));
+				Assert.Equal(new[] { 10m, 90m }, new[] { power.Minimum, power.Maximum });
 				power.Value = 40;
 				Assert.Equal("40", Laser(sim, "Power Setting"));
 			}
@@ -130,7 +128,7 @@ namespace SytaZo.Tests
 		public void Info_button_shows_the_firmware_version_info()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Faults=3", "Fault Name 3=Diode", "50=Head 2.1 OS 5.0"))
-			using (CaponeGuiForm form = Open(sim, "Faults"))
+			using (CaponeGuiForm form = Open(sim))
 			{
 				Button info = Get<Button>(form, "faultsReadButton");
 				Assert.True(WaitFor(() => info.Enabled));
@@ -144,7 +142,7 @@ namespace SytaZo.Tests
 		public void Lookup_tables_open_and_with_configuration_0_only_stop_the_monitoring()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "ACCESS_LEVEL=4", "lookupTableColumns=Key 1,Power", "lookupTableRows=1", "lookupTableRow0=2,50", "52=busy"))
-			using (CaponeGuiForm form = Open(sim, "Configuration Version"))
+			using (CaponeGuiForm form = Open(sim))
 			{
 				int before = Count(typeof(LookupTableForm));
 				Click(form, "lookupTablesButton");
@@ -188,8 +186,8 @@ namespace SytaZo.Tests
 		[Fact]
 		public void Graph_button_plots_the_selected_detail()
 		{
-			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Diode Current=12.5"))
-			using (CaponeGuiForm form = Open(sim, "Diode Current"))
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "Power Setting=12.5"))
+			using (CaponeGuiForm form = Open(sim))
 			{
 				ListView details = Get<ListView>(form, "detailsListView");
 				Assert.True(WaitFor(() => details.Items.Count == 1));
@@ -200,7 +198,7 @@ namespace SytaZo.Tests
 				details.Items[0].Selected = true;
 				Get<Button>(form, "graphButton").PerformClick();
 				TimeGraphForm graph = Application.OpenForms.OfType<TimeGraphForm>().Last();
-				Assert.Equal("Diode Current", graph.timeGraphControl[0][0].seriesList.Single().description);
+				Assert.Equal("Power Setting", graph.timeGraphControl[0][0].seriesList.Single().description);
 				graph.Close();
 			}
 		}

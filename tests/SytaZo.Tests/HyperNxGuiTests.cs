@@ -90,7 +90,6 @@ namespace SytaZo.Tests
 			using (HyperNxGuiForm form = Open(sim))
 			{
 				Assert.Equal("HyperNxGui.f#47804", form.Text);
-				form.dataLogger.GetLatestData("Faults");
 				Label faults = Get<Label>(form, "faultsText");
 				WaitFor(() => faults.Text == "12-Overheat, 7-Low flow");
 				Assert.Equal("12-Overheat, 7-Low flow", faults.Text);

@@ -93,20 +93,18 @@ namespace SytaZo.Tests
 			Application.DoEvents();
 		}
 
-		static MonacoGuiForm Open(LaserSimProcess sim, params string[] logged)
+		static MonacoGuiForm Open(LaserSimProcess sim)
 		{
-			MonacoGuiForm form = Open(new MonacoGuiForm(), sim, logged);
+			MonacoGuiForm form = Open(new MonacoGuiForm(), sim);
 			Assert.True(WaitFor(() => form.Text == "Monaco GUI for 1234"));
 			return form;
 		}
 
-		static T Open<T>(T form, LaserSimProcess sim, params string[] logged) where T : MonacoBaseGuiForm
+		static T Open<T>(T form, LaserSimProcess sim) where T : MonacoBaseGuiForm
 		{
 			foreach (Form left in Windows().Where(f => f != form))
 				left.Dispose();
 			form.Show();
-			foreach (string param in logged.Concat(new[] { "SpaCAN.Registers.0x42", "SpaCAN.Registers.0x43", "SpaCAN.Registers.0x44" }))
-				form.dataLogger.sqlCe.GetParamID(SqlCeWrapper.Products.Monaco, param);
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
 			Assert.True(WaitFor(() => form.dataLogger.paramsList != null));
 			return form;
@@ -123,7 +121,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = Start("SpotCount=2", "SpotStartTime1=1.5", "SpotStatus1=2", "StartSpotLocalStateCountDeci1=7",
 				"SpotStartTime2=3", "SpotStatus2=1", "StartSpotLocalStateCountDeci2=9", "CurrentSpot=2",
 				"Faults=3&7", "FaultDescription3=Overheat", "FaultDescription7=Interlock open (refresh)"))
-			using (MonacoGuiForm form = Open(sim, "HrCapCap.KeyswitchOn", "HrCapCap.LaserState", "Faults"))
+			using (MonacoGuiForm form = Open(sim))
 			{
 				Assert.True(WaitFor(() => Get<Label>(form, "keySwitchText").Text == "Keyswitch On"));
 				Assert.True(WaitFor(() => Get<TextBox>(form, "laserStateTextBox").Text == "Lasing high"));
@@ -140,7 +138,7 @@ namespace SytaZo.Tests
 		public void Rep_rate_choices_reach_the_laser_and_a_refused_divider_is_put_back()
 		{
 			using (LaserSimProcess sim = Start("rrd4="))
-			using (MonacoGuiForm form = Open(sim, "SpaCAN.Registers.0x44"))
+			using (MonacoGuiForm form = Open(sim))
 			using (Dialogs dialogs = new Dialogs("OK"))
 			{
 				ComboBox output = Get<ComboBox>(form, "outputRepRateComboBox");
@@ -181,15 +179,21 @@ namespace SytaZo.Tests
 		[Fact]
 		public void Manual_pulsing_power_supply_apd_and_explore_os_commands()
 		{
-			using (LaserSimProcess sim = Start("HrCapCap.PulsingOn=1", "DisableManualPulsing=", "PowerSupplyOutputState=0",
+			using (LaserSimProcess sim = Start("HrCapCap.PulsingOn=1", "DisableManualPulsing=", "EnableManualPulsing=", "PowerSupplyOutputState=0",
 				"SettingPowerSupply1OutputState=", "SettingActiveAPD1A1Maximum=", "ReadExploreOsSoftwareCompletionIterationState="))
-			using (MonacoGuiForm form = Open(sim, "HrCapCap.PulsingOn"))
+			using (MonacoGuiForm form = Open(sim))
 			using (Dialogs dialogs = new Dialogs("Yes", "OK"))
 			{
 				Button pulsing = Get<Button>(form, "pulsingButton");
 				Assert.True(WaitFor(() => pulsing.Enabled && pulsing.Text == "Off"));
 				Click(form, "pulsingButton");
 				Assert.Equal("Manual Pulsing ON", pulsing.Text);
+				// Pulsing off: the status offers On, and a click switches manual pulsing on.
+				SetLaser(sim, "HrCapCap.PulsingOn", "0");
+				SetLaser(sim, "PowerSupplyOutputState", "1");
+				Assert.True(WaitFor(() => pulsing.Text == "On"));
+				Click(form, "pulsingButton");
+				Assert.Equal(Led.LedState.Green, Get<Led>(form, "ue").State);
 				Click(form, "setResetApdA1Button");
 				Assert.Equal("1", Laser(sim, "SettingApdA1AMinimumCrossingAttempt"));
 				Click(form, "pulseOsButton");
@@ -299,7 +303,7 @@ namespace SytaZo.Tests
 		public void He_live_diode3_temperature_graph_settings_and_upgrade()
 		{
 			using (LaserSimProcess sim = Start("ALIGNMENT_MODE_PARAM=0", "MON-SSHG-PRESENT=1", "MonacoHeGui.ResourceStrings#29537=25.5"))
-			using (MonacoHeGui.MonacoHeGuiForm form = Open(new MonacoHeGui.MonacoHeGuiForm(), sim, "MonacoHeGui.ResourceStrings#29537"))
+			using (MonacoHeGui.MonacoHeGuiForm form = Open(new MonacoHeGui.MonacoHeGuiForm(), sim))
 			using (Dialogs dialogs = new Dialogs("Cancel"))
 			{
 				Assert.True(WaitFor(() => Get<Label>(form, "diode3TempLabel").Text.StartsWith("25.500") && Get<Button>(form, "diode3TempGraphButton").Enabled));

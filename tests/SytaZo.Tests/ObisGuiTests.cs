@@ -23,15 +23,13 @@ namespace SytaZo.Tests
 		}
 
 		/// <summary>
-		/// Opens the form as Program does, connects it and has the logger read the given parameters.
+		/// Opens the form as Program does and connects it.
 		/// </summary>
-		static ObisGuiForm Open(LaserSimProcess sim, params int[] logged)
+		static ObisGuiForm Open(LaserSimProcess sim)
 		{
 			ObisGuiForm form = new ObisGuiForm();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
-			foreach (int id in logged)
-				form.dataLogger.GetLatestData(R(id));
 			return form;
 		}
 
@@ -67,9 +65,8 @@ namespace SytaZo.Tests
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=ObisLx", "SERIAL=OB1", "ACCESS_LEVEL=2", "Faults=3",
 				R(19521) + "=25.5", R(19524) + "=25.4", R(19548) + "=0.7", R(20395) + "=1.5", R(17706) + "3=Diode too hot"))
-			using (ObisGuiForm form = Open(sim, 19521, 19524, 19548, 20395))
+			using (ObisGuiForm form = Open(sim))
 			{
-				form.dataLogger.GetLatestData("Faults");
 				Assert.Equal("Cobolt OBIS (LX/LS/LM)", form.Text);
 				Assert.Contains(Get<TabPage>(form, "diodeCurrentTab"), Get<TabControl>(form, "tabControl").TabPages.Cast<TabPage>());
 				Assert.True(Get<GuiUpDownControl>(form, "brfSetTempUpDown").Enabled);
@@ -100,7 +97,7 @@ namespace SytaZo.Tests
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=ObisLx", R(19572) + "=1", R(19533) + "=0",
 				R(20119) + "=0", R(19977) + "=0", R(19969) + "=1"))
-			using (ObisGuiForm form = Open(sim, 19572, 19533))
+			using (ObisGuiForm form = Open(sim))
 			{
 				Label text = Get<Label>(form, "keySwitchText");
 				Assert.True(WaitFor(() => text.Text == "Key off but originally true. CDRH lockout."));
@@ -121,7 +118,7 @@ namespace SytaZo.Tests
 		public void Standby_and_set_points_are_written()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=ObisLx", "ACCESS_LEVEL=2", R(20417) + "=1", R(20436) + "=1.2", R(20411) + "=2.5"))
-			using (ObisGuiForm form = Open(sim, 20417, 20436, 20411))
+			using (ObisGuiForm form = Open(sim))
 			{
 				CheckBox standby = Get<CheckBox>(form, "standbyCheck");
 				GuiUpDownControl setPoint = Get<GuiUpDownControl>(form, "setPowerUpDown");
@@ -145,7 +142,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Obis0408", "ACCESS_LEVEL=2", R(18907) + "=2", R(18851) + "=1",
 				R(18808) + "=LowNoise", R(18835) + "=0.5", R(18753) + "=1.25", R(19521) + "=20", R(18949) + "2=",
 				R(18585) + "=" + R(18534), R(18546) + "=" + R(18522)))
-			using (ObisGuiForm form = Open(sim, 19521))
+			using (ObisGuiForm form = Open(sim))
 			{
 				ListView list = Get<ListView>(form, "maintenanceListView");
 				Assert.True(WaitFor(() => list.Items.Count == 2 && list.Items[0].BackColor == System.Drawing.Color.DarkSeaGreen));
@@ -169,7 +166,7 @@ namespace SytaZo.Tests
 		public void Graph_snapshot_and_upgrade_buttons_open_their_windows()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Silla", "ACCESS_LEVEL=2", R(20395) + "=1.5", R(19521) + "=20"))
-			using (ObisGuiForm form = Open(sim, 20395, 19521))
+			using (ObisGuiForm form = Open(sim))
 			{
 				Assert.True(WaitFor(() => Get<Button>(form, "diode1GraphButton").Enabled && Get<Button>(form, "brfGraphButton").Enabled));
 				Click(form, "diode1GraphButton");

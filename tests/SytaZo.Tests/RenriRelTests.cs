@@ -47,13 +47,11 @@ namespace SytaZo.Tests
 			return LaserSimProcess.Start(false, Laser.Concat(values).ToArray());
 		}
 
-		static RenriRelForm Open(LaserSimProcess sim, params string[] logged)
+		static RenriRelForm Open(LaserSimProcess sim)
 		{
 			RenriRelForm form = new RenriRelForm();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
-			foreach (string param in logged)
-				form.dataLogger.GetLatestData(param);
 			return form;
 		}
 
@@ -124,12 +122,11 @@ namespace SytaZo.Tests
 		[Fact]
 		public void LiveStatusShowsTheAuxModuleChillerAndBaseplateLeds()
 		{
-			string[] logged = { E(34483), E(34673), E(34677), E(34682), "intbp", "intbpmn", "intbpmx", "deviceEnabled", E(34508), E(34516), E(34790) };
 			// A product of its own: the log thread reads every parameter logged for the product, and the one-second check
 			// waits for a pass to end.
 			using (LaserSimProcess sim = Sim("PRODUCT=Nx266_INF", E(33816) + "=1.0", E(34483) + "=1", E(34673) + "=20", E(34677) + "=15", E(34682) + "=25",
 				"intbp=30", "intbpmn=10", "intbpmx=60", "deviceEnabled=0", E(34508) + "=20", E(34516) + "=25", E(34790) + "=1"))
-			using (RenriRelForm form = Open(sim, logged))
+			using (RenriRelForm form = Open(sim))
 			{
 				Assert.Equal(E(34017) + "R100", form.Text);
 				Assert.True(WaitFor(() => Get<Led>(form, "auxModuleLed").State == Led.LedState.Green));
@@ -142,8 +139,6 @@ namespace SytaZo.Tests
 				Query(form, E(34790) + "=0");
 				form.dataLogger.Disconnect();
 				Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
-				foreach (string param in logged)
-					form.dataLogger.GetLatestData(param);
 				Assert.True(WaitFor(() => !Get<bool>(form, "updateSettings") && Get<Led>(form, "baseplateTempLed").State == Led.LedState.Yellow));
 			}
 		}
@@ -196,7 +191,7 @@ namespace SytaZo.Tests
 		{
 			using (LaserSimProcess sim = Sim("SOFTWARE_VERSION=" + B(29872) + ":1.50.3", B(30109) + "=" + B(29829) + ":9.36", "cShgOptimization=0", "cThgFhgOpt=0", "shg.o.i=0", "thg.o.i=0",
 				E(33816) + "=1.0", E(34444) + "=0", E(34483) + "=0", E(34655) + "=1"))
-			using (RenriRelForm form = Open(sim, "shg.o.i", "thg.o.i", E(34444), E(34483), E(34655)))
+			using (RenriRelForm form = Open(sim))
 			using (Answer(new List<string>(), null, "OK"))
 			{
 				// Queued optimisations start at once (level 1); the same button cancels.
@@ -260,7 +255,7 @@ namespace SytaZo.Tests
 		public void GraphsFirmwareUpgradeSettingsAndSerialNumberWindows()
 		{
 			using (LaserSimProcess sim = Sim("PROD=405-349-50-1000", "PULSF=50", "PULSE=1000", "WAVEL=349", E(33816) + "=1.0", E(34673) + "=20"))
-			using (RenriRelForm form = Open(sim, E(34673)))
+			using (RenriRelForm form = Open(sim))
 			{
 				// Graphs: THG/FHG with the aux module's parameters, the aux module (after an access re-read) and the chiller.
 				Assert.True(WaitFor(() => Get<Button>(form, "chillerTempGraphButton").Enabled));

@@ -65,7 +65,6 @@ namespace SytaZo.Tests
 				Assert.Contains(Get<TabPage>(form, "crystalTabPage"), tabs.TabPages.Cast<TabPage>());
 				Assert.Contains(Get<TabPage>(form, "softInterlocksTabPage"), tabs.TabPages.Cast<TabPage>());
 				Assert.True(Get<Button>(form, "posiLockStartButton").Enabled);
-				form.dataLogger.GetLatestData("Faults");
 				Label faults = Get<Label>(form, "faultsText");
 				Assert.True(WaitFor(() => faults.Text == "3: PX, 99: Unknown Code"));
 			}
@@ -255,9 +254,10 @@ namespace SytaZo.Tests
 				"PWR_CALIBRATED_2=0.5", "PWR_CALIBRATED_3=0.4", "setp PWR_SETTINGS=", "setp PWR_CALIBRATED_3="))
 			using (ZenredorGuiForm form = Open(sim))
 			{
-				foreach (string name in new[] { "Tx_POWER_DES", "PGU2", "RFV3" })
+				// PGU2 and RFV3 stand for parameters the user has described and logged (test data).
+				foreach (string name in new[] { "PGU2", "RFV3" })
 					form.dataLogger.GetLatestData(name);
-				Assert.True(WaitFor(() => new[] { "Tx_POWER_DES", "PGU2", "RFV3" }.All(name => form.dataLogger.GetLatestData(name) != null)));
+				Assert.True(WaitFor(() => new[] { "PGU2", "RFV3" }.All(name => form.dataLogger.GetLatestData(name) != null)));
 				string shown = null;
 				OnDialog(f => f is PowerCalibrationForm && Get<TextBox>(f, "textBoxCalibratedPower").Text != "", f =>
 				{
@@ -271,6 +271,11 @@ namespace SytaZo.Tests
 				Assert.Equal("0.500", shown);
 				Assert.Equal("\"3 1.200", Laser(sim, "setp PWR_SETTINGS"));
 				Assert.Equal("\"0.400", Laser(sim, "setp PWR_CALIBRATED_3"));
+				// The closed window still listens, and fails: the log goes on past the pass that reached it.
+				DateTime closed = DateTime.UtcNow;
+				Assert.True(WaitFor(() => form.dataLogger.paramsList.timeStamp > closed));
+				DateTime reached = form.dataLogger.paramsList.timeStamp;
+				Assert.True(WaitFor(() => form.dataLogger.paramsList.timeStamp > reached));
 			}
 		}
 
@@ -350,6 +355,36 @@ namespace SytaZo.Tests
 				Assert.True(WaitFor(() => start.Text == "START" && status.Text == "SERVOS_DISABLED_MSG"));
 				script.Close();
 				Assert.True(form.posiLockButton.Enabled);
+			}
+		}
+
+		[Fact]
+		public void Map_record_optimization_and_tracking_controls_lie_inside_their_group_boxes()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				foreach (string name in new[] { "ig", "ie", "id", "ek", "indicateButton", "gp", "gt", "gy", "ik" })
+				{
+					Control control = ShowPage(Get<Control>(form, name));
+					Application.DoEvents();
+					Assert.True(control.Parent.ClientRectangle.Contains(control.Bounds), name);
+				}
+			}
+		}
+
+		[Fact]
+		public void A_door_state_equal_to_the_item_count_selects_nothing()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "zenredorGuiForm5=5", "zenredorGuiForm8=5"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				ComboBox doors0 = Get<ComboBox>(form, "doors0StateComboBox"), doors1 = Get<ComboBox>(form, "doors1StateComboBox");
+				Assert.True(WaitFor(() => doors0.Enabled && doors1.Enabled));
+				Assert.Equal(-1, doors0.SelectedIndex);
+				Assert.Equal(-1, doors1.SelectedIndex);
+				SetLaser(sim, "zenredorGuiForm5", "2");
+				Assert.True(WaitFor(() => doors0.SelectedIndex == 2));
 			}
 		}
 	}

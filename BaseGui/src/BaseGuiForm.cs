@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.SqlServerCe;
 using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -8,6 +9,7 @@ using System.Windows.Forms;
 using CommsLibrary;
 using DraveLia;
 using Microsoft.Win32;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace BaseGui
 {
@@ -184,17 +186,17 @@ namespace BaseGui
             wrikeButton = new Button();
             lockoutButton = new CheckBox();
             lockoutButton.Appearance = Appearance.Button;
-            connectionLed = new Led();
-            faultsLed = new Led();
-            keySwitchLed = new Led();
-            shutterLed = new Led();
-            connectionText1 = new Label();
-            connectionText2 = new Label();
+            connectionLed = new Led() { Size = new Size(30, 30) };
+            faultsLed = new Led() { Size = new Size(30, 30) };
+            keySwitchLed = new Led() { Size = new Size(30, 30) };
+            shutterLed = new Led() { Size = new Size(30, 30) };
+            connectionText1 = new Label() { AutoSize = true };
+            connectionText2 = new Label() { AutoSize = true };
             copyrightLabel = new Label();
-            externalPowerText = new Label();
-            faultsText = new Label();
-            keySwitchText = new Label();
-            shutterText = new Label();
+            externalPowerText = new Label() { AutoSize = true };
+            faultsText = new Label() { UseMnemonic = false };
+            keySwitchText = new Label() { AutoSize = true };
+            shutterText = new Label() { AutoSize = true };
             versionLabel = new Label();
             versionLabel.Text = Application.ProductVersion;
             detailsListView = new ListView();
@@ -203,7 +205,7 @@ namespace BaseGui
             detailsListView.Columns.Add("Parameter", 160);
             detailsListView.Columns.Add("Value", 120);
             detailsSearchTextBox = new TextBox();
-            terminalTextBox = new TerminalControl();
+            terminalTextBox = new TerminalControl() { Multiline = true };
 
             connectionButton.Text = "Connect";
             connectionButton.Click += connectionButton_Click;
@@ -214,6 +216,7 @@ namespace BaseGui
             emailAuthorButton.Click += emailAuthorButton_Click;
             newGuiButton.Click += newGuiButton_Click;
             tileFormsButton.Click += tileFormsButton_Click;
+            excelExportButton.Click += excelExportButton_Click;
             scriptButton.Click += (s, e) => AddForm(new ScriptForm(this));
             detailsSearchTextBox.TextChanged += detailsSearchTextBox_TextChanged;
         }
@@ -530,8 +533,44 @@ namespace BaseGui
             if (MdiParent != null)
                 MdiParent.LayoutMdi(MdiLayout.TileVertical);
             else
-                foreach (Form form in childForms)
-                    AddForm(form, FormLocation.Cascade);
+            {
+                // Side by side across the screen, as the host's TileVertical does.
+                Rectangle area = Screen.FromControl(this).WorkingArea;
+                int width = area.Width / Math.Max(1, childForms.Count);
+                for (int i = 0; i < childForms.Count; i++)
+                    childForms[i].Bounds = new Rectangle(area.Left + i * width, area.Top, width, area.Height);
+            }
+        }
+
+        /// <summary>
+        /// Saves the logged data, a row a reading (time, parameter, value) as the export as text does, in a new
+        /// Excel workbook and shows it.
+        /// </summary>
+        private void excelExportButton_Click(object sender, EventArgs e)
+        {
+            if (dataLogger.sqlCe == null)
+                return;
+            List<object[]> rows = new List<object[]>();
+            foreach (string param in dataLogger.sqlCe.GetParams(dataLogger.productID))
+            {
+                SqlCeResultSet rs = dataLogger.sqlCe.ReadData(dataLogger.systemID, dataLogger.sqlCe.GetParamID(dataLogger.productID, param), "", null);
+                if (rs == null)
+                    continue;
+                while (rs.Read())
+                    if (rs.GetDateTime(0).ToLocalTime() >= ViewDataFrom)
+                        rows.Add(new object[] { rs.GetDateTime(0).ToLocalTime(), param, rs.IsDBNull(1) ? (object)rs.GetString(2) : (decimal)rs.GetFloat(1) });
+                rs.Close();
+            }
+            rows.Sort((a, b) => ((DateTime)a[0]).CompareTo((DateTime)b[0]));
+            rows.Insert(0, new object[] { "Time", "Parameter", "Value" });
+            Excel.Application excel = new Excel.Application();
+            Excel.Worksheet sheet = (Excel.Worksheet)excel.Workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet).Worksheets[1];
+            sheet.Name = "Logged Data";
+            for (int r = 0; r < rows.Count; r++)
+                for (int c = 0; c < 3; c++)
+                    ((Excel.Range)sheet.Cells[r + 1, c + 1]).Value2 = rows[r][c];
+            sheet.Columns.AutoFit();
+            excel.Visible = true;
         }
 
         protected void AddForm(Form form)
@@ -569,7 +608,7 @@ namespace BaseGui
                     case FormLocation.CenterPage:
                     case FormLocation.OverParent:
                     case FormLocation.Pop:
-                        form.Location = new Point(r.Left + (r.Width - form.Width) / 2, r.Top + (r.Height - form.Height) / 2);
+                        form.Location = new Point(Math.Max(0, r.Left + (r.Width - form.Width) / 2), Math.Max(0, r.Top + (r.Height - form.Height) / 2));
                         break;
                     case FormLocation.Custom:
                     case FormLocation.DONT_CARE:
@@ -714,9 +753,9 @@ namespace BaseGui
             return true;
         }
 
-        protected void SetParam(string description, string command, NumericUpDown upDown, string format)
+        protected void SetParam(string param, string description, NumericUpDown upDown, string format)
         {
-            SetParam(command, description, description, upDown, format, 1);
+            SetParam(param, description, description, upDown, format, 1);
         }
 
         protected bool SetParam(string param, string toWord, NumericUpDown upDown)

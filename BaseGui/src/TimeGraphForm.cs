@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
 using System.Drawing;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DraveLia;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace BaseGui
 {
@@ -52,11 +54,34 @@ namespace BaseGui
                 row[i].showLegend = true;
                 row[i].enableZooming = true;
                 row[i].Height = graphPanel.ClientSize.Height / Math.Max(1, timeGraphControl.Length);
+                row[i].ContextMenuStrip = GraphMenu(row[i]);
                 graphPanel.Controls.Add(row[i]);
             }
             Array.Resize(ref timeGraphControl, timeGraphControl.Length + 1);
             timeGraphControl[timeGraphControl.Length - 1] = row;
             LayoutGraphs();
+        }
+
+        /// <summary>
+        /// The graph's own copy, save and export jobs.
+        /// </summary>
+        private static ContextMenuStrip GraphMenu(TimeGraphControl graph)
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Add("Copy Graph", null, (s, e) => graph.CopyBitmapToClipboard());
+            menu.Items.Add("Save Graph...", null, (s, e) => graph.SaveBitmapToFile());
+            menu.Items.Add("Copy Data", null, (s, e) => graph.CopyDataToClipboard(CultureInfo.CurrentCulture.DateTimeFormat));
+            menu.Items.Add("Save Data...", null, (s, e) => graph.SaveDataToFile());
+            menu.Items.Add("Export to Excel", null, (s, e) =>
+            {
+                Excel.Application excel = new Excel.Application();
+                Excel.Workbook workbook = excel.Workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet);
+                Excel.Worksheet sheet = (Excel.Worksheet)workbook.Worksheets[1];
+                sheet.Name = "Graph";
+                graph.ExportDataToExcel(workbook, sheet);
+                excel.Visible = true;
+            });
+            return menu;
         }
 
         private void LayoutGraphs()

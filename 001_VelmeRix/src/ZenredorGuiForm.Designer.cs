@@ -487,6 +487,8 @@ namespace VelmeRix
                 this.autoInterpolateHLowerYCheckBox, this.autoInterpolateHLowerYNumeric, this.label25);
             Place(this.softInterlocksTabPage, null, this.softInterlocksListView, this.readInterlocksButton,
                 this.writeInterlocksButton, this.label26, this.label27);
+            // Below the SPA3 button as the font scaling left it.
+            this.helpButton.Location = new Point(this.spa3Button.Left, this.spa3Button.Bottom + 6);
             this.aboutTabPage.Controls.Add(this.helpButton);
             this.tabControl.TabPages.AddRange(new TabPage[] { this.tabPage1, this.tabPage2, this.tabPage3, this.ir,
                 this.attenuatorTabPage, this.softInterlocksTabPage });

@@ -95,15 +95,26 @@ namespace SytaZo.Tests
 
 		static MonacoGuiForm Open(LaserSimProcess sim)
 		{
-			MonacoGuiForm form = Open(new MonacoGuiForm(), sim);
+			MonacoGuiForm form = Open<MonacoGuiForm>(sim);
 			Assert.True(WaitFor(() => form.Text == "Monaco GUI for 1234"));
 			return form;
 		}
 
-		static T Open<T>(T form, LaserSimProcess sim) where T : MonacoBaseGuiForm
+		/// <summary>
+		/// A new window, made once the windows of earlier tests are gone: their images are finalized first, as
+		/// Mono's GDI+ may crash when it loads a new window's images while it frees old ones.
+		/// </summary>
+		static T Open<T>(LaserSimProcess sim) where T : MonacoBaseGuiForm, new()
 		{
-			foreach (Form left in Windows().Where(f => f != form))
+			foreach (Form left in Windows())
+			{
+				if (left is BaseGuiForm)
+					((BaseGuiForm)left).dataLogger.Disconnect();
 				left.Dispose();
+			}
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			T form = new T();
 			form.Show();
 			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Tcp, "127.0.0.1:" + sim.Port));
 			Assert.True(WaitFor(() => form.dataLogger.paramsList != null));
@@ -285,7 +296,7 @@ namespace SytaZo.Tests
 		{
 			using (LaserSimProcess sim = Start("MON-SSHG-PRESENT=1", "MonacoHeGui.ResourceStrings#28706=0", "MonacoHeGui.ResourceStrings#28799=", "reset1=",
 				"DIODES:D3-SERVO-CURRENT-SET-POINT=2"))
-			using (MonacoHeGui.MonacoHeGuiForm form = Open(new MonacoHeGui.MonacoHeGuiForm(), sim))
+			using (MonacoHeGui.MonacoHeGuiForm form = Open<MonacoHeGui.MonacoHeGuiForm>(sim))
 			using (Dialogs dialogs = new Dialogs("Yes"))
 			{
 				Assert.True(WaitFor(() => form.Text == "Device Control:  1234"));
@@ -303,7 +314,7 @@ namespace SytaZo.Tests
 		public void He_live_diode3_temperature_graph_settings_and_upgrade()
 		{
 			using (LaserSimProcess sim = Start("ALIGNMENT_MODE_PARAM=0", "MON-SSHG-PRESENT=1", "MonacoHeGui.ResourceStrings#29537=25.5"))
-			using (MonacoHeGui.MonacoHeGuiForm form = Open(new MonacoHeGui.MonacoHeGuiForm(), sim))
+			using (MonacoHeGui.MonacoHeGuiForm form = Open<MonacoHeGui.MonacoHeGuiForm>(sim))
 			using (Dialogs dialogs = new Dialogs("Cancel"))
 			{
 				Assert.True(WaitFor(() => Get<Label>(form, "diode3TempLabel").Text.StartsWith("25.500") && Get<Button>(form, "diode3TempGraphButton").Enabled));
@@ -320,7 +331,7 @@ namespace SytaZo.Tests
 		{
 			using (LaserSimProcess sim = Start("interlocklatch=0", "accessLevel=5", "interlockClearMask=0", "MonacoHxGui.ResourceLookup#13154=1",
 				"MonacoHxGui.ResourceLookup#12875=no"))
-			using (MonacoHxGui.MonacoHxGuiForm form = Open(new MonacoHxGui.MonacoHxGuiForm(), sim))
+			using (MonacoHxGui.MonacoHxGuiForm form = Open<MonacoHxGui.MonacoHxGuiForm>(sim))
 			{
 				Assert.True(WaitFor(() => form.Text.EndsWith("1234")));
 				Click(form, "pd3EnableLed");

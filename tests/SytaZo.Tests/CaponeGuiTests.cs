@@ -70,7 +70,7 @@ namespace SytaZo.Tests
 				Assert.True(WaitFor(() => Get<Label>(form, "laserStateText").Text == "Ready"));
 				Assert.Equal(Led.LedState.Green, Get<Led>(form, "laserStateLed").State);
 				Assert.True(WaitFor(() => Get<Label>(form, "faultsText").Text == "4: Head Temp\r\n9: Interlock"));
-				Assert.Equal("On", Get<Label>(form, "keySwitchText").Text);
+				Assert.True(WaitFor(() => Get<Label>(form, "keySwitchText").Text == "On"));
 			}
 		}
 

@@ -10,6 +10,7 @@ using DraveLia;
 using RenriRel;
 using Xunit;
 using static SytaZo.Tests.GuiHelpers;
+using static SytaZo.Tests.BravoVelTests;
 
 namespace SytaZo.Tests
 {
@@ -31,17 +32,6 @@ namespace SytaZo.Tests
 			return BravoVel.StringTable.GetString(id);
 		}
 
-		static object Call(object form, string method, params object[] args)
-		{
-			for (Type t = form.GetType(); ; t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-				if (m != null)
-					return m.Invoke(form, args);
-			}
-		}
-
 		static LaserSimProcess Sim(params string[] values)
 		{
 			return LaserSimProcess.Start(false, Laser.Concat(values).ToArray());
@@ -49,17 +39,7 @@ namespace SytaZo.Tests
 
 		static RenriRelForm Open(LaserSimProcess sim)
 		{
-			RenriRelForm form = new RenriRelForm();
-			form.Show();
-			Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
-			return form;
-		}
-
-		static string Query(RenriRelForm form, string name)
-		{
-			string value;
-			form.dataLogger.iSerial.GetParam(name, out value);
-			return value;
+			return BravoVelTests.Open<RenriRelForm>(sim);
 		}
 
 		/// <summary>

@@ -2294,11 +2294,12 @@ namespace HyperNxGui
         }
 
         /// <summary>
-        /// Creates the session's volatile key (gone at the next start of the machine) and returns
-        /// its full name for Registry.GetValue and SetValue.
+        /// Creates the session's volatile key (gone at the next start of the machine) under normal parent keys,
+        /// which keep taking the program's settings, and returns its full name for Registry.GetValue and SetValue.
         /// </summary>
         private static string CreateVolatileKey(string subKey)
         {
+            Registry.CurrentUser.CreateSubKey(subKey.Substring(0, subKey.LastIndexOf('\\'))).Close();
             Registry.CurrentUser.CreateSubKey(subKey, RegistryKeyPermissionCheck.Default, RegistryOptions.Volatile).Close();
             return Registry.CurrentUser.Name + "\\" + subKey;
         }

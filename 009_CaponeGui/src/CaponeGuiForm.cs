@@ -2146,6 +2146,8 @@ namespace CaponeGui
             Controls.Add(tabControl);
             // The base form's own buttons and text sit on the form itself, as the child-index lines below expect.
             Controls.AddRange(new Control[] { wrikeButton, externalPowerText, tileFormsButton, settingsButton, scriptButton, lockoutButton, excelExportButton, commandPromptButton, graphButton });
+            // Capone places no Wrike button: it stays hidden, as RenriRel's.
+            wrikeButton.Visible = false;
             DoubleBuffered = true;
             MaximizeBox = false;
             MinimumSize = new Size(414, 586);

@@ -312,9 +312,10 @@ namespace BaseGui
 				}
 			}
 			bool ok = port != null && iSerial.connected;
+			bool levelRead = false;
 			if (ok)
 			{
-				ReadLaserInfo();
+				levelRead = ReadLaserInfo();
 				message = serialNumber;
 			}
 			else if (message == "")
@@ -324,6 +325,11 @@ namespace BaseGui
 			if ((ok || report) && connectionEvent != null)
 			{
 				connectionEvent(ok, message, (int)productID);
+			}
+			// Raised on every connect, after the connection, so that a new window learns the level even when it is unchanged.
+			if (levelRead)
+			{
+				SetAccessLevelChangeEvent();
 			}
 			if (ok || report)
 			{
@@ -350,9 +356,9 @@ namespace BaseGui
 
 		/// <summary>
 		/// Reads the laser's product, serial number, software version and access level, and finds
-		/// its system in the log database.
+		/// its system in the log database; whether the access level was read.
 		/// </summary>
-		void ReadLaserInfo()
+		bool ReadLaserInfo()
 		{
 			string reply;
 			connectTime = DateTime.Now;
@@ -386,12 +392,12 @@ namespace BaseGui
 			}
 			UseHelpQuery = true;
 			BaseGui.AccessLevel level;
-			// Raised on every connect, so that a new window learns the level even when it is unchanged.
-			if (ReadLaserAccess(out level))
+			if (!ReadLaserAccess(out level))
 			{
-				accessLevel = level;
-				SetAccessLevelChangeEvent();
+				return false;
 			}
+			accessLevel = level;
+			return true;
 		}
 
 		/// <summary>

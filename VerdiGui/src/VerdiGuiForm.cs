@@ -48,20 +48,13 @@ namespace VerdiGui
             heartBeatPictureBox.SetBounds(370, 60, 12, 12);
             faultsGroupBox.Controls.AddRange(new Control[] { faultsLed, faultsText, heartBeatPictureBox });
 
-            GroupBox shutterGroupBox = new GroupBox() { Text = "Shutter / Key", Location = new Point(6, 186), Size = new Size(396, 60) };
-            shutterLed.SetBounds(10, 24, 16, 16);
-            shutterText.SetBounds(34, 24, 120, 18);
-            keySwitchLed.SetBounds(200, 24, 16, 16);
-            keySwitchText.SetBounds(224, 24, 120, 18);
-            shutterGroupBox.Controls.AddRange(new Control[] { shutterLed, shutterText, keySwitchLed, keySwitchText });
-
             settingsButton.Text = "Settings";
-            settingsButton.SetBounds(6, 256, 96, 28);
+            settingsButton.SetBounds(6, 186, 96, 28);
             softwareUpgradeButton.Text = "Upgrade";
-            softwareUpgradeButton.SetBounds(108, 256, 96, 28);
+            softwareUpgradeButton.SetBounds(108, 186, 96, 28);
             commandPromptButton.Text = "Terminal";
-            commandPromptButton.SetBounds(210, 256, 96, 28);
-            statusTab.Controls.AddRange(new Control[] { connectionGroupBox, faultsGroupBox, shutterGroupBox, settingsButton, softwareUpgradeButton, commandPromptButton });
+            commandPromptButton.SetBounds(210, 186, 96, 28);
+            statusTab.Controls.AddRange(new Control[] { connectionGroupBox, faultsGroupBox, settingsButton, softwareUpgradeButton, commandPromptButton });
 
             detailsSearchTextBox.Dock = DockStyle.Top;
             detailsListView.Dock = DockStyle.Fill;

@@ -109,6 +109,11 @@ namespace SytaZo.Tests
 			using (RenriRelForm form = Open(sim))
 			{
 				Assert.Equal(E(34017) + "R100", form.Text);
+				// The window learns the connection (aux module detected) before the access level that shows the group.
+				GroupBox aux = ShowPage(Get<GroupBox>(form, "auxModuleGroupBox"));
+				Assert.True(WaitFor(() => aux.Visible && Get<Button>(form, "auxModuleGraphButton").Enabled));
+				Click(form, "auxModuleGraphButton");
+				Assert.Single(Application.OpenForms.OfType<TimeGraphForm>());
 				Assert.True(WaitFor(() => Get<Led>(form, "auxModuleLed").State == Led.LedState.Green));
 				Assert.Equal(E(34393), Get<Label>(form, "auxModuleText3").Text);
 				Assert.True(WaitFor(() => Get<Led>(form, "chillerTempStaLed").State == Led.LedState.Green));

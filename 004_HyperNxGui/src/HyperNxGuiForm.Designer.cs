@@ -2351,7 +2351,10 @@ namespace HyperNxGui
 
         private void RemoveAllToolTips()
         {
-            RemoveToolTips(Controls);
+            // Until the window is made no tip is set, and Mono's SetToolTip would make the window of a
+            // made control's page (the terminal's Status page) before the tab control's, outside it.
+            if (IsHandleCreated)
+                RemoveToolTips(Controls);
         }
 
         private void RemoveToolTips(Control.ControlCollection controls)

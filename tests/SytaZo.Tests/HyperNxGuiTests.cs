@@ -97,6 +97,18 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Status_page_lies_inside_the_tab_control()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "Faults=No Faults"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				TabControl tabs = Get<TabControl>(form, "tabControl");
+				TabPage status = Get<TabPage>(form, "statusTabPage");
+				Assert.Equal(tabs.PointToScreen(status.Location), status.PointToScreen(System.Drawing.Point.Empty));
+			}
+		}
+
+		[Fact]
 		public void Flow_reset_rep_rate_and_serial_heartbeat_reach_the_laser()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4", "ping=PONG", "detach="))

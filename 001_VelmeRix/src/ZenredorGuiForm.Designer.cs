@@ -427,7 +427,7 @@ namespace VelmeRix
             Place(this.groupBox2, "Interpolation", this.label2, this.VerticalInterpolateModeComboBox, this.label3,
                 this.HorizontalInterpolateModeComboBox, this.label4);
             Place(this.groupBox18, "Temperatures", this.ambientTempText, this.sTemp1Text, this.sTemp2Text, this.sTemp3Text,
-                this.label5, this.numericUpDown1, this.label6, this.numericUpDown2, this.numericUpDown3, this.checkBox1, this.applyButton);
+                Pair(this.label5, this.numericUpDown1), Pair(this.label6, this.numericUpDown2), this.numericUpDown3, this.checkBox1, this.applyButton);
             Place(this.factoryGroupBox, "Factory", this.label7, this.numericUpDown4, this.label8, this.numericUpDown5,
                 this.label9, this.numericUpDown6, this.label10, this.numericUpDown7, this.label11, this.numericUpDown8,
                 this.label12, this.numericUpDown9, this.label13, this.label14, this.label15, this.label16, this.label17,
@@ -570,13 +570,13 @@ namespace VelmeRix
 
         /// <summary>
         /// Puts the items in a flow on a group box (titled text) or, with no text, filling a tab page.
-        /// A string item becomes a caption label for the control after it.
+        /// A string item becomes a caption label kept with the control after it, as one unit of the flow.
         /// </summary>
         private static void Place(Control parent, string text, params object[] items)
         {
             FlowLayoutPanel flow = new FlowLayoutPanel();
-            foreach (object item in items)
-                flow.Controls.Add(item as Control ?? new Label { Text = (string)item, AutoSize = true });
+            for (int i = 0; i < items.Length; i++)
+                flow.Controls.Add(items[i] as Control ?? Pair(new Label { Text = (string)items[i], AutoSize = true }, (Control)items[++i]));
             if (text == null)
             {
                 flow.Dock = DockStyle.Fill;
@@ -596,6 +596,16 @@ namespace VelmeRix
                 flow.MinimumSize = new Size(0, flow.GetPreferredSize(flow.MaximumSize).Height);
             }
             parent.Controls.Add(flow);
+        }
+
+        /// <summary>
+        /// A caption and the control it names, side by side as one unit that a wrapping flow does not split.
+        /// </summary>
+        private static Control Pair(Label caption, Control control)
+        {
+            FlowLayoutPanel pair = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Margin = Padding.Empty };
+            pair.Controls.AddRange(new Control[] { caption, control });
+            return pair;
         }
 
         #endregion

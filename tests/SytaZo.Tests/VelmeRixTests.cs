@@ -366,9 +366,32 @@ namespace SytaZo.Tests
 			{
 				foreach (string name in new[] { "ig", "ie", "id", "ek", "indicateButton", "gp", "gt", "gy", "ik" })
 				{
-					Control control = ShowPage(Get<Control>(form, name));
+					Control control = ShowPage(Get<Control>(form, name)), box = control.Parent;
 					Application.DoEvents();
-					Assert.True(control.Parent.ClientRectangle.Contains(control.Bounds), name);
+					while (!(box is GroupBox))
+						box = box.Parent;
+					Assert.True(box.RectangleToScreen(box.ClientRectangle).Contains(control.RectangleToScreen(control.ClientRectangle)), name);
+				}
+			}
+		}
+
+		[Fact]
+		public void Each_tracking_setting_and_setpoint_caption_sits_beside_the_box_it_names()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				foreach (string[] named in new[] { new[] { "fp", "Temperature interval" }, new[] { "fn", "PosiLock delay" },
+					new[] { "fk", "Startup mode" }, new[] { "gp", "PosiLock reference power" }, new[] { "gt", "Node track reference power" },
+					new[] { "gy", "LO track reference power" }, new[] { "ik", "Autotrack reference power" }, new[] { "numericUpDown2", "Setpoint 2:" } })
+				{
+					Control box = ShowPage(Get<Control>(form, named[0]));
+					Application.DoEvents();
+					Control caption = box.Parent.Controls[box.Parent.Controls.IndexOf(box) - 1];
+					var b = box.RectangleToScreen(box.ClientRectangle);
+					var c = caption.RectangleToScreen(caption.ClientRectangle);
+					Assert.Equal(named[1], caption.Text);
+					Assert.True(c.Right <= b.Left && c.Top < b.Bottom && b.Top < c.Bottom, named[1]);
 				}
 			}
 		}

@@ -30,11 +30,16 @@ namespace BaseGui
 
         /// <summary>
         /// A value outside Minimum..Maximum (such as a GUI's -1 for "not read yet") shows as the nearest limit.
+        /// While the box or its edit box has the focus a value shown from the logged data leaves it alone.
         /// </summary>
         public new decimal Value
         {
             get { return base.Value; }
-            set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
+            set
+            {
+                if (!ContainsFocus)
+                    base.Value = Math.Max(Minimum, Math.Min(Maximum, value));
+            }
         }
 
         public void Configure(string param, string units, BaseGuiForm form)
@@ -108,6 +113,16 @@ namespace BaseGui
             userChange = false;
         }
 
+        /// <summary>
+        /// Leaving the box takes a typed value as Enter does.
+        /// </summary>
+        protected override void OnLostFocus(EventArgs e)
+        {
+            if (UserEdit)
+                ValidateEditText();
+            base.OnLostFocus(e);
+        }
+
         protected override void OnValueChanged(EventArgs e)
         {
             base.OnValueChanged(e);
@@ -139,20 +154,20 @@ namespace BaseGui
 
         private void ShowValue(decimal value)
         {
-            Value = Math.Max(Minimum, Math.Min(Maximum, value));
+            base.Value = Math.Max(Minimum, Math.Min(Maximum, value));
             lastValue = Value;
         }
 
         private void OnNewData(LogDataList paramsList)
         {
-            if (IsDisposed || !IsHandleCreated || Focused)
+            if (IsDisposed || !IsHandleCreated)
                 return;
             foreach (LogData logData in paramsList)
             {
                 if (logData.param == param && logData.dataValid)
                 {
                     decimal value = (decimal)(logData.data * scale);
-                    BeginInvoke(new Action(() => ShowValue(value)));
+                    BeginInvoke(new Action(() => Value = value));
                 }
             }
         }

@@ -183,6 +183,47 @@ namespace SytaZo.Tests
 			}
 		}
 
+		/// <summary>
+		/// Types text at the end of motor 1's Min box, as a user does in its edit box.
+		/// </summary>
+		static GuiUpDownControl TypeInMotorMin(CaponeGuiForm form, string text)
+		{
+			GuiUpDownControl min = ShowPage(Get<GuiUpDownControl>(Get<MotorControl>(form, "motor0"), "numMin"));
+			Assert.True(WaitFor(() => !min.ReadOnly && Get<GuiUpDownControl>(Get<MotorControl>(form, "motor0"), "numMax").Value == 1000));
+			form.Activate();
+			min.Focus();
+			Assert.True(WaitFor(() => min.ContainsFocus));
+			foreach (char c in text)
+				min.Controls.OfType<TextBox>().Single().AppendText(c.ToString());
+			return min;
+		}
+
+		[Fact]
+		public void A_set_point_box_being_typed_in_is_left_alone_by_the_logged_values()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "ACCESS_LEVEL=5", "pc_bOn1=1", "ip_rMinimum1=0", "ip_rMaximum1=1000", "ip_rPosition1=250"))
+			using (CaponeGuiForm form = Open(sim))
+			{
+				GuiUpDownControl min = TypeInMotorMin(form, "55");
+				SetLaser(sim, "ip_rMinimum1", "3");
+				SetLaser(sim, "ip_rMaximum1", "900");
+				Assert.True(WaitFor(() => Get<GuiUpDownControl>(Get<MotorControl>(form, "motor0"), "numMax").Value == 900));
+				Assert.Equal(new[] { "055", "3" }, new[] { min.Text, Laser(sim, "ip_rMinimum1") });
+			}
+		}
+
+		[Fact]
+		public void A_value_typed_in_a_set_point_box_is_sent_on_leaving_it()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "ACCESS_LEVEL=5", "pc_bOn1=1", "ip_rMinimum1=0", "ip_rMaximum1=1000", "ip_rPosition1=250"))
+			using (CaponeGuiForm form = Open(sim))
+			{
+				TypeInMotorMin(form, "55");
+				Get<GuiUpDownControl>(Get<MotorControl>(form, "motor0"), "numMax").Focus();
+				Assert.True(WaitFor(() => Laser(sim, "ip_rMinimum1") == "55"));
+			}
+		}
+
 		[Fact]
 		public void Graph_button_plots_the_selected_detail()
 		{

@@ -207,6 +207,10 @@ namespace BaseGui
             detailsSearchTextBox = new TextBox();
             terminalTextBox = new TerminalControl() { Multiline = true };
 
+            newGuiButton.Text = "New GUI";
+            blogButton.Text = "Blog";
+            emailAuthorButton.Text = "Email Author";
+            laserManualButton.Text = "Laser Manual";
             connectionButton.Text = "Connect";
             connectionButton.Click += connectionButton_Click;
             commandPromptButton.Click += commandPromptButton_Click;
@@ -219,6 +223,23 @@ namespace BaseGui
             excelExportButton.Click += excelExportButton_Click;
             scriptButton.Click += (s, e) => AddForm(new ScriptForm(this));
             detailsSearchTextBox.TextChanged += detailsSearchTextBox_TextChanged;
+        }
+
+        /// <summary>
+        /// A product designer that places the bottom row 52 px apart, where its own 46 x 36 image buttons stand,
+        /// gives them no text: such a button takes that size, so that none covers the next, and a tip.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            ButtonBase[] buttons = { graphButton, commandPromptButton, excelExportButton, lockoutButton, scriptButton, tileFormsButton, settingsButton };
+            string[] tips = { "Graph", "Terminal", "Export to Excel", "Lockout", "Script", "Tile Windows", "Settings" };
+            for (int i = 0; i < buttons.Length; i++)
+                if (buttons[i].Text == "")
+                {
+                    buttons[i].Size = new Size(46, 36);
+                    toolTip.SetToolTip(buttons[i], tips[i]);
+                }
+            base.OnLoad(e);
         }
 
         #region Shared jobs: connection

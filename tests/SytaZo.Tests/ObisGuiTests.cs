@@ -185,6 +185,20 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Shared_buttons_cover_none_of_each_other_and_say_what_they_do()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=ObisLx"))
+			using (ObisGuiForm form = Open(sim))
+			{
+				ButtonBase[] row = new[] { "graphButton", "commandPromptButton", "excelExportButton", "lockoutButton", "scriptButton", "tileFormsButton",
+					"settingsButton" }.Select(name => Get<ButtonBase>(form, name)).ToArray();
+				Assert.Empty(row.Where(a => row.Any(b => a != b && a.Bounds.IntersectsWith(b.Bounds))));
+				Assert.DoesNotContain("", row.Select(Get<ToolTip>(form, "toolTip").GetToolTip));
+				Assert.Equal(new[] { "Blog", "New GUI" }, new[] { Get<Button>(form, "blogButton").Text, Get<Button>(form, "newGuiButton").Text });
+			}
+		}
+
+		[Fact]
 		public void Serial_number_change_needs_factory_access_and_uses_the_obis_commands()
 		{
 			// The log database outlives the test, so the new serial is one it has not seen.

@@ -30,14 +30,14 @@ namespace BaseGui
 
         /// <summary>
         /// A value outside Minimum..Maximum (such as a GUI's -1 for "not read yet") shows as the nearest limit.
-        /// While the box or its edit box has the focus a value shown from the logged data leaves it alone.
+        /// While the user has typed text that is not yet taken a value shown from the logged data leaves it alone.
         /// </summary>
         public new decimal Value
         {
             get { return base.Value; }
             set
             {
-                if (!ContainsFocus)
+                if (!UserEdit)
                     base.Value = Math.Max(Minimum, Math.Min(Maximum, value));
             }
         }
@@ -94,6 +94,7 @@ namespace BaseGui
 
         public override void UpButton()
         {
+            TakeTypedText();
             userChange = true;
             base.UpButton();
             userChange = false;
@@ -101,16 +102,44 @@ namespace BaseGui
 
         public override void DownButton()
         {
+            TakeTypedText();
             userChange = true;
             base.DownButton();
             userChange = false;
         }
 
+        /// <summary>
+        /// Typed text is taken before a step without being sent: the step from it is what is sent.
+        /// </summary>
+        private void TakeTypedText()
+        {
+            decimal sent = lastValue;
+            if (UserEdit)
+                ParseEditText();
+            lastValue = sent;
+        }
+
+        /// <summary>
+        /// A typed value is sent even when it equals the value that the box held while logged values were held back.
+        /// </summary>
         protected override void ValidateEditText()
         {
+            bool typed = UserEdit;
             userChange = true;
             base.ValidateEditText();
+            if (typed && userChange)
+                OnValueChanged(EventArgs.Empty);
             userChange = false;
+        }
+
+        /// <summary>
+        /// The edit text is in step with the value after an update, also when it already read the same (Mono then
+        /// leaves ChangingText set, and the next key typed would not count as typing).
+        /// </summary>
+        protected override void UpdateEditText()
+        {
+            base.UpdateEditText();
+            ChangingText = false;
         }
 
         /// <summary>

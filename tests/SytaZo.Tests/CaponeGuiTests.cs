@@ -199,7 +199,7 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
-		public void A_set_point_box_being_typed_in_is_left_alone_by_the_logged_values()
+		public void A_set_point_box_being_typed_in_is_left_alone_by_the_logged_values_until_a_step_sends_it()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "ACCESS_LEVEL=5", "pc_bOn1=1", "ip_rMinimum1=0", "ip_rMaximum1=1000", "ip_rPosition1=250"))
 			using (CaponeGuiForm form = Open(sim))
@@ -209,6 +209,10 @@ namespace SytaZo.Tests
 				SetLaser(sim, "ip_rMaximum1", "900");
 				Assert.True(WaitFor(() => Get<GuiUpDownControl>(Get<MotorControl>(form, "motor0"), "numMax").Value == 900));
 				Assert.Equal(new[] { "055", "3" }, new[] { min.Text, Laser(sim, "ip_rMinimum1") });
+				min.UpButton();
+				Assert.Equal(new[] { "56", "56" }, new[] { min.Text, Laser(sim, "ip_rMinimum1") });
+				SetLaser(sim, "ip_rMinimum1", "7");
+				Assert.True(WaitFor(() => min.Value == 7 && min.ContainsFocus));
 			}
 		}
 
@@ -218,9 +222,24 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "ACCESS_LEVEL=5", "pc_bOn1=1", "ip_rMinimum1=0", "ip_rMaximum1=1000", "ip_rPosition1=250"))
 			using (CaponeGuiForm form = Open(sim))
 			{
-				TypeInMotorMin(form, "55");
-				Get<GuiUpDownControl>(Get<MotorControl>(form, "motor0"), "numMax").Focus();
+				GuiUpDownControl min = TypeInMotorMin(form, "55"), max = Get<GuiUpDownControl>(Get<MotorControl>(form, "motor0"), "numMax");
+				max.Focus();
 				Assert.True(WaitFor(() => Laser(sim, "ip_rMinimum1") == "55"));
+				// Typed over as the box reads, while the laser moves on: sent, and so is the typing after it.
+				foreach (string typed in new[] { "55", "56" })
+				{
+					min.Focus();
+					Assert.True(WaitFor(() => min.ContainsFocus));
+					TextBox edit = min.Controls.OfType<TextBox>().Single();
+					edit.SelectAll();
+					edit.SelectedText = typed;
+					SetLaser(sim, "ip_rMinimum1", "3");
+					SetLaser(sim, "ip_rMaximum1", typed + "0");
+					Assert.True(WaitFor(() => max.Value == decimal.Parse(typed + "0")));
+					Assert.Equal(typed, min.Text);
+					max.Focus();
+					Assert.True(WaitFor(() => Laser(sim, "ip_rMinimum1") == typed));
+				}
 			}
 		}
 

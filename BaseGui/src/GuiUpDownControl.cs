@@ -23,6 +23,7 @@ namespace BaseGui
         private BaseGuiForm form;
         private bool userChange;
         private decimal lastValue;
+        private DateTime sentAt;
 
         public GuiUpDownControl()
         {
@@ -30,14 +31,16 @@ namespace BaseGui
 
         /// <summary>
         /// A value outside Minimum..Maximum (such as a GUI's -1 for "not read yet") shows as the nearest limit.
-        /// While the user has typed text that is not yet taken a value shown from the logged data leaves it alone.
+        /// While the user has typed text that is not yet taken a value shown from the logged data leaves it alone,
+        /// and so does a value from a logged pass that began before the box's last send, which may predate it.
         /// </summary>
         public new decimal Value
         {
             get { return base.Value; }
             set
             {
-                if (!UserEdit)
+                LogDataList pass = form != null ? form.dataLogger.paramsList : null;
+                if (!UserEdit && (pass == null || pass.timeStamp >= sentAt))
                     base.Value = Math.Max(Minimum, Math.Min(Maximum, value));
             }
         }
@@ -174,6 +177,7 @@ namespace BaseGui
             DataLogger dataLogger = form.dataLogger;
             if (dataLogger.iSerial == null || !dataLogger.iSerial.connected)
                 return;
+            sentAt = DateTime.UtcNow;
             dataLogger.SetParam(param, (float)Value / scale);
             float readBack;
             if (dataLogger.iSerial.GetParam(param, out readBack))

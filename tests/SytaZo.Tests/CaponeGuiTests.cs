@@ -213,6 +213,14 @@ namespace SytaZo.Tests
 				Assert.Equal(new[] { "56", "56" }, new[] { min.Text, Laser(sim, "ip_rMinimum1") });
 				SetLaser(sim, "ip_rMinimum1", "7");
 				Assert.True(WaitFor(() => min.Value == 7 && min.ContainsFocus));
+				// Steps faster than the log passes: a pass read before a step does not take the box back.
+				for (int step = 0; step < 8; step++)
+				{
+					min.UpButton();
+					DateTime next = DateTime.Now.AddSeconds(0.4);
+					WaitFor(() => DateTime.Now > next);
+				}
+				Assert.Equal(new[] { "15", "15" }, new[] { min.Text, Laser(sim, "ip_rMinimum1") });
 			}
 		}
 

@@ -407,7 +407,7 @@ namespace VelmeRix
                 {
                     // Update the temperature tracker.  If it changes then
                     // we don't want to use this run.
-                    if (this.dataLogger.iSerial.GetParam(ControlFile.ActualTemperature, out tempNow) == true && tempNow != this.temperature)
+                    if (this.dataLogger.iSerial.GetParam(ControlFile.TempSet, out tempNow) == true && tempNow != this.temperature)
                     {
                         this.temperature = tempNow;
                         // A new temperature restarts the 30 s settle window and also marks this

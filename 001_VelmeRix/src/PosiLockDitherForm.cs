@@ -180,8 +180,13 @@ namespace VelmeRix
                 complete = false;
                 // TT_ENABLED is read as a float and used as the dither centre. Each wait loop
                 // polls once per second until the read succeeds or the user stops.
-                while (keepRunning && !theDataLogger.iSerial.GetParam("TT_ENABLED", out tt_enabled))
+                float tt_read = tt_enabled;
+                while (keepRunning && !theDataLogger.iSerial.GetParam("TT_ENABLED", out tt_read))
+                {
+                    tt_read = tt_enabled;
                     Thread.Sleep(1000);
+                }
+                tt_enabled = tt_read;
                 while (keepRunning && !theDataLogger.iSerial.GetParam("CURRENT_TT_SET", out current_tt_set))
                     Thread.Sleep(1000);
                 for (int i = 0; keepRunning && !complete && i < (int)scanPeriodNumericUpDown.Value * 60 / 8; )
@@ -194,7 +199,7 @@ namespace VelmeRix
                     // sits at +A/2.
                     double x = (double)lockAmplitudeNumericUpDown.Value / 2d * (Math.Sin(4 * Math.PI * i / ((double)scanPeriodNumericUpDown.Value * 60d)));
                     x += tt_enabled;
-                    theDataLogger.iSerial.SendCommand("TT_ENABLED=" + x.ToString());
+                    theDataLogger.iSerial.SendCommand("TT_ENABLED=" + x.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     Thread.Sleep(5000);
                     i += 5;
                     // The setpoint read at the start of the cycle must not change. Any other value
@@ -203,7 +208,7 @@ namespace VelmeRix
                     if (theDataLogger.iSerial.GetParam("CURRENT_TT_SET", out current_tt1) && (current_tt_set != current_tt1))
                     {
                         SetStatusText("External TT motion detected, aborting dither!");
-                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString());
+                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
                         complete = true;
                         Thread.Sleep(10000);
                     }
@@ -217,7 +222,7 @@ namespace VelmeRix
                     if (theDataLogger.iSerial.GetParam("CURRENT_TT_SET", out current_tt1) && (current_tt_set != current_tt1))
                     {
                         SetStatusText("External TT motion detected, aborting dither!");
-                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString());
+                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
                         complete = true;
                         Thread.Sleep(10000);
                     }
@@ -247,14 +252,14 @@ namespace VelmeRix
                         double x = (double)lockAmplitudeNumericUpDown.Value / 2d * (Math.Cos(4 * Math.PI * iteration / ((double)scanPeriodNumericUpDown.Value * 60d)));
                         x += tt_enabled;
 
-                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + x.ToString());
+                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + x.ToString(System.Globalization.CultureInfo.InvariantCulture));
                         Thread.Sleep(5000);
                         iteration += 5;
 
                         if (theDataLogger.iSerial.GetParam("CURRENT_TT_SET", out current_tt1) && (current_tt_set != current_tt1))
                         {
                             SetStatusText("External TT motion detected, aborting dither!");
-                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString());
+                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
                             complete = true;
                             Thread.Sleep(10000);
                         }
@@ -270,7 +275,7 @@ namespace VelmeRix
                         if (theDataLogger.iSerial.GetParam("CURRENT_TT_SET", out current_tt1) && (current_tt_set != current_tt1))
                         {
                             SetStatusText("External TT motion detected, aborting dither!");
-                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString());
+                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
                             complete = true;
                             Thread.Sleep(10000);
                         }
@@ -316,14 +321,14 @@ namespace VelmeRix
                         double x = -(double)lockAmplitudeNumericUpDown.Value / 2d * (Math.Cos(4 * Math.PI * iteration / ((double)scanPeriodNumericUpDown.Value * 60d)));
                         x += tt_enabled;
 
-                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + x.ToString());
+                        theDataLogger.iSerial.SendCommand("TT_ENABLED=" + x.ToString(System.Globalization.CultureInfo.InvariantCulture));
                         Thread.Sleep(5000);
                         iteration += 5;
 
                         if (theDataLogger.iSerial.GetParam("CURRENT_TT_SET", out current_tt1) && (current_tt_set != current_tt1))
                         {
                             SetStatusText("External TT motion detected, aborting dither!");
-                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString());
+                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
                             complete = true;
                             Thread.Sleep(10000);
                         }
@@ -339,7 +344,7 @@ namespace VelmeRix
                         if (theDataLogger.iSerial.GetParam("CURRENT_TT_SET", out current_tt1) && (current_tt_set != current_tt1))
                         {
                             SetStatusText("External TT motion detected, aborting dither!");
-                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString());
+                            theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
                             complete = true;
                             Thread.Sleep(10000);
                         }
@@ -384,7 +389,7 @@ namespace VelmeRix
             }
             // reset if stopped prematurely
             if (tt_enabled != -10f)
-                theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString());
+                theDataLogger.iSerial.SendCommand("TT_ENABLED=" + tt_enabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
             SetStatusText("Dither complete!");
             // Saved from the worker thread because closing the form while running skips the save.
             SaveSettings();

@@ -486,14 +486,14 @@ namespace VelmeRix
 			int locked;
 			if( zenredorGuiForm.thgInstalled )
 			{
-				if( zenredorGuiForm.dataLogger.iSerial.GetParam( Program.Get("TEMP_2_SERVO_LOCKED"), out locked ) && locked == 1 )
+				if( runScript && zenredorGuiForm.dataLogger.iSerial.GetParam( Program.Get("TEMP_2_SERVO_LOCKED"), out locked ) && locked == 1 )
 				{
 					zenredorGuiForm.dataLogger.SetParam( Program.Get("TEMP_2_SERVO_LOCK"), 0 );
 					servoCmd.servo = OptimizeServoScriptNode.servoType.Temp2;
 					servoCmd.WaitForTemperature( statusDelegate, 0, ref runScript );
 				}
 			}
-			else if( zenredorGuiForm.dataLogger.iSerial.GetParam( Program.Get("ACTUATOR_SERVO_LOCKED"), out locked ) && locked == 1 )
+			else if( runScript && zenredorGuiForm.dataLogger.iSerial.GetParam( Program.Get("ACTUATOR_SERVO_LOCKED"), out locked ) && locked == 1 )
 			{
 				zenredorGuiForm.dataLogger.SetParam( Program.Get("ACTUATOR_SERVO_LOCK"), 0 );
 				servoCmd = new OptimizeServoScriptNode( zenredorGuiForm.dataLogger.iSerial );
@@ -502,7 +502,7 @@ namespace VelmeRix
 			}
 
 			int powerOn, outputOn;
-			if( zenredorGuiForm.dataLogger.iSerial.GetParam( Program.Get("POWER_STATE"), out powerOn ) &&
+			if( runScript && zenredorGuiForm.dataLogger.iSerial.GetParam( Program.Get("POWER_STATE"), out powerOn ) &&
 				zenredorGuiForm.dataLogger.iSerial.GetParam( Program.Get("OUTPUT_STATE"), out outputOn ) )
 			{
 				// If power was off, this waits a fixed 20 s for warm-up. Turning on only the
@@ -837,6 +837,7 @@ namespace VelmeRix
 			string servoName;
 			float output, setPoint, originalSetPoint, newSetPoint, zeroGain, limit;
 			int servoEnabled;
+			bool limitWidened = false;
 			OptimizeServoScriptNode servoCmd = new OptimizeServoScriptNode( zenredorGuiForm.dataLogger.iSerial );
 			if ( zenredorGuiForm.thgInstalled )
 			{
@@ -896,7 +897,10 @@ namespace VelmeRix
 			{
 				newSetPoint = lastSetT2 + 2.0f;
 				if ( zenredorGuiForm.dataLogger.iSerial.GetParam( rawPrefix + limitParam, out limit ) )
+				{
 					zenredorGuiForm.dataLogger.SetParam( limitParam, limit + 1000.0f );
+					limitWidened = true;
+				}
 			}
 			else
 			{
@@ -974,7 +978,10 @@ namespace VelmeRix
 					if ( newZeroGain >= -1.0 && newZeroGain <= 1.0 )
 					{
 						if ( zenredorGuiForm.dataLogger.iSerial.GetParam( rawPrefix + limitParam, out limit ) )
+						{
 							zenredorGuiForm.dataLogger.SetParam( limitParam, limit - 1000.0f );
+							limitWidened = false;
+						}
 						zenredorGuiForm.dataLogger.SetParam( Program.Get("ZERO_GAIN_SET"), (float)newZeroGain, units );
 						zenredorGuiForm.dataLogger.SetParam( enableParam, 1 );
 						zenredorGuiForm.dataLogger.SetParam( setPointParam, setPointType, originalSetPoint, units );
@@ -1017,13 +1024,15 @@ namespace VelmeRix
 			}
 
 			// Any failure or stop puts back the set point, zero gain and enable state that were
-			// read before the servo was disabled.
+			// read before the servo was disabled, and takes off any widening of the limit.
 			if ( !runScript )
 			{
 				// Restore the original settings.
 				zenredorGuiForm.dataLogger.SetParam( setPointParam, setPointType, originalSetPoint, units );
 				zenredorGuiForm.dataLogger.SetParam( Program.Get("ZERO_GAIN_SET"), zeroGain, units );
 				zenredorGuiForm.dataLogger.SetParam( enableParam, servoEnabled );
+				if ( limitWidened && zenredorGuiForm.dataLogger.iSerial.GetParam( rawPrefix + limitParam, out limit ) )
+					zenredorGuiForm.dataLogger.SetParam( limitParam, limit - 1000.0f );
 			}
 		}
 

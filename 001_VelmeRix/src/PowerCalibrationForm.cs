@@ -161,7 +161,7 @@ namespace VelmeRix
                 textBoxEepromOutputPower.Text = previousOutPower.ToString("0.000");
                 textBoxEepromOutputVswr.Text =  newOutPower.ToString("0.000");
 
-                string cmd = "setp PWR_SETTINGS=\"" + powerCalibrationNo.ToString() + " " + newOutPower.ToString("0.000");
+                string cmd = "setp PWR_SETTINGS=\"" + powerCalibrationNo.ToString() + " " + newOutPower.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture);
 
                 dataLogger.iSerial.SendCommand(cmd);
                 // The flag is set again after the command is sent so the logger reloads the stored
@@ -182,10 +182,9 @@ namespace VelmeRix
         private void buttonWriteCalibration_Click(object sender, EventArgs e)
         {
             string cmd;
-            // This sends eepromOutPower, which is loaded in Load and is not changed by a
-            // calibration.
+            // This sends newOutPower, the correction computed by the last calibration.
             cmd = "setp PWR_CALIBRATED_" + powerCalibrationNo.ToString() + "=\"" +
-                    eepromOutPower.ToString("0.000");
+                    newOutPower.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture);
 
             dataLogger.iSerial.SendCommand(cmd);
             buttonWriteCalibration.Enabled = false;

@@ -246,7 +246,7 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
-		public void Power_calibration_sends_the_corrected_power_then_writes_the_stored_one()
+		public void Power_calibration_sends_the_corrected_power_then_writes_it()
 		{
 			Describe("PGU2", "Power Gain used");
 			Describe("RFV3", "Radio Firmware Version");
@@ -270,7 +270,7 @@ namespace SytaZo.Tests
 				Click(form, "powerCalibrationButton");
 				Assert.Equal("0.500", shown);
 				Assert.Equal("\"3 1.200", Laser(sim, "setp PWR_SETTINGS"));
-				Assert.Equal("\"0.400", Laser(sim, "setp PWR_CALIBRATED_3"));
+				Assert.Equal("\"1.200", Laser(sim, "setp PWR_CALIBRATED_3"));
 				// The closed window still listens, and fails: the log goes on past the pass that reached it.
 				DateTime closed = DateTime.UtcNow;
 				Assert.True(WaitFor(() => form.dataLogger.paramsList.timeStamp > closed));

@@ -75,7 +75,7 @@ namespace VelmeRix
                     int faultCode;
                     if (int.TryParse(delFault, out faultCode))
                     {
-                        if (faultCode < faultCodes.GetUpperBound(0))
+                        if (faultCode >= 0 && faultCode <= faultCodes.GetUpperBound(0))
                             faults = faults + faultCodes[faultCode];
                         else
                             faults = faults + "Unknown Code";

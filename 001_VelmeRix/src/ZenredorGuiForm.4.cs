@@ -723,7 +723,7 @@ we are looking for it in the following locations.
                     string hexString = form.editText;
                     if (hexString.Length > 8)
                     {
-                        hexString = hexString.Substring(8);
+                        hexString = hexString.Substring(0, 8);
                     }
                     // Heater values shorter than eight characters are padded on the right with
                     // zeros, so "1A" is sent as "1A000000".

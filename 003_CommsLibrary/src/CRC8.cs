@@ -29,9 +29,8 @@ namespace CommsLibrary
 
         public string CalculateChecksum(string text)
         {
-            // "X" without a width gives one digit for values below 0x10, e.g. 0x0A becomes "A",
-            // unlike AddChecksum's "X2".
-            return Checksum(text).ToString("X");
+            // "X2" always gives two digits, e.g. 0x0A becomes "0A", matching AddChecksum.
+            return Checksum(text).ToString("X2");
         }
 
         public byte Checksum(params byte[] val)

@@ -566,8 +566,8 @@ namespace CommsLibrary
 						string[] strings = reply.Split(',');
 						if (strings.GetUpperBound(0) >= 1)
 						{
-							param1 = float.Parse(strings[0]);
-							param2 = float.Parse(strings[1]);
+							param1 = float.Parse(strings[0], System.Globalization.CultureInfo.InvariantCulture);
+							param2 = float.Parse(strings[1], System.Globalization.CultureInfo.InvariantCulture);
 						}
 						else
 						{
@@ -1015,7 +1015,7 @@ namespace CommsLibrary
 							char z = (char)(0);
 							// The char before the "r$" marker becomes the notification kind, then
 							// three characters are cut, removing that char and the marker.
-							z = reply[reply.Length - 1];
+							z = reply[reply.Length - 3];
 							reply = reply.Substring(0, reply.Length - 3);
 							if (checksumMode == CheckSum.Compressed)
 							{
@@ -1101,10 +1101,9 @@ namespace CommsLibrary
 							}
 							if (notificationHandler != null)
 							{
-								// Splitting on commas gives each note only one field, so the later
-								// three-field parse of ssplit can never pass; the time and level
-								// stay unset.
-								string[] notes = reply.Split(new string[] { "," }, StringSplitOptions.None);
+								// Each line of the batch is one note; its fields are then split on
+								// commas to read the time and level.
+								string[] notes = reply.Split(new string[] { "\r" + "\n" }, StringSplitOptions.None);
 								foreach (string note in notes)
 								{
 									NotificationDetails nd = new NotificationDetails('T', note, checksumMode);

@@ -13,8 +13,8 @@ namespace CommsLibrary
     public class LZO
     {
         /// <summary>
-        /// A 128 KiB shared buffer guarded by a lock. A single Read can return less than the full
-        /// output and never more than 131072 bytes, so longer output is cut short.
+        /// A 128 KiB shared buffer guarded by a lock. Reads repeat until the stream ends, so
+        /// output of any length is collected.
         /// </summary>
         static byte[] g_MemBuffer = new byte[2048 * 64];
 
@@ -38,8 +38,11 @@ namespace CommsLibrary
 
                 lock (g_MemBuffer)
                 {
-                    int bytes = SS.Read(g_MemBuffer, 0, g_MemBuffer.Length);
-                    result = System.Text.Encoding.UTF8.GetString(g_MemBuffer, 0, bytes);
+                    MemoryStream outMS = new MemoryStream();
+                    int bytes;
+                    while ((bytes = SS.Read(g_MemBuffer, 0, g_MemBuffer.Length)) > 0)
+                        outMS.Write(g_MemBuffer, 0, bytes);
+                    result = System.Text.Encoding.UTF8.GetString(outMS.ToArray());
                 }
                 SS.Close();
                 SS.Dispose();

@@ -265,6 +265,7 @@ namespace CommsLibrary
             {
                 // An abandoned mutex closes the port, and GetMutex returns false.
                 Close();
+                gMutex.ReleaseMutex();
             }
             return success;
         }
@@ -606,8 +607,8 @@ namespace CommsLibrary
                         result = (list.GetUpperBound(0) >= 1);
                         if (result)
                         {
-                            param1 = float.Parse(list[0]);
-                            param2 = float.Parse(list[1]);
+                            param1 = float.Parse(list[0], System.Globalization.NumberFormatInfo.InvariantInfo);
+                            param2 = float.Parse(list[1], System.Globalization.NumberFormatInfo.InvariantInfo);
                         }
                     }
                 }
@@ -796,6 +797,8 @@ namespace CommsLibrary
             reply = "";
             // Tries stop after 3 timeout-type errors, 10 echo mismatches, or any disconnect, and
             // at once if the port closes.
+            try
+            {
             while (retVal == false && IsOpen == true && timeoutTries < 3 && replyrtn < 10 && disconnects == 0)	// Try up to 3 times to get the desired reply...
             {
                 TimeSpan commandInterval = DateTime.Now - lastQuery;
@@ -1009,9 +1012,13 @@ namespace CommsLibrary
                     }
                 }   // catch (IOException)
             }   // while(retVal == false && IsOpen == true && timeoutTries < 3 ...)
+            }
+            finally
+            {
             // The mutex acquired in Transaction is released here, so this method must only be
             // entered with that mutex held.
             ReleaseMutex();
+            }
             return (retVal);
         }   // Transaction_NonChecksum
 
@@ -1020,6 +1027,7 @@ namespace CommsLibrary
         {
             bool retVal = false;
             reply = "";
+            try
             {
                 if (sendUppercase)
                 {
@@ -1027,7 +1035,7 @@ namespace CommsLibrary
                 }
                 // While this count is non-zero, CheckNotifications does not read, so it cannot
                 // consume this transaction's reply.
-                transMsgCount++;    // even if retrying, count as one new message
+                Interlocked.Increment(ref transMsgCount);    // even if retrying, count as one new message
                 int retryCount;
                 for (retryCount = 0; retVal == false && retryCount < 3; retryCount++)
                 {
@@ -1155,10 +1163,13 @@ namespace CommsLibrary
                     }
                 }   // if (retVal == false && IsOpen == true)
             }
+            finally
+            {
             // The mutex taken in Transaction is released here, not in the caller. That must happen
             // before dispatching notifications or sending EKEEP, because SendCommand takes it
             // again.
             ReleaseMutex();
+            }
             // Notifications are delivered only when no thread holds the serial mutex, and only by
             // one dispatcher at a time. The list is copied and cleared under its lock, and the
             // handler runs outside it, so handlers may call back into this port.
@@ -1206,7 +1217,7 @@ namespace CommsLibrary
             }
             // Decremented after dispatch, so CheckNotifications stays out until the whole
             // transaction, including any EKEEP it sent, has finished.
-            transMsgCount--;
+            Interlocked.Decrement(ref transMsgCount);
             return (retVal);
         }   // Transaction_Checksum
 
@@ -1621,9 +1632,12 @@ namespace CommsLibrary
                         {
                         }
                     }
+                    finally
+                    {
                     // Released before dispatch, so that numThreads can reach zero and handlers can
                     // issue commands.
                     ReleaseMutex();
+                    }
                     if (numThreads == 0 && newNotifications.Count > 0 && notificationNotificationDelegate != null)
                     {
                         List<NotificationDetails> notificationsCopy = null;

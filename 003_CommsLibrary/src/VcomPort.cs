@@ -743,8 +743,8 @@ namespace CommsLibrary
                         // second are ignored.
                         if (parms.GetUpperBound(0) >= 1)
                         {
-                            param1 = float.Parse(parms[0]);
-                            param2 = float.Parse(parms[1]);
+                            param1 = float.Parse(parms[0], System.Globalization.NumberFormatInfo.InvariantInfo);
+                            param2 = float.Parse(parms[1], System.Globalization.NumberFormatInfo.InvariantInfo);
                         }
                         else
                         {
@@ -1144,7 +1144,7 @@ namespace CommsLibrary
                         reply = reply.Substring(0, reply.Length - 4);
                         // Every notification is acknowledged with the device's own sequence
                         // character, even when no handler is attached.
-                        if (reply.EndsWith("extnotify") || reply.EndsWith("notify") || reply.EndsWith("notifytext"))
+                        if (reply.EndsWith("extnotify") || (reply.EndsWith("notify") && !reply.EndsWith("enotify")) || (reply.EndsWith("notifytext") && !reply.EndsWith("extnotifytext")))
                         {
                             string ack = "enotifyack:";
                             ack += replyNumber.ToString();
@@ -1195,9 +1195,9 @@ namespace CommsLibrary
                                     {
                                         int end = reply.IndexOf(Environment.NewLine, start);
                                         uint value;
-                                        // start + 4 skips "mtic", so the parsed text begins at
-                                        // "kseq=" whenever that tag is present.
-                                        if (end != -1 && uint.TryParse(reply.Substring(start + 4, end - start - 4), out value))
+                                        // start + 9 skips "mtickseq=", so the parsed text begins at
+                                        // the number whenever that tag is present.
+                                        if (end != -1 && uint.TryParse(reply.Substring(start + 9, end - start - 9), out value))
                                         {
                                             // The expected value only moves forward on a match. A
                                             // value of 1 is taken as the device restarting its

@@ -442,9 +442,9 @@ namespace CommsLibrary
         }
         public bool SetParam(string cmd, float param, string format, out string reply)
         {
-            // The value is formatted with the current culture. With a culture that uses a decimal
-            // comma, 1.5 under format "0.0" is sent as "1,5".
-            return Transaction(cmd + " " + param.ToString(format), out reply);
+            // The value is formatted with the invariant culture, so 1.5 under format "0.0" is
+            // always sent as "1.5".
+            return Transaction(cmd + " " + param.ToString(format, System.Globalization.CultureInfo.InvariantCulture), out reply);
         }
 
         /// <summary>
@@ -473,10 +473,10 @@ namespace CommsLibrary
                             ok = false;
                         else
                         {
-                            // Unlike the single-value overload, these parses use the current
+                            // Like the single-value overload, these parses use the invariant
                             // culture. Any parts after the second comma are ignored.
-                            param1 = float.Parse(resultparts[0]); 
-                            param2 = float.Parse(resultparts[1]);
+                            param1 = float.Parse(resultparts[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture); 
+                            param2 = float.Parse(resultparts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                     else
@@ -710,14 +710,16 @@ namespace CommsLibrary
                 catch (XmlException)
                 {
                     result = false;
-                    // r can equal qs when the error comes after the last reply. Writing replies[r]
-                    // would then be out of range.
-                    replies[r] = "SF6 XML error";
+                    // r can equal qs when the error comes after the last reply, so the message is
+                    // stored only while r is in range.
+                    if (r < qs)
+                        replies[r] = "SF6 XML error";
                 }
                 catch (InvalidOperationException)
                 {
                     result = false;
-                    replies[r] = "Unexpected SF6 XML Response";
+                    if (r < qs)
+                        replies[r] = "Unexpected SF6 XML Response";
                 }
                 xmlReader.Close();
                 strReader.Close();

@@ -233,9 +233,9 @@ namespace HyperNxGui
 			{
 				case 1:
 				{
-					hyperNxGuiForm.SetAmpCurrentParam("forceADGain", "1", tx, "Rad/V");
-					hyperNxGuiForm.SetAmpCurrentParam("groundPressure", "1", tx2, "Rad/V");
-					hyperNxGuiForm.SetAmpCurrentParam("thermistorResistance", "1", tx3, "Rad/V");
+					hyperNxGuiForm.SetAmpCurrentParam("currentOffset1", "1", tx, "Rad/V");
+					hyperNxGuiForm.SetAmpCurrentParam("currentGain1", "1", tx2, "Rad/V");
+					hyperNxGuiForm.SetAmpCurrentParam("currentFoldPoint1", "1", tx3, "Rad/V");
 
 					break;
 				}

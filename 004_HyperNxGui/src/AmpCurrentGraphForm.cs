@@ -58,13 +58,13 @@ namespace HyperNxGui
 		}
 
 		/// <summary>
-		/// Returns paramA + paramB/(paramC + power), capped at maxAmpCurrent. Example: A=1, B=10,
-		/// C=5, power 5 gives 1 + 10/10 = 2; with a cap of 1.5 it returns 1.5. If paramC + power is
+		/// Returns paramA + paramB/(paramC + |power|), capped at maxAmpCurrent. Example: A=1, B=10,
+		/// C=5, power 5 gives 1 + 10/10 = 2; with a cap of 1.5 it returns 1.5. If paramC + |power| is
 		/// zero, float division gives infinity and the cap is returned.
 		/// </summary>
 		private float currentFunction(float power)
 		{
-			return Math.Min(paramA + paramB/(paramC + power),maxAmpCurrent);			
+			return Math.Min(paramA + paramB/(paramC + Math.Abs(power)),maxAmpCurrent);			
 		}
 
 		private void cGraph_Load(object sender, System.EventArgs e) {}

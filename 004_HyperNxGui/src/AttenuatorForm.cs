@@ -65,7 +65,8 @@ namespace HyperNxGui
 			tmrRefresh = new System.Windows.Forms.Timer();
 			tmrRefresh.Interval = 1000;
 			tmrRefresh.Tick += new EventHandler(OnRefreshTimer);
-			tmrRefresh.Start();
+			if(!this.IsDisposed)
+				tmrRefresh.Start();
 	    }
 
 		protected virtual void OnRefreshTimer(object source, EventArgs e)
@@ -100,7 +101,7 @@ namespace HyperNxGui
 
 				default:
 					this.Close();
-					break;
+					return;
 
 			}
 
@@ -113,7 +114,7 @@ namespace HyperNxGui
 			log.iSerial.GetParam(HypergolixMessageConstants.PARAM_IF_POWER_MODULATION,out alcMode);
 
 			this.lbCurrentAttenuation.Text = currentAttenuation.ToString();
-			this.lbFillLevel.Text = setAttenuation.ToString();
+			this.lbFillLevel.Text = fillLevel.ToString();
 			this.lbPowerLevel.Text = alcPowerLevel.ToString("G4");
 			this.cbALC.Checked = alcMode == 1;
 
@@ -223,7 +224,7 @@ namespace HyperNxGui
 			hyperNxGui.setFloatParam(HypergolixMessageConstants.PARAM_IF_POWER_FREQ_REFERENCE,(float)(this.nbAlcPowerLevel.Value),
 				Messages.HOST_GUI, Messages.MSG_REF_PWR_SERVO_REF_LEVEL);
 
-			log.iSerial.GetParam(HPRFMessages.PARAM_IF_FILL_LEVEL,out alcPowerLevel);
+			log.iSerial.GetParam(HypergolixMessageConstants.PARAM_IF_POWER_FREQ_REFERENCE,out alcPowerLevel);
 
 			this.lbPowerLevel.Text = alcPowerLevel.ToString("G4");
 		}
@@ -265,7 +266,7 @@ namespace HyperNxGui
 			// success.
 			if(hyperNxGui.setFloatParam(HypergolixMessageConstants.PARAM_IF_POWER_FREQ_REFERENCE,powerLevel,Messages.HOST_GUI,Messages.MSG_REF_PWR_SERVO_REF_LEVEL))
 			{
-				log.iSerial.GetParam(HPRFMessages.PARAM_IF_FILL_LEVEL,out this.alcPowerLevel);
+				log.iSerial.GetParam(HypergolixMessageConstants.PARAM_IF_POWER_FREQ_REFERENCE,out this.alcPowerLevel);
 				this.lbPowerLevel.Text = alcPowerLevel.ToString("G4");
 
 				float powerReference = 0f;

@@ -77,18 +77,17 @@ namespace HyperNxGui
 			this.clearResistanceValueLabel.Text = this.clearResistance.ToString();
 
 			// Setting a NumericUpDown Value outside Minimum..Maximum throws, so readings below the
-			// control's minimum are raised to it (a vent time of 0 shows as 100). Only the lower
-			// bound is clamped here, so a reading above Maximum, such as a vent time over 100000,
-			// still throws.
-			this.ventTimeUpDown.Value = Math.Max(this.ventTime, this.ventTimeUpDown.Minimum);
-			this.gasTimeUpDown.Value = Math.Max(this.gasTime, this.gasTimeUpDown.Minimum);
-			this.overTimeUpDown.Value = Math.Max(this.overTime, this.overTimeUpDown.Minimum);
+			// control's minimum are raised to it (a vent time of 0 shows as 100). Readings above
+			// Maximum, such as a vent time over 100000, are lowered to it.
+			this.ventTimeUpDown.Value = Math.Min(Math.Max(this.ventTime, this.ventTimeUpDown.Minimum), this.ventTimeUpDown.Maximum);
+			this.gasTimeUpDown.Value = Math.Min(Math.Max(this.gasTime, this.gasTimeUpDown.Minimum), this.gasTimeUpDown.Maximum);
+			this.overTimeUpDown.Value = Math.Min(Math.Max(this.overTime, this.overTimeUpDown.Minimum), this.overTimeUpDown.Maximum);
 			// The float reading is converted to decimal before comparing. This up-down accepts
 			// 0.001 to 1.0 in steps of 0.00001, and the conversion throws for NaN or values beyond
 			// the decimal range.
-			this.measureResistanceUpDown.Value = Math.Max((decimal)this.measureResistance, this.measureResistanceUpDown.Minimum);
+			this.measureResistanceUpDown.Value = Math.Min(Math.Max((decimal)this.measureResistance, this.measureResistanceUpDown.Minimum), this.measureResistanceUpDown.Maximum);
 			// This up-down accepts 0.1 to 90.0 in steps of 0.1.
-			this.clearResistanceUpDown.Value = Math.Max((decimal)this.clearResistance, this.clearResistanceUpDown.Minimum);
+			this.clearResistanceUpDown.Value = Math.Min(Math.Max((decimal)this.clearResistance, this.clearResistanceUpDown.Minimum), this.clearResistanceUpDown.Maximum);
 
 			// These handlers are attached on every call. ReadSettings runs only from the
 			// constructor, so each control gets one handler.

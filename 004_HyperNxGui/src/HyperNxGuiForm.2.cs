@@ -279,6 +279,7 @@ namespace HyperNxGui
       seederButton9.Enabled = false;
       seederButton10.Enabled = false;
       seederButton11.Enabled = false;
+      seederButton12.Enabled = false;
       seederButton13.Enabled = false;
       seederButton14.Enabled = false;
       // Seeder state flags are reset together with their buttons so the flags never claim a

@@ -209,10 +209,10 @@ namespace HyperNxGui
                 {
                     iy = true;
                     int enabled;
-                    // ix takes the result of the read, not the value, and is then also forced true
-                    // when the value equals 1; both flags must be set before aei is passed true.
-                    ix = dataLogger.iSerial.GetParam(f.anh(47722), out enabled);
-                    if (1 == enabled)
+                    // ix is set true only when the read succeeds and the value equals 1; both flags
+                    // must be set before aei is passed true.
+                    ix = false;
+                    if (dataLogger.iSerial.GetParam(f.anh(47722), out enabled) && 1 == enabled)
                     {
                         ix = true;
                     }

@@ -507,7 +507,11 @@ namespace HyperNxGui
         private void wavelengthFixBsWlSet(object e, EventArgs @as)
         {
             string text = modeCmd + f.anh(55494);
-            double value = Convert.ToDouble(wavelengthFixTargetBs.Text);
+            double value;
+            if (!double.TryParse(wavelengthFixTargetBs.Text, out value))
+            {
+                return;
+            }
             value *= 10;
             // The cast cuts off the fraction rather than rounding. For example, 532.75 × 10 =
             // 5327.5 becomes 5327.
@@ -725,7 +729,11 @@ namespace HyperNxGui
         private void wavelength1SetWavelength(object e, EventArgs @as)
         {
             string cmd = setCMD + f.anh(56313);
-            double value = Convert.ToDouble(wavelength1TargetWavelength.Text);
+            double value;
+            if (!double.TryParse(wavelength1TargetWavelength.Text, out value))
+            {
+                return;
+            }
             value *= 10;
             // The value is truncated to tenths as in wavelengthFixBsWlSet, and it replaces
             // bandwidthmodel.
@@ -786,7 +794,6 @@ namespace HyperNxGui
                 setIntParam(cmd, value, f.anh(50299), f.anh(50223));
                 cmd = setCMD + f.anh(50630);
                 value = (int)wavelength1Step.Value;
-                value *= -1;
                 setIntParam(cmd, value, f.anh(50628), f.anh(50657));
                 return;
             }

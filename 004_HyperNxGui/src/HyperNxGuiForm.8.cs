@@ -115,7 +115,14 @@ namespace HyperNxGui
 			SequenceForm sequenceForm = new SequenceForm(this);
 			sequenceForm.Icon = this.Icon;
 			sequenceForm.MdiParent = this.MdiParent;
-			sequenceForm.Show(this);
+			if (sequenceForm.MdiParent != null)
+			{
+				sequenceForm.Show();
+			}
+			else
+			{
+				sequenceForm.Show(this);
+			}
 			base.AddForm(sequenceForm, BaseGuiForm.FormLocation.Cascade);
 		}
 

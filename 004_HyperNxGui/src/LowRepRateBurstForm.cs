@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace HyperNxGui
@@ -113,7 +114,7 @@ namespace HyperNxGui
             //
             // configure the search text
             //
-            string searchText = usPerBurst.ToString("F1");
+            string searchText = usPerBurst.ToString("F1", CultureInfo.InvariantCulture);
             // Zero-pad to five characters so the text matches list entries padded the same way,
             // e.g. 15 becomes "015.0" and 100.5 stays "100.5".
             while (searchText.Length < 5)
@@ -193,7 +194,7 @@ namespace HyperNxGui
             if (numSelected > 0)
             {
                 // A list time that is not a number or falls outside the control range throws here.
-                usPreTriggerNumericUpDown.Value = (decimal)float.Parse(burstListView.SelectedItems[0].Text);
+                usPreTriggerNumericUpDown.Value = (decimal)float.Parse(burstListView.SelectedItems[0].Text, CultureInfo.InvariantCulture);
                 maxRRNumericUpDown.Value = int.Parse(burstListView.SelectedItems[0].SubItems[1].Text);
             }
         }

@@ -1100,8 +1100,19 @@ namespace HyperNxGui
                         ReadFromPowerMeter(out lastPower);
                         if (lastPower != -1f)
                         {
-                            dataLogRef.iSerial.Transaction("get_shglaser_temp1", out tmpReturnMsg);
-                            finalShgTemperature = (float)Convert.ToDouble(tmpReturnMsg);
+                            double tmpTemperature;
+                            if (!dataLogRef.iSerial.Transaction("get_shglaser_temp1", out tmpReturnMsg) || !Double.TryParse(tmpReturnMsg, out tmpTemperature))
+                            {
+                                if (popupEnabled)
+                                    finalMessage = "Calibration terminated at step " + (int)this.InternalState;
+                                else
+                                    finalMessage = "Fail to read SHG Temperature";
+
+                                InternalState = eInternalStatePwr.SEND_STOP;
+                                labelInfo.Text = GetStringState((int)this.InternalState);
+                                break;
+                            }
+                            finalShgTemperature = (float)tmpTemperature;
 
                             // A non-numeric RRMIN counts as 0, and so takes the wider 2.0 °C
                             // offset.
@@ -1231,6 +1242,7 @@ namespace HyperNxGui
                         else
                             finalMessage = "Fail to Start SHG Temperature variation";
 
+                        resetTemperature = true;
                         InternalState = eInternalStatePwr.SHGT_RESTORE;
                     }
                     labelInfo.Text = GetStringState((int)this.InternalState);
@@ -1318,6 +1330,7 @@ namespace HyperNxGui
                         else
                             finalMessage = "Fail to Start SHG Temperature variation";
 
+                        resetTemperature = true;
                         InternalState = eInternalStatePwr.SHGT_RESTORE;
                     }
                     labelInfo.Text = GetStringState((int)this.InternalState);
@@ -1427,8 +1440,19 @@ namespace HyperNxGui
                         ReadFromPowerMeter(out lastPower);
                         if (lastPower != -1f)
                         {
-                            dataLogRef.iSerial.Transaction("get_thglaser_temp1", out tmpReturnMsg);
-                            finalThgTemperature = (float)Convert.ToDouble(tmpReturnMsg);
+                            double tmpTemperature;
+                            if (!dataLogRef.iSerial.Transaction("get_thglaser_temp1", out tmpReturnMsg) || !Double.TryParse(tmpReturnMsg, out tmpTemperature))
+                            {
+                                if (popupEnabled)
+                                    finalMessage = "Calibration terminated at step " + (int)this.InternalState;
+                                else
+                                    finalMessage = "Fail to read THG Temperature";
+
+                                InternalState = eInternalStatePwr.SEND_STOP;
+                                labelInfo.Text = GetStringState((int)this.InternalState);
+                                break;
+                            }
+                            finalThgTemperature = (float)tmpTemperature;
 
                             InternalState = eInternalStatePwr.SET_THGT_UP;
                         }
@@ -1532,6 +1556,7 @@ namespace HyperNxGui
                         else
                             finalMessage = "Fail to Start THG Temperature variation";
 
+                        resetTemperature = true;
                         InternalState = eInternalStatePwr.THGT_RESTORE;
                     }
                     labelInfo.Text = GetStringState((int)this.InternalState);
@@ -1617,6 +1642,7 @@ namespace HyperNxGui
                         else
                             finalMessage = "Fail to Start THG Temperature variation";
 
+                        resetTemperature = true;
                         InternalState = eInternalStatePwr.THGT_RESTORE;
                     }
                     labelInfo.Text = GetStringState((int)this.InternalState);
@@ -1737,6 +1763,7 @@ namespace HyperNxGui
                         if (tmpReturnMsg == "")
                         {
                             this.currentAttenuator = increment;
+                            previousPower = 0;
                             InternalState = eInternalStatePwr.ADJUSTMENT_SETTATT_START;
                         }
                         else

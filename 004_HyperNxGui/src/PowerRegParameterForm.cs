@@ -87,7 +87,7 @@ namespace HyperNxGui
 			dataLogger.iSerial.GetParam("pwm_fb", out pwm_fb);
 			dataLogger.iSerial.GetParam("pwm_dc", out pwm_dc);
 			
-			// The labels show the raw device values. The up-downs below may show a raised value
+			// The labels show the raw device values. The up-downs below may show a clamped value
 			// instead.
 			label_kp_value.Text = kp.ToString();
 			label_ki_value.Text = ki.ToString();
@@ -100,21 +100,21 @@ namespace HyperNxGui
 			label_pwm_fb_value.Text = pwm_fb.ToString();
 			label_pwm_dc_value.Text = pwm_dc.ToString();
 			
-			// Setting Value below Minimum throws, so a smaller device value is raised to the
-			// minimum. For example, th_fb read as 0 shows 0.1, because Minimum is {1,0,0,65536},
+			// Setting Value outside Minimum and Maximum throws, so a device value is held within
+			// them. For example, th_fb read as 0 shows 0.1, because Minimum is {1,0,0,65536},
 			// which is 1 with scale 1.
-			upDown_th_c.Value = Math.Max((decimal) th_c, upDown_th_c.Minimum);
-			upDown_th_fb.Value = Math.Max((decimal) th_fb, upDown_th_fb.Minimum);
-			upDown_th_dc.Value = Math.Max((decimal) th_dc, upDown_th_dc.Minimum);
+			upDown_th_c.Value = Math.Min(Math.Max((decimal) th_c, upDown_th_c.Minimum), upDown_th_c.Maximum);
+			upDown_th_fb.Value = Math.Min(Math.Max((decimal) th_fb, upDown_th_fb.Minimum), upDown_th_fb.Maximum);
+			upDown_th_dc.Value = Math.Min(Math.Max((decimal) th_dc, upDown_th_dc.Minimum), upDown_th_dc.Maximum);
 			
 			// The int values are widened to decimal. The same Minimum rule applies, so pwm_dc read
 			// as 0 shows 1.
-			upDown_pwm_fb.Value = Math.Max((decimal) pwm_fb, upDown_pwm_fb.Minimum);
-			upDown_pwm_max.Value = Math.Max((decimal) pwm_max, upDown_pwm_max.Minimum);
-			upDown_pwm_dc.Value = Math.Max((decimal) pwm_dc, upDown_pwm_dc.Minimum);
+			upDown_pwm_fb.Value = Math.Min(Math.Max((decimal) pwm_fb, upDown_pwm_fb.Minimum), upDown_pwm_fb.Maximum);
+			upDown_pwm_max.Value = Math.Min(Math.Max((decimal) pwm_max, upDown_pwm_max.Minimum), upDown_pwm_max.Maximum);
+			upDown_pwm_dc.Value = Math.Min(Math.Max((decimal) pwm_dc, upDown_pwm_dc.Minimum), upDown_pwm_dc.Maximum);
 
-			upDown_kp.Value = Math.Max((decimal) kp, upDown_kp.Minimum);
-			upDown_ki.Value = Math.Max((decimal) ki, upDown_ki.Minimum);
+			upDown_kp.Value = Math.Min(Math.Max((decimal) kp, upDown_kp.Minimum), upDown_kp.Maximum);
+			upDown_ki.Value = Math.Min(Math.Max((decimal) ki, upDown_ki.Minimum), upDown_ki.Maximum);
 			
 			// Each up-down maps ',' to '.' as it is typed. See validateDecimalSeparator.
 			upDown_th_c.KeyPress += new KeyPressEventHandler(validateDecimalSeparator);

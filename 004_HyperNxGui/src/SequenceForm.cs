@@ -80,7 +80,7 @@ namespace HyperNxGui
 			// Permissions
 			bool perm = (m_Dl.accessLevel >= PrgCommon.User.SecurityLevels.Level4);
 			btnSaveFile.Enabled     = perm;
-			btnDownloadDevice.Enabled=perm;
+			btnDownloadDevice.Enabled=false;
 			btnMoveUp.Enabled       = perm;
 			btnMoveDown.Enabled     = perm;
 			btnInsert.Enabled       = perm;
@@ -647,7 +647,7 @@ namespace HyperNxGui
 
 		private void btnDevice_Click(object sender, EventArgs e) {
 			DialogResult dr=MessageBox.Show(KkStr.Str(13112),KkStr.Str(15550),MessageBoxButtons.OKCancel,MessageBoxIcon.Question);
-			if(dr==DialogResult.OK) {
+			if(dr==DialogResult.OK && Verify()) {
 				string strTmp=Path.GetTempPath()+KkStr.Str(15568);
 				// This assumes m_FileName ends in a four-character extension such as ".xml". If it
 				// is shorter than 4 characters, Substring throws before the try block is reached.

@@ -105,7 +105,7 @@ class FieldMax2LibWrapper
             if (this.connected)
             {
                 this.command("O.BLU");
-                fm2LibCloseDriver(0);
+                fm2LibCloseDriver(driverHandle);
                 this.connected = false;
             }
             try

@@ -73,6 +73,18 @@ namespace DraveLia
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ret = false;
             }
+            catch (IndexOutOfRangeException)
+            {
+                MessageBox.Show(parent, "Invalid s-record in line " + (totalSrecords + 1).ToString() + " of " + filename, "Error", 
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ret = false;
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                MessageBox.Show(parent, "Invalid s-record in line " + (totalSrecords + 1).ToString() + " of " + filename, "Error", 
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ret = false;
+            }
             return ret;
         }
 
@@ -439,7 +451,7 @@ namespace DraveLia
                     }
                     diff = DateTime.Now - now;
                 }while (!ver.Contains("software is running") && diff.TotalSeconds < this.softwareStartTimeout);
-                if (ver != "")
+                if (ver.Contains("software is running"))
                     statusEvent("Software Started");
                 else
                 {

@@ -308,15 +308,15 @@ namespace DraveLia
                     string timeLeft="";
                     if (hours>1)
                     {
-                        timeLeft+=(hours+1).ToString("{0:D}")+CommsStrings.HoursLeft;
+                        timeLeft+=((int)(hours+1)).ToString()+CommsStrings.HoursLeft;
                     }
                     else if (minutes>1)
                     {
-                        timeLeft+=(minutes+1).ToString("{0:D}")+CommsStrings.MinutesLeft;
+                        timeLeft+=((int)(minutes+1)).ToString()+CommsStrings.MinutesLeft;
                     }
                     else
                     {
-                        timeLeft+=seconds.ToString("{0:D}")+CommsStrings.SecondsLeft;
+                        timeLeft+=((int)seconds).ToString()+CommsStrings.SecondsLeft;
                     }
                     label3.Text=timeLeft;
                 }
@@ -335,31 +335,31 @@ namespace DraveLia
                 // KB/s, shown as 1.5 MB/s.
                 if (kiloBytes>1024)
                 {
-                    label4.Text+=CommsStrings.FtpTransferRate+(kiloBytes/1024).ToString("{0:0.#}")+CommsStrings.FtpMBperSecond;
+                    label4.Text+=CommsStrings.FtpTransferRate+(kiloBytes/1024).ToString("0.#")+CommsStrings.FtpMBperSecond;
                 }
                 else
                 {
-                    label4.Text+=CommsStrings.FtpTransferRate+kiloBytes.ToString("{0:0.#}")+CommsStrings.FtpKBperSecond;
+                    label4.Text+=CommsStrings.FtpTransferRate+kiloBytes.ToString("0.#")+CommsStrings.FtpKBperSecond;
                 }
                 // Above 1024 KB the amount transferred is shown in MB.
                 double downloadedKB=byteCount/1024.0;
                 if (downloadedKB>1024)
                 {
-                    label5.Text+=(downloadedKB/1024).ToString("{0:0.#}")+CommsStrings.MB+CommsStrings.of;
+                    label5.Text+=(downloadedKB/1024).ToString("0.#")+CommsStrings.MB+CommsStrings.of;
                 }
                 else
                 {
-                    label5.Text+=downloadedKB.ToString("{0:0.#}")+CommsStrings.KB+CommsStrings.of;
+                    label5.Text+=downloadedKB.ToString("0.#")+CommsStrings.KB+CommsStrings.of;
                 }
                 // The total size uses the same KB/MB switch as the amount transferred.
                 double totalKB=contentLength/1024.0;
                 if (totalKB>1024)
                 {
-                    label5.Text+=(totalKB/1024).ToString("{0:0.#}")+CommsStrings.MB;
+                    label5.Text+=(totalKB/1024).ToString("0.#")+CommsStrings.MB;
                 }
                 else
                 {
-                    label5.Text+=totalKB.ToString("{0:0.#}")+CommsStrings.KB;
+                    label5.Text+=totalKB.ToString("0.#")+CommsStrings.KB;
                 }
             }
         }
@@ -396,6 +396,7 @@ namespace DraveLia
                 if (!IsHandleCreated) CreateHandle();
                 Thread thread=new Thread(thread_DoWork);
                 done=false;
+                cancelled=false;
                 thread.Name="FTPForm.thread_DoWork";
                 thread.Start();
                 if (hide)
@@ -736,6 +737,7 @@ namespace DraveLia
                             else
                             {
                                 progressDescription=itemResponse.StatusDescription;
+                                itemResponse.Close();
                                 fail=true;
                             }
                             break;
@@ -802,6 +804,19 @@ namespace DraveLia
                         file.Dispose();
                     }
                 } // catch
+                finally
+                {
+                    if (responseStream!=null)
+                    {
+                        try
+                        {
+                            responseStream.Close();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                }
 
                 if (cancelled)
                 {
@@ -871,6 +886,7 @@ namespace DraveLia
                 while (fail && !cancelled && doLoop++<=retries) // retries.
                 {
                     Stream requestStream=null;
+                    WebRequest webRequest=null;
                     BinaryReader br=null;
                     FileStream file=null;
                     BinaryWriter bw=null;
@@ -901,8 +917,8 @@ namespace DraveLia
                             default:
                                 HttpWebRequest httpRequest=(HttpWebRequest)WebRequest.Create(GetServerFolder());
                                 httpRequest.Method=CommsStrings.HTTPPutMethod;
-                                HttpWebResponse webResponse=(HttpWebResponse)httpRequest.GetResponse();
-                                requestStream=webResponse.GetResponseStream();
+                                webRequest=httpRequest;
+                                requestStream=httpRequest.GetRequestStream();
                                 break;
                         }
                         // A zero-length file opens the request but writes nothing. It still counts
@@ -933,6 +949,10 @@ namespace DraveLia
                             file.Dispose();
 
                             // Data transfer
+                        }
+                        if (webRequest!=null)
+                        {
+                            webRequest.GetResponse().Close();
                         }
                         fail=false;
                     } // try

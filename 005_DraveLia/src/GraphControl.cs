@@ -968,7 +968,8 @@ namespace DraveLia {
 					graphArea.Y = this.ClientRectangle.Y;
 					if (yPrimary) {
 						yPrimaryWidth = (int)((tickSize + xLabelWidth) * tickWidth);
-					}
+					} else
+						yPrimaryWidth = 0;
 
 					if (yLabel != "")
 						yPrimaryWidth += (int)(axisLabelSpacing * tickHeight);
@@ -1098,7 +1099,9 @@ namespace DraveLia {
 						}
 						if (ySecondary) {
 							gr.DrawLine(pen, graphArea.Right, y, (int)(graphArea.Right + tickSize * tickWidth), y);
-							gr.DrawString(str, smallFont, brush, (int)(graphArea.Left - tickSize * 1.5 * tickWidth), (int)(y - tickWidth / 2), stringFormat);
+							stringFormat.Alignment = StringAlignment.Near;
+							gr.DrawString(str, smallFont, brush, (int)(graphArea.Right + tickSize * 1.5 * tickWidth), (int)(y - tickWidth / 2), stringFormat);
+							stringFormat.Alignment = StringAlignment.Far;
 						}
 						if (showGrid && y != graphArea.Bottom && y != graphArea.Top)
 							gr.DrawLine(gridPen, graphArea.Left + 1, y, graphArea.Right - 1, y);
@@ -1120,7 +1123,9 @@ namespace DraveLia {
 						}
 						if (ySecondary) {
 							gr.DrawLine(pen, graphArea.Right, y, (int)(graphArea.Right + tickSize * tickWidth), y);
-							gr.DrawString(str, smallFont, brush, (int)(graphArea.Left - tickSize * 1.5 * tickWidth), (int)(y - tickWidth / 2), stringFormat);
+							stringFormat.Alignment = StringAlignment.Near;
+							gr.DrawString(str, smallFont, brush, (int)(graphArea.Right + tickSize * 1.5 * tickWidth), (int)(y - tickWidth / 2), stringFormat);
+							stringFormat.Alignment = StringAlignment.Far;
 						}
 					}
 
@@ -1533,6 +1538,10 @@ namespace DraveLia {
 					} else {
 						maxY = zoomStartPoint.Y;
 						minY = zoomEndPoint.Y;
+					}
+					if (minX == maxX || minY == maxY) {
+						this.Invalidate();
+						return;
 					}
 					float xbmin;
 					// An edge dragged exactly to the border keeps the current bound, avoiding

@@ -83,10 +83,11 @@ namespace DraveLia
         public void Open()
         {
             openTime = DateTime.Now;
-            // The zero command and offset are reset on every open so a setting from a previous
-            // meter type does not carry over.
+            // The zero command, offset and baud rate are reset on every open so a setting from a
+            // previous meter type does not carry over.
             cZero = "";
             powerOffset = 0;
+            this.BaudRate = 9600;
 
             string idQuery, headQuery;
 
@@ -503,26 +504,32 @@ namespace DraveLia
                 if (type == PowerMeter.types.GenTecPlink)
                 {
                     // Unlike ReadPower, this exchange has no exception handling, so a read timeout
-                    // propagates and leaves the port mutex held.
+                    // propagates; the port mutex is still released.
                     if (!base.GetMutex()) return false;
 
-                    base.ReadExisting();
-                    bool result = false;
+                    try
+                    {
+                        base.ReadExisting();
+                        bool result = false;
 
-                    Thread.Sleep(200);
-                    base.Write(cWavelength);                   
-                    string battleship = base.ReadLine();
-                    Thread.Sleep(50);
-                    battleship = base.ReadLine();
-                    Thread.Sleep(50);
-                    battleship = base.ReadLine();
-                    string[] val = battleship.Split('\t');
-                    // Only a reply of exactly 22 tab-separated fields is accepted; the wavelength
-                    // is the sixth field.
-                    if (val.Length == 22)
-                        result = MyFloat.TryParse(val[5], out Nm);
-                    base.ReleaseMutex();
-                    return result;
+                        Thread.Sleep(200);
+                        base.Write(cWavelength);                   
+                        string battleship = base.ReadLine();
+                        Thread.Sleep(50);
+                        battleship = base.ReadLine();
+                        Thread.Sleep(50);
+                        battleship = base.ReadLine();
+                        string[] val = battleship.Split('\t');
+                        // Only a reply of exactly 22 tab-separated fields is accepted; the wavelength
+                        // is the sixth field.
+                        if (val.Length == 22)
+                            result = MyFloat.TryParse(val[5], out Nm);
+                        return result;
+                    }
+                    finally
+                    {
+                        base.ReleaseMutex();
+                    }
                 }
                 if (type == PowerMeter.types.Simulated)
                 {

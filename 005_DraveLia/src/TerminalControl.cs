@@ -272,11 +272,11 @@ namespace DraveLia
                 {
                     iSerial.MutexTimeout = oldMutexTimeout;
                     int nowHeartbeat;
-                    if (iSerial.GetParam("MTIM", out nowHeartbeat))
+                    if (iSerial.GetParam("HBEAT", out nowHeartbeat))
                     {
                         if (oldHeartbeat < nowHeartbeat)
                         {
-                            iSerial.SendCommand("MTIM " + oldHeartbeat.ToString());
+                            iSerial.SendCommand("HBEAT " + oldHeartbeat.ToString());
                         }
                     }
                 }

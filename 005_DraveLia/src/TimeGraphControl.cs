@@ -940,7 +940,7 @@ namespace DraveLia
 						}
 						else
 						{
-							s.Append("\t\t");
+							s.Append("\t\t\t");
 						}
 					}
 					s.Append("\r\n");
@@ -1047,7 +1047,7 @@ namespace DraveLia
 							}
 							else
 							{
-								str += "\t\t";
+								str += "\t\t\t";
 							}
 						}
 						str += "\n";
@@ -1123,7 +1123,7 @@ namespace DraveLia
 			lock (mutex)
 			{
 				// The first data row depends on how many lines the title has.
-				int tabSkip = title.Split('\n').GetUpperBound(0) + 4;
+				int tabSkip = title.Split('\n').GetUpperBound(0) + 3;
 				Chart chart = (Microsoft.Office.Interop.Excel.Chart)(workbook.Charts.Add(System.Reflection.Missing.Value,
 				System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value));
 				chart.ChartType = XlChartType.xlXYScatterLines;
@@ -1137,12 +1137,11 @@ namespace DraveLia
 
 					if (j == 0) coll1 = (Microsoft.Office.Interop.Excel.Series)(chart.SeriesCollection(1));
 					else coll1 = coll.NewSeries();
-					// Each series occupies three pasted columns, so series j starts at column 1 +
-					// 3j.
-					coll1.XValues = (Microsoft.Office.Interop.Excel.Range)worksheet.get_Range(worksheet.Cells[tabSkip, 1 + (3 * j)],
-						worksheet.Cells[tabSkip + seriesList[j].data.Count - 1, 1 + (3 * j)]);
-					coll1.Values = (Microsoft.Office.Interop.Excel.Range)worksheet.get_Range(worksheet.Cells[tabSkip, 2 + (3 * j)],
-						worksheet.Cells[tabSkip + seriesList[j].data.Count - 1, 2 + (3 * j)]);
+					// Each series occupies three pasted columns (date, time, value), so the values of
+					// series j are in column 3 + 3j; its x values give date and time together.
+					coll1.XValues = seriesList[j].data.ConvertAll(d => d.x.ToOADate()).ToArray();
+					coll1.Values = (Microsoft.Office.Interop.Excel.Range)worksheet.get_Range(worksheet.Cells[tabSkip, 3 + (3 * j)],
+						worksheet.Cells[tabSkip + seriesList[j].data.Count - 1, 3 + (3 * j)]);
 					coll1.Name =  seriesList[j].description;
 					coll1.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
 					if (seriesList[j].axis == Axis.Primary)
@@ -1288,6 +1287,8 @@ namespace DraveLia
 
 				if (yPrimary)
 					yPrimaryWidth = (int)((tickSize + tickLabelSpacingCache) * ySmallHeight);
+				else
+					yPrimaryWidth = 0;
 				if (yLabel != "")
 					yPrimaryWidth += (int)(yAxisSpacing * 1.5 * yTitleHeight);
 
@@ -1664,7 +1665,7 @@ namespace DraveLia
 			double acp = 0;
 			while (to_round != acp)
 			{
-				float exp = (float)Math.Floor(Math.Log10(t));
+				float exp = (float)Math.Floor(Math.Log10(Math.Abs(t)));
 				float Significand = t / (float)Math.Pow(10, exp);
 				return Significand.ToString("F" + (N + 1)) + "e" + exp.ToString("+0;-#");
 			}

@@ -557,7 +557,8 @@ namespace MonacoGui
 			// Cleared before Close, so the closing handler no longer cancels and waits for this
 			// thread.
 			iExpressingInterest = false;
-			Close();
+			if(!IsDisposed)
+				BeginInvoke(new EmptyDelegate(Close));
 		}
 
 		/// <summary>
@@ -689,6 +690,8 @@ namespace MonacoGui
 					break;
 			// At least one enabled channel must stay at 100. A move that breaks this is undone by
 			// snapping the channel back to 100.
+			targetNUDs[channel].Value = Math.Max(targetNUDs[channel].Minimum,
+					Math.Min(targetNUDs[channel].Maximum, (decimal)trackBars[channel].Value));
 			if(IsRangeSettingValid())
 			{
 				int maxDac = (int)Math.Round(maxNUDs[channel].Value, 0);

@@ -55,6 +55,7 @@ namespace MonacoGui
                 radioKiloHertz.Checked = true;
                 textHertz.Text = (Hertz * 1000).ToString("F");
             }
+            textLiveUpdate = false;
             LiveUpdate();
         }
 

@@ -1463,6 +1463,8 @@ namespace MonacoGui
 				baseGuiForm.dataLogger.iSerial.SendCommand(photodiodeName + " START 0");
 				triggerSourceButton.Text = "Start";
 				triggerCount = 0;
+				collectPlotData = false;
+				goldPlottedCheckBox.Enabled = true;
 				return;
 			}
 

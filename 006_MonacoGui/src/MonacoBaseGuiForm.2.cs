@@ -132,10 +132,6 @@ namespace MonacoGui
 
         void TargetStateComboBox_TextChanged(object sender, EventArgs e)
         {
-            // Any text change forces the combo box text back to this fixed string before the
-            // access-level event fires.
-            targetStateComboBox.Text = "Monaco Gui - Monaco_5.3.0";
-
             // Skips the DataLogger call while the form is being shown in the designer.
             if (DesignMode)
                 return;

@@ -98,6 +98,7 @@ namespace MonacoGui
                                         {
                                             break;
                                         }
+                                        continue;
                                     }
                                 }
                                 // Because && binds tighter than ||, this reads as ((fresh

@@ -164,10 +164,10 @@ namespace MonacoGui
                             // (customerDescription) and the stopping text
                             // (customerDescriptionStopping); when only one exists the last branch
                             // is used and may show null.
-                            if (stoppingOutput && state.customerDescription != null)
-                                laserStateTextBox.Text = state.customerDescription;
-                            else if (!stoppingOutput && state.customerDescriptionStopping != null)
+                            if (stoppingOutput && state.customerDescriptionStopping != null)
                                 laserStateTextBox.Text = state.customerDescriptionStopping;
+                            else if (!stoppingOutput && state.customerDescription != null)
+                                laserStateTextBox.Text = state.customerDescription;
                             else // this statement should never need to be true
                                 laserStateTextBox.Text = state.customerDescription;
                         }
@@ -650,9 +650,9 @@ namespace MonacoGui
             bool ok = true;
 
             ok &= dataLogger.iSerial.GetParam("StateCount", out int stateCount);
-            // Starts at -1 and runs up to and including StateCount; a failed read or an ignored
-            // name such as "Unused", "Spare", "Reserved", empty, "NOT USED" or a leading "#" ends
-            // the loop and leaves initialised false.
+            // Starts at -1 and runs up to and including StateCount; a failed read ends the loop
+            // and leaves initialised false. An ignored name such as "Unused", "Spare", "Reserved",
+            // empty, "NOT USED" or a leading "#" is skipped.
             while (ok && stateNumber <= stateCount && readingStates)
             {
                 if (!dataLogger.iSerial.GetParam("StateName" + stateNumber.ToString(), out string stateName))
@@ -661,8 +661,7 @@ namespace MonacoGui
                     continue;
                 }
 
-                // An ignored name does not advance stateNumber, so the loop stops here rather than
-                // skipping it.
+                // An ignored name is not stored, but stateNumber still advances so it is skipped.
                 if (stateName != "Unused" && stateName != "Spare" && stateName != "Reserved" && stateName != ""
                     && !stateName.ToUpper().Contains("NOT USED") && !stateName.StartsWith("#"))
                 {
@@ -682,7 +681,7 @@ namespace MonacoGui
                     Thread.Sleep(10);
                 }
                 else
-                    ok = false;
+                    stateNumber++;
             }
 
             // initialised is read by child forms through their parent, so it is set only after all
@@ -697,10 +696,11 @@ namespace MonacoGui
                         int readyState = stateNumbers["State Ready"];
                         int warmUpState = stateNumbers["State Warm Up Start"];
                         // Needs "State Ready" at least three above "State Warm Up Start" to do
-                        // anything; every number in between must exist in states or the indexer
-                        // throws, because unused names were not added.
+                        // anything; numbers of ignored names are not in states and are skipped.
                         for (int number = warmUpState + 1; number < readyState - 2; number++)
                         {
+                            if (!states.ContainsKey(number))
+                                continue;
                             // Worked example: warm-up state 10 and ready state 20 give states 11
                             // to 17; state 11 shows 100*(11-10+1)/(20-1-10) = 22 %, state 17 shows
                             // 89 %, so the shown value never reaches 100 % before ready.

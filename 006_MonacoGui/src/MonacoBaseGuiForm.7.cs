@@ -390,7 +390,7 @@ namespace MonacoGui
                             if (dataLogger.iSerial.GetParam("PowerSupplyOutputState", out state) && state == 0)
 							{
 								ue.State = Led.LedState.Off;
-								uf.Text = "Disable Pulsing";
+								uf.Text = "Manual Pulsing OFF";
 								pulsingButton.Text = "Manual Pulsing ON";
 							}
 							else

@@ -109,12 +109,12 @@ namespace MonacoGui
 			{
 				MessageBox.Show(this, "Failed to send command interlockcontrol", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
-			// The LEDs are refreshed from a fresh read of interlockClearMask. If that read fails,
+			// The LEDs are refreshed from a fresh read of interlocklatch. If that read fails,
 			// they are left as they were.
 			num3 = -1;
 			for (int index = 0; index <= 5; ++index)
 			{
-				if (!base.dataLogger.iSerial.GetParam("interlockClearMask", out num3))
+				if (!base.dataLogger.iSerial.GetParam("interlocklatch", out num3))
 					Thread.Sleep(10);
 				if (num3 != -1)
 					break;

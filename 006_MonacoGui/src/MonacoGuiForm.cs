@@ -149,7 +149,7 @@ namespace MonacoGui
                 string upper = val.ToUpper();
                 while (val != upper)
                     val = upper;
-                if (val.Length > 0 && !val.Contains("MONACO") && !val.Contains("CAMBRIDGE"))
+                if (val.Length > 0)
                 {
                     if (val.Contains("ZERNIKE"))
                     {

@@ -203,8 +203,17 @@ namespace MonacoGui
 	                item.SubItems[columns.byName["Burst Shape Target"].index].BackColor != Color.Red;
 	            // Writes go to the laser only when the active row is being edited.
 	            burstShapeForm.writeToLaser = selectedRowIndex == activeRow;
-	            // int.Parse throws if the Pulse Number cell does not hold a plain integer.
-	            burstShapeForm.pulses = int.Parse(item.SubItems[columns.byName["Pulse Number"].index].Text);
+	            // The Pulse Number cell must hold a plain integer, otherwise an error is shown.
+	            int pulses;
+	            if (!columns.byName.ContainsKey("Pulse Number") ||
+	                !int.TryParse(item.SubItems[columns.byName["Pulse Number"].index].Text, out pulses))
+	            {
+	                burstShapeForm.Dispose();
+	                MessageBox.Show(this, "The selected row has no valid pulse number.",
+	                    "Burst Shape Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+	                return;
+	            }
+	            burstShapeForm.pulses = pulses;
 	            for (int index = 1; index <= 11; index++)
 	            {
 	                burstShapeForm.targetDacSettings[index] = targetDacSettings[index];

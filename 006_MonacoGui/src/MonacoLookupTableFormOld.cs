@@ -1812,7 +1812,14 @@ namespace MonacoGui
                 // cell. Writes go to the laser only for the active row.
                 bsf.readFromLaser = (currentItem == currentIndex) && (item.SubItems[refCols.colBurstShape].BackColor != Color.Red);
                 bsf.writeToLaser = (currentItem == currentIndex);
-                bsf.pulses = Int32.Parse(item.SubItems[refCols.colMeterType].Text);
+                int pulses;
+                if (refCols.colMeterType < 0 || !Int32.TryParse(item.SubItems[refCols.colMeterType].Text, out pulses))
+                {
+                    bsf.Dispose();
+                    MessageBox.Show(this, "The selected row has no valid pulse number.", "Burst Shape Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return;
+                }
+                bsf.pulses = pulses;
 
                 // Only points 1 to 11 go to the editor. The twelfth word is not edited.
                 for (int x = 1; x <= 11; x++)

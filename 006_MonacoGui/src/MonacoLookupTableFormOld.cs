@@ -297,7 +297,7 @@ namespace MonacoGui
         }
 
         /// <summary>
-        /// Works out which device column holds each field. If INDICES returns a text reply with no
+        /// Works out which device column holds each field. If INDICES returns a text reply with a
         /// comma, that text is taken as the header list. Otherwise the layout comes from TABLE_REV,
         /// or from the number of tab-separated headers when TABLE_REV is missing.
         /// </summary>
@@ -310,7 +310,7 @@ namespace MonacoGui
             dataLogger.iSerial.GetParam("TABLE_REV", out tableRev);
 
             string revResults;
-            if (dataLogger.iSerial.GetParam("INDICES", out revResults) && !revResults.Contains(","))
+            if (dataLogger.iSerial.GetParam("INDICES", out revResults) && revResults.Contains(","))
             {
                 string[] headers = revResults.Split(',');
                 tableNums = CreateColNumsStruct(headers);
@@ -882,18 +882,24 @@ namespace MonacoGui
                 else
                     lvi.SubItems.Add("");
             }
-            if (newUp.lock5 >= -1)
+            if (refCols.colLock5 > 0)
             {
-                lvi.SubItems.Add(newUp.lock5.ToString());
+                if (newUp.lock5 >= -1)
+                {
+                    lvi.SubItems.Add(newUp.lock5.ToString());
+                }
+                else
+                    lvi.SubItems.Add("");
             }
-            else
-                lvi.SubItems.Add("");
-            if (newUp.lock6 >= -1)
+            if (refCols.colLock6 > 0)
             {
-                lvi.SubItems.Add(newUp.lock6.ToString());
+                if (newUp.lock6 >= -1)
+                {
+                    lvi.SubItems.Add(newUp.lock6.ToString());
+                }
+                else
+                    lvi.SubItems.Add("");
             }
-            else
-                lvi.SubItems.Add("");
             if (refCols.colLock7 > 0)
             {
                 if (newUp.lock7 >= -1)
@@ -1314,6 +1320,10 @@ namespace MonacoGui
             }
             catch (EndOfStreamException)
             {
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "Unable to read the file: " + ex.Message, "Import Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
             if (reader != null)
@@ -1838,7 +1848,7 @@ namespace MonacoGui
 
                     // Each percentage is converted back to a 4-digit hex word, for example 50.0 *
                     // 655.35 = 32767.5, which rounds to 32768 = "8000". Words are joined with '-'
-                    // and the fixed tail "0-00" is appended.
+                    // and the twelfth word, which the editor does not change, is appended as read.
                     for (int x = 1; x <= 11; x++)
                     {
                         int d;
@@ -1858,9 +1868,9 @@ namespace MonacoGui
                             maxString.Append('-');
                         }
                     }
-                    burstString.Append("0-00");
-                    minString.Append("0-00");
-                    maxString.Append("0-00");
+                    burstString.Append(((int)Math.Round((double)(burstShape[12] * 655.35f), 0)).ToString("X4"));
+                    minString.Append(((int)Math.Round((double)(tipMinFlu[12] * 655.35f), 0)).ToString("X4"));
+                    maxString.Append(((int)Math.Round((double)(tipMaxFlu[12] * 655.35f), 0)).ToString("X4"));
 
                     string burstStringR = burstString.ToString();
                     string minStringR = minString.ToString();
@@ -1975,13 +1985,12 @@ namespace MonacoGui
         }
 
         /// <summary>
-        /// Counts red cells across all rows and columns. The count stops early if saving has been
-        /// cleared.
+        /// Counts red cells across all rows and columns.
         /// </summary>
         private int getHighlightedItems()
         {
             int count = 0;
-            for (int row = 0; row < meterListView.Items.Count && saving; row++)
+            for (int row = 0; row < meterListView.Items.Count; row++)
             {
                 ListViewItem item = meterListView.GetItem(row);
                 for (int col = 0; col < meterListView.Columns.Count; col++)
@@ -2166,9 +2175,10 @@ namespace MonacoGui
 
                                 // The stored key follows a successful key change, so later cells
                                 // in the same row are addressed by the new key.
-                                if (columnText.ToUpper() == "METER_ID")
+                                int newId;
+                                if (columnText.ToUpper() == "METER_ID" && int.TryParse(cellText, out newId))
                                 {
-                                    writeUpTable[rowIndex].meterId = int.Parse(cellText);
+                                    writeUpTable[rowIndex].meterId = newId;
                                 }
                                 else if (columnText.ToUpper() == "TYPE")
                                 {

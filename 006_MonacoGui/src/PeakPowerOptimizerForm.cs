@@ -414,6 +414,8 @@ namespace MonacoGui
 			float pump1Current = -1f;
 			float pump1Drive = -1f;
 			bool success = true;
+			bool settingsRead = false;
+			string failureMessage = "";
 			startAttenuation = -1000f;
 			startSetting = -1000f;
 			startBypassCurrent = -1000f;
@@ -485,6 +487,7 @@ namespace MonacoGui
 				{
 					throw new AbortException("Could not get pump 1 drive");
 				}
+				settingsRead = true;
 				float bypassStart = startBypassCurrent;
 				string answer;
 				if (optimizerType == OptimizerType.EDFA)
@@ -899,21 +902,20 @@ namespace MonacoGui
 			catch (AbortException ex)
 			{
 				success = false;
-				// Finish is called here with the failure text. On success it is called from the
-				// finally block after the restores.
-				Finish(sucess: false, ex.Message);
+				// The failure text is kept for Finish, which is called from the finally block after
+				// the restores.
+				failureMessage = ex.Message;
 			}
 			finally
 			{
 				StatusMessage("Clean up");
 				currentMeasurementValid = false;
-				// Pump and PLEDT settings are only rolled back when the run failed or was aborted;
-				// on success the instrument keeps the peak values.
-				if (!success || abortOptimization)
+				// Pump and PLEDT settings are only rolled back when the run failed or was aborted
+				// after the instrument settings were read; on success the instrument keeps the peak
+				// values.
+				if (settingsRead && (!success || abortOptimization))
 				{
-					// The bypass pump is restored even in modes that never changed it, which
-					// requires startBypassCurrent to have been read. If the failure came before
-					// that read, it still holds the -1000 sentinel.
+					// The bypass pump is restored even in modes that never changed it.
 					base.baseGuiForm.dataLogger.iSerial.SendCommand("source3-pump2-drv " + startBypassCurrent.ToString("F3"));
 					if (optimizerType == OptimizerType.PLEDT)
 					{
@@ -923,31 +925,26 @@ namespace MonacoGui
 						base.baseGuiForm.dataLogger.iSerial.SendCommand("source3-pump1-cur " + pump1Current.ToString("F3"));
 					}
 				}
-				// These restores run on every exit path, success or not. Values that were never
-				// read still hold their -1 sentinels or "1" for averaging.
+				// These restores run on every exit path, success or not. Lock-in, coarse/fine and
+				// laser power are written back only once they were read; averaging that was never
+				// read still holds "1".
 				base.baseGuiForm.dataLogger.iSerial.SendCommand("clr-err");
 				base.baseGuiForm.dataLogger.iSerial.SendCommand("absolute-va-auto on" + suffix);
 				base.baseGuiForm.dataLogger.iSerial.SendCommand("averaging-numeric " + averaging);
-				base.baseGuiForm.dataLogger.iSerial.SendCommand("lockin-amp " + lockinAmplitude.ToString());
-				base.baseGuiForm.dataLogger.iSerial.SendCommand("lockin-ofst " + lockinOffset.ToString());
-				base.baseGuiForm.dataLogger.iSerial.SendCommand("hr-coarse-val " + coarseValue.ToString("f2"));
-				base.baseGuiForm.dataLogger.iSerial.SendCommand("hr-fine-val " + fineValue.ToString());
-				if (optimizerType != OptimizerType.CW)
+				if (settingsRead)
 				{
-					base.baseGuiForm.dataLogger.iSerial.SendCommand("laser1-pow " + laserPower.ToString("F2"));
+					base.baseGuiForm.dataLogger.iSerial.SendCommand("lockin-amp " + lockinAmplitude.ToString());
+					base.baseGuiForm.dataLogger.iSerial.SendCommand("lockin-ofst " + lockinOffset.ToString());
+					base.baseGuiForm.dataLogger.iSerial.SendCommand("hr-coarse-val " + coarseValue.ToString("f2"));
+					base.baseGuiForm.dataLogger.iSerial.SendCommand("hr-fine-val " + fineValue.ToString());
+					if (optimizerType != OptimizerType.CW)
+					{
+						base.baseGuiForm.dataLogger.iSerial.SendCommand("laser1-pow " + laserPower.ToString("F2"));
+					}
 				}
 				StatusMessage("Wait for instrument");
-				if (success)
-				{
-					Finish(success, "");
-				}
+				Finish(success, failureMessage);
 			}
-			// This runs only after the finally block. measurementNumber returning to zero
-			// re-enables Start and allows the form to close.
-			measurementNumber--;
-			// abortOptimization is cleared only after Finish has read it. Finish uses it to choose
-			// between the retry prompt and the success or failure message.
-			abortOptimization = false;
 		}
 
 		private void SetPLEDTPower(float pwr)
@@ -1049,13 +1046,19 @@ namespace MonacoGui
 				return;
 			}
 			mainGraphControl.Invalidate();
+			// The run state is cleared here, after the restores. abortOptimization is read first
+			// to choose between the retry prompt and the success or failure message.
+			// measurementNumber returning to zero re-enables Start and allows the form to close.
+			bool aborted = abortOptimization;
+			abortOptimization = false;
+			measurementNumber--;
 			startStopButton.Text = "Start";
 			startStopButton.Enabled = true;
 			mzRadioButton.Enabled = true;
 			cwRadioButton.Enabled = true;
 			edfaRadioButton.Enabled = true;
 			pledtRadioButton.Enabled = true;
-			if (abortOptimization)
+			if (aborted)
 			{
 				if (optimizerStatusMessage != "")
 				{

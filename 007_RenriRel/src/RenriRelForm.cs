@@ -192,7 +192,7 @@ namespace RenriRel
           onNewDataRunning++;
           // The head version decides which setpoint mode the aux-module control uses, and so its
           // label, range and format.
-          if (headMajor > 0 || headMinor > 48 || headIteration >= 3)
+          if (headMajor > 0 || headMinor > 48 || (headMinor == 48 && headIteration >= 3))
           {
             auxModuleSetLabel.Text = EncodedStringTable.LookupString(33793);
             // A NumericUpDown throws if Value is set outside Minimum..Maximum. Minimum is lowered

@@ -10,11 +10,11 @@ namespace RenriRel
     {
         #region methods
         /// <summary>
-        /// The parameterless constructor passes null as the owner form, so the height-matching step
-        /// in the other constructor is skipped.
+        /// The parameterless constructor passes null as the owner form to the base class, so no
+        /// height matching takes place.
         /// </summary>
         public ZenredorLxCrystalMap()
-            : this(null)
+            : base((BaseGuiForm)null)
         {
             this.readSpotTemperature = true;
             this.maxMapSize = 144;

@@ -2158,7 +2158,8 @@ namespace MonacoGui
                             cmd = cmd + " " + cellText;
                         }
 
-                        dataLogger.iSerial.Transaction(cmd, out results);
+                        if (!dataLogger.iSerial.Transaction(cmd, out results))
+                            continue;
                         // If the user paused during the transaction, its reply is ignored and the
                         // cell stays red for a later save.
                         if (saving)

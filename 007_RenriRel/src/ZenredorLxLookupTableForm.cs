@@ -322,7 +322,7 @@ namespace RenriRel
                             dirtyCount++;
                         }
                     }
-                    if (lookupTableEntry.Highlight3)
+                    if (lookupTableEntry.Highlight3 && (this.origSize != -1))
                     {
                         item.UseItemStyleForSubItems = false;
                         item.SubItems[3].ForeColor = System.Drawing.Color.White;
@@ -1080,9 +1080,9 @@ namespace RenriRel
         /// <summary>
         /// Runs on a worker thread and sends one transaction per red cell, using the column header
         /// text as the field name. An empty cell is sent as a clear, and decimal separators are
-        /// replaced in the value text. A response containing the marker text leaves the cell red;
-        /// otherwise the cell is restored and dirtyCount goes down. Any non-empty response is
-        /// shown, and Cancel stops the remaining writes.
+        /// replaced in the value text. A failed transaction, or a response containing the marker
+        /// text, leaves the cell red; otherwise the cell is restored and dirtyCount goes down. Any
+        /// non-empty response is shown, and Cancel stops the remaining writes.
         /// </summary>
         private void EditLookupTableEntry ()
         {
@@ -1101,7 +1101,8 @@ namespace RenriRel
                         s += EncodedStringTable.LookupString (37512);
                     else
                         s = s + EncodedStringTable.LookupString (37516) + item.SubItems[j].Text.Replace (EncodedStringTable.LookupString (37518), EncodedStringTable.LookupString (37520));
-                    this.dLog.iSerial.Transaction (s, out listViewSubItem);
+                    if (!this.dLog.iSerial.Transaction (s, out listViewSubItem))
+                        continue;
                     // Re-checked after the transaction because Exit may have been pressed while it
                     // was in progress.
                     if (this.dath)

@@ -913,7 +913,8 @@ namespace BaseGui
                         commandLine += StringTable.GetString(19195);
                     else
                         commandLine = commandLine + StringTable.GetString(19143) + item.SubItems[c].Text.Replace("%", "pc");
-                    dataLogger.iSerial.Transaction(commandLine, out result);
+                    if (!dataLogger.iSerial.Transaction(commandLine, out result))
+                        continue;
                     // If Stop was pressed during the transaction, the reply is ignored and the
                     // cell stays marked as changed.
                     if (changing)

@@ -182,6 +182,7 @@ namespace BravoVel
 			cancelButton.Text = StringTable.GetString(23736);
 
 			result = "";
+			keepRunning = true;
 			Thread workerThread = new Thread(new ThreadStart(RunConfiguration));
 			// Set before Start so a close request during start-up is already caught.
 			running = true;
@@ -193,10 +194,14 @@ namespace BravoVel
 		/// </summary>
 		private void RunConfiguration()
 		{
-			// Without the serial mutex nothing runs and ConfigurationFinished is never called, so
-			// the buttons stay disabled.
+			// Without the serial mutex nothing runs; the run is reported as failed and the buttons
+			// are enabled again.
 			if(!dataLogger.iSerial.GetMutex())
+			{
+				running = false;
+				ConfigurationFinished(false);
 				return;
+			}
 
 			string reply;
 			int index = 0;

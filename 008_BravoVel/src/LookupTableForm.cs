@@ -44,7 +44,7 @@ namespace BaseGui
             /// <returns>true if line OK</returns>
             public bool ParseTextRow(string line)
             {
-                string[] words = line.Split('\t');
+                string[] words = line.TrimEnd('\t').Split('\t');
 
                 bool ok = true;
                 // Seven tab fields means the row has no engine column. Eight fields means it

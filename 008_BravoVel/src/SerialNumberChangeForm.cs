@@ -81,9 +81,9 @@ namespace BaseGui
                 // leaves the combo boxes empty.
                 if (retString.StartsWith(LaserName + "-"))
                 {
-                    // Skips 8 characters, which is more than "405-" alone. For "405-349-50-1000"
-                    // it leaves "50-1000", so strings[0] is the field after the wavelength.
-                    retString = retString.Substring(8);
+                    // Skips the prefix and its dash. For "405-349-50-1000"
+                    // it leaves "349-50-1000", so strings[0] is the wavelength.
+                    retString = retString.Substring(LaserName.Length + 1);
                     string[] strings = retString.Split('-');
                     if (strings.GetLength(0) > 0)
                     {

@@ -261,7 +261,7 @@ namespace BravoVel
 										// against the old limits.
 										if (powerTrackBar.Minimum <= relativePower && powerTrackBar.Maximum >= relativePower)
 											powerTrackBar.Value = relativePower;
-										powerPercentUpDown.Maximum = (decimal)maxPower;
+										highPowerUpDown.Maximum = (decimal)maxPower;
 										if (powerPercentUpDown.Minimum <= relativePower && powerPercentUpDown.Maximum >= relativePower)
 											powerPercentUpDown.Value = relativePower;
 										break;
@@ -341,7 +341,7 @@ namespace BravoVel
 			{
 				// Failure is either a failed transaction or a non-empty response text. An empty
 				// response on failure is reported as no response at all.
-				if (!dataLogger.iSerial.Transaction("MAXIMUM POWER E1000", out string response) || response != "")
+				if (!dataLogger.iSerial.Transaction("TRSTART = 1", out string response) || response != "")
 				{
 					if (response == "")
 					{

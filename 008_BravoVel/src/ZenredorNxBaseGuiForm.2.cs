@@ -124,10 +124,13 @@ namespace BravoVel
                 // For example, if the picture bottom is 120 and the group's client height is 110,
                 // the form grows by 12 so the picture fits with a 2-pixel margin.
                 if (heartBeatPictureBox.Bottom + 2 > systemFaultsGroup.ClientSize.Height && heartBeatPictureBox.Visible)
-                    Height += heartBeatPictureBox.Bottom - systemFaultsGroup.ClientSize.Height + 2;
-                // Fixes the minimum height at the current height so the heartbeat picture cannot
-                // be clipped later.
-                MinimumSize = new Size(MinimumSize.Width, Height);
+                {
+                    int grow = heartBeatPictureBox.Bottom - systemFaultsGroup.ClientSize.Height + 2;
+                    Height += grow;
+                    // Raises the minimum height by the same amount so the heartbeat picture cannot
+                    // be clipped later.
+                    MinimumSize = new Size(MinimumSize.Width, MinimumSize.Height + grow);
+                }
             }
         }
         private void UpdatePowerMeterConnection(bool Connected, bool PowerMeterConnected)

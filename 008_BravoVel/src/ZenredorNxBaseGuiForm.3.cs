@@ -59,7 +59,7 @@ namespace BravoVel
                     // && binds tighter than ||, so isFirstLoad gates only the SHG test. The THG,
                     // AX and two-diode tests apply on every pass. IndexOf matches anywhere in the
                     // name, so prefixed or suffixed variants are dropped as well.
-                    if (isFirstLoad && !shgInstalled && node.Value.param.IndexOf("registrationInfoShg") >= 0 || !thgInstalled && node.Value.param.IndexOf("regInfoThg") >= 0 || !axInstalled && node.Value.param.IndexOf("diode1CurrentPercent") >= 0 || !twoDiodesInstalled && node.Value.param.IndexOf("diode2CurrentPercent") >= 0 || !twoDiodesInstalled && node.Value.param.IndexOf("user.diode2CurrentOverride") >= 0)
+                    while (isFirstLoad && !shgInstalled && node.Value.param.IndexOf("registrationInfoShg") >= 0 || !thgInstalled && node.Value.param.IndexOf("regInfoThg") >= 0 || !axInstalled && node.Value.param.IndexOf("diode1CurrentPercent") >= 0 || !twoDiodesInstalled && node.Value.param.IndexOf("diode2CurrentPercent") >= 0 || !twoDiodesInstalled && node.Value.param.IndexOf("user.diode2CurrentOverride") >= 0)
                     {
                         // Next is read before Remove, because a node taken out of a LinkedList no
                         // longer links to its neighbours.
@@ -72,6 +72,8 @@ namespace BravoVel
                         if (node == null)
                             break;
                     }
+                    if (node == null)
+                        break;
                     // Accept a reading only when it is at least as new as the batch timestamp, or
                     // it is a details entry, and it is not an assumed value. Simulation mode and
                     // the first load accept every reading so the form fills completely.

@@ -346,7 +346,7 @@ namespace CaponeGui
             bool classicConnection = (dataLogger.connectionMode == DataLogger.ConnectionModes.ClassicUsb || dataLogger.connectionMode == DataLogger.ConnectionModes.ClassicEthernet);
 
             softwareUpgradeButton.Visible = connectionMode && notStandardPolling && customerAccessLevel && notBasicSerialPort;
-            laserWebPageButton.Visible = connectionMode && notStandardPolling && classicConnection && notBasicSerialPort;
+            laserWebPageButton.Visible = connectionMode && notStandardPolling && !classicConnection && notBasicSerialPort;
             eventViewerButton.Visible = connectionMode && notStandardPolling && manufacturingAccessLevel;
             lookupTablesButton.Visible = connectionMode && notStandardPolling && manufacturingAccessLevel;
             timeZoneButton.Enabled = connectionMode && notStandardPolling;
@@ -618,6 +618,7 @@ namespace CaponeGui
                             // resort.
                             int stateVal = (int)logData.data;
                             string stateName = "";
+                            lock (stateNamesDictionary)
                             if (stateNamesDictionary.ContainsKey(stateVal))
                                 stateName = stateNamesDictionary[stateVal];
                             else if (dataLogger.iSerial.GetParam("State Name " + stateVal, out stateName) && stateName != "timeout" && stateName != "Unknown parameter"
@@ -717,6 +718,7 @@ namespace CaponeGui
         private void SetStateText(int stateVal)
         {
             string stateName = "";
+            lock (stateNamesDictionary)
             if (stateNamesDictionary.ContainsKey(stateVal))
             {
                 stateName = stateNamesDictionary[stateVal];
@@ -836,14 +838,17 @@ namespace CaponeGui
                     && stateName != "timeout" && stateName != "Unknown parameter" && stateName != "N/A" && stateName != ""
                     && !stateName.ToUpper().Contains("ERROR") && !stateName.StartsWith("-"))
                 {
-                    if (!stateNamesDictionary.ContainsKey(stateVal))
-                        stateNamesDictionary.Add(stateVal, stateName);
-                    else if (stateNamesDictionary[stateVal] != stateName)
-                        stateNamesDictionary[stateVal] = stateName;
-                    if (!stateCodes.ContainsKey(stateName))
-                        stateCodes.Add(stateName, stateVal);
-                    else if (stateCodes[stateName] != stateVal)
-                        stateCodes[stateName] = stateVal;
+                    lock (stateNamesDictionary)
+                    {
+                        if (!stateNamesDictionary.ContainsKey(stateVal))
+                            stateNamesDictionary.Add(stateVal, stateName);
+                        else if (stateNamesDictionary[stateVal] != stateName)
+                            stateNamesDictionary[stateVal] = stateName;
+                        if (!stateCodes.ContainsKey(stateName))
+                            stateCodes.Add(stateName, stateVal);
+                        else if (stateCodes[stateName] != stateVal)
+                            stateCodes[stateName] = stateVal;
+                    }
                     stateVal++;
                 }
                 else

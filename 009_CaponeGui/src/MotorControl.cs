@@ -263,8 +263,11 @@ namespace CaponeGui
                     numGoTo.Value = pos;
 
                 // Narrowing to min..max after Value is set clamps Value into the limits.
-                numGoTo.Minimum = min;
-                numGoTo.Maximum = max;
+                if (max > min)
+                {
+                    numGoTo.Minimum = min;
+                    numGoTo.Maximum = max;
+                }
 
                 if (newPos || newMin || newMax)
                 {

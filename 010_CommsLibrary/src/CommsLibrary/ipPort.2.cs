@@ -244,13 +244,19 @@ namespace CommsLibrary
 
 			if (GetMutex())
 			{
-				while (IsOpen && DataAvailable)
+				try
 				{
-					string text = ReadLine();
-					sb.Append(text);
-					sb.Append("\r\n");
+					while (IsOpen && DataAvailable)
+					{
+						string text = ReadLine();
+						sb.Append(text);
+						sb.Append("\r\n");
+					}
 				}
-				ReleaseMutex();
+				finally
+				{
+					ReleaseMutex();
+				}
 			}
 
 			return sb.ToString();
@@ -529,10 +535,9 @@ namespace CommsLibrary
 						string[] parts = text.Split(',');
 						if (parts.GetUpperBound(0) >= 1)
 						{
-							// Uses the current culture, unlike the other parsers, so a comma
-							// decimal separator would fail here.
-							param1 = float.Parse(parts[0]);
-							param2 = float.Parse(parts[1]);
+							// Uses the invariant culture, so a dot is always the decimal separator.
+							param1 = float.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture);
+							param2 = float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
 						}
 						else
 						{

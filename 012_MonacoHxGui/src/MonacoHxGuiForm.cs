@@ -342,7 +342,7 @@ namespace MonacoHxGui
           // newer than the list stamp and not prefixed, but it is a real reading rather than an
           // assumed one. Or the logger is replaying a local file. Or this is the first list after
           // a connect or clear, which repaints everything.
-          if (((value.timeStamp >= paramsList.timeStamp || value.param.StartsWith(ResourceLookup.GetString(12896))) && !value.assumedValue || this.dataLogger.connectionMode == DataLogger.ConnectionModes.LocalFile || this.openAllCheckboxCheckedChangedHandlers) && value.dataValid && value.param != null)
+          if (value.param != null && ((value.timeStamp >= paramsList.timeStamp || value.param.StartsWith(ResourceLookup.GetString(12896))) && !value.assumedValue || this.dataLogger.connectionMode == DataLogger.ConnectionModes.LocalFile || this.openAllCheckboxCheckedChangedHandlers) && value.dataValid)
           {
             string param = value.param;
             if (param == ResourceLookup.GetString(12900))

@@ -1184,7 +1184,7 @@ namespace ObisGui
 			{
 				MessageBox.Show(this, ResourceStringTable.LookupString(17877), ResourceStringTable.LookupString(17863), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			else if (dataLogger.iSerial.Transaction(ResourceStringTable.LookupString(18949) + (currentSnapshot + 1).ToString(), out returnValue))
+			else if ((returnValue == "") || (returnValue == (currentSnapshot + 1).ToString()))
 			{
 				System.Threading.Thread.Sleep(1000);
 				UpdateCurrentSnapshot(currentSnapshot + 1);

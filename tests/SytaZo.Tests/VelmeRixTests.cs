@@ -98,6 +98,21 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Fhg_dither_measures_when_the_actual_temperature_is_near_its_set_point()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "DV=1", "LaserAmp=2", "CompTemp=30", "TempSet=30", "ActualTemperature=30.01", "PowAmps=30"))
+			using (ZenredorGuiForm form = Open(sim, "1"))
+			{
+				FhgDitherForm dither = Get<FhgDitherForm>(form, "fhgDitherForm");
+				TextBox status = Get<TextBox>(dither, "statusBox");
+				Assert.True(WaitFor(() => status.Text == "CalculatingMinimumErrorText"));
+				dither.Stop();
+				Assert.True(WaitFor(() => !dither.threadRunning));
+				dither.Dispose();
+			}
+		}
+
+		[Fact]
 		public void Power_button_switches_ignition_on_and_off()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))

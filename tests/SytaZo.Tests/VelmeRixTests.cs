@@ -374,6 +374,22 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Servo_optimisation_with_the_servos_disabled_leaves_the_laser_off()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "SERVOS_ENABLED=0", "POWER_STATE=0", "OUTPUT_STATE=0"))
+			using (ZenredorGuiForm form = Open(sim))
+			{
+				Click(form, "posiLockButton");
+				PosiLockForm script = Application.OpenForms.OfType<PosiLockForm>().Last();
+				Button start = Get<Button>(script, "startStopButton");
+				start.PerformClick();
+				Assert.True(WaitFor(() => start.Text == "START"));
+				Assert.NotEqual("1", Laser(sim, "POWER_STATE_SET"));
+				script.Close();
+			}
+		}
+
+		[Fact]
 		public void Map_record_optimization_and_tracking_controls_lie_inside_their_group_boxes()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))

@@ -73,5 +73,31 @@ namespace SytaZo.Tests
 				ip.Close();
 			}
 		}
+
+		[Fact]
+		public void A_value_pair_with_dot_decimals_reads_right_under_a_comma_culture()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (LaserSimProcess sim = LaserSimProcess.Start(true, "PAIR=1.5,2.25"))
+				{
+					IpPort ip = new IpPort { IPAddress = "127.0.0.1", port = sim.Port };
+					ip.Open();
+					float a, b;
+					Assert.True(ip.GetParam("PAIR", out a, out b) && a == 1.5f && b == 2.25f);
+					LaserSerialPort serial = new LaserSerialPort(sim.SerialPath);
+					serial.Open();
+					Assert.True(serial.GetParam("PAIR", out a, out b) && a == 1.5f && b == 2.25f);
+					serial.Close();
+					ip.Close();
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
 	}
 }

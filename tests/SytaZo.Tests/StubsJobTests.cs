@@ -21,6 +21,14 @@ namespace SytaZo.Tests
         }
 
         [Fact]
+        public void LzoDecompressesOutputLongerThan128KiBWhole()
+        {
+            // four literals 'a', then one M3 copy from 1 back of 33 + 520 * 255 + 1 bytes, then the end
+            string source = "\x01" + "aaaa" + "\x20" + new string('\0', 520) + "\x01" + "\0\0" + "\x11\0\0";
+            Assert.Equal(new string('a', 132638), LZO.Decompress(source));
+        }
+
+        [Fact]
         public void TimeGraphExportToExcelGivesAnXlsxWithTheSeriesValues()
         {
             var graph = new TimeGraphControl { title = "Power log", xLabel = "time" };

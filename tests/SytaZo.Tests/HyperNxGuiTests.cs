@@ -97,6 +97,22 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Amplifier_calibration_set_writes_offset_gain_and_fold_point_of_that_amplifier()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=2"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Click(form, "ampCurrent1Button");
+				AmpCurrentForm amp = Application.OpenForms.OfType<AmpCurrentForm>().Last();
+				Get<DraveLia.MyNumericUpDown>(amp, "tx5UpDown").Value = 0.25m;
+				Get<DraveLia.MyNumericUpDown>(amp, "tx4UpDown").Value = 20m;
+				Get<DraveLia.MyNumericUpDown>(amp, "tx3UpDown").Value = 5m;
+				Click(amp, "SetAllCurrentButton");
+				Assert.Equal(new[] { "0.25", "20", "5" }, new[] { "currentOffset1", "currentGain1", "currentFoldPoint1" }.Select(p => Laser(sim, p)));
+			}
+		}
+
+		[Fact]
 		public void Status_page_lies_inside_the_tab_control()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "Faults=No Faults"))

@@ -113,6 +113,21 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Attenuator_window_shows_the_fill_level_and_the_power_level_set()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=2", "PARAM_IF_FILL_LEVEL=1234", "PARAM_IF_SET_ATTENUATION=300"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Click(form, "attenuatorButton");
+				AttenuatorForm attenuator = Application.OpenForms.OfType<AttenuatorForm>().Last();
+				Assert.Equal("1234", Get<Label>(attenuator, "lbFillLevel").Text);
+				Get<DraveLia.MyNumericUpDown>(attenuator, "nbAlcPowerLevel").Value = 50m;
+				Click(attenuator, "btnAlcPowerLevel");
+				Assert.Equal("50", Get<Label>(attenuator, "lbPowerLevel").Text);
+			}
+		}
+
+		[Fact]
 		public void Status_page_lies_inside_the_tab_control()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "Faults=No Faults"))

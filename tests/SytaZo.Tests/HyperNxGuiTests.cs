@@ -128,6 +128,21 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Sequence_window_opens_from_a_gui_inside_the_main_window()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4"))
+			using (Form main = new Form { IsMdiContainer = true })
+			using (HyperNxGuiForm form = new HyperNxGuiForm(main))
+			{
+				main.Show();
+				form.Show();
+				Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.nx1KpCic, "127.0.0.1:" + sim.Port));
+				Call(form, "onMenu_Sequence", form, EventArgs.Empty);
+				Assert.Same(main, Application.OpenForms.OfType<SequenceForm>().Last().MdiParent);
+			}
+		}
+
+		[Fact]
 		public void Status_page_lies_inside_the_tab_control()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "Faults=No Faults"))

@@ -309,5 +309,21 @@ namespace SytaZo.Tests
 				Assert.Equal(new[] { KkStr.Str(15479), KkStr.Str(15386) + xml, KkStr.Str(15319) + "recipe.xml" + KkStr.Str(15329) + xml, KkStr.Str(15351) + "recipe.xml" + KkStr.Str(15375) }, device.Commands());
 			}
 		}
+
+		[Fact]
+		public void Power_regulation_window_opens_when_a_threshold_exceeds_its_up_down_range()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=2", "th_c=250"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Click(form, "attenuatorButton");
+				using (AttenuatorForm attenuator = Application.OpenForms.OfType<AttenuatorForm>().Last())
+				{
+					Click(attenuator, "btnDebugPower");
+					using (PowerRegParameterForm power = Application.OpenForms.OfType<PowerRegParameterForm>().Single())
+						Assert.Equal("250", Get<Label>(power, "label_th_c_value").Text);
+				}
+			}
+		}
 	}
 }

@@ -325,5 +325,31 @@ namespace SytaZo.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void Burst_entry_set_on_a_comma_decimal_system_edits_the_device_entry()
+		{
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4", "82=100", "83=300", "87=015.0:2,050.0:3"))
+			using (HyperNxGuiForm form = Open(sim))
+			{
+				Click(form, "lowRepMainButton");
+				using (LowRepRateBurstForm burst = Application.OpenForms.OfType<LowRepRateBurstForm>().Last())
+				{
+					Get<NumericUpDown>(burst, "usPreTriggerNumericUpDown").Value = 50;
+					Get<NumericUpDown>(burst, "maxRRNumericUpDown").Value = 4;
+					try
+					{
+						Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+						Click(burst, "burstButton");
+					}
+					finally
+					{
+						Thread.CurrentThread.CurrentCulture = culture;
+					}
+					Assert.Equal(new[] { "015.0 2", "050.0 4" }, Get<ListView>(burst, "burstListView").Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
+				}
+			}
+		}
 	}
 }

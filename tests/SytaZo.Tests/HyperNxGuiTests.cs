@@ -351,5 +351,20 @@ namespace SytaZo.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void Sequence_send_before_any_sequence_is_loaded_is_not_offered()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4"))
+			using (HyperNxGuiForm form = Open(sim, DataLogger.ConnectionModes.nx1KpCic))
+			{
+				List<string> seen = new List<string>();
+				Call(form, "onMenu_Sequence", form, EventArgs.Empty);
+				using (SequenceForm sequence = Application.OpenForms.OfType<SequenceForm>().Last())
+				using (Answer(seen, "OK"))
+					Click(sequence, "btnDownloadDevice");
+				Assert.Empty(seen);
+			}
+		}
 	}
 }

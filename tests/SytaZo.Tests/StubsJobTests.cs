@@ -54,5 +54,27 @@ namespace SytaZo.Tests
             File.Delete(file);
             excel.Quit();
         }
+
+        [Fact]
+        public void TimeGraphExportKeepsALongerSeriesInItsColumnsAfterAShorterOneEnds()
+        {
+            var graph = new TimeGraphControl { title = "Power log", xLabel = "time" };
+            var t0 = new DateTime(2024, 3, 5, 10, 0, 0);
+            graph.AddPoints(new[] { t0 }, new[] { 1.5f }, TimeGraphControl.LineStyle.Lines, Color.Red, "power");
+            graph.AddPoints(new[] { t0, t0.AddMinutes(1) }, new[] { 20f, 21f }, TimeGraphControl.LineStyle.Lines, Color.Blue, "temp");
+            var excel = new Excel.Application();
+            var workbook = excel.Workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet);
+            var sheet = (Excel.Worksheet)workbook.Worksheets[1];
+            sheet.Name = "Export " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            graph.ExportDataToExcel(workbook, sheet);
+            excel.Visible = true;
+
+            string file = Directory.GetFiles(Path.GetTempPath(), sheet.Name + " *.xlsx").Single();
+            using (var xlsx = new XLWorkbook(file))
+                Assert.Equal(new[] { 20.0, 21.0 }, new[] { 3, 4 }.Select(r => xlsx.Worksheet(1).Cell(r, 6).GetDouble()));
+            File.Delete(file);
+            excel.Quit();
+        }
     }
 }

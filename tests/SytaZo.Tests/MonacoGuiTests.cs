@@ -146,6 +146,14 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void A_spare_state_name_is_skipped_and_the_laser_state_still_shows()
+		{
+			using (LaserSimProcess sim = Start("StateName1=Spare"))
+			using (MonacoGuiForm form = Open(sim))
+				Assert.True(WaitFor(() => Get<TextBox>(form, "laserStateTextBox").Text == "Lasing high"));
+		}
+
+		[Fact]
 		public void Rep_rate_choices_reach_the_laser_and_a_refused_divider_is_put_back()
 		{
 			using (LaserSimProcess sim = Start("rrd4="))

@@ -154,6 +154,20 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void System_start_resets_to_the_target_state_typed_in()
+		{
+			using (LaserSimProcess sim = Start("StateName0=HVOpen", "reset0="))
+			using (MonacoGuiForm form = Open(sim))
+			using (Dialogs dialogs = new Dialogs("OK"))
+			{
+				Assert.True(WaitFor(() => Get<TextBox>(form, "laserStateTextBox").Text == "Lasing high"));
+				Get<ComboBox>(form, "targetStateComboBox").Text = "HVOpen";
+				Click(form, "systemStartButton");
+				Assert.DoesNotContain(dialogs.seen, d => d.StartsWith("Initialize Laser Head"));
+			}
+		}
+
+		[Fact]
 		public void Rep_rate_choices_reach_the_laser_and_a_refused_divider_is_put_back()
 		{
 			using (LaserSimProcess sim = Start("rrd4="))

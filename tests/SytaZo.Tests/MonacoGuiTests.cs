@@ -168,6 +168,18 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void A_Monaco_bootloader_lets_the_software_upgrade_start()
+		{
+			using (LaserSimProcess sim = Start("bootloader=MonacoRegen 2.1", "SeedRepRateCache=80000000", "LimitSeedRepRateCacheEnabled=1"))
+			using (Dialogs dialogs = new Dialogs("OK"))
+			using (MonacoGuiForm form = Open(sim))
+			{
+				Click(form, "softwareUpgradeButton");
+				Assert.Contains(Windows(), f => f is ToradexUpgradeForm);
+			}
+		}
+
+		[Fact]
 		public void Rep_rate_choices_reach_the_laser_and_a_refused_divider_is_put_back()
 		{
 			using (LaserSimProcess sim = Start("rrd4="))

@@ -383,5 +383,22 @@ namespace SytaZo.Tests
 				Assert.Contains(Windows(), f => f is ToradexUpgradeForm);
 			}
 		}
+
+		[Fact]
+		public void Peak_power_optimizer_failing_before_it_reads_the_settings_leaves_them_as_they_were()
+		{
+			using (LaserSimProcess sim = Start("laser1-state=1", "lockin-amp=5", "source3-pump2-drv=120.000"))
+			using (MonacoGuiForm form = Open(sim))
+			using (Dialogs dialogs = new Dialogs("OK"))
+			{
+				Click(form, "peakPowerOptimizerToolButton");
+				PeakPowerOptimizerForm optimizer = Windows().OfType<PeakPowerOptimizerForm>().Single();
+				Click(optimizer, "startStopButton");
+				Assert.True(WaitFor(() => Get<int>(optimizer, "measurementNumber") == 0 && dialogs.seen.Count == 1));
+				Assert.Contains("Optimization failed: could not turn off power.", dialogs.seen[0]);
+				Assert.Equal("5", Laser(sim, "lockin-amp"));
+				Assert.Equal("120.000", Laser(sim, "source3-pump2-drv"));
+			}
+		}
 	}
 }

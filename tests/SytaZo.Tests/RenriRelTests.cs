@@ -399,5 +399,26 @@ namespace SytaZo.Tests
 			}
 			Directory.Delete(dir, true);
 		}
+
+		[Fact]
+		public void LookupTableWithoutTheTcxoColumnImportsAFileThatHasIt()
+		{
+			string csv = Path.Combine(Path.GetTempPath(), "renrirel-" + Guid.NewGuid().ToString("N") + ".csv");
+			File.WriteAllLines(csv, new[] { E(35584), E(35595), "RF\tCAL\tTO\tTCXO", "3000\t1\t2\t5", "" });
+			// A unit whose 20 Hz query gets no number back shows no TCXO column.
+			using (LaserSimProcess sim = TableSim(E(35813) + "=error"))
+			using (RenriRelForm form = Open(sim))
+			using (ZenredorLxLookupTableForm table = OpenTable(form))
+			using (Answer(new List<string>(), null, "OK"))
+			{
+				MyListView list = Get<MyListView>(table, "myListView");
+				Assert.Equal(3, list.Columns.Count);
+				DialogDriver.AnswerFileDialog(csv);
+				Click(table, "importButton");
+				Assert.Equal(new[] { "3000", "1.000000", "2.000000" }, Rows(list)[2]);
+				Assert.Equal(2, RedCells(list));
+			}
+			File.Delete(csv);
+		}
 	}
 }

@@ -400,5 +400,23 @@ namespace SytaZo.Tests
 				Assert.Equal("120.000", Laser(sim, "source3-pump2-drv"));
 			}
 		}
+
+		[Fact]
+		public void Burst_shape_of_a_row_without_a_pulse_number_shows_an_error()
+		{
+			using (LaserSimProcess sim = Start("lookupTableVersion=new", "lookupTableRows=1", "lookupTableColumns=Key 1,Pulse Number,Burst Shape Target",
+				"lookupTableRow1=1000,,", "lookupTableActiveRow=1"))
+			using (MonacoGuiForm form = Open(sim))
+			using (Dialogs dialogs = new Dialogs("OK"))
+			{
+				Click(form, "lookupTableToolButton");
+				MonacoLookupTableForm table = Windows().OfType<MonacoLookupTableForm>().Single();
+				Assert.True(Get<Button>(table, "burstShapeButton").Visible);
+				Click(table, "burstShapeButton");
+				Assert.True(WaitFor(() => dialogs.seen.Count == 1));
+				Assert.Contains("The selected row has no valid pulse number.", dialogs.seen[0]);
+				Assert.DoesNotContain(Windows(), f => f is BurstShapeForm);
+			}
+		}
 	}
 }

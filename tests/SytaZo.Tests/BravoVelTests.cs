@@ -337,6 +337,28 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void SerialNumberChangeLeavesTheProductTypeTheLaserReports()
+		{
+			string serial = "G" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Genis5b", "SERIAL=" + serial, "ACCESS_LEVEL=5", "PROD=405-349-50-1000", "PULSF=50", "PULSE=1000", "WAVEL=349"))
+			using (BravoVelForm form = Open(sim))
+			using (Answer("OK"))
+			{
+				using (When<SerialNumberChangeForm>(f =>
+				{
+					Get<TextBox>(f, "newSerialTextBox").Text = serial + "X";
+					Get<Button>(f, "okButton").PerformClick();
+					f.Close();
+				}))
+					Click(form, "changeSerialNumberButton");
+				Assert.Equal(serial + "X", Query(form, "SERIAL"));
+				Assert.Equal("50", Query(form, "PULSF"));
+				Assert.Equal("1000", Query(form, "PULSE"));
+				Assert.Equal("349", Query(form, "WAVEL"));
+			}
+		}
+
+		[Fact]
 		public void LookupTableReadsOffsetsAndDestroysAPolynomial()
 		{
 			using (LaserSimProcess sim = Sim(S(16394) + "=1", "SupportPolynomialCount=1", "GetSupportPolynomial 1-1=3E8,7,25000,3,0x1,0x2,0x3"))

@@ -426,6 +426,19 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void ThermaTrackStartStartsTheTracking()
+		{
+			using (LaserSimProcess sim = Sim("ELECTRIC POWER IN=2550", "TEMPERATURE=30", "MAX POWER CONTROLLED=10000", "TRACKING ACTIVE E1000=0"))
+			using (BravoVelForm form = Open(sim))
+			{
+				Click(form, "thermaTrackToolButton");
+				ThermaTrackForm tt = Application.OpenForms.OfType<ThermaTrackForm>().Single();
+				Get<Button>(tt, "startButton").PerformClick();
+				Assert.Equal("1", Query(form, "TRSTART"));
+			}
+		}
+
+		[Fact]
 		public void PowerCalibrationSendsTheSetPowerAndRefusesText()
 		{
 			using (LaserSimProcess sim = Sim("APC8Act=12.3"))

@@ -183,6 +183,19 @@ namespace SytaZo.Tests
 			}
 		}
 
+		[Fact]
+		public void Motor_go_to_keeps_the_position_while_the_limits_are_unread()
+		{
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "pc_bOn1=1", "ip_rPosition1=250"))
+			using (CaponeGuiForm form = Open(sim))
+			{
+				MotorControl motor = Get<MotorControl>(form, "motor0");
+				// The Max box's floor follows the position once the motor has taken the data.
+				Assert.True(WaitFor(() => Get<NumericUpDown>(motor, "numMax").Minimum == 250m));
+				Assert.Equal(250m, Get<NumericUpDown>(motor, "numGoTo").Value);
+			}
+		}
+
 		/// <summary>
 		/// Types text at the end of motor 1's Min box, as a user does in its edit box.
 		/// </summary>

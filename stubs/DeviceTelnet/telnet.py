@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for the telnet service (port 24) of the HyperNx head's gateway, to which ConfigurationForm
-and SequenceForm (004_HyperNxGui) log in through MinimalisticTelnet.TelnetConnection (005) before and
+and SequenceForm (HyperNxGui) log in through MinimalisticTelnet.TelnetConnection (DraveLia) before and
 after an FTP upload. It asks "login:" and "Password:", lets in the one user given, and answers each
 command line with the prompt given; it runs no command, but appends each line to the transcript file.
 

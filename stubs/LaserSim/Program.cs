@@ -1,4 +1,4 @@
-// Stand-in for the laser device. It speaks the plain line protocol that CommsLibrary.IpPort (003)
+// Stand-in for the laser device. It speaks the plain line protocol that CommsLibrary.IpPort
 // accepts over TCP and, given a serial device path (one end of a socat pty pair), the dialect that
 // LaserSerialPort.Open probes for. It holds no canned replies: a query is answered with the value
 // last set or seeded from the values file, and a name never set gets "?", the ports' "unsupported".

@@ -13,7 +13,7 @@ using static SytaZo.Tests.GuiHelpers;
 namespace SytaZo.Tests
 {
 	/// <summary>
-	/// 008_BravoVel: BravoVelForm, made as Program makes it, connected to the laser stand-in. Hidden names
+	/// BravoVel: BravoVelForm, made as Program makes it, connected to the laser stand-in. Hidden names
 	/// are the BravoVel.StringTable placeholders, S(id).
 	/// </summary>
 	public class BravoVelTests

@@ -12,7 +12,7 @@ using static SytaZo.Tests.GuiHelpers;
 namespace SytaZo.Tests
 {
 	/// <summary>
-	/// 009_CaponeGui: CaponeGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// CaponeGui: CaponeGuiForm, made as Program makes it, connected to the laser stand-in.
 	/// </summary>
 	public class CaponeGuiTests
 	{

@@ -13,7 +13,7 @@ using static SytaZo.Tests.GuiHelpers;
 namespace SytaZo.Tests
 {
 	/// <summary>
-	/// 004_HyperNxGui: HyperNxGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// HyperNxGui: HyperNxGuiForm, made as Program makes it, connected to the laser stand-in.
 	/// Hidden names follow their placeholders (HyperNxGui.f#id).
 	/// </summary>
 	public class HyperNxGuiTests

@@ -12,7 +12,7 @@ using static SytaZo.Tests.GuiHelpers;
 namespace SytaZo.Tests
 {
 	/// <summary>
-	/// 006_MonacoGui: MonacoGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// MonacoGui: MonacoGuiForm, made as Program makes it, connected to the laser stand-in.
 	/// </summary>
 	public class MonacoGuiTests
 	{

@@ -13,7 +13,7 @@ using static SytaZo.Tests.GuiHelpers;
 namespace SytaZo.Tests
 {
 	/// <summary>
-	/// 013_ObisGui: ObisGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// ObisGui: ObisGuiForm, made as Program makes it, connected to the laser stand-in.
 	/// </summary>
 	public class ObisGuiTests
 	{

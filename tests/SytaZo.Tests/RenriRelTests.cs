@@ -15,8 +15,8 @@ using static SytaZo.Tests.BravoVelTests;
 namespace SytaZo.Tests
 {
 	/// <summary>
-	/// 007_RenriRel: RenriRelForm, made as Program makes it, connected to the laser stand-in. Hidden names
-	/// are the RenriRel.EncodedStringTable placeholders, E(id); the inherited 008 ones are B(id).
+	/// RenriRel: RenriRelForm, made as Program makes it, connected to the laser stand-in. Hidden names
+	/// are the RenriRel.EncodedStringTable placeholders, E(id); the inherited BravoVel ones are B(id).
 	/// </summary>
 	public class RenriRelTests
 	{

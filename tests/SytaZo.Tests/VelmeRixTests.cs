@@ -13,7 +13,7 @@ using static SytaZo.Tests.GuiHelpers;
 namespace SytaZo.Tests
 {
 	/// <summary>
-	/// 001_VelmeRix: ZenredorGuiForm, made as Program makes it, connected to the laser stand-in.
+	/// VelmeRix: ZenredorGuiForm, made as Program makes it, connected to the laser stand-in.
 	/// </summary>
 	public class VelmeRixTests
 	{

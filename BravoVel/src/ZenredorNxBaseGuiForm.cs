@@ -475,7 +475,7 @@ namespace BravoVel
       /// </summary>
       private void InitCrystalColumns( object o, EventArgs e )
       {
-         // Keyed by the names UpdateCrystalRow fills (.5.cs), column for column.
+         // Keyed by the names UpdateCrystalRow fills (ZenredorNxBaseGuiForm.CrystalAndButtons.cs), column for column.
          ColumnHeader ampsLessThan = crystalListView.Columns.Add( "ampsLT", "ampsLT" );
          ColumnHeader ampsGreaterThan = crystalListView.Columns.Add( "status", "ampsGT" );
          ColumnHeader ampsError = crystalListView.Columns.Add( "signal", "ampsE" );

@@ -21,7 +21,7 @@ namespace VelmeRix
         private enum TrackState { Stopped, Starting, Running, Busy, Stopping }
 
         /// <summary>
-        /// The names .3.cs gives the procedure states.
+        /// The names ZenredorGuiForm.StatusAndButtons.cs gives the procedure states.
         /// </summary>
         private static class a
         {

@@ -612,18 +612,8 @@ namespace VelmeRix
 
         #region Methods the other files call
 
-        // The procedure code of .3.cs and .4.cs drives one state set: these are .3.cs's names for
-        // .4.cs's start-the-next and stop-all steps, and .4.cs's names for .3.cs's start commands.
-        private void kz()
-        {
-            IndicateCommandResponses();
-        }
-
-        private void la()
-        {
-            InitializeButtons();
-        }
-
+        // The procedure code of .3.cs and .4.cs drives one state set: these are .4.cs's names for
+        // .3.cs's start commands.
         private void StartOptimizeATHCommand()
         {
             SparkOptimize();

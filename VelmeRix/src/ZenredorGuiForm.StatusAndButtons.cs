@@ -573,13 +573,13 @@ namespace VelmeRix
 
         /// <summary>
         /// While spark optimisation is in any state other than Ignore, the button hands off to
-        /// la(). Otherwise a confirmed dialog sets Start and hands over to kz().
+        /// InitializeButtons(). Otherwise a confirmed dialog sets Start and hands over to IndicateCommandResponses().
         /// </summary>
         private void sparkOptimizeButton_Click(object sender, EventArgs e)
         {
             if (an != a.Ignore)
             {
-                la();
+                InitializeButtons();
                 return;
             }
 
@@ -595,7 +595,7 @@ namespace VelmeRix
             {
                 gw.Text = l.va(18667);
                 an = a.Start;
-                kz();
+                IndicateCommandResponses();
             }
         }
 
@@ -612,7 +612,7 @@ namespace VelmeRix
             dataLogger.iSerial.Transaction(l.va(18642), out response);
 
             // An empty reply means the controller accepted the command and the run is marked Busy.
-            // Any other reply is shown as an error and handed to la().
+            // Any other reply is shown as an error and handed to InitializeButtons().
             if (response == "")
             {
                 an = a.Busy;
@@ -623,7 +623,7 @@ namespace VelmeRix
             MessageBox.Show(this, l.va(18655) + response, l.va(18437),
                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
-            la();
+            InitializeButtons();
         }
 
         #region Fuel Map Optimization
@@ -632,7 +632,7 @@ namespace VelmeRix
         {
             if (ar != a.Ignore)
             {
-                la();
+                InitializeButtons();
                 return;
             }
 
@@ -652,12 +652,12 @@ namespace VelmeRix
                 if (an == a.Ignore)
                     an = a.Start;  // Start the spark optimizer thread
 
-            kz();
+            IndicateCommandResponses();
         }
 
         /// <summary>
         /// Same pattern as SparkOptimize for the "StartMap" command: an empty reply means Busy,
-        /// anything else is shown and passed to la().
+        /// anything else is shown and passed to InitializeButtons().
         /// </summary>
         private void FuelMapOptimize()
         {
@@ -676,7 +676,7 @@ namespace VelmeRix
             MessageBox.Show(this, l.va(18870) + response, l.va(18936),
                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
-            la();
+            InitializeButtons();
         }
 
         #endregion
@@ -685,7 +685,7 @@ namespace VelmeRix
         {
             if (at != a.Ignore)
             {
-                la();
+                InitializeButtons();
                 return;
             }
 
@@ -703,7 +703,7 @@ namespace VelmeRix
                 if (an == a.Ignore)
                     an = a.Start;  // Start the spark optimizer thread
 
-            kz();
+            IndicateCommandResponses();
         }
 
         /// <summary>
@@ -726,7 +726,7 @@ namespace VelmeRix
             MessageBox.Show(this, l.va(18725) + response, l.va(18791),
                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
-            la();
+            InitializeButtons();
         }
 
         /// <summary>
@@ -736,7 +736,7 @@ namespace VelmeRix
         {
             if (au != a.Ignore)
             {
-                la();
+                InitializeButtons();
                 return;
             }
 
@@ -754,7 +754,7 @@ namespace VelmeRix
                 if (an == a.Ignore)
                     an = a.Start;  // Start the spark optimizer thread
 
-            kz();
+            IndicateCommandResponses();
         }
     }
 }

@@ -343,8 +343,8 @@ namespace VelmeRix
                 {
                     dataLogger.SetParam(parameterString, 0);
                     gn.State = Led.LedState.Off;
-                    if (bf != null)
-                        bf.Stop();
+                    if (posiLockDitherForm != null)
+                        posiLockDitherForm.Stop();
                 }
                 else
                 {
@@ -352,11 +352,11 @@ namespace VelmeRix
                     gn.State = Led.LedState.On;
                     // The dither form is stopped or started with indicate only if that form has
                     // been opened. Starting it also requires its auto-start box to be checked.
-                    if (bf != null)
+                    if (posiLockDitherForm != null)
                     {
-                        if (bf.autoStartCheckBox.Checked)
+                        if (posiLockDitherForm.autoStartCheckBox.Checked)
                         {
-                            bf.Start();
+                            posiLockDitherForm.Start();
                         }
                     }
                 }
@@ -754,30 +754,30 @@ we are looking for it in the following locations.
 
         private void posiLockDitherMenuClick(object sender, System.EventArgs e)
         {
-            // The posilock dither window is offered only when aj is set. Otherwise the user is
+            // The posilock dither window is offered only when posiLockInstalled is set. Otherwise the user is
             // told it applies to receiver modules only.
-            if (aj)
+            if (posiLockInstalled)
             {
-                // A single instance is kept in bf. A new one is created only when none exists or
+                // A single instance is kept in posiLockDitherForm. A new one is created only when none exists or
                 // the user closed the old one, since a closed form is disposed and cannot be shown
                 // again.
-                if (bf == null)
+                if (posiLockDitherForm == null)
                 {
-                    bf = new PosiLockDitherForm(this);
-                    bf.MdiParent = this.MdiParent;
-                    bf.Icon = this.Icon;
+                    posiLockDitherForm = new PosiLockDitherForm(this);
+                    posiLockDitherForm.MdiParent = this.MdiParent;
+                    posiLockDitherForm.Icon = this.Icon;
                 }
-                else if (bf.IsDisposed)
+                else if (posiLockDitherForm.IsDisposed)
                 {
-                    bf = new PosiLockDitherForm(this);
-                    bf.MdiParent = this.MdiParent;
-                    bf.Icon = this.Icon;
+                    posiLockDitherForm = new PosiLockDitherForm(this);
+                    posiLockDitherForm.MdiParent = this.MdiParent;
+                    posiLockDitherForm.Icon = this.Icon;
                 }
-                bf.Show();
+                posiLockDitherForm.Show();
                 // Restoring the window state and bringing it to front makes a minimized or hidden
                 // existing window visible again.
-                bf.WindowState = FormWindowState.Normal;
-                bf.BringToFront();
+                posiLockDitherForm.WindowState = FormWindowState.Normal;
+                posiLockDitherForm.BringToFront();
             }
             else
             {
@@ -789,21 +789,21 @@ we are looking for it in the following locations.
 
         private void FhgDitherMenuClick(object sender, System.EventArgs e)
         {
-            if (bh == null)
+            if (fhgDitherForm == null)
             {
-                bh = new FhgDitherForm(this);
-                bh.MdiParent = this.MdiParent;
-                bh.Icon = this.Icon;
+                fhgDitherForm = new FhgDitherForm(this);
+                fhgDitherForm.MdiParent = this.MdiParent;
+                fhgDitherForm.Icon = this.Icon;
             }
-            else if (bh.IsDisposed)
+            else if (fhgDitherForm.IsDisposed)
             {
-                bh = new FhgDitherForm(this);
-                bh.MdiParent = this.MdiParent;
-                bh.Icon = this.Icon;
+                fhgDitherForm = new FhgDitherForm(this);
+                fhgDitherForm.MdiParent = this.MdiParent;
+                fhgDitherForm.Icon = this.Icon;
             }
-            bh.Show();
-            bh.WindowState = FormWindowState.Normal;
-            bh.BringToFront();
+            fhgDitherForm.Show();
+            fhgDitherForm.WindowState = FormWindowState.Normal;
+            fhgDitherForm.BringToFront();
         }
 
         private void ChangeSerialNumberMenuClick( object sender, System.EventArgs e)
@@ -840,23 +840,23 @@ we are looking for it in the following locations.
 
         private void SetupCrystalClick(object sender, System.EventArgs e)
         {
-            if (bg == null)
+            if (setupCrystalForm == null)
             {
-                bg = new SetupCrystalForm(this);
-                bg.MdiParent = this.MdiParent;
-                bg.Icon = this.Icon;
+                setupCrystalForm = new SetupCrystalForm(this);
+                setupCrystalForm.MdiParent = this.MdiParent;
+                setupCrystalForm.Icon = this.Icon;
             }
-            else if (bg.IsDisposed)
+            else if (setupCrystalForm.IsDisposed)
             {
-                bg = new SetupCrystalForm(this);
-                bg.MdiParent = this.MdiParent;
-                bg.Icon = this.Icon;
+                setupCrystalForm = new SetupCrystalForm(this);
+                setupCrystalForm.MdiParent = this.MdiParent;
+                setupCrystalForm.Icon = this.Icon;
             }
             try
             {
-                bg.Show();
-                bg.WindowState = FormWindowState.Normal;
-                bg.BringToFront();
+                setupCrystalForm.Show();
+                setupCrystalForm.WindowState = FormWindowState.Normal;
+                setupCrystalForm.BringToFront();
             }
             catch (Exception)
             {

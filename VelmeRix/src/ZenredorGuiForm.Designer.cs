@@ -91,11 +91,7 @@ namespace VelmeRix
         private bool smartControlHeld;
 
         // The files name one thing twice: these names stand for the fields and delegate of .cs.
-        private PosiLockDitherForm bf { get { return posiLockDitherForm; } set { posiLockDitherForm = value; } }
-        private SetupCrystalForm bg { get { return setupCrystalForm; } set { setupCrystalForm = value; } }
-        private FhgDitherForm bh { get { return fhgDitherForm; } set { fhgDitherForm = value; } }
         public FhgDitherForm fhgDitherInstance { get { return fhgDitherForm; } }
-        private bool aj { get { return posiLockInstalled; } }
         private DataLogger.NewDataDelegate newDataHandler { get { return newData; } }
 
         private Button broadbandButton, broadbandRefreshButton, clearListButton, clearSerialPortButton,

@@ -13,7 +13,7 @@ namespace VelmeRix
     {
 
 
-        private void me()
+        private void InitializeTabControl()
         {
             // The resource manager is bound to ZenredorGuiForm's own type, so lookups read only that
             // form's resource file.

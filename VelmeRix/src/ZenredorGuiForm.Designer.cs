@@ -8,8 +8,8 @@ namespace VelmeRix
 {
     /// <summary>
     /// The declarations and designer code that the other partial files of the form use: the
-    /// controls that me() does not build, the state the status and procedure code keeps, and the
-    /// handlers that me() wires.
+    /// controls that InitializeTabControl() does not build, the state the status and procedure code keeps, and the
+    /// handlers that InitializeTabControl() wires.
     /// </summary>
     public partial class ZenredorGuiForm : BaseGuiForm
     {
@@ -86,7 +86,7 @@ namespace VelmeRix
         /// </summary>
         private string rbPlantGroupMemberName = "";
         /// <summary>
-        /// Set while a numeric box of me() is held down with the mouse; its value is sent on release.
+        /// Set while a numeric box of InitializeTabControl() is held down with the mouse; its value is sent on release.
         /// </summary>
         private bool smartControlHeld;
 
@@ -159,13 +159,13 @@ namespace VelmeRix
         #region Designer code
 
         /// <summary>
-        /// me() builds the tab control and the pages it lays out itself; the controls of the other
+        /// InitializeTabControl() builds the tab control and the pages it lays out itself; the controls of the other
         /// files are built here and placed in flows on the pages and group boxes they belong to.
         /// </summary>
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            // The base form builds its shared controls; me() places the bottom row on the form and
+            // The base form builds its shared controls; InitializeTabControl() places the bottom row on the form and
             // the rest on its pages, and the texts are given here.
             this.graphButton.Text = "Graph";
             this.commandPromptButton.Text = "Terminal";
@@ -193,7 +193,7 @@ namespace VelmeRix
                 led.Size = new Size(30, 30);
             this.Controls.AddRange(new Control[] { this.graphButton, this.commandPromptButton, this.excelExportButton,
                 this.lockoutButton, this.scriptButton, this.tileFormsButton, this.settingsButton, this.softwareUpgradeButton });
-            me();
+            InitializeTabControl();
             this.SuspendLayout();
 
             // Status and faults
@@ -702,7 +702,7 @@ namespace VelmeRix
 
         #endregion
 
-        #region Handlers that me() wires
+        #region Handlers that InitializeTabControl() wires
 
         /// <summary>
         /// Reads the device's 0/1 setting of a group and shows it on the group's lamp, label and

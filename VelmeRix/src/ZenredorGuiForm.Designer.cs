@@ -30,8 +30,8 @@ namespace VelmeRix
             public const TrackState Busy = TrackState.Busy;
         }
 
-        private delegate void b(int logState);
-        private delegate void c(int recNum, double reading, int flag);
+        private delegate void ShowLoggingStatusDelegate(int logState);
+        private delegate void AddProfileDatapointDelegate(int recNum, double reading, int flag);
 
         /// <summary>
         /// Names of the tracking settings and vital signs in the device. Each name stands for itself.

@@ -96,7 +96,7 @@ namespace VelmeRix
             // view is touched.
             if (InvokeRequired)
             {
-                b d = new b(ShowLoggingStatus);
+                ShowLoggingStatusDelegate d = new ShowLoggingStatusDelegate(ShowLoggingStatus);
                 Invoke(d, new object[] { logState });
             }
             else
@@ -410,7 +410,7 @@ namespace VelmeRix
 
             if (InvokeRequired)
             {
-                c d = new c(AddProfileDatapoint);
+                AddProfileDatapointDelegate d = new AddProfileDatapointDelegate(AddProfileDatapoint);
                 Invoke(d, new object[] { recNum, reading, flag });
                 return;
             }

@@ -20,16 +20,6 @@ namespace VelmeRix
         /// </summary>
         private enum TrackState { Stopped, Starting, Running, Busy, Stopping }
 
-        /// <summary>
-        /// The names ZenredorGuiForm.StatusAndButtons.cs gives the procedure states.
-        /// </summary>
-        private static class a
-        {
-            public const TrackState Ignore = TrackState.Stopped;
-            public const TrackState Start = TrackState.Starting;
-            public const TrackState Busy = TrackState.Busy;
-        }
-
         private delegate void ShowLoggingStatusDelegate(int logState);
         private delegate void AddProfileDatapointDelegate(int recNum, double reading, int flag);
 

@@ -572,12 +572,12 @@ namespace VelmeRix
         }
 
         /// <summary>
-        /// While spark optimisation is in any state other than Ignore, the button hands off to
-        /// InitializeButtons(). Otherwise a confirmed dialog sets Start and hands over to IndicateCommandResponses().
+        /// While spark optimisation is in any state other than Stopped, the button hands off to
+        /// InitializeButtons(). Otherwise a confirmed dialog sets Starting and hands over to IndicateCommandResponses().
         /// </summary>
         private void sparkOptimizeButton_Click(object sender, EventArgs e)
         {
-            if (an != a.Ignore)
+            if (an != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -594,18 +594,18 @@ namespace VelmeRix
             if (dlgResult == DialogResult.OK)
             {
                 gw.Text = l.va(18667);
-                an = a.Start;
+                an = TrackState.Starting;
                 IndicateCommandResponses();
             }
         }
 
         /// <summary>
-        /// Acts only in the Ignore or Start state, so repeated calls cannot resend the start
+        /// Acts only in the Stopped or Starting state, so repeated calls cannot resend the start
         /// command once the run is Busy.
         /// </summary>
         private void SparkOptimize()
         {
-            if (an != a.Ignore && an != a.Start)
+            if (an != TrackState.Stopped && an != TrackState.Starting)
                 return;
 
             string response;
@@ -615,7 +615,7 @@ namespace VelmeRix
             // Any other reply is shown as an error and handed to InitializeButtons().
             if (response == "")
             {
-                an = a.Busy;
+                an = TrackState.Busy;
                 gw.Text = l.va(18648);
                 return;
             }
@@ -630,7 +630,7 @@ namespace VelmeRix
 
         private void ckEngineOptimizeButton_Click1(object sender, EventArgs e)
         {
-            if (ar != a.Ignore)
+            if (ar != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -643,14 +643,14 @@ namespace VelmeRix
             if (sof.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            ar = a.Start;
+            ar = TrackState.Starting;
             er.Text = l.va(18505);
 
             // The checkbox also queues spark optimisation, but only if it is idle, so a run
             // already under way is not restarted.
             if (sof.thermaTrackCheckBox.Checked)
-                if (an == a.Ignore)
-                    an = a.Start;  // Start the spark optimizer thread
+                if (an == TrackState.Stopped)
+                    an = TrackState.Starting;  // Start the spark optimizer thread
 
             IndicateCommandResponses();
         }
@@ -661,7 +661,7 @@ namespace VelmeRix
         /// </summary>
         private void FuelMapOptimize()
         {
-            if (ar != a.Ignore && ar != a.Start)
+            if (ar != TrackState.Stopped && ar != TrackState.Starting)
                 return;
 
             string response;
@@ -669,7 +669,7 @@ namespace VelmeRix
 
             if (response == "")
             {
-                ar = a.Busy;
+                ar = TrackState.Busy;
                 return;
             }
 
@@ -683,7 +683,7 @@ namespace VelmeRix
 
         private void startOptimizeButton_Click1(object sender, EventArgs e)
         {
-            if (at != a.Ignore)
+            if (at != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -696,12 +696,12 @@ namespace VelmeRix
             if (sof.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            at = a.Start;
+            at = TrackState.Starting;
             ew.Text = l.va(18744);
 
             if (sof.thermaTrackCheckBox.Checked)
-                if (an == a.Ignore)
-                    an = a.Start;  // Start the spark optimizer thread
+                if (an == TrackState.Stopped)
+                    an = TrackState.Starting;  // Start the spark optimizer thread
 
             IndicateCommandResponses();
         }
@@ -711,7 +711,7 @@ namespace VelmeRix
         /// </summary>
         private void StartMapOptimize()
         {
-            if (at != a.Ignore && at != a.Start)
+            if (at != TrackState.Stopped && at != TrackState.Starting)
                 return;
 
             string response;
@@ -719,7 +719,7 @@ namespace VelmeRix
 
             if (response == "")
             {
-                at = a.Busy;
+                at = TrackState.Busy;
                 return;
             }
 
@@ -734,7 +734,7 @@ namespace VelmeRix
         /// </summary>
         private void profileOptimizeButton_Click1(object sender, EventArgs e)
         {
-            if (au != a.Ignore)
+            if (au != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -747,12 +747,12 @@ namespace VelmeRix
             if (sof.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            au = a.Start;
+            au = TrackState.Starting;
             fb.Text = l.va(19111);
 
             if (sof.thermaTrackCheckBox.Checked)
-                if (an == a.Ignore)
-                    an = a.Start;  // Start the spark optimizer thread
+                if (an == TrackState.Stopped)
+                    an = TrackState.Starting;  // Start the spark optimizer thread
 
             IndicateCommandResponses();
         }

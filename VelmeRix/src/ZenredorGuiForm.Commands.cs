@@ -22,7 +22,7 @@ namespace VelmeRix
         /// </summary>
         private void StartOptimizeCommand()
         {
-            if (au != TrackState.Stopped && au != TrackState.Starting)
+            if (optimizeState != TrackState.Stopped && optimizeState != TrackState.Starting)
                 return;
             // Start the optimize command.
             string response = string.Empty;
@@ -31,7 +31,7 @@ namespace VelmeRix
             // device's error message.
             if (response == "")
             {
-                au = TrackState.Running;
+                optimizeState = TrackState.Running;
             }
             //If optimize failed because of this...display error to user
             else
@@ -49,7 +49,7 @@ namespace VelmeRix
         {
             // If the procedure is in any state other than Stopped, the button acts as a stop for
             // all procedures.
-            if (av != TrackState.Stopped)
+            if (optimizeFrontAndRearState != TrackState.Stopped)
                 InitializeButtons();
             else
             {
@@ -61,14 +61,14 @@ namespace VelmeRix
                 {
                     // This only queues the procedure. IndicateCommandResponses decides when the
                     // command is actually sent.
-                    av = TrackState.Starting;
+                    optimizeFrontAndRearState = TrackState.Starting;
                     fg.Text = "Stopping Optimization";
-                    if (soform.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                    if (soform.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack when optimazation is done, start the ath
                         // optimization command.  This will cause the ath state to be set to the start state
                         // and the indicate command response routine will send the start optimization ath
                         // command.
-                        an = TrackState.Starting;
+                        athOptimizeState = TrackState.Starting;
                     IndicateCommandResponses();
                 }
             }
@@ -76,14 +76,14 @@ namespace VelmeRix
 
         private void StartOptimizeFrontAndRearCommand()
         {
-            if (av != TrackState.Stopped && av != TrackState.Starting)
+            if (optimizeFrontAndRearState != TrackState.Stopped && optimizeFrontAndRearState != TrackState.Starting)
                 return;
             // Start the optimize command.
             string response = string.Empty;
             dataLogger.iSerial.Transaction("optimizefrontandrear", out response);
             if (response == "")
             {
-                av = TrackState.Running;
+                optimizeFrontAndRearState = TrackState.Running;
             }
             //If optimize failed because of this...display error to user
             else
@@ -97,7 +97,7 @@ namespace VelmeRix
 
         private void LtButtonClicked(object sender, System.EventArgs e)
         {
-            if (ao != TrackState.Stopped)
+            if (loTrackState != TrackState.Stopped)
                 InitializeButtons();
             else
             {
@@ -109,11 +109,11 @@ namespace VelmeRix
                 soform.Location = new Point( this.Left + 20, this.Top + 20);
                 if (soform.ShowDialog(this) == DialogResult.OK)
                 {
-                    ao = TrackState.Starting;
+                    loTrackState = TrackState.Starting;
                     ef.Text = "Stopping LO Track";
-                    if (soform.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                    if (soform.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack, start the ath optimization command
-                        an = TrackState.Starting;
+                        athOptimizeState = TrackState.Starting;
                     IndicateCommandResponses();
                 }
             }
@@ -121,14 +121,14 @@ namespace VelmeRix
 
         private void StartLOTrackCommand()
         {
-            if (ao != TrackState.Stopped && ao != TrackState.Starting)
+            if (loTrackState != TrackState.Stopped && loTrackState != TrackState.Starting)
                 return;
             string response = string.Empty;
             // We want to LO track, so send the lotrack command...
             dataLogger.iSerial.Transaction("lotrack", out response);
             if (response == "")
             {
-                 ao = TrackState.Running;
+                 loTrackState = TrackState.Running;
             }
             //If lotrack failed because of this...display error to user
             else
@@ -143,11 +143,11 @@ namespace VelmeRix
 
         private void PosiLockButtonClicked(object sender, System.EventArgs e)
         {
-            // When ai is set, this button drives the autotrack procedure (aq) instead of posilock
-            // (ap). Both modes share the ek button text.
+            // When ai is set, this button drives the autotrack procedure (autoTrackState) instead of posilock
+            // (posiLockState). Both modes share the ek button text.
             if (ai)
             {
-                if (aq != TrackState.Stopped)
+                if (autoTrackState != TrackState.Stopped)
                 {
                     InitializeButtons();
                     return;
@@ -160,17 +160,17 @@ namespace VelmeRix
                 atoForm.Location = new Point( this.Left + 20, this.Top + 20);
                 if (atoForm.ShowDialog(this) == DialogResult.OK)
                 {
-                    aq = TrackState.Starting;
+                    autoTrackState = TrackState.Starting;
                     ek.Text = "Stopping PosiLock";
-                    if (atoForm.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                    if (atoForm.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack, start the ath optimization command
-                        an = TrackState.Starting;
+                        athOptimizeState = TrackState.Starting;
                     IndicateCommandResponses();
                 }
                 return;
             }
 
-            if (ap != TrackState.Stopped)
+            if (posiLockState != TrackState.Stopped)
                 InitializeButtons();
             else
             {
@@ -182,11 +182,11 @@ namespace VelmeRix
                 soform.Location = new Point( this.Left + 20, this.Top + 20);
                 if (soform.ShowDialog(this) == DialogResult.OK)
                 {
-                    ap = TrackState.Starting;
+                    posiLockState = TrackState.Starting;
                     ek.Text = "Stopping PosiLock";
-                    if (soform.thermaTrackCheckBox.Checked && an == TrackState.Stopped)
+                    if (soform.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack, start the ath optimization command
-                        an = TrackState.Starting;
+                        athOptimizeState = TrackState.Starting;
                     IndicateCommandResponses();
                 }
             }
@@ -198,14 +198,14 @@ namespace VelmeRix
         /// </summary>
         private void StartPosiLockCommand()
         {
-            if (ap != TrackState.Stopped && ap != TrackState.Starting)
+            if (posiLockState != TrackState.Stopped && posiLockState != TrackState.Starting)
                 return;
             string response = string.Empty;
             // We want to PosiLock, so send the posilock command...
             dataLogger.iSerial.Transaction("posilock", out response);
             if (response == "")
             {
-                ap = TrackState.Running;
+                posiLockState = TrackState.Running;
             }
             //If posilock failed because of this...display error to user
             else
@@ -221,14 +221,14 @@ namespace VelmeRix
 
         private void StartAtoCommand()
         {
-            if (aq != TrackState.Stopped && aq != TrackState.Starting)
+            if (autoTrackState != TrackState.Stopped && autoTrackState != TrackState.Starting)
                 return;
             string response = string.Empty;
             // We want to AT0, so send the ato command...
             dataLogger.iSerial.Transaction("autotrack", out response);
             if (response == "")
             {
-                aq = TrackState.Running;
+                autoTrackState = TrackState.Running;
             }
             //If autotrack failed because of this...display error to user
             else
@@ -242,29 +242,29 @@ namespace VelmeRix
 
         /// <summary>
         /// Each call starts at most one procedure, so the else-if chain below sets priority: a
-        /// thermatrack request (an) goes before the optimization it was queued with. The buttons
+        /// thermatrack request (athOptimizeState) goes before the optimization it was queued with. The buttons
         /// set a state to Starting and call this, and each Start*Command moves its state to Running
         /// only when the device accepts.
         /// </summary>
         private void IndicateCommandResponses()
         {
             // Nothing new is started while any procedure is still running.
-            if (an == TrackState.Running || an == TrackState.Busy ||
-                ar == TrackState.Running || ar == TrackState.Busy ||
-                at == TrackState.Running || at == TrackState.Busy ||
-                au == TrackState.Running || au == TrackState.Busy ||
-                av == TrackState.Running || av == TrackState.Busy ||
-                ao == TrackState.Running || ao == TrackState.Busy ||
-                ap == TrackState.Running || ap == TrackState.Busy ||
-                aq == TrackState.Running || aq == TrackState.Busy)
+            if (athOptimizeState == TrackState.Running || athOptimizeState == TrackState.Busy ||
+                nodeTrackState == TrackState.Running || nodeTrackState == TrackState.Busy ||
+                fiberTrackState == TrackState.Running || fiberTrackState == TrackState.Busy ||
+                optimizeState == TrackState.Running || optimizeState == TrackState.Busy ||
+                optimizeFrontAndRearState == TrackState.Running || optimizeFrontAndRearState == TrackState.Busy ||
+                loTrackState == TrackState.Running || loTrackState == TrackState.Busy ||
+                posiLockState == TrackState.Running || posiLockState == TrackState.Busy ||
+                autoTrackState == TrackState.Running || autoTrackState == TrackState.Busy)
                 return;
 
             // Any leftover procedure is halted and the device cleared before a new command is
             // sent. The one-second pause gives the device time to settle, so the following start
             // transaction is not answered with output from the stopped procedure.
-            if (an == TrackState.Starting || ar == TrackState.Starting || at == TrackState.Starting ||
-                au == TrackState.Starting || av == TrackState.Starting || ao == TrackState.Starting ||
-                ap == TrackState.Starting || aq == TrackState.Starting)
+            if (athOptimizeState == TrackState.Starting || nodeTrackState == TrackState.Starting || fiberTrackState == TrackState.Starting ||
+                optimizeState == TrackState.Starting || optimizeFrontAndRearState == TrackState.Starting || loTrackState == TrackState.Starting ||
+                posiLockState == TrackState.Starting || autoTrackState == TrackState.Starting)
             {
                 dataLogger.iSerial.SendCommand("stop");
                 dataLogger.iSerial.SendCommand("clear");
@@ -273,21 +273,21 @@ namespace VelmeRix
 
             // Only the first Starting state found is started here. A second Starting state stays
             // pending until this method is called again.
-            if (an == TrackState.Starting)
+            if (athOptimizeState == TrackState.Starting)
                 StartOptimizeATHCommand();
-            else if (ar == TrackState.Starting)
+            else if (nodeTrackState == TrackState.Starting)
                 StartNodeTrackCommand();
-            else if (at == TrackState.Starting)
+            else if (fiberTrackState == TrackState.Starting)
                 StartFiberTrackCommand();
-            else if (au == TrackState.Starting)
+            else if (optimizeState == TrackState.Starting)
                 StartOptimizeCommand();
-            else if (av == TrackState.Starting)
+            else if (optimizeFrontAndRearState == TrackState.Starting)
                 StartOptimizeFrontAndRearCommand();
-            else if (ao == TrackState.Starting)
+            else if (loTrackState == TrackState.Starting)
                 StartLOTrackCommand();
-            else if (ap == TrackState.Starting)
+            else if (posiLockState == TrackState.Starting)
                 StartPosiLockCommand();
-            else if (aq == TrackState.Starting)
+            else if (autoTrackState == TrackState.Starting)
                 StartAtoCommand();
         }
 
@@ -300,28 +300,28 @@ namespace VelmeRix
             // Stop every procedure in the device and reset the buttons.
             dataLogger.SetParam("optimizeath", 0);
             gw.Text = "Start";
-            an = TrackState.Stopping;
+            athOptimizeState = TrackState.Stopping;
             dataLogger.SetParam("nodetrack", 0);
             er.Text = "Start";
-            ar = TrackState.Stopping;
+            nodeTrackState = TrackState.Stopping;
             dataLogger.SetParam("fibertrack", 0);
             ew.Text = "Start";
-            at = TrackState.Stopping;
+            fiberTrackState = TrackState.Stopping;
             dataLogger.SetParam("optimize", 0);
             fb.Text = "Start";
-            au = TrackState.Stopping;
+            optimizeState = TrackState.Stopping;
             dataLogger.SetParam("optimizefrontandrear", 0);
             fg.Text = "Start";
-            av = TrackState.Stopping;
+            optimizeFrontAndRearState = TrackState.Stopping;
             dataLogger.SetParam("lotrack", 0);
             ef.Text = "Start";
-            ao = TrackState.Stopping;
+            loTrackState = TrackState.Stopping;
             dataLogger.SetParam("posilock", 0);
             ek.Text = "Start";
-            ap = TrackState.Stopping;
+            posiLockState = TrackState.Stopping;
             dataLogger.SetParam("autotrack", 0);
             ek.Text = "Start";
-            aq = TrackState.Stopping;
+            autoTrackState = TrackState.Stopping;
         }
        
         private void IndicateButtonClicked(object sender, EventArgs e)

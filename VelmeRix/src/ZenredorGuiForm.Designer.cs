@@ -53,7 +53,8 @@ namespace VelmeRix
             valveAuxHeatState, ventilationAreaState, ventilationVestibuleState;
         private DateTime ax, bd, doorReceivedUnusualFailureTime;
         private PosiLockDitherForm auxHeatWorker, coolantWorker;
-        private TrackState an, ao, ap, aq, ar, at, au, av;
+        private TrackState athOptimizeState, loTrackState, posiLockState, autoTrackState, nodeTrackState,
+            fiberTrackState, optimizeState, optimizeFrontAndRearState;
         private bool ag, ai, ak, al, am, auxHeatInstalled, az, ba, bb, bc, be, connectToBusActive,
             connectToDoorsSpecialActive, connectToLogServerActive, connectToMotorActive, connectToRailActive,
             diode0Installed, diode1Installed, doorCommandEnabled, logFileReplay, shutterInstalled;
@@ -652,14 +653,14 @@ namespace VelmeRix
         /// </summary>
         private void enableControls()
         {
-            if (an == TrackState.Stopping) an = TrackState.Stopped;
-            if (ao == TrackState.Stopping) ao = TrackState.Stopped;
-            if (ap == TrackState.Stopping) ap = TrackState.Stopped;
-            if (aq == TrackState.Stopping) aq = TrackState.Stopped;
-            if (ar == TrackState.Stopping) ar = TrackState.Stopped;
-            if (at == TrackState.Stopping) at = TrackState.Stopped;
-            if (au == TrackState.Stopping) au = TrackState.Stopped;
-            if (av == TrackState.Stopping) av = TrackState.Stopped;
+            if (athOptimizeState == TrackState.Stopping) athOptimizeState = TrackState.Stopped;
+            if (loTrackState == TrackState.Stopping) loTrackState = TrackState.Stopped;
+            if (posiLockState == TrackState.Stopping) posiLockState = TrackState.Stopped;
+            if (autoTrackState == TrackState.Stopping) autoTrackState = TrackState.Stopped;
+            if (nodeTrackState == TrackState.Stopping) nodeTrackState = TrackState.Stopped;
+            if (fiberTrackState == TrackState.Stopping) fiberTrackState = TrackState.Stopped;
+            if (optimizeState == TrackState.Stopping) optimizeState = TrackState.Stopped;
+            if (optimizeFrontAndRearState == TrackState.Stopping) optimizeFrontAndRearState = TrackState.Stopped;
             if (dataLogger.connectionMode != DataLogger.ConnectionModes.logFile)
                 StartParamUpdateThread();
         }

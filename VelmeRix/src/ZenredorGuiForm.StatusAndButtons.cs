@@ -577,7 +577,7 @@ namespace VelmeRix
         /// </summary>
         private void sparkOptimizeButton_Click(object sender, EventArgs e)
         {
-            if (an != TrackState.Stopped)
+            if (athOptimizeState != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -594,7 +594,7 @@ namespace VelmeRix
             if (dlgResult == DialogResult.OK)
             {
                 gw.Text = l.va(18667);
-                an = TrackState.Starting;
+                athOptimizeState = TrackState.Starting;
                 IndicateCommandResponses();
             }
         }
@@ -605,7 +605,7 @@ namespace VelmeRix
         /// </summary>
         private void SparkOptimize()
         {
-            if (an != TrackState.Stopped && an != TrackState.Starting)
+            if (athOptimizeState != TrackState.Stopped && athOptimizeState != TrackState.Starting)
                 return;
 
             string response;
@@ -615,7 +615,7 @@ namespace VelmeRix
             // Any other reply is shown as an error and handed to InitializeButtons().
             if (response == "")
             {
-                an = TrackState.Busy;
+                athOptimizeState = TrackState.Busy;
                 gw.Text = l.va(18648);
                 return;
             }
@@ -630,7 +630,7 @@ namespace VelmeRix
 
         private void ckEngineOptimizeButton_Click1(object sender, EventArgs e)
         {
-            if (ar != TrackState.Stopped)
+            if (nodeTrackState != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -643,14 +643,14 @@ namespace VelmeRix
             if (sof.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            ar = TrackState.Starting;
+            nodeTrackState = TrackState.Starting;
             er.Text = l.va(18505);
 
             // The checkbox also queues spark optimisation, but only if it is idle, so a run
             // already under way is not restarted.
             if (sof.thermaTrackCheckBox.Checked)
-                if (an == TrackState.Stopped)
-                    an = TrackState.Starting;  // Start the spark optimizer thread
+                if (athOptimizeState == TrackState.Stopped)
+                    athOptimizeState = TrackState.Starting;  // Start the spark optimizer thread
 
             IndicateCommandResponses();
         }
@@ -661,7 +661,7 @@ namespace VelmeRix
         /// </summary>
         private void FuelMapOptimize()
         {
-            if (ar != TrackState.Stopped && ar != TrackState.Starting)
+            if (nodeTrackState != TrackState.Stopped && nodeTrackState != TrackState.Starting)
                 return;
 
             string response;
@@ -669,7 +669,7 @@ namespace VelmeRix
 
             if (response == "")
             {
-                ar = TrackState.Busy;
+                nodeTrackState = TrackState.Busy;
                 return;
             }
 
@@ -683,7 +683,7 @@ namespace VelmeRix
 
         private void startOptimizeButton_Click1(object sender, EventArgs e)
         {
-            if (at != TrackState.Stopped)
+            if (fiberTrackState != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -696,22 +696,22 @@ namespace VelmeRix
             if (sof.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            at = TrackState.Starting;
+            fiberTrackState = TrackState.Starting;
             ew.Text = l.va(18744);
 
             if (sof.thermaTrackCheckBox.Checked)
-                if (an == TrackState.Stopped)
-                    an = TrackState.Starting;  // Start the spark optimizer thread
+                if (athOptimizeState == TrackState.Stopped)
+                    athOptimizeState = TrackState.Starting;  // Start the spark optimizer thread
 
             IndicateCommandResponses();
         }
 
         /// <summary>
-        /// Same pattern for "StartMap2", tracked in at.
+        /// Same pattern for "StartMap2", tracked in fiberTrackState.
         /// </summary>
         private void StartMapOptimize()
         {
-            if (at != TrackState.Stopped && at != TrackState.Starting)
+            if (fiberTrackState != TrackState.Stopped && fiberTrackState != TrackState.Starting)
                 return;
 
             string response;
@@ -719,7 +719,7 @@ namespace VelmeRix
 
             if (response == "")
             {
-                at = TrackState.Busy;
+                fiberTrackState = TrackState.Busy;
                 return;
             }
 
@@ -730,11 +730,11 @@ namespace VelmeRix
         }
 
         /// <summary>
-        /// Same start flow as the other optimisation buttons, tracked in au.
+        /// Same start flow as the other optimisation buttons, tracked in optimizeState.
         /// </summary>
         private void profileOptimizeButton_Click1(object sender, EventArgs e)
         {
-            if (au != TrackState.Stopped)
+            if (optimizeState != TrackState.Stopped)
             {
                 InitializeButtons();
                 return;
@@ -747,12 +747,12 @@ namespace VelmeRix
             if (sof.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            au = TrackState.Starting;
+            optimizeState = TrackState.Starting;
             fb.Text = l.va(19111);
 
             if (sof.thermaTrackCheckBox.Checked)
-                if (an == TrackState.Stopped)
-                    an = TrackState.Starting;  // Start the spark optimizer thread
+                if (athOptimizeState == TrackState.Stopped)
+                    athOptimizeState = TrackState.Starting;  // Start the spark optimizer thread
 
             IndicateCommandResponses();
         }

@@ -180,7 +180,7 @@ namespace SytaZo.Tests
 				Assert.Equal("0", Laser(sim, "optimizefrontandrear"));
 				Assert.Equal("0", Laser(sim, "autotrack"));
 				Assert.Equal("Start", Get<Button>(form, "fg").Text);
-				Assert.True(WaitFor(() => Get<object>(form, "av").ToString() == "Stopped"));
+				Assert.True(WaitFor(() => Get<object>(form, "optimizeFrontAndRearState").ToString() == "Stopped"));
 				Answer("HiddenString:l.va:22351");
 				Click(form, "gw");
 				Assert.Equal("HiddenString:l.va:18648", Get<Button>(form, "gw").Text);

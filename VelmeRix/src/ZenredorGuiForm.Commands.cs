@@ -418,7 +418,7 @@ namespace VelmeRix
         }
 
         /// <summary>
-        /// While the mouse button is held down on the up/down control, az is true and value changes
+        /// While the mouse button is held down on the up/down control, posiLockRefPowerHeld is true and value changes
         /// are not sent, so holding an arrow does not flood the serial link. The final value is
         /// sent once on mouse up.
         /// </summary>
@@ -426,7 +426,7 @@ namespace VelmeRix
         {
             // While the mouse button is held down on the up/down, the value
             // is sent when the button is released instead.
-            if (onNewDataRunning == 0 && !az)
+            if (onNewDataRunning == 0 && !posiLockRefPowerHeld)
             {
                 SetParam(globals.posiLockRefPowerGetSetString, 
                                  globals.posiLockRefPowerMinString, 
@@ -438,7 +438,7 @@ namespace VelmeRix
 
         private void mainCrystalPowerMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            az = true;
+            posiLockRefPowerHeld = true;
         }
 
         /// <summary>
@@ -446,7 +446,7 @@ namespace VelmeRix
         /// </summary>
         private void mainCrystalPowerMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            az = false;
+            posiLockRefPowerHeld = false;
             SetParam(globals.posiLockRefPowerGetSetString, 
                              globals.posiLockRefPowerMinString, 
                              globals.posiLockRefPowerMaxString,
@@ -455,11 +455,12 @@ namespace VelmeRix
         }
 
         /// <summary>
-        /// The ba, bb and bc flags play the same hold-to-scroll role as az for their own controls.
+        /// The nodeTrackRefPowerHeld, loTrackRefPowerHeld and autotrackRefPowerHeld flags play the
+        /// same hold-to-scroll role as posiLockRefPowerHeld for their own controls.
         /// </summary>
         private void nodeTrackRefPowNumericUpDownValueChanged( object sender, System.EventArgs e)
         {
-            if (onNewDataRunning == 0 && !ba)
+            if (onNewDataRunning == 0 && !nodeTrackRefPowerHeld)
             {
                 SetParam(globals.nodeTrackRefPowerGetSetString,
                                  globals.nodeTrackRefPowerMinString,
@@ -470,12 +471,12 @@ namespace VelmeRix
 
         private void nodeTrackMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            ba = true;
+            nodeTrackRefPowerHeld = true;
         }
 
         private void nodeTrackMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            ba = false;
+            nodeTrackRefPowerHeld = false;
             SetParam(globals.nodeTrackRefPowerGetSetString,
                              globals.nodeTrackRefPowerMinString,
                              gt);
@@ -483,7 +484,7 @@ namespace VelmeRix
 
         private void ltRefPowNumericUpDownValueChanged(object sender, System.EventArgs e)
         {
-            if (onNewDataRunning == 0 && !bb)
+            if (onNewDataRunning == 0 && !loTrackRefPowerHeld)
             {
                 SetParam(globals.loTrackRefPowerGetSetString,
                                 globals.loTrackRefPowerMinString,
@@ -494,12 +495,12 @@ namespace VelmeRix
 
         private void ltRefPowMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            bb = true;
+            loTrackRefPowerHeld = true;
         }
 
         private void ltRefPowMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            bb = false;
+            loTrackRefPowerHeld = false;
             SetParam(globals.loTrackRefPowerGetSetString,
                              globals.loTrackRefPowerMinString,
                              gy);
@@ -507,7 +508,7 @@ namespace VelmeRix
 
         private void atoRefPowValueChange(Object sender, EventArgs e)
         {
-            if (onNewDataRunning == 0 && !bc)
+            if (onNewDataRunning == 0 && !autotrackRefPowerHeld)
             {
                 SetParam(globals.autotrackRefPowerGetSetString,
                                  globals.autotrackRefPowerMinString,
@@ -517,12 +518,12 @@ namespace VelmeRix
 
         private void atoMousedown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            bc = true;
+            autotrackRefPowerHeld = true;
         }
 
         private void atoMouseupEvent(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            bc = false;
+            autotrackRefPowerHeld = false;
             SetParam(globals.autotrackRefPowerGetSetString,
                              globals.autotrackRefPowerMinString,
                              ik);
@@ -588,7 +589,7 @@ we are looking for it in the following locations.
             TabPage selectedTab = tabControl.SelectedTab;
             // Parameters are requested only while the last complete read has not succeeded.
             // Refresh always reloads.
-            if (selectedTab == ir && !be)
+            if (selectedTab == ir && !allParametersRead)
             {
                 GetAllParameters();
             }
@@ -649,9 +650,9 @@ we are looking for it in the following locations.
             it.Columns[0].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
             it.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
             ix.Text = "Last Update: " + DateTime.Now.ToShortTimeString();
-            // The tab handler only reloads while be is false. A complete read therefore suppresses
+            // The tab handler only reloads while allParametersRead is false. A complete read therefore suppresses
             // the automatic reload, and a failed read lets the next visit to the tab retry.
-            be = notAborting;
+            allParametersRead = notAborting;
         }
 
         private void vitalSignsListViewMouseClick(object sender, MouseEventArgs e)

@@ -51,11 +51,13 @@ namespace VelmeRix
 
         private DState diode2State, doors0State, doors1State, doors2State, doorsSpecialState,
             valveAuxHeatState, ventilationAreaState, ventilationVestibuleState;
-        private DateTime ax, bd, doorReceivedUnusualFailureTime;
+        private DateTime lastStepTime, lastPowerToggleTime, doorReceivedUnusualFailureTime;
         private PosiLockDitherForm auxHeatWorker, coolantWorker;
         private TrackState athOptimizeState, loTrackState, posiLockState, autoTrackState, nodeTrackState,
             fiberTrackState, optimizeState, optimizeFrontAndRearState;
-        private bool ag, ai, ak, al, am, auxHeatInstalled, az, ba, bb, bc, be, connectToBusActive,
+        private bool ag, ai, gotoRunning, updateParamsRunning, updateParamsStarted, auxHeatInstalled,
+            posiLockRefPowerHeld, nodeTrackRefPowerHeld, loTrackRefPowerHeld, autotrackRefPowerHeld,
+            allParametersRead, connectToBusActive,
             connectToDoorsSpecialActive, connectToLogServerActive, connectToMotorActive, connectToRailActive,
             diode0Installed, diode1Installed, doorCommandEnabled, logFileReplay, shutterInstalled;
         private float ambientTempFanRpm, ambientTempValveDegrees, auxHeatFanRpm, auxHeatValvePosition,
@@ -63,8 +65,8 @@ namespace VelmeRix
             coolantValveDegrees, coolingFanRpm, coolingValveDegrees, exhaustFanRpm, exhaustValveDegrees,
             intakeFanRpm, intakeValveDegrees, refrigerationFanRpm, refrigerationValveDegrees, thgFanRpm,
             thgValveDegrees;
-        private int ambientTempState, ambientTempValveMode, auxHeatValveMode, aw, badCount, busyCount,
-            cabinTempState, cabinValveMode, cargoTempState, cargoValveMode, coolantTemperatureState,
+        private int ambientTempState, ambientTempValveMode, auxHeatValveMode, currentRecordNumber, badCount,
+            busyCount, cabinTempState, cabinValveMode, cargoTempState, cargoValveMode, coolantTemperatureState,
             coolantValveMode, coolingCoolingTempState, coolingExhaustTempState, coolingInletTempState,
             coolingValveMode, exhaustValveMode, goodCount, heatCount, heaterValveLedRow, ignoreCount,
             intakeValveMode, refrigerationTempState, refrigerationValveMode, thgTempState, thgValveMode;

@@ -21,16 +21,17 @@ namespace VelmeRix
                 return;
 
             // single thread this for now
-            if (am ||
+            if (updateParamsStarted ||
                 dataLogger.productID == SqlCeWrapper.Products.MS350Gs ||
                 dataLogger.productID == SqlCeWrapper.Products.MS350Gg)
                 return;
 
-            // The al and am flags are set before Start. A second call that arrives before the
-            // thread runs then sees am and returns, and the serial loop already sees al as true.
+            // The updateParamsRunning and updateParamsStarted flags are set before Start. A second
+            // call that arrives before the thread runs then sees updateParamsStarted and returns,
+            // and the serial loop already sees updateParamsRunning as true.
             Thread updateParamThread = new Thread(new ThreadStart(UpdateParams));
-            al = true;
-            am = true;
+            updateParamsRunning = true;
+            updateParamsStarted = true;
             updateParamThread.Name = "ZenredorGuiForm.UpdateParamsThread";
             updateParamThread.Start();
         }
@@ -101,9 +102,9 @@ namespace VelmeRix
             }
             else
             {
-                // The old record number is kept before aw is overwritten, so its highlight can be
-                // cleared below.
-                int prevRecordNumber = aw;
+                // The old record number is kept before currentRecordNumber is overwritten, so its
+                // highlight can be cleared below.
+                int prevRecordNumber = currentRecordNumber;
 
                 // A negative value means the position is not known, so the controller's LogState
                 // is read into logState instead.
@@ -115,19 +116,19 @@ namespace VelmeRix
                 if (logState <= 0)
                     return;
 
-                aw = logState;
+                currentRecordNumber = logState;
 
                 // Record numbers are 1-based list rows. The guard skips numbers beyond the rows
                 // loaded so far.
-                if (ih.Items.Count >= aw)
+                if (ih.Items.Count >= currentRecordNumber)
                 {
-                    ih.Items[aw - 1].BackColor = Color.DarkSeaGreen;
-                    ih.Items[aw - 1].ForeColor = Color.White;
+                    ih.Items[currentRecordNumber - 1].BackColor = Color.DarkSeaGreen;
+                    ih.Items[currentRecordNumber - 1].ForeColor = Color.White;
                 }
 
                 // The previous row is reset only when it differs from the new one. Otherwise the
                 // highlight just set would be wiped.
-                if (prevRecordNumber > 0 && prevRecordNumber != aw && ih.Items.Count >= prevRecordNumber)
+                if (prevRecordNumber > 0 && prevRecordNumber != currentRecordNumber && ih.Items.Count >= prevRecordNumber)
                 {
                     ih.Items[prevRecordNumber - 1].BackColor = Color.White;
                     ih.Items[prevRecordNumber - 1].ForeColor = Color.Black;
@@ -135,10 +136,10 @@ namespace VelmeRix
 
                 // Stepping back is allowed only above record 1, and stepping forward only before
                 // the last loaded row.
-                ig.Enabled = aw > 1;
+                ig.Enabled = currentRecordNumber > 1;
 
                 ie.Enabled = true;
-                id.Enabled = (aw < ih.Items.Count);
+                id.Enabled = (currentRecordNumber < ih.Items.Count);
                 ih.Update();
             }
         }
@@ -197,7 +198,7 @@ namespace VelmeRix
                 dn.Text = "Power Off";
             }
             // Time of the last power on/off toggle.
-            bd = DateTime.Now;
+            lastPowerToggleTime = DateTime.Now;
         }
 
         private void powerOffButton_Click(object sender, EventArgs e)
@@ -345,7 +346,7 @@ namespace VelmeRix
         /// <summary>
         /// Loads up to 99 map records, each a reading and a flag. XML connections fetch them all in
         /// one transaction. Other connections read them one at a time until the log thread stops,
-        /// al is cleared or a read fails.
+        /// updateParamsRunning is cleared or a read fails.
         /// </summary>
         private void UpdateParams()
         {
@@ -388,7 +389,7 @@ namespace VelmeRix
                 return;
             }
 
-            while (dataLogger.runLogThread && al && recNum < 100 && ok)
+            while (dataLogger.runLogThread && updateParamsRunning && recNum < 100 && ok)
             {
                 ok = dataLogger.iSerial.GetParam(l.va(21794) + recNum.ToString(), out reading);
                 if (ok)
@@ -449,9 +450,9 @@ namespace VelmeRix
 
         private void leftButton_Click(object sender, EventArgs e)
         {
-            // ak is set while a goto run is stepping through points, so manual steps are refused
+            // gotoRunning is set while a goto run is stepping through points, so manual steps are refused
             // until it ends.
-            if (ak)
+            if (gotoRunning)
             {
                 MessageBox.Show(this, l.va(22078), l.va(22137), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -459,26 +460,26 @@ namespace VelmeRix
 
             UseWaitCursor = true;
 
-            // Step commands are kept at least 5000 ms apart, where ax is the time of the last one.
+            // Step commands are kept at least 5000 ms apart, where lastStepTime is the time of the last one.
             // For example, 1200 ms since the last step gives a 3800 ms sleep. This sleep runs on
             // the UI thread, so the form does not respond meanwhile.
-            System.TimeSpan span = (DateTime.Now - ax);
+            System.TimeSpan span = (DateTime.Now - lastStepTime);
             if (span.TotalMilliseconds < 5000)
             {
                 Thread.Sleep(5000 - (int)span.TotalMilliseconds);
             }
             dataLogger.iSerial.SendCommand(l.va(22073));
             // The highlight moves to the expected record without reading LogState back.
-            ShowLoggingStatus(aw - 1);
-            // ax is stamped after the command, so the next step's wait counts from here.
-            ax = DateTime.Now;
+            ShowLoggingStatus(currentRecordNumber - 1);
+            // lastStepTime is stamped after the command, so the next step's wait counts from here.
+            lastStepTime = DateTime.Now;
 
             UseWaitCursor = false;
         }
 
         private void rightButton_Click(object sender, EventArgs e)
         {
-            if (ak)
+            if (gotoRunning)
             {
                 MessageBox.Show(this, l.va(22124), l.va(22439), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -486,7 +487,7 @@ namespace VelmeRix
 
             UseWaitCursor = true;
 
-            System.TimeSpan span = (DateTime.Now - ax);
+            System.TimeSpan span = (DateTime.Now - lastStepTime);
             if (span.TotalMilliseconds < 5000)
             {
                 Thread.Sleep(5000 - (int)span.TotalMilliseconds);
@@ -494,15 +495,15 @@ namespace VelmeRix
             dataLogger.iSerial.SendCommand(l.va(22119));
             // The highlight moves to the expected record; ShowLoggingStatus ignores numbers past
             // the loaded rows.
-            ShowLoggingStatus(aw + 1);
-            ax = DateTime.Now;
+            ShowLoggingStatus(currentRecordNumber + 1);
+            lastStepTime = DateTime.Now;
 
             UseWaitCursor = false;
         }
 
         private void gotoButton_Click(object sender, EventArgs e)
         {
-            if (ak)
+            if (gotoRunning)
             {
                 MessageBox.Show(this, l.va(22465), l.va(22483), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -529,8 +530,8 @@ namespace VelmeRix
         /// </summary>
         private void GotoIterationThread(object param)
         {
-            // ak stays true for the whole run, so manual stepping and a second goto are refused.
-            ak = true;
+            // gotoRunning stays true for the whole run, so manual stepping and a second goto are refused.
+            gotoRunning = true;
 
             int target = (int)param;
             int current;
@@ -543,7 +544,7 @@ namespace VelmeRix
                 {
                     if (dataLogger.iSerial.GetParam(l.va(22300), out current))
                     {
-                        System.TimeSpan span = DateTime.Now - ax;
+                        System.TimeSpan span = DateTime.Now - lastStepTime;
 
                         // No wait is needed once the fresh reading already equals the target.
                         if (target != current && span.TotalMilliseconds < 5000)
@@ -554,7 +555,7 @@ namespace VelmeRix
                         else if (target < current)
                             dataLogger.iSerial.SendCommand(l.va(22277));
 
-                        ax = DateTime.Now;
+                        lastStepTime = DateTime.Now;
                         // -1 makes the status re-read LogState from the controller rather than
                         // assume the step succeeded.
                         ShowLoggingStatus(-1);
@@ -568,7 +569,7 @@ namespace VelmeRix
             }
 
             // If the first position read fails, the thread ends here at once without stepping.
-            ak = false;
+            gotoRunning = false;
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace VelmeRix
 
         private Button broadbandButton, broadbandRefreshButton, clearListButton, clearSerialPortButton,
             degasRefreshButton, degasToggleButton, deselectCrystalButton, doorOtherFailureClear,
-            doorReceivedUnusualFailureClear, dr, duplicateCrystalButton, dw, editCrystalButton, ef, ek, er,
+            doorReceivedUnusualFailureClear, powerOnButton, duplicateCrystalButton, powerOffButton, editCrystalButton, ef, ek, er,
             eraseSelectedButton, ew, externalPowerButton, factoryButton, fb, fg, filterButton,
             filterRefreshButton, gateButton, goodiesPowerButton, goodiesRefreshButton, gw, id, ie, ig,
             interlockGroupButton, interlockRefreshButton, lampRefreshButton, lampToggleButton,
@@ -115,8 +115,8 @@ namespace VelmeRix
             coolantHeaderLabel, coolantMethodLabel, coolantMethodTempLabel, coolantTempLabel,
             coolingCoolingTempLabel, coolingExhaustTempLabel, coolingInletTempLabel, coolingMethodLabel,
             coolingTempLabel, dacSourceLabel, degasLabel1, degasLabel2, detailsSearchLabel, diodeCountLabel,
-            dk, dn, doorOtherFailureLabel, doorReceivedUnusualFailureLabel, doors1StateLabel,
-            doors2StateLabel, doorsSpecialStateLabel, doorsStateLabel, dx, exhaustMethodLabel,
+            dk, powerOnLabel, doorOtherFailureLabel, doorReceivedUnusualFailureLabel, doors1StateLabel,
+            doors2StateLabel, doorsSpecialStateLabel, doorsStateLabel, powerOffLabel, exhaustMethodLabel,
             exhaustTempLabel, externalCurrentLabel, externalFrequencyLabel, externalPowerLabel,
             externalSetpointLabel, externalStateLabel, externalVoltageLabel, filterLabel, filterTimeLabel,
             foreBaselineLabel, foreBaselineValueLabel, foreNominalLabel, foreNominalValueLabel,
@@ -132,7 +132,7 @@ namespace VelmeRix
             volumeLabel, volumeValueLabel;
         private Led ambientTempValveStateLed, auxHeatValveStateLed, broadbandLed, cabinValveStateLed,
             cargoValveStateLed, coolingCoolantValveStateLed, coolingValveStateLed, degasLed,
-            diodeSummaryStateLed, doorOtherFailureLed, doorReceivedUnusualFailureLed, dp, dy,
+            diodeSummaryStateLed, doorOtherFailureLed, doorReceivedUnusualFailureLed, powerOnLed, powerOffLed,
             exhaustValveStateLed, filterLed, gateLed, gn, goodiesLed, intakeValveStateLed, interlockLed,
             lampToggleLed, motorCurrentLed, powerSupplyLed, refrigerationValveStateLed, sensorStatusLed,
             tecLed, ventLed;
@@ -268,8 +268,8 @@ namespace VelmeRix
             this.calibrateButton = new Button { Text = "PosiLock Calibration", AutoSize = true };
             this.posiLockDitherMenu = new Button { Text = "PosiLock Dither", AutoSize = true };
             this.fhgDitherMenu = new Button { Text = "FHG Dither", AutoSize = true };
-            this.dp = NewLed(); this.dn = new Label { Text = "Power Off", AutoSize = true }; this.dr = new Button { Text = "Power On", AutoSize = true };
-            this.dy = NewLed(); this.dx = new Label { Text = "Full Power", AutoSize = true }; this.dw = new Button { Text = "Cycle Power", AutoSize = true };
+            this.powerOnLed = NewLed(); this.powerOnLabel = new Label { Text = "Power Off", AutoSize = true }; this.powerOnButton = new Button { Text = "Power On", AutoSize = true };
+            this.powerOffLed = NewLed(); this.powerOffLabel = new Label { Text = "Full Power", AutoSize = true }; this.powerOffButton = new Button { Text = "Cycle Power", AutoSize = true };
             this.gr = new Label { AutoSize = true }; this.io = new Label { AutoSize = true };
             this.gv = new Label { AutoSize = true }; this.im = new Label { AutoSize = true };
             this.dk = new Label { AutoSize = true };
@@ -430,7 +430,7 @@ namespace VelmeRix
             Place(this.groupBox17, "PosiLock", this.posiLockLed, this.posiLockLabel, this.posiLockStatusLabel,
                 this.posiLockStartButton, this.posiLockStopButton, this.posiLockButton, this.calibrateButton,
                 this.posiLockDitherMenu, this.fhgDitherMenu);
-            Place(this.groupBox9, "Power", this.dp, this.dn, this.dr, this.dy, this.dx, this.dw, this.gr, this.io, this.gv, this.im, this.dk);
+            Place(this.groupBox9, "Power", this.powerOnLed, this.powerOnLabel, this.powerOnButton, this.powerOffLed, this.powerOffLabel, this.powerOffButton, this.gr, this.io, this.gv, this.im, this.dk);
             Place(this.groupBox10, "Map Records", this.ih, this.ig, this.ie, this.id);
             Place(this.groupBox16, "Optimization", "ATH optimize", this.gw, "Node track", this.er, "Fiber track", this.ew,
                 "Optimize", this.fb, "Front and rear", this.fg, "LO track", this.ef, "PosiLock", this.ek,
@@ -485,8 +485,8 @@ namespace VelmeRix
             // Handlers of the other files, each on the control that its name or its code names.
             this.ResizeEnd += new EventHandler(this.ZenredorGuiForm_ResizeEnd);
             this.detailsListView.DoubleClick += new EventHandler(this.details_DoubleClick);
-            this.dr.Click += new EventHandler(this.powerOnButton_Click);
-            this.dw.Click += new EventHandler(this.powerOffButton_Click);
+            this.powerOnButton.Click += new EventHandler(this.powerOnButton_Click);
+            this.powerOffButton.Click += new EventHandler(this.powerOffButton_Click);
             this.graph1Button.Click += new EventHandler(this.graph1Button_Click);
             this.graph2Button.Click += new EventHandler(this.graph2Button_Click);
             this.graph3Button.Click += new EventHandler(this.graph3Button_Click);

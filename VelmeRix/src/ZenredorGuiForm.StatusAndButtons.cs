@@ -168,7 +168,7 @@ namespace VelmeRix
 
         private void powerOnButton_Click(object sender, EventArgs e)
         {
-            if (dr.Text == "Power On")
+            if (powerOnButton.Text == "Power On")
             {
                 DialogResult dlgResult =
                     new MessageBoxCheck(Font).Show(
@@ -184,18 +184,18 @@ namespace VelmeRix
                 {
                     if (dataLogger.SetParam("IgnEnaSw", 1))
                     {
-                        dp.State = Led.LedState.Yellow;
-                        dn.Text = "Powering Up";
-                        dr.Text = "Power Off";
+                        powerOnLed.State = Led.LedState.Yellow;
+                        powerOnLabel.Text = "Powering Up";
+                        powerOnButton.Text = "Power Off";
                     }
                 }
             }
             else
             {
-                dr.Text = "Power On";
+                powerOnButton.Text = "Power On";
                 dataLogger.SetParam("IgnEnaSw", 0);
-                dp.State = Led.LedState.Off;
-                dn.Text = "Power Off";
+                powerOnLed.State = Led.LedState.Off;
+                powerOnLabel.Text = "Power Off";
             }
             // Time of the last power on/off toggle.
             lastPowerToggleTime = DateTime.Now;
@@ -203,7 +203,7 @@ namespace VelmeRix
 
         private void powerOffButton_Click(object sender, EventArgs e)
         {
-            if (dw.Text == "Cycle Power")
+            if (powerOffButton.Text == "Cycle Power")
             {
                 DialogResult dlgResult =
                     new MessageBoxCheck(Font).Show(
@@ -220,18 +220,18 @@ namespace VelmeRix
                     // updates the LED and labels if the write succeeds.
                     if (dataLogger.SetParam("IgnEnaSw", 1))
                     {
-                        dy.State = Led.LedState.Yellow;
-                        dx.Text = "Power Lost";
-                        dw.Text = "Power Restored";
+                        powerOffLed.State = Led.LedState.Yellow;
+                        powerOffLabel.Text = "Power Lost";
+                        powerOffButton.Text = "Power Restored";
                     }
                 }
             }
             else
             {
                 dataLogger.SetParam("IgnEnaSw", 0);
-                dy.State = Led.LedState.Off;
-                dx.Text = "Full Power";
-                dw.Text = "Cycle Power";
+                powerOffLed.State = Led.LedState.Off;
+                powerOffLabel.Text = "Full Power";
+                powerOffButton.Text = "Cycle Power";
             }
         }
 

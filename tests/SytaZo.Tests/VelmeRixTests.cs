@@ -119,12 +119,12 @@ namespace SytaZo.Tests
 			using (ZenredorGuiForm form = Open(sim))
 			{
 				Answer("Proceed");
-				Click(form, "dr");
+				Click(form, "powerOnButton");
 				Assert.Equal("1", Laser(sim, "IgnEnaSw"));
-				Assert.Equal("Power Off", Get<Button>(form, "dr").Text);
-				Click(form, "dr");
+				Assert.Equal("Power Off", Get<Button>(form, "powerOnButton").Text);
+				Click(form, "powerOnButton");
 				Assert.Equal("0", Laser(sim, "IgnEnaSw"));
-				Assert.Equal(Led.LedState.Off, Get<Led>(form, "dp").State);
+				Assert.Equal(Led.LedState.Off, Get<Led>(form, "powerOnLed").State);
 			}
 		}
 

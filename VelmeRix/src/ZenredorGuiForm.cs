@@ -394,7 +394,7 @@ namespace VelmeRix
 		override protected BaseGui.BaseGuiForm CreateNewGuiWindow()
 		{
 			// The new window is created with this form as its parent GUI form.
-			return new ZenredorGuiForm((BaseGui.BaseGuiForm)this);
+			return new ZenredorGuiForm(this);
 		}
 
 

@@ -360,13 +360,11 @@ namespace HyperNxGui
 
         private void wavelengthFixCheckBoxChanged(CheckBox e, GroupBox @as)
         {
-            Control control = e.Parent;
-            GroupBox groupBox = @as;
             // The checkbox is moved out of its group the first time, so disabling the group does
             // not disable the checkbox that controls it. The offset keeps it in place on screen.
             // For example, a checkbox at (10, 5) inside a group at (100, 200) ends up at (110,
             // 205) on the parent.
-            if (control == groupBox)
+            if (e.Parent == @as)
             {
                 @as.Parent.Controls.Add(e);
                 e.Location = new Point(e.Left + @as.Left, e.Top + @as.Top);
@@ -378,9 +376,7 @@ namespace HyperNxGui
 
         private void wavelengthFix1(object e, EventArgs @as)
         {
-            CheckBox c_wf1 = wavelengthFixBeamSharpenerCheckBox;
-            GroupBox gb_wf1 = wavelengthFixBeamSharpenerGroup;
-            wavelengthFixCheckBoxChanged(c_wf1, gb_wf1);
+            wavelengthFixCheckBoxChanged(wavelengthFixBeamSharpenerCheckBox, wavelengthFixBeamSharpenerGroup);
             // This keeps the two checkboxes mutually exclusive. Unchecking the other box raises
             // its handler, but that handler only clears this one when its own box is checked, so
             // the calls do not loop.
@@ -392,9 +388,7 @@ namespace HyperNxGui
 
         private void wavelengthFix2(object e, EventArgs @as)
         {
-            CheckBox c_wf2 = wavelengthFixFixWavelengthCheckBox;
-            GroupBox gb_wf2 = wavelengthFixFixWavelengthGroup;
-            wavelengthFixCheckBoxChanged(c_wf2, gb_wf2);
+            wavelengthFixCheckBoxChanged(wavelengthFixFixWavelengthCheckBox, wavelengthFixFixWavelengthGroup);
             if (wavelengthFixFixWavelengthCheckBox.Checked)
             {
                 wavelengthFixBeamSharpenerCheckBox.Checked = false;
@@ -616,9 +610,7 @@ namespace HyperNxGui
 
         private void wavelengthFix1CheckBoxChanged(object e, EventArgs @as)
         {
-            CheckBox c_wf1 = wavelength1BeamSharpenerCheckBox;
-            GroupBox gb_wf1 = wavelength1BeamSharpenerGroup;
-            wavelengthFixCheckBoxChanged(c_wf1, gb_wf1);
+            wavelengthFixCheckBoxChanged(wavelength1BeamSharpenerCheckBox, wavelength1BeamSharpenerGroup);
             if (wavelength1BeamSharpenerCheckBox.Checked)
             {
                 wavelength1FixWavelengthCheckBox.Checked = false;
@@ -627,9 +619,7 @@ namespace HyperNxGui
 
         private void WaveLengthFix2CheckBoxChanged(object e, EventArgs @as)
         {
-            CheckBox c_wf2 = wavelength1FixWavelengthCheckBox;
-            GroupBox gb_wf2 = wavelength1FixWavelengthGroup;
-            wavelengthFixCheckBoxChanged(c_wf2, gb_wf2);
+            wavelengthFixCheckBoxChanged(wavelength1FixWavelengthCheckBox, wavelength1FixWavelengthGroup);
             if (wavelength1FixWavelengthCheckBox.Checked)
             {
                 wavelength1BeamSharpenerCheckBox.Checked = false;

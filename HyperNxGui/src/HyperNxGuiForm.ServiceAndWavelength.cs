@@ -11,18 +11,18 @@ namespace HyperNxGui
         /// Sends a fixed command through FinaCode without the alternate prefix, so the reply goes
         /// to the seeder data window unless it matches one of the error patterns.
         /// </summary>
-        private void verifyServiceApprovedChipsClick(System.Object e, System.EventArgs @as)
+        private void verifyServiceApprovedChipsClick(System.Object sender, System.EventArgs e)
         {
             FinaCode(f.anh(53782), false);
         }
-        private void dataLoggersSetOem(System.Object e, System.EventArgs @as)
+        private void dataLoggersSetOem(System.Object sender, System.EventArgs e)
         {
             // Sends whatever the operator typed, then clears the box so the same text is not sent
             // twice by accident.
             FinaCode(agentText.Text, false);
             agentText.Text = "";
         }
-        private void finalizeButton_Click(System.Object e, System.EventArgs @as)
+        private void finalizeButton_Click(System.Object sender, System.EventArgs e)
         {
             // The second argument is the result of HeadFirmareAtLeast(1, 10, 2), so that check
             // picks which of the two prefixes FinaCode puts in front of the command.
@@ -264,7 +264,7 @@ namespace HyperNxGui
         }
         #endregion
 
-        private void disableGUIMode(object e, EventArgs @as)
+        private void disableGUIMode(object sender, EventArgs e)
         {
             // The guard stops the handler re-entering when it unchecks its own box further down,
             // because setting Checked raises this handler again.
@@ -304,7 +304,7 @@ namespace HyperNxGui
             onNewDataRunning--;
         }
 
-        private void supportVbLaserModeActive(object e, EventArgs @as)
+        private void supportVbLaserModeActive(object sender, EventArgs e)
         {
             // This is the same re-entry guard and the same check-then-revert pattern as
             // disableGUIMode.
@@ -340,7 +340,7 @@ namespace HyperNxGui
             onNewDataRunning--;
         }
 
-        private void lowRepMain(object e, EventArgs @as)
+        private void lowRepMain(object sender, EventArgs e)
         {
             // Each call opens a new window, so repeated clicks give several instances, all
             // registered through AddForm.
@@ -350,7 +350,7 @@ namespace HyperNxGui
             base.AddForm(lowRepRateBurstForm);
         }
 
-        private void burstFrequencyVerify(object e, EventArgs @as)
+        private void burstFrequencyVerify(object sender, EventArgs e)
         {
             LowRepRateBurstForm lowRepRateBurstForm = new LowRepRateBurstForm(this);
             lowRepRateBurstForm.Icon = base.Icon;
@@ -358,23 +358,23 @@ namespace HyperNxGui
             base.AddForm(lowRepRateBurstForm);
         }
 
-        private void wavelengthFixCheckBoxChanged(CheckBox e, GroupBox @as)
+        private void wavelengthFixCheckBoxChanged(CheckBox checkBox, GroupBox groupBox)
         {
             // The checkbox is moved out of its group the first time, so disabling the group does
             // not disable the checkbox that controls it. The offset keeps it in place on screen.
             // For example, a checkbox at (10, 5) inside a group at (100, 200) ends up at (110,
             // 205) on the parent.
-            if (e.Parent == @as)
+            if (checkBox.Parent == groupBox)
             {
-                @as.Parent.Controls.Add(e);
-                e.Location = new Point(e.Left + @as.Left, e.Top + @as.Top);
-                e.BringToFront();
+                groupBox.Parent.Controls.Add(checkBox);
+                checkBox.Location = new Point(checkBox.Left + groupBox.Left, checkBox.Top + groupBox.Top);
+                checkBox.BringToFront();
             }
             // The group is enabled exactly when its checkbox is checked.
-            @as.Enabled = e.Checked;
+            groupBox.Enabled = checkBox.Checked;
         }
 
-        private void wavelengthFix1(object e, EventArgs @as)
+        private void wavelengthFix1(object sender, EventArgs e)
         {
             wavelengthFixCheckBoxChanged(wavelengthFixBeamSharpenerCheckBox, wavelengthFixBeamSharpenerGroup);
             // This keeps the two checkboxes mutually exclusive. Unchecking the other box raises
@@ -386,7 +386,7 @@ namespace HyperNxGui
             }
         }
 
-        private void wavelengthFix2(object e, EventArgs @as)
+        private void wavelengthFix2(object sender, EventArgs e)
         {
             wavelengthFixCheckBoxChanged(wavelengthFixFixWavelengthCheckBox, wavelengthFixFixWavelengthGroup);
             if (wavelengthFixFixWavelengthCheckBox.Checked)
@@ -395,7 +395,7 @@ namespace HyperNxGui
             }
         }
 
-        private void wavelengthFixBsMode(object e, EventArgs @as)
+        private void wavelengthFixBsMode(object sender, EventArgs e)
         {
             // The selected index becomes part of modeCmd, which every later wavelengthFix command
             // starts with. This handler must run before those buttons send anything, which is why
@@ -461,7 +461,7 @@ namespace HyperNxGui
             wavelengthFixsbBs.Text = Convert.ToString(b1w0);
         }
 
-        private void wavelengthFixBsModeActivated(object e, EventArgs @as)
+        private void wavelengthFixBsModeActivated(object sender, EventArgs e)
         {
             double value = Convert.ToDouble(wavelengthFixSetWidthBs.Value);
             // The control value is turned into tenths. For example, 1.5 becomes 15.
@@ -477,7 +477,7 @@ namespace HyperNxGui
             wavelengthFixQueriedWidthFixed.Enabled = false;
         }
 
-        private void timeZoneButton_Click(object e, EventArgs @as)
+        private void timeZoneButton_Click(object sender, EventArgs e)
         {
             Form timeZoneForm = new TimeZoneForm(this);
             timeZoneForm.Icon = base.Icon;
@@ -498,7 +498,7 @@ namespace HyperNxGui
                 setIntParam(text, temp, f.anh(57215), f.anh(57123));
             }
         }
-        private void wavelengthFixBsWlSet(object e, EventArgs @as)
+        private void wavelengthFixBsWlSet(object sender, EventArgs e)
         {
             string text = modeCmd + f.anh(55494);
             double value;
@@ -516,7 +516,7 @@ namespace HyperNxGui
             fixedwidth = targetBs;
         }
 
-        private void setmodeBsBw(object e, EventArgs @as)
+        private void setmodeBsBw(object sender, EventArgs e)
         {
             string text = modeCmd + f.anh(55434);
             int temp = fixedwidth;
@@ -579,7 +579,7 @@ namespace HyperNxGui
             setIntParam(cmd, width, f.anh(55553), f.anh(55608));
         }
 
-        private void wavelength1QData(object e, EventArgs @as)
+        private void wavelength1QData(object sender, EventArgs e)
         {
             string cmd = modeCmd + f.anh(56016);
             if (dataLogger.iSerial.Transaction(cmd, out string answer))
@@ -594,7 +594,7 @@ namespace HyperNxGui
             }
             MessageBox.Show(this, f.anh(55975), f.anh(55967), MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
-        private void wavelength1SetData(object e, EventArgs @as)
+        private void wavelength1SetData(object sender, EventArgs e)
         {
             string cmd = modeCmd + f.anh(55995);
             if (dataLogger.iSerial.Transaction(cmd, out string answer))
@@ -608,7 +608,7 @@ namespace HyperNxGui
             MessageBox.Show(this, f.anh(55810), f.anh(55930), MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
-        private void wavelengthFix1CheckBoxChanged(object e, EventArgs @as)
+        private void wavelengthFix1CheckBoxChanged(object sender, EventArgs e)
         {
             wavelengthFixCheckBoxChanged(wavelength1BeamSharpenerCheckBox, wavelength1BeamSharpenerGroup);
             if (wavelength1BeamSharpenerCheckBox.Checked)
@@ -617,7 +617,7 @@ namespace HyperNxGui
             }
         }
 
-        private void WaveLengthFix2CheckBoxChanged(object e, EventArgs @as)
+        private void WaveLengthFix2CheckBoxChanged(object sender, EventArgs e)
         {
             wavelengthFixCheckBoxChanged(wavelength1FixWavelengthCheckBox, wavelength1FixWavelengthGroup);
             if (wavelength1FixWavelengthCheckBox.Checked)
@@ -626,7 +626,7 @@ namespace HyperNxGui
             }
         }
 
-        private void modeVBS(object e, EventArgs @as)
+        private void modeVBS(object sender, EventArgs e)
         {
             vbsMode = wavelengthFixVariableBandwidthSpectrum.SelectedIndex;
             // vbsMode builds setCMD for all wavelength1 commands, in the same way modeCmd is built
@@ -689,7 +689,7 @@ namespace HyperNxGui
             wavelength1sbWL.Text = Convert.ToString(CurrentmodelWavelength);
         }
 
-        private void modeVBSValuesUsed(object e, EventArgs @as)
+        private void modeVBSValuesUsed(object sender, EventArgs e)
         {
             double setWidthState = Convert.ToDouble(wavelength1SetWidth.Value);
             setWidthState *= 10;
@@ -704,7 +704,7 @@ namespace HyperNxGui
             wavelength1AcquiredVaforiableBandWidthSpec.Enabled = false;
         }
 
-        private void wavelength1setVBS(object e, EventArgs @as)
+        private void wavelength1setVBS(object sender, EventArgs e)
         {
             int setWidthState = setWidthBW;
             if (setWidthState == 0)
@@ -716,7 +716,7 @@ namespace HyperNxGui
             }
         }
 
-        private void wavelength1SetWavelength(object e, EventArgs @as)
+        private void wavelength1SetWavelength(object sender, EventArgs e)
         {
             string cmd = setCMD + f.anh(56313);
             double value;
@@ -732,7 +732,7 @@ namespace HyperNxGui
             bandwidthmodel = targetVbs;
         }
 
-        private void wavelength1SetBandwidth(object e, EventArgs @as)
+        private void wavelength1SetBandwidth(object sender, EventArgs e)
         {
             string cmd = setCMD + f.anh(56141);
             int temp = bandwidthmodel;

@@ -2305,14 +2305,6 @@ namespace HyperNxGui
         }
 
         /// <summary>
-        /// The head commands go out through FinaCode, the same path as finalize.
-        /// </summary>
-        private void acw(string cmd, bool actionRequired)
-        {
-            FinaCode(cmd, actionRequired);
-        }
-
-        /// <summary>
         /// The VB laser mode option is offered only when the device reports the feature.
         /// </summary>
         private void aei(bool available)

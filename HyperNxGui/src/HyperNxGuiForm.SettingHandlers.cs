@@ -707,47 +707,47 @@ namespace HyperNxGui
         {
             // The second argument gates the first three head commands on head firmware version
             // 1.10.2 or later; the remaining commands pass false.
-            acw(f.anh(53940), HeadFirmareAtLeast(1, 10, 2));
+            FinaCode(f.anh(53940), HeadFirmareAtLeast(1, 10, 2));
         }
 
         private void headCommand2_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53949), HeadFirmareAtLeast(1, 10, 2));
+            FinaCode(f.anh(53949), HeadFirmareAtLeast(1, 10, 2));
         }
 
         private void headCommand3_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53830), HeadFirmareAtLeast(1, 10, 2));
+            FinaCode(f.anh(53830), HeadFirmareAtLeast(1, 10, 2));
         }
 
         private void headCommand4_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53838), false);
+            FinaCode(f.anh(53838), false);
         }
 
         private void headCommand5_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53844), false);
+            FinaCode(f.anh(53844), false);
         }
 
         private void headCommand6_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53848), false);
+            FinaCode(f.anh(53848), false);
         }
 
         private void headCommand7_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53867), false);
+            FinaCode(f.anh(53867), false);
         }
 
         private void headCommand8_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53873), false);
+            FinaCode(f.anh(53873), false);
         }
 
         private void headCommand9_Click(object sender, EventArgs e)
         {
-            acw(f.anh(53765), false);
+            FinaCode(f.anh(53765), false);
         }
 
     }

@@ -210,7 +210,7 @@ namespace HyperNxGui
                     iy = true;
                     int enabled;
                     // ix is set true only when the read succeeds and the value equals 1; both flags
-                    // must be set before aei is passed true.
+                    // must be set before ShowVbLaserModeOption is passed true.
                     ix = false;
                     if (dataLogger.iSerial.GetParam(f.anh(47722), out enabled) && 1 == enabled)
                     {
@@ -221,7 +221,7 @@ namespace HyperNxGui
                 {
                     iy = false;
                 }
-                aei(iy & ix);
+                ShowVbLaserModeOption(iy & ix);
                 if (dataLogger.iSerial.Transaction(f.anh(47743), out text))
                 {
                     if (text == f.anh(47622) || text == f.anh(47635))

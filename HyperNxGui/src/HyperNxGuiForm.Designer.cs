@@ -2307,7 +2307,7 @@ namespace HyperNxGui
         /// <summary>
         /// The VB laser mode option is offered only when the device reports the feature.
         /// </summary>
-        private void aei(bool available)
+        private void ShowVbLaserModeOption(bool available)
         {
             supportChirpLaserMode_options.Visible = available;
         }

@@ -746,7 +746,6 @@ namespace HyperNxGui
         private bool iy;
         private int iz;
         private int ja;
-        private string jb { get { return configurationName; } }   // .5's set-point suffix: the configuration chosen in os (.6)
         private string jf = "";
         private string jg = "";
         private string jh = "";

@@ -496,14 +496,14 @@ namespace HyperNxGui
         }
 
         /// <summary>
-        /// Nothing is sent while the mouse holds the spinner (ho), while hm is set, or when jb is
-        /// empty. jb becomes the suffix of the parameter name.
+        /// Nothing is sent while the mouse holds the spinner (ho), while hm is set, or when configurationName is
+        /// empty. configurationName becomes the suffix of the parameter name.
         /// </summary>
         private void temperatureSetpoint_NumericUpDown_Leave(object sender, EventArgs e)
         {
-            if (!ho && !hm && (jb != ""))
+            if (!ho && !hm && (configurationName != ""))
             {
-                string paramName = "CoolingFlowTemperatureCommand_" + jb;
+                string paramName = "CoolingFlowTemperatureCommand_" + configurationName;
                 decimal value = op.Value;
                 dataLogger.SetParam(paramName, value, "Cooling Flow Setpoint");
             }
@@ -524,14 +524,14 @@ namespace HyperNxGui
 
         private void flow_NumericUpDown_Leave(object sender, EventArgs e)
         {
-            if (!hp && !hm && (jb != ""))
+            if (!hp && !hm && (configurationName != ""))
             {
                 float flowReference = (float)oq.Value;
                 // The value is sent only when it differs from ji, so leaving the control unchanged
                 // sends nothing.
                 if ((ji != flowReference))
                 {
-                    string paramName = "cavityFlowReferenceCommand_" + jb;
+                    string paramName = "cavityFlowReferenceCommand_" + configurationName;
                     string s_Result;
                     if (!(dataLogger.SetParam(paramName, flowReference, "Cavity Flow Reference", out s_Result)))
                     {
@@ -550,9 +550,9 @@ namespace HyperNxGui
 
         private void fcpsNumericUpDown_Leave(object sender, EventArgs e)
         {
-            if (!hq && !hm && (jb != ""))
+            if (!hq && !hm && (configurationName != ""))
             {
-                string paramName = "FCPS_ReferenceCommand_" + jb;
+                string paramName = "FCPS_ReferenceCommand_" + configurationName;
                 float fcpsReference = (float)vw.Value;
                 dataLogger.SetParam(paramName, fcpsReference, "FCPS_Reference");
             }

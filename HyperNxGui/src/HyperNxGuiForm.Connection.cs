@@ -72,20 +72,20 @@ namespace HyperNxGui
             // detach it again.
             if (!e.Cancel)
             {
-                if (kb != null)
+                if (subscribedConnectionDelegate != null)
                 {
-                    dataLogger.connectionEvent -= kb;
-                    kb = null;
+                    dataLogger.connectionEvent -= subscribedConnectionDelegate;
+                    subscribedConnectionDelegate = null;
                 }
-                if (kc != null)
+                if (subscribedNewDataDelegate != null)
                 {
-                    dataLogger.newDataEvent -= kc;
-                    kc = null;
+                    dataLogger.newDataEvent -= subscribedNewDataDelegate;
+                    subscribedNewDataDelegate = null;
                 }
-                if (kd != null)
+                if (subscribedAccessLevelChangeDelegate != null)
                 {
-                    BaseGui.DataLogger.accessLevelChangeEvent -= kd;
-                    kd = null;
+                    BaseGui.DataLogger.accessLevelChangeEvent -= subscribedAccessLevelChangeDelegate;
+                    subscribedAccessLevelChangeDelegate = null;
                 }
                  
                 // While hj is set the close is deferred: closing is flagged and the one-second
@@ -318,7 +318,7 @@ namespace HyperNxGui
             headVersion = "";
             headMajor = 0;
             headMinor = 0;
-            ka = 0;
+            headRevision = 0;
             headBuild = 0;
             // Stops one short of the upper bound because each key in parts[i] takes its value from
             // parts[i + 1]; a string with no separator has an upper bound of 0 and leaves every
@@ -371,10 +371,10 @@ namespace HyperNxGui
                         // reads as version 0 and not as the previous value.
                         int.TryParse(fields[0], out headMajor);
                         int.TryParse(fields[1], out headMinor);
-                        int.TryParse(fields[2], out ka);
+                        int.TryParse(fields[2], out headRevision);
                         // The build falls back to the third field and is replaced only when a
                         // fourth field exists.
-                        headBuild = ka;
+                        headBuild = headRevision;
                     }
                     if (fields.GetUpperBound(0) >= 3)
                     {

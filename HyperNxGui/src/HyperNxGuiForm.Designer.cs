@@ -755,10 +755,10 @@ namespace HyperNxGui
         private bool jumpMode;
         private string jy = "";
         private bool jz;
-        private int ka;
-        private DataLogger.ConnectionDelegate kb;
-        private DataLogger.NewDataDelegate kc;
-        private DataLogger.AccessLevelChangeDelegate kd;
+        private int headRevision;
+        private DataLogger.ConnectionDelegate subscribedConnectionDelegate;
+        private DataLogger.NewDataDelegate subscribedNewDataDelegate;
+        private DataLogger.AccessLevelChangeDelegate subscribedAccessLevelChangeDelegate;
         private float lastOutputValue;
         private Image lockedImage;
         private string lockout = "";
@@ -2277,15 +2277,15 @@ namespace HyperNxGui
 
         /// <summary>
         /// Setup shared by the constructors, run last. FormClosing detaches the handlers through
-        /// kb, kc and kd, so they hold the delegates the constructor subscribed; the data and
+        /// subscribedConnectionDelegate, subscribedNewDataDelegate and subscribedAccessLevelChangeDelegate, so they hold the delegates the constructor subscribed; the data and
         /// access-level handlers marshal to the UI thread only while connectionChangedHandler and
         /// invokeTarget are set.
         /// </summary>
         private void SharedConstructor()
         {
-            kb = connectionDelegate;
-            kc = newDataDelegate;
-            kd = accessLevelChangeDelegate;
+            subscribedConnectionDelegate = connectionDelegate;
+            subscribedNewDataDelegate = newDataDelegate;
+            subscribedAccessLevelChangeDelegate = accessLevelChangeDelegate;
             connectionChangedHandler = connectionDelegate;
             invokeTarget = this;
             SetAnchors();

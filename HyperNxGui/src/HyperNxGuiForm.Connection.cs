@@ -88,12 +88,12 @@ namespace HyperNxGui
                     subscribedAccessLevelChangeDelegate = null;
                 }
                  
-                // While hj is set the close is deferred: closing is flagged and the one-second
-                // timer calls Close again once hj clears.
-                if (hj)
+                // While heartbeatThreadRunning is set the close is deferred: closing is flagged and the one-second
+                // timer calls Close again once heartbeatThreadRunning clears.
+                if (heartbeatThreadRunning)
                 {
                     
-                    hi = false;
+                    heartbeatKeepRunning = false;
                     e.Cancel = true;
                     closing = true;
                 }                
@@ -109,13 +109,13 @@ namespace HyperNxGui
         protected override void oneSecondTimer_Tick(object sender, EventArgs e)
         {
             base.oneSecondTimer_Tick(sender, e);
-            // Once closing is set, each tick either waits for hj to clear or closes the form, and
+            // Once closing is set, each tick either waits for heartbeatThreadRunning to clear or closes the form, and
             // nothing else on the tick runs.
             if (closing)
             {
-                if (hj)
+                if (heartbeatThreadRunning)
                 {
-                    hi = false;
+                    heartbeatKeepRunning = false;
                     return;
                 }
                 Close();
@@ -126,7 +126,7 @@ namespace HyperNxGui
                 vx.Visible = true;
                 // Only the Minutes and Seconds parts are shown, so the display wraps back to zero
                 // after each hour.
-                TimeSpan elapsed = DateTime.Now - jj;
+                TimeSpan elapsed = DateTime.Now - serialHeartbeatStartTime;
                 int minutes = elapsed.Minutes;
                 int seconds = elapsed.Seconds;
                 vx.Text = string.Concat(minutes.ToString(f.anh(47764)), f.anh(47761), seconds.ToString(f.anh(47775)), f.anh(47772));
@@ -233,19 +233,19 @@ namespace HyperNxGui
                         uy.Text = text;
                     }
                 }
-                // hm is held true only while the photodiode controls are initialised and is
+                // loadingControls is held true only while the photodiode controls are initialised and is
                 // cleared straight after.
-                hm = true;
+                loadingControls = true;
                 InitPhotodiodesControls();
-                hm = false;
-                jk = false;
+                loadingControls = false;
+                photodiodePresent = false;
                 // Channels 1 to 6 are all probed even after one is found, because
                 // IsPhotodiodePresent has no side effect that depends on stopping early.
                 for (int channel = 1; channel <= 6; channel++)
                 {
                     if (IsPhotodiodePresent(channel))
                     {
-                        jk = true;
+                        photodiodePresent = true;
                     }
                 }
                 vv.Enabled = true;

@@ -24,14 +24,14 @@ namespace HyperNxGui
             // is never started straight after connecting.
             if (!(dataLogger.reconnect)) // Don't run right after connecting
             {
-                // hk and hj are both set before the thread starts, so a second call arriving
+                // heartbeatThreadStarted and heartbeatThreadRunning are both set before the thread starts, so a second call arriving
                 // before the thread runs cannot start another heartbeat thread.
-                if (!hk && !hj)
+                if (!heartbeatThreadStarted && !heartbeatThreadRunning)
                 {
                     Thread heartbeatThread = new Thread(HeartbeatThread);
-                    hi = true;
-                    hj = true;
-                    hk = true;
+                    heartbeatKeepRunning = true;
+                    heartbeatThreadRunning = true;
+                    heartbeatThreadStarted = true;
                     heartbeatThread.Name = "Heartbeat Thread";
                     heartbeatThread.Start();
                 }
@@ -67,17 +67,17 @@ namespace HyperNxGui
                     int code;
                     if (int.TryParse(faultCode, out code))
                     {
-                        // Looks the text up only when the code is not cached yet or its he flag is
-                        // true. The ContainsKey checks come first so the he[code] index is never
+                        // Looks the text up only when the code is not cached yet or its nimFaultTextReread flag is
+                        // true. The ContainsKey checks come first so the nimFaultTextReread[code] index is never
                         // read for a missing key.
-                        if (!hd.ContainsKey(code) || !he.ContainsKey(code) || he[code])
+                        if (!nimFaultTexts.ContainsKey(code) || !nimFaultTextReread.ContainsKey(code) || nimFaultTextReread[code])
                         {
                             string nimFault1;
                             // If the parameter read fails, nothing is cached and the code shows as
                             // "Unknown", so it is looked up again on the next call.
                             if (GetParam("NIMFaultCode_" + code.ToString(), out nimFault1))
                             {
-                                nimFault1 = nimFault1.Trim(hc);
+                                nimFault1 = nimFault1.Trim(faultTextTrimChars);
                                 bool first = false;
                                 if (nimFault1.EndsWith("NIM_FAULT_1"))
                                 {
@@ -85,27 +85,27 @@ namespace HyperNxGui
                                     nimFault1 = nimFault1.Remove(nimFault1.Length - 10);
                                 }
                                 // The first successful read adds the text; later reads replace it
-                                // only for codes whose he flag is true. Codes flagged false keep
+                                // only for codes whose nimFaultTextReread flag is true. Codes flagged false keep
                                 // their first text for the life of the form.
-                                if (!hd.ContainsKey(code))
+                                if (!nimFaultTexts.ContainsKey(code))
                                 {
-                                    hd.Add(code, nimFault1);
+                                    nimFaultTexts.Add(code, nimFault1);
                                 }
-                                else if (he[code])
+                                else if (nimFaultTextReread[code])
                                 {
-                                    hd[code] = nimFault1;
+                                    nimFaultTexts[code] = nimFault1;
                                 }
                                 // The flag is recorded only once, on the first successful read, so
                                 // it never changes afterwards.
-                                if (!he.ContainsKey(code))
+                                if (!nimFaultTextReread.ContainsKey(code))
                                 {
-                                    he.Add(code, first);
+                                    nimFaultTextReread.Add(code, first);
                                 }
                             }
                         }
-                        if (hd.ContainsKey(code))
+                        if (nimFaultTexts.ContainsKey(code))
                         {
-                            faults += hd[code];
+                            faults += nimFaultTexts[code];
                         }
                         else
                         {
@@ -120,7 +120,7 @@ namespace HyperNxGui
         private void HeartbeatThread()
         {
             hg = true;
-            hj = false;
+            heartbeatThreadRunning = false;
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace HyperNxGui
                     {
                         mf.Text = "Heartbeat (Serial)";
                         mg.State = Led.LedState.On;
-                        jj = DateTime.Now;
+                        serialHeartbeatStartTime = DateTime.Now;
                         EnableHeartbeat();
                     }
                     else
@@ -496,12 +496,12 @@ namespace HyperNxGui
         }
 
         /// <summary>
-        /// Nothing is sent while the mouse holds the spinner (ho), while hm is set, or when configurationName is
+        /// Nothing is sent while the mouse holds the spinner (temperatureSetpointMouseDown), while loadingControls is set, or when configurationName is
         /// empty. configurationName becomes the suffix of the parameter name.
         /// </summary>
         private void temperatureSetpoint_NumericUpDown_Leave(object sender, EventArgs e)
         {
-            if (!ho && !hm && (configurationName != ""))
+            if (!temperatureSetpointMouseDown && !loadingControls && (configurationName != ""))
             {
                 string paramName = "CoolingFlowTemperatureCommand_" + configurationName;
                 decimal value = op.Value;
@@ -511,20 +511,20 @@ namespace HyperNxGui
 
         private void temperatureSetpoint_MouseDown(object sender, MouseEventArgs e)
         {
-            ho = true;
+            temperatureSetpointMouseDown = true;
         }
 
         private void temperatureSetpoint_MouseUp(object sender, MouseEventArgs e)
         {
-            // Clearing ho first lets the Leave handler send the value reached once the mouse is
+            // Clearing temperatureSetpointMouseDown first lets the Leave handler send the value reached once the mouse is
             // released.
-            ho = false;
+            temperatureSetpointMouseDown = false;
             temperatureSetpoint_NumericUpDown_Leave(sender, e);
         }
 
         private void flow_NumericUpDown_Leave(object sender, EventArgs e)
         {
-            if (!hp && !hm && (configurationName != ""))
+            if (!flowMouseDown && !loadingControls && (configurationName != ""))
             {
                 float flowReference = (float)oq.Value;
                 // The value is sent only when it differs from ji, so leaving the control unchanged
@@ -550,7 +550,7 @@ namespace HyperNxGui
 
         private void fcpsNumericUpDown_Leave(object sender, EventArgs e)
         {
-            if (!hq && !hm && (configurationName != ""))
+            if (!fcpsMouseDown && !loadingControls && (configurationName != ""))
             {
                 string paramName = "FCPS_ReferenceCommand_" + configurationName;
                 float fcpsReference = (float)vw.Value;
@@ -560,25 +560,25 @@ namespace HyperNxGui
 
         private void flow_MouseDown(object sender, MouseEventArgs e)
         {
-            hp = true;
+            flowMouseDown = true;
         }
 
         private void flow_MouseUp(object sender, MouseEventArgs e)
         {
-            // Clears hp before calling the Leave handler so the final value is sent once.
-            hp = false;
+            // Clears flowMouseDown before calling the Leave handler so the final value is sent once.
+            flowMouseDown = false;
             flow_NumericUpDown_Leave(sender, e);
         }
 
         private void fcps_MouseDown(object sender, MouseEventArgs e)
         {
-            hq = true;
+            fcpsMouseDown = true;
         }
 
         private void fcps_MouseUp(object sender, MouseEventArgs e)
         {
-            // Clears hq before calling the Leave handler so the final value is sent once.
-            hq = false;
+            // Clears fcpsMouseDown before calling the Leave handler so the final value is sent once.
+            fcpsMouseDown = false;
             fcpsNumericUpDown_Leave(sender, e);
         }
 

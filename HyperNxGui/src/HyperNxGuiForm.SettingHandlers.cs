@@ -140,12 +140,12 @@ namespace HyperNxGui
 
         private void lf_click(object sender, EventArgs e)
         {
-            // hn stays set only for the length of the write, which lets other handlers tell that
+            // writingPower stays set only for the length of the write, which lets other handlers tell that
             // this write was started here.
-            hn = true;
+            writingPower = true;
             float localPower = (float)lf.Value;
             dataLogger.SetParam(f.anh(43037), localPower);
-            hn = false;
+            writingPower = false;
 
             int piz = 0;
 
@@ -212,10 +212,10 @@ namespace HyperNxGui
                 SetToolTip(ou, "");
                 SetToolTip(ot, "");
             }
-            // hm is held set while the values read from the device are loaded into the controls,
+            // loadingControls is held set while the values read from the device are loaded into the controls,
             // so ou_CheckedChanged and ot_CheckedChanged do not write those same values back to
             // the device.
-            hm = true;
+            loadingControls = true;
             paramName = f.anh(43591) + configurationName + f.anh(43716);
             this.dataLogger.iSerial.GetParam(paramName, out intValue);
             // SelectedIndex takes the raw device integer, so a reading outside the list's range
@@ -227,7 +227,7 @@ namespace HyperNxGui
             paramName = f.anh(43591) + configurationName + "::persistentConfiguration::";
             this.dataLogger.iSerial.GetParam(paramName, out intValue);
             // Setting a NumericUpDown Value outside its Minimum or Maximum throws
-            // ArgumentOutOfRangeException, which would leave hm set.
+            // ArgumentOutOfRangeException, which would leave loadingControls set.
             op.Value = (decimal)intValue;
             paramName = f.anh(43591) + configurationName + "::synthControls::";
             this.dataLogger.iSerial.GetParam(paramName, out floatValue);
@@ -240,14 +240,14 @@ namespace HyperNxGui
             paramName = f.anh(43591) + configurationName + "::";
             this.dataLogger.iSerial.GetParam(paramName, out floatValue);
             labelPDSetPower.Text = floatValue.ToString(f.anh(43587)) + f.anh(43584);
-            hm = false;
+            loadingControls = false;
         }
 
         private void ou_CheckedChanged(object sender, EventArgs e)
         {
 	    // Returns during configuration loading; nothing is written until a configuration name has
 	    // been chosen.
-	    if(hm)return;
+	    if(loadingControls)return;
             if (configurationName != "")
 	    {
 		ja = ou.SelectedIndex;
@@ -270,7 +270,7 @@ namespace HyperNxGui
         {
 	// Same loading guard and result handling as ou_CheckedChanged, but writes ot's index through a
 	// different command.
-	if(hm)return;
+	if(loadingControls)return;
         if (configurationName != "")
 	    {
 		iz = ot.SelectedIndex;

@@ -121,29 +121,29 @@ namespace HyperNxGui
                 Close();
                 return;
             }
-            if (mf.Text == f.anh(47757))
+            if (heartbeatLabel.Text == f.anh(47757))
             {
-                vx.Visible = true;
+                heartbeatTimeLabel.Visible = true;
                 // Only the Minutes and Seconds parts are shown, so the display wraps back to zero
                 // after each hour.
                 TimeSpan elapsed = DateTime.Now - serialHeartbeatStartTime;
                 int minutes = elapsed.Minutes;
                 int seconds = elapsed.Seconds;
-                vx.Text = string.Concat(minutes.ToString(f.anh(47764)), f.anh(47761), seconds.ToString(f.anh(47775)), f.anh(47772));
+                heartbeatTimeLabel.Text = string.Concat(minutes.ToString(f.anh(47764)), f.anh(47761), seconds.ToString(f.anh(47775)), f.anh(47772));
                 // The LED flips every second, red on odd seconds and off on even ones, giving a
                 // one-second blink.
                 if (seconds % 2 == 1)
                 {
-                    mg.State = DraveLia.Led.LedState.Red;
+                    heartbeatLed.State = DraveLia.Led.LedState.Red;
                 }
                 else
                 {
-                    mg.State = DraveLia.Led.LedState.Off;
+                    heartbeatLed.State = DraveLia.Led.LedState.Off;
                 }
             }
             else
             {
-                vx.Visible = false;
+                heartbeatTimeLabel.Visible = false;
             }
         }
 

@@ -315,8 +315,8 @@ namespace HyperNxGui
         private Label mainComputerPrivBytesTextLabel;
         private Label mainComputerWorkingSetLabel;
         private Button markJobButton;
-        private Label mf;
-        private Led mg;
+        private Label heartbeatLabel;
+        private Led heartbeatLed;
         private Button mi;
         private Button mirrorAlignmentButton;
         private ComboBox modeComboBox;
@@ -557,7 +557,7 @@ namespace HyperNxGui
         private Button vu;
         private Button vv;
         private GuiUpDownControl vw;
-        private Label vx;
+        private Label heartbeatTimeLabel;
         private Label warningCrossoversLabel;
         private Label warningCrossoversTextLabel;
         private Button waterFailureButton;
@@ -1265,8 +1265,8 @@ namespace HyperNxGui
             this.mainComputerPrivBytesTextLabel = Add(this.flashlampPage, new Label(), "mainComputerPrivBytesTextLabel", 6, 370, "Main Computer Priv Bytes Text");
             this.mainComputerWorkingSetLabel = Add(this.flashlampPage, new Label(), "mainComputerWorkingSetLabel", 6, 398, "Main Computer Working Set");
             this.markJobButton = Add(this.operationTabPage, new Button(), "markJobButton", 358, 174, "Mark Job");
-            this.mf = Add(this.operationTabPage, new Label(), "mf", 358, 202, "Mf");
-            this.mg = Add(this.operationTabPage, new Led(), "mg", 358, 230, "");
+            this.heartbeatLabel = Add(this.operationTabPage, new Label(), "heartbeatLabel", 358, 202, "Mf");
+            this.heartbeatLed = Add(this.operationTabPage, new Led(), "heartbeatLed", 358, 230, "");
             this.mi = Add(this.operationTabPage, new Button(), "mi", 358, 258, "Mi");
             this.mirrorAlignmentButton = Add(this.operationTabPage, new Button(), "mirrorAlignmentButton", 358, 286, "Mirror Alignment");
             this.modeComboBox = Add(this.operationTabPage, new ComboBox(), "modeComboBox", 358, 314, "");
@@ -1523,7 +1523,7 @@ namespace HyperNxGui
             this.vu = Add(this.operationTabPage, new Button(), "vu", 1238, 342, "Vu");
             this.vv = Add(this.operationTabPage, new Button(), "vv", 1238, 370, "Vv");
             this.vw = Add(this.operationTabPage, new GuiUpDownControl(), "vw", 1238, 398, "");
-            this.vx = Add(this.operationTabPage, new Label(), "vx", 1238, 426, "Vx");
+            this.heartbeatTimeLabel = Add(this.operationTabPage, new Label(), "heartbeatTimeLabel", 1238, 426, "Vx");
             this.warningCrossoversLabel = Add(this.temperatureTabPage, new Label(), "warningCrossoversLabel", 182, 538, "Warning Crossovers");
             this.warningCrossoversTextLabel = Add(this.temperatureTabPage, new Label(), "warningCrossoversTextLabel", 358, 6, "Warning Crossovers Text");
             this.waterFailureButton = Add(this.temperatureTabPage, new Button(), "waterFailureButton", 358, 34, "Water Failure");

@@ -355,8 +355,8 @@ namespace HyperNxGui
                     // on.
                     if (reply == "PONG")
                     {
-                        mf.Text = "Heartbeat (Serial)";
-                        mg.State = Led.LedState.On;
+                        heartbeatLabel.Text = "Heartbeat (Serial)";
+                        heartbeatLed.State = Led.LedState.On;
                         serialHeartbeatStartTime = DateTime.Now;
                         EnableHeartbeat();
                     }
@@ -388,7 +388,7 @@ namespace HyperNxGui
                 // response.
                 if (reply == "")
                 {
-                    mf.Text = "Heartbeat (OFF)";
+                    heartbeatLabel.Text = "Heartbeat (OFF)";
                     DisableHeartbeat();
                 }
                 else

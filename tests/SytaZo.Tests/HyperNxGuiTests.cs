@@ -164,7 +164,7 @@ namespace SytaZo.Tests
 				Assert.Equal("1", Laser(sim, "FlowReset"));
 				Get<ComboBox>(form, "vb").SelectedIndex = 2;
 				Assert.Equal("2", Laser(sim, "RepRateCommand"));
-				Label heartbeat = Get<Label>(form, "mf");
+				Label heartbeat = Get<Label>(form, "heartbeatLabel");
 				Click(form, "connectSerialButton");
 				Assert.Equal("Heartbeat (Serial)", heartbeat.Text);
 				Click(form, "reconnectSerialButton");

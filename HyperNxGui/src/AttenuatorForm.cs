@@ -203,20 +203,20 @@ namespace HyperNxGui
 		private void btnAlcBiasing_Click(object sender, System.EventArgs e)
 		{
 			// The new window is registered with the main form after it is shown.
-			AttenuatorParameterForm apf = new AttenuatorParameterForm(hyperNxGui);
-			apf.Icon = this.Icon;
-			apf.Show();
-			hyperNxGui.addAttenuatorParameterForm(apf);
+			AttenuatorParameterForm attenuatorParameterForm = new AttenuatorParameterForm(hyperNxGui);
+			attenuatorParameterForm.Icon = this.Icon;
+			attenuatorParameterForm.Show();
+			hyperNxGui.addAttenuatorParameterForm(attenuatorParameterForm);
 		}
 
 		private void button2_Click(object sender, System.EventArgs e)
 		{
 			// The new window is registered with the main form after it is shown, like the biasing
 			// window.
-			PowerRegParameterForm apf = new PowerRegParameterForm(hyperNxGui);
-			apf.Icon = this.Icon;
-			apf.Show();
-			hyperNxGui.addPowerRegParameterForm(apf);
+			PowerRegParameterForm powerRegParameterForm = new PowerRegParameterForm(hyperNxGui);
+			powerRegParameterForm.Icon = this.Icon;
+			powerRegParameterForm.Show();
+			hyperNxGui.addPowerRegParameterForm(powerRegParameterForm);
 		}
 
 		private void btnAlcPowerLevel_Click(object sender, System.EventArgs e)

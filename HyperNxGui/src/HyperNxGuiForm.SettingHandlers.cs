@@ -85,33 +85,33 @@ namespace HyperNxGui
         
         private void rs_CheckedChanged(object sender, EventArgs e)
         {
-		int pys;
-		// Reads the current pulse-enable state so the click can flip it; if the read fails, pys
+		int pulseEnableState;
+		// Reads the current pulse-enable state so the click can flip it; if the read fails, pulseEnableState
 		// keeps whatever the call left in it.
-		bool hs = dataLogger.iSerial.GetParam("lsg rfpulse enable", out pys);
+		bool readOk = dataLogger.iSerial.GetParam("lsg rfpulse enable", out pulseEnableState);
 
-		if(!hs)
+		if(!readOk)
 		{
 			// The short pause after a failed read gives the serial link a moment before the write
-			// below; the flip still goes ahead using pys as it stands.
+			// below; the flip still goes ahead using pulseEnableState as it stands.
 			Thread.Sleep(10);
 		}
 
-		int ie;
+		int newState;
 
 		// Toggle rule: 0 becomes 1, 1 becomes 0, and any other reading forces the pulse off.
-		switch(pys)
+		switch(pulseEnableState)
 		{
-			case 0:	ie=1; break;
-			case 1: ie=0; break;
+			case 0:	newState=1; break;
+			case 1: newState=0; break;
 
-			default: ie=0; break; //in case we got the value wrong
+			default: newState=0; break; //in case we got the value wrong
 		}
 
 		string ems;
 
 		// Success, an empty reply or "-ok" all end quietly here.
-		if(dataLogger.SetParam("lsg rfpulse enable",ie,out ems) || (ems=="") || ems=="-ok")
+		if(dataLogger.SetParam("lsg rfpulse enable",newState,out ems) || (ems=="") || ems=="-ok")
 			return;
 
 		// These three device error replies are also ignored without a dialog, so only other
@@ -147,16 +147,16 @@ namespace HyperNxGui
             dataLogger.SetParam(f.anh(43037), localPower);
             writingPower = false;
 
-            int piz = 0;
+            int accepted = 0;
 
-            // In remote-terminal mode the acceptance flag is never read, piz stays 0 and no
+            // In remote-terminal mode the acceptance flag is never read, accepted stays 0 and no
             // warning is shown.
             if (dataLogger.connectionMode != DataLogger.ConnectionModes.REMOTE_TERMINAL)
             {
-                dataLogger.iSerial.GetParam(f.anh(43046), out piz);
+                dataLogger.iSerial.GetParam(f.anh(43046), out accepted);
             }
 
-            if (piz == 1) MessageBox.Show(this, f.anh(43054), f.anh(43356), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            if (accepted == 1) MessageBox.Show(this, f.anh(43054), f.anh(43356), MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         private void os_CheckedChanged(object sender, EventArgs e)
@@ -358,15 +358,15 @@ namespace HyperNxGui
 
             dataLogger.SetParam(f.anh(54485), localPower);
 
-            int piz = 0;
+            int accepted = 0;
 
             if (dataLogger.connectionMode != DataLogger.ConnectionModes.REMOTE_TERMINAL)
             {
-                dataLogger.iSerial.GetParam("set power accepted", out piz);
+                dataLogger.iSerial.GetParam("set power accepted", out accepted);
             }
 
             // This shows a warning icon even though the flag means the set power was accepted.
-            if (piz == 1) MessageBox.Show(this, "Set Power Accepted", "ACCEPTED", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            if (accepted == 1) MessageBox.Show(this, "Set Power Accepted", "ACCEPTED", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         private void oc_click(object sender, EventArgs e)
@@ -470,14 +470,14 @@ namespace HyperNxGui
 
             dataLogger.SetParam(f.anh(54909), localPower);
 
-            int piz = 0;
+            int accepted = 0;
 
             if (dataLogger.connectionMode != DataLogger.ConnectionModes.REMOTE_TERMINAL)
             {
-                dataLogger.iSerial.GetParam(f.anh(54790), out piz);
+                dataLogger.iSerial.GetParam(f.anh(54790), out accepted);
             }
 
-            if (piz == 1) MessageBox.Show(this, f.anh(54798), f.anh(55228), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            if (accepted == 1) MessageBox.Show(this, f.anh(54798), f.anh(55228), MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         private void qr_ValueChanged(object sender, EventArgs e)

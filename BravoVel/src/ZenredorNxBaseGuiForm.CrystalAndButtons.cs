@@ -137,7 +137,7 @@ namespace BravoVel
 		/// <summary>
 		/// Steps to the previous crystal spot on the device, then updates the selection locally.
 		/// </summary>
-		private void DecreaseIndex_Click(object e, System.EventArgs y)
+		private void DecreaseIndex_Click(object sender, System.EventArgs e)
 		{
 			base.UseWaitCursor = true;
 
@@ -180,7 +180,7 @@ namespace BravoVel
 		/// Steps to the next crystal spot; this mirrors DecreaseIndex_Click with its own command
 		/// and messages.
 		/// </summary>
-		private void IncreaseIndex_Click(object e, System.EventArgs y)
+		private void IncreaseIndex_Click(object sender, System.EventArgs e)
 		{
 			base.UseWaitCursor = true;
 
@@ -218,7 +218,7 @@ namespace BravoVel
 		/// Moves the device to the spot picked in the list. In Pic24Spot mode, or when nothing is
 		/// selected, it only shows the information message.
 		/// </summary>
-		private void SelectCrystal(object e, System.EventArgs y)
+		private void SelectCrystal(object sender, System.EventArgs e)
 		{
 			int selection = crystalListView.SelectedIndices.Count;
 			if (selection > 0)
@@ -283,7 +283,7 @@ namespace BravoVel
 		/// The button text holds the toggle state: if it reads the "on" label, pressing it turns
 		/// the diodes on.
 		/// </summary>
-		private void DiodesButton_Click(object e, System.EventArgs y)
+		private void DiodesButton_Click(object sender, System.EventArgs e)
 		{
 			bool diodesOn = (diodesButton.Text == DIODES_ON_LABEL);
 			string strResult;
@@ -393,7 +393,7 @@ namespace BravoVel
 		/// Same toggle pattern as the diodes: the button text gives the state, and the change is
 		/// confirmed by reading PULSING_STATUS back.
 		/// </summary>
-		private void PulsingButton_Click(object e, System.EventArgs y)
+		private void PulsingButton_Click(object sender, System.EventArgs e)
 		{
 			bool pulsingOn = (pulsingButton.Text == PULSING_ON_LABEL);
 			string strResult;
@@ -568,7 +568,7 @@ namespace BravoVel
 		}	// crystalMapForm | formClosed
 		#endregion map functions
 
-		private void OpenDeviceWebPage(object e, System.EventArgs y)
+		private void OpenDeviceWebPage(object sender, System.EventArgs e)
 		{
 			// The XML port takes priority over the IP port; with neither connected, nothing
 			// happens. Without a browser (no xdg-open under Mono) the failure is shown.
@@ -587,7 +587,7 @@ namespace BravoVel
 		/// <summary>
 		/// Users at User level or below are ignored without any message.
 		/// </summary>
-		private void SetParamWithAccessCheck(object e, System.EventArgs y)
+		private void SetParamWithAccessCheck(object sender, System.EventArgs e)
 		{
 			AccessLevel m = dataLogger.accessLevel;
 			if (m <= AccessLevel.User)
@@ -661,7 +661,7 @@ namespace BravoVel
 		/// Sends the reset command and reports the result. The follow-up transaction at the end
 		/// always runs, even after a failure, and its reply is ignored.
 		/// </summary>
-		private void SendResetCommand(object e, System.EventArgs y)
+		private void SendResetCommand(object sender, System.EventArgs e)
 		{
 			string strResult;
 			if (dataLogger.iSerial.Transaction(StringTable.GetString(24889), out strResult))

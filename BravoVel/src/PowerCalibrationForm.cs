@@ -49,8 +49,8 @@ namespace BravoVel
                     // back to the UI thread and the same method runs again there.
                     if (InvokeRequired)
                     {
-                        DataLogger.NewDataDelegate degegate = dataLogger_newDataEvent;
-                        Invoke(degegate, new object[] { e });
+                        DataLogger.NewDataDelegate newDataDelegate = dataLogger_newDataEvent;
+                        Invoke(newDataDelegate, new object[] { e });
                     }
                     else
                     {

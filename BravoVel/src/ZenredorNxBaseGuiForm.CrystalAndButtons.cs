@@ -26,7 +26,7 @@ namespace BravoVel
 		/// negative measurement leaves its cell unchanged, and spotState -1 leaves the status cell
 		/// unchanged.
 		/// </summary>
-		private void UpdateCrystalRow(int spot, double m_X, int spotState, double m_XP, double m_BG, double m_BGP)
+		private void UpdateCrystalRow(int spot, double signal, int spotState, double signalP, double background, double backgroundP)
 		{
 			// The device callback can arrive after the form is closed, and Invoke on a disposed
 			// form would throw.
@@ -38,7 +38,7 @@ namespace BravoVel
 			if (this.InvokeRequired)
 			{
 				CrystalRowUpdateDelegate d = new CrystalRowUpdateDelegate(UpdateCrystalRow);
-				Invoke(d, new object[] { spot, m_X, spotState, m_XP, m_BG, m_BGP });
+				Invoke(d, new object[] { spot, signal, spotState, signalP, background, backgroundP });
 			}
 			else
 			{
@@ -84,49 +84,49 @@ namespace BravoVel
 				}
 
 
-				string m_SData, m_SPData, m_BGData, m_BGPData;
+				string signalText, signalPText, backgroundText, backgroundPText;
 				// Values for a "Too Small" spot are replaced by a placeholder string unless the
 				// user has Factory access or higher.
 				if (spotState != 1 || (int)dataLogger.accessLevel >= (int)BaseGui.AccessLevel.Factory)
 				{
-					m_SData = m_X.ToString(StringTable.GetString(32504));
-					m_SPData = m_XP.ToString(StringTable.GetString(32504));
-					m_BGData = m_BG.ToString(StringTable.GetString(32455));
-					m_BGPData = m_BGP.ToString(StringTable.GetString(32455));
+					signalText = signal.ToString(StringTable.GetString(32504));
+					signalPText = signalP.ToString(StringTable.GetString(32504));
+					backgroundText = background.ToString(StringTable.GetString(32455));
+					backgroundPText = backgroundP.ToString(StringTable.GetString(32455));
 				}
 				else
 				{
-					m_SData = StringTable.GetString(32450);
-					m_SPData = StringTable.GetString(32450);
-					m_BGData = StringTable.GetString(32450);
-					m_BGPData = StringTable.GetString(32450);
+					signalText = StringTable.GetString(32450);
+					signalPText = StringTable.GetString(32450);
+					backgroundText = StringTable.GetString(32450);
+					backgroundPText = StringTable.GetString(32450);
 				}
 
 				// A negative value means no new reading, so the existing text is kept.
-				if (m_X >= 0)
+				if (signal >= 0)
 				{
 					colNum = crystalListView.Columns.IndexOfKey("signal");
-					crystalListView.Items[spot - 1].SubItems[colNum].Text = m_SData;
+					crystalListView.Items[spot - 1].SubItems[colNum].Text = signalText;
 				}
 
 				// The signalP column exists only with spot temperature; without this check
 				// IndexOfKey gives -1 and SubItems[-1] would throw.
-				if (hasSpotTemperature && m_XP >= 0)
+				if (hasSpotTemperature && signalP >= 0)
 				{
 					colNum = crystalListView.Columns.IndexOfKey("signalP");
-					crystalListView.Items[spot - 1].SubItems[colNum].Text = m_SPData;
+					crystalListView.Items[spot - 1].SubItems[colNum].Text = signalPText;
 				}
 
-				if (m_BG >= 0)
+				if (background >= 0)
 				{
 					colNum = crystalListView.Columns.IndexOfKey("background");
-					crystalListView.Items[spot - 1].SubItems[colNum].Text = m_BGData;
+					crystalListView.Items[spot - 1].SubItems[colNum].Text = backgroundText;
 				}
 
-				if (m_BGP >= 0)
+				if (backgroundP >= 0)
 				{
 					colNum = crystalListView.Columns.IndexOfKey("backgroundP");
-					crystalListView.Items[spot - 1].SubItems[colNum].Text = m_BGPData;
+					crystalListView.Items[spot - 1].SubItems[colNum].Text = backgroundPText;
 				}
 			}
 		}	// UpdateCrystalRow
@@ -589,20 +589,20 @@ namespace BravoVel
 		/// </summary>
 		private void SetParamWithAccessCheck(object sender, System.EventArgs e)
 		{
-			AccessLevel m = dataLogger.accessLevel;
-			if (m <= AccessLevel.User)
+			AccessLevel accessLevel = dataLogger.accessLevel;
+			if (accessLevel <= AccessLevel.User)
 				return;
 
-			int asn = 0;
-			// asn is 1 only when baseplateStatus is 0 or 5, and 0 otherwise.
+			int value = 0;
+			// value is 1 only when baseplateStatus is 0 or 5, and 0 otherwise.
 			if (baseplateStatus == 0 || baseplateStatus == 5)
-				asn = 1;
+				value = 1;
 
 			string response = "";
 			String param = StringTable.GetString(25141);
 			// An empty response means success; a false return or any text in the response counts
 			// as failure.
-			if (!(dataLogger.SetParam(param, asn, out response) && response == ""))
+			if (!(dataLogger.SetParam(param, value, out response) && response == ""))
 			{
 				String text = StringTable.GetString(25151);
 				if (response != "")
@@ -610,7 +610,7 @@ namespace BravoVel
 					// The raw parameter name and value are added to the message only for
 					// Factory-level users.
 					if ((int)dataLogger.accessLevel >= (int)AccessLevel.Factory)
-						text = text + StringTable.GetString(25113) + param + StringTable.GetString(25166) + asn.ToString();
+						text = text + StringTable.GetString(25113) + param + StringTable.GetString(25166) + value.ToString();
 
 					text = text + StringTable.GetString(25164) + response;
 				}
@@ -622,27 +622,27 @@ namespace BravoVel
 		#region Turn on EOL THG/FHG pulsing
 		protected virtual void thgFhgLed_Click(object sender, System.EventArgs e)
 		{
-			AccessLevel m = dataLogger.accessLevel;
-			if (m <= AccessLevel.User)
+			AccessLevel accessLevel = dataLogger.accessLevel;
+			if (accessLevel <= AccessLevel.User)
 				return;
 
-			int asn = 0;
+			int value = 0;
 			// The same rule as SetParamWithAccessCheck, but driven by heartbeatLimit.
 			if (heartbeatLimit == 0 || heartbeatLimit == 5)
-				asn = 1;
+				value = 1;
 
 			string response = "";
 			String param = StringTable.GetString(25012);
 			// NXHCG products use a different parameter for the same switch.
 			if (dataLogger.productID == BaseGui.SqlCeWrapper.Products.NXHCG)
 				param = StringTable.GetString(25022);
-			if (!(dataLogger.SetParam(param, asn, out response) && response == ""))
+			if (!(dataLogger.SetParam(param, value, out response) && response == ""))
 			{
 				String text = StringTable.GetString(25016);
 				if (response != "")
 				{
 					if ((int)dataLogger.accessLevel >= (int)AccessLevel.Factory)
-						text = text + StringTable.GetString(25070) + param + StringTable.GetString(25047) + asn.ToString();
+						text = text + StringTable.GetString(25070) + param + StringTable.GetString(25047) + value.ToString();
 
 					text = text + StringTable.GetString(25045) + response;
 				}

@@ -9,8 +9,8 @@ namespace BravoVel
     {
         // Delegate declarations
         private delegate void VoidCallback();
-        private delegate void CrystalSelectDelegate(int iLedFunc);
-        private delegate void CrystalRowUpdateDelegate(int crc, double baseplatetemp, int rss, double qcwh, double qcwp, double qcwf);
+        private delegate void CrystalSelectDelegate(int crystal);
+        private delegate void CrystalRowUpdateDelegate(int spot, double signal, int spotState, double signalP, double background, double backgroundP);
 
         /// <summary>
         /// Tracks one optimization run; status starts at Idle, and startAttempts and level hold

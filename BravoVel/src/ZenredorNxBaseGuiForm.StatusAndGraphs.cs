@@ -323,7 +323,7 @@ namespace BravoVel
 		}
 
 		// The crystal listing thread calls this to show the new highlighted crystal
-		private void SelectCrystal(int cry)
+		private void SelectCrystal(int crystal)
 		{
 			// The reader thread can still call this after the form has closed; Invoke on a
 			// disposed form would throw.
@@ -334,22 +334,22 @@ namespace BravoVel
 			{
 				// Invoke this method again but from the GUI thread
 				CrystalSelectDelegate delg = new CrystalSelectDelegate(SelectCrystal);
-				Invoke(delg, new object[] { cry });
+				Invoke(delg, new object[] { crystal });
 				return;
 			}
 
-			int cc = currentIndex;
+			int previousIndex = currentIndex;
 
 			// A negative argument means "ask the device", so the current crystal is read from the
 			// serial link.
-			if (cry < 0)
-				dataLogger.iSerial.GetParam(StringTable.GetString(32692), out cry);
+			if (crystal < 0)
+				dataLogger.iSerial.GetParam(StringTable.GetString(32692), out crystal);
 
-			// No highlighting if cry<=0
-			if (cry <= 0)
+			// No highlighting if crystal<=0
+			if (crystal <= 0)
 				return;
 
-			currentIndex = cry;
+			currentIndex = crystal;
 			// List items are 0-based while crystal numbers start at 1, so crystal 3 is item 2; the
 			// count check skips rows that are not loaded yet.
 			if (crystalListView.Items.Count >= currentIndex)
@@ -359,12 +359,12 @@ namespace BravoVel
 			}
 
 			// The old highlight is removed only after the new one is set, and only when it is a
-			// real row, so cc of 0 is ignored.
-			if (cc != currentIndex
-				&& crystalListView.Items.Count >= cc && cc > 0)
+			// real row, so previousIndex of 0 is ignored.
+			if (previousIndex != currentIndex
+				&& crystalListView.Items.Count >= previousIndex && previousIndex > 0)
 			{
-				crystalListView.Items[cc - 1].BackColor = Color.White;
-				crystalListView.Items[cc - 1].ForeColor = Color.Black;
+				crystalListView.Items[previousIndex - 1].BackColor = Color.White;
+				crystalListView.Items[previousIndex - 1].ForeColor = Color.Black;
 			}
 
 			// In replay mode all shift buttons stay off; down needs a crystal below and up needs a
@@ -376,9 +376,9 @@ namespace BravoVel
 
 			crystalListView.Update();
 
-			// Compares with the value of cry after the device lookup, not with the original
+			// Compares with the value of crystal after the device lookup, not with the original
 			// argument.
-			if (cry != cc)
+			if (crystal != previousIndex)
 				crystalIndexChanged = true;
 		}
 

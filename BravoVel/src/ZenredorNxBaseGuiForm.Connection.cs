@@ -759,19 +759,19 @@ namespace BravoVel
 			}
 
 			// Only one optimization is checked per tick, in this priority order.
-			if (this.thermaTrackOptimization.status != Optimization.statuses.noChange)
+			if (this.thermaTrackOptimization.status != Optimization.Status.Idle)
 			{
 				CheckThermaTrackOptimization();
 			}
-			else if (this.shgOptimization.status != Optimization.statuses.noChange)
+			else if (this.shgOptimization.status != Optimization.Status.Idle)
 			{
 				CheckShgOptimization();
 			}
-			else if (this.thgOptimization.status != Optimization.statuses.noChange)
+			else if (this.thgOptimization.status != Optimization.Status.Idle)
 			{
 				CheckThgOptimization();
 			}
-			else if (this.crystalOptimization.status != Optimization.statuses.noChange)
+			else if (this.crystalOptimization.status != Optimization.Status.Idle)
 			{
 				CheckFhgOptimization();
 			}

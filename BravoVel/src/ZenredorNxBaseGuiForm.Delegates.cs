@@ -19,8 +19,6 @@ namespace BravoVel
         protected class Optimization
         {
             public enum Status	{Idle=0, NotRunning=Idle, Starting, Running, Pending, Cancelling};
-            // ZenredorNxBaseGuiForm.Connection.cs names Idle noChange: an optimization that is not Idle is polled every tick.
-            public static class statuses { public const Status noChange = Status.Idle; }
             public Status status = Status.Idle;
             public int startAttempts = 0;
             public int level = 1;

@@ -23,12 +23,12 @@ namespace RenriRel
         /// Cleared by Exit or by a Cancel answer during a background write. The write loop checks
         /// it before each cell and stops once it is false.
         /// </summary>
-        private bool dath = true;
+        private bool keepWriting = true;
         /// <summary>
         /// True while EditLookupTableEntry runs on its worker thread. Exit then stops the write
         /// instead of closing, and closing the form is refused.
         /// </summary>
-        private bool hook = false;
+        private bool writing = false;
         /// <summary>
         /// Set while RefreshFromUnit runs, so the checkbox handlers do not echo the values just
         /// read back to the unit.
@@ -121,9 +121,9 @@ namespace RenriRel
         /// </summary>
         private void CancelButtonClicked (object sender, EventArgs e)
         {
-            if (this.hook)
+            if (this.writing)
             {
-                this.dath = false;
+                this.keepWriting = false;
                 this.applyButton.Enabled = false;
             }
             else
@@ -139,84 +139,84 @@ namespace RenriRel
             this.refreshing = true;
             this.RefreshOptions ();
             this.table.Clear ();
-            int n;
-            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (34907), out n))
+            int rfCal;
+            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (34907), out rfCal))
             {
                 // The unit reports the value in thousandths, so 50000 is shown as 50. If the read
                 // fails, the control is locked at a fallback value and Increment is set to 0 so
                 // the arrows cannot change it.
-                n = n / 1000;
+                rfCal = rfCal / 1000;
                 this.RFcalBits.ReadOnly = false;
                 this.RFcalBits.Increment = 10;
             }
             else
             {
-                n = 50;
+                rfCal = 50;
                 this.RFcalBits.ReadOnly = true;
                 this.RFcalBits.Increment = 0;
             }
-            int n2;
-            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (34917), out n2))
+            int toCal;
+            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (34917), out toCal))
             {
-                n2 = n2 / 1000;
+                toCal = toCal / 1000;
                 this.TOcalBits.ReadOnly = false;
                 this.TOcalBits.Increment = 10;
             }
             else
             {
-                n2 = 300;
+                toCal = 300;
                 this.TOcalBits.ReadOnly = true;
                 this.TOcalBits.Increment = 0;
             }
             // Widen the range before assigning Value. NumericUpDown throws
             // ArgumentOutOfRangeException for a value outside Minimum..Maximum.
-            if (n < this.RFcalBits.Minimum)
-                this.RFcalBits.Minimum = n;
-            if (n > this.RFcalBits.Maximum)
-                this.RFcalBits.Maximum = n;
-            if (n2 < this.TOcalBits.Minimum)
-                this.TOcalBits.Minimum = n2;
-            if (n2 > this.TOcalBits.Maximum)
-                this.TOcalBits.Maximum = n2;
-            this.RFcalBits.Value = n;
-            this.TOcalBits.Value = n2;
-            int n3;
-            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (34927), out n3))
+            if (rfCal < this.RFcalBits.Minimum)
+                this.RFcalBits.Minimum = rfCal;
+            if (rfCal > this.RFcalBits.Maximum)
+                this.RFcalBits.Maximum = rfCal;
+            if (toCal < this.TOcalBits.Minimum)
+                this.TOcalBits.Minimum = toCal;
+            if (toCal > this.TOcalBits.Maximum)
+                this.TOcalBits.Maximum = toCal;
+            this.RFcalBits.Value = rfCal;
+            this.TOcalBits.Value = toCal;
+            int entryCount;
+            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (34927), out entryCount))
             {
                 // Entries are requested in blocks of at most eleven, i through i+10 inclusive. For
                 // 25 entries the blocks are 1-11, 12-22 and 23-25. A count of 0 or less requests
                 // nothing.
-                for (int i = 1; i <= n3; )
+                for (int i = 1; i <= entryCount; )
                 {
-                    int n4 = i + 10;
-                    if (n4 > n3)
-                        n4 = n3;
-                    string command = EncodedStringTable.LookupString (34938) + i.ToString () + EncodedStringTable.LookupString (35723) + n4.ToString () + EncodedStringTable.LookupString (35729);
+                    int blockEnd = i + 10;
+                    if (blockEnd > entryCount)
+                        blockEnd = entryCount;
+                    string command = EncodedStringTable.LookupString (34938) + i.ToString () + EncodedStringTable.LookupString (35723) + blockEnd.ToString () + EncodedStringTable.LookupString (35729);
                     // i is advanced before the read, so a failed block is skipped, not retried,
                     // and the loop still ends.
-                    i = n4 + 1;
+                    i = blockEnd + 1;
                     string s;
                     if (!this.dLog.iSerial.GetParam (command, out s))
                         continue;
-                    string[] array = new string[] { EncodedStringTable.LookupString (35734) };
-                    string[] array2 = s.Split (array, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string text in array2)
+                    string[] separator = new string[] { EncodedStringTable.LookupString (35734) };
+                    string[] records = s.Split (separator, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string text in records)
                     {
-                        string[] array3 = text.Split (new char[] { ',' });
-                        int num9 = 1;
+                        string[] fields = text.Split (new char[] { ',' });
+                        int recordFormat = 1;
                         // A record with five fields also carries the third value; a record with
                         // four leaves it at -1. Records with fewer than four fields are ignored.
-                        if (array3.GetLength (0) == 5)
-                            num9 = 2;
-                        if (array3.GetLength (0) >= 4)
+                        if (fields.GetLength (0) == 5)
+                            recordFormat = 2;
+                        if (fields.GetLength (0) >= 4)
                         {
-                            LookupEntry value2 = new LookupEntry ();
-                            long num10;
+                            LookupEntry entry = new LookupEntry ();
+                            long leadingHex;
                             // The leading hex field must parse but is not kept. The values arrive
                             // as hex-encoded floats, and a record where any field fails is dropped
                             // silently.
-                            if (long.TryParse (array3[0], System.Globalization.NumberStyles.HexNumber, null, out num10) && int.TryParse (array3[1], out value2.Frequency) && MyFloat.FromHex (array3[2], out value2.Value1) && MyFloat.FromHex (array3[3], out value2.Value2) && ((num9 < 2) || MyFloat.FromHex (array3[4], out value2.Value3)))
-                                this.table.Add (value2.Frequency, value2);
+                            if (long.TryParse (fields[0], System.Globalization.NumberStyles.HexNumber, null, out leadingHex) && int.TryParse (fields[1], out entry.Frequency) && MyFloat.FromHex (fields[2], out entry.Value1) && MyFloat.FromHex (fields[3], out entry.Value2) && ((recordFormat < 2) || MyFloat.FromHex (fields[4], out entry.Value3)))
+                                this.table.Add (entry.Frequency, entry);
                         }
                     }
                 }
@@ -238,16 +238,16 @@ namespace RenriRel
         /// </summary>
         private void RefreshOptions ()
         {
-            int n5 = 0;
-            int n6 = 0;
-            this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (35791), out n5);
-            this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (35800), out n6);
-            this.wineLevel.Checked = (n5 == 1);
-            this.gpsLevel.Checked = (n6 == 1);
-            int n7;
-            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (35813), out n7))
+            int wineLevelValue = 0;
+            int gpsLevelValue = 0;
+            this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (35791), out wineLevelValue);
+            this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (35800), out gpsLevelValue);
+            this.wineLevel.Checked = (wineLevelValue == 1);
+            this.gpsLevel.Checked = (gpsLevelValue == 1);
+            int doubleSpeedValue;
+            if (this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (35813), out doubleSpeedValue))
             {
-                this.doubleSpeedOutput.Checked = (n7 == 1);
+                this.doubleSpeedOutput.Checked = (doubleSpeedValue == 1);
                 this.doubleSpeedOutput.Visible = true;
                 // Add the column only if it was removed earlier; origSize then records its new
                 // index so it can be removed again.
@@ -942,32 +942,32 @@ namespace RenriRel
             foreach (ListViewItem item in this.myListView.SelectedItems)
             {
                 int index = 0;
-                string s = "";
-                double num = lookupTableEditForm.delta;
+                string format = "";
+                double delta = lookupTableEditForm.delta;
                 switch (lookupTableEditForm.radio)
                 {
                     case 0:
                         index = 1;
-                        s = EncodedStringTable.LookupString (37203);
+                        format = EncodedStringTable.LookupString (37203);
                         break;
                     case 1:
                         index = 2;
-                        s = EncodedStringTable.LookupString (37203);
+                        format = EncodedStringTable.LookupString (37203);
                         break;
                     case 2:
                         index = 3;
-                        s = EncodedStringTable.LookupString (37203);
+                        format = EncodedStringTable.LookupString (37203);
                         break;
                 }
-                double num4;
-                if (double.TryParse (item.SubItems [index].Text, out num4))
+                double cellValue;
+                if (double.TryParse (item.SubItems [index].Text, out cellValue))
                 {
-                    num4 += num;
-                    item.SubItems[index].Text = num4.ToString (s);
+                    cellValue += delta;
+                    item.SubItems[index].Text = cellValue.ToString (format);
                 }
                 else
                 {
-                    item.SubItems[index].Text = num.ToString (s);
+                    item.SubItems[index].Text = delta.ToString (format);
                 }
                 item.UseItemStyleForSubItems = false;
                 item.SubItems[index].ForeColor = System.Drawing.Color.White;
@@ -986,7 +986,7 @@ namespace RenriRel
         /// </summary>
         private void Form1_Closing (object sender, FormClosingEventArgs e)
         {
-            if (this.hook)
+            if (this.writing)
             {
                 MessageBox.Show (this, EncodedStringTable.LookupString (37016), EncodedStringTable.LookupString (37068), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 e.Cancel = true;
@@ -1006,7 +1006,7 @@ namespace RenriRel
         /// </summary>
         private void ApplyButtonClicked (object sender, System.EventArgs e)
         {
-            if (this.hook)
+            if (this.writing)
                 return;
             // The RF setting may not exceed the TO setting; nothing is sent if it does.
             if (this.RFcalBits.Value > this.TOcalBits.Value)
@@ -1018,11 +1018,11 @@ namespace RenriRel
             int rfValue;
             if (!this.RFcalBits.ReadOnly && this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (36947), out rfValue))
             {
-                int num = (int) (this.RFcalBits.Value * ((decimal) 1000));
-                if (num != rfValue)
+                int newRfValue = (int) (this.RFcalBits.Value * ((decimal) 1000));
+                if (newRfValue != rfValue)
                 {
                     string response;
-                    if (this.dLog.iSerial.Transaction (EncodedStringTable.LookupString (36957) + num.ToString (), out response))
+                    if (this.dLog.iSerial.Transaction (EncodedStringTable.LookupString (36957) + newRfValue.ToString (), out response))
                     {
                         if (response == "")
                             flag = true;
@@ -1042,11 +1042,11 @@ namespace RenriRel
             int toValue;
             if (!this.TOcalBits.ReadOnly && this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (37817), out toValue))
             {
-                int num2 = (int) (this.TOcalBits.Value * ((decimal) 1000));
-                if (num2 != toValue)
+                int newToValue = (int) (this.TOcalBits.Value * ((decimal) 1000));
+                if (newToValue != toValue)
                 {
                     string response2;
-                    if (this.dLog.iSerial.Transaction (EncodedStringTable.LookupString (37827) + num2.ToString (), out response2))
+                    if (this.dLog.iSerial.Transaction (EncodedStringTable.LookupString (37827) + newToValue.ToString (), out response2))
                     {
                         if (response2 == "")
                             flag = true;
@@ -1068,8 +1068,8 @@ namespace RenriRel
             var thread = new System.Threading.Thread (new System.Threading.ThreadStart (this.EditLookupTableEntry));
             // Both flags must be set before Start, so the worker sees a running state and Exit
             // turns into a stop request.
-            this.dath = true;
-            this.hook = true;
+            this.keepWriting = true;
+            this.writing = true;
             this.exportButton.Enabled = false;
             this.applyButton.Enabled = false;
             this.refreshButton.Enabled = false;
@@ -1086,43 +1086,43 @@ namespace RenriRel
         /// </summary>
         private void EditLookupTableEntry ()
         {
-            string listViewSubItem;
-            for (int i = 0 ; i < this.myListView.Items.Count && this.dath ; i++)
+            string response;
+            for (int i = 0 ; i < this.myListView.Items.Count && this.keepWriting ; i++)
             {
                 var item = this.myListView.GetItem (i);
-                for (int j = 1 ; j < this.myListView.Columns.Count && this.dath ; ++j)
+                for (int j = 1 ; j < this.myListView.Columns.Count && this.keepWriting ; ++j)
                 {
                     if (item.SubItems[j].BackColor != System.Drawing.Color.Red)
                         continue;
-                    listViewSubItem = "";
-                    var s = EncodedStringTable.LookupString (37757) + item.SubItems [0].Text + EncodedStringTable.LookupString (37509);
-                    s += this.myListView.Columns [j].Text;
+                    response = "";
+                    var command = EncodedStringTable.LookupString (37757) + item.SubItems [0].Text + EncodedStringTable.LookupString (37509);
+                    command += this.myListView.Columns [j].Text;
                     if (item.SubItems[j].Text == "")
-                        s += EncodedStringTable.LookupString (37512);
+                        command += EncodedStringTable.LookupString (37512);
                     else
-                        s = s + EncodedStringTable.LookupString (37516) + item.SubItems[j].Text.Replace (EncodedStringTable.LookupString (37518), EncodedStringTable.LookupString (37520));
-                    if (!this.dLog.iSerial.Transaction (s, out listViewSubItem))
+                        command = command + EncodedStringTable.LookupString (37516) + item.SubItems[j].Text.Replace (EncodedStringTable.LookupString (37518), EncodedStringTable.LookupString (37520));
+                    if (!this.dLog.iSerial.Transaction (command, out response))
                         continue;
                     // Re-checked after the transaction because Exit may have been pressed while it
                     // was in progress.
-                    if (this.dath)
+                    if (this.keepWriting)
                     {
-                        if (!listViewSubItem.ToLower ().Contains (EncodedStringTable.LookupString (37522)))
+                        if (!response.ToLower ().Contains (EncodedStringTable.LookupString (37522)))
                         {
                             item.SubItems[j].ForeColor = item.SubItems[0].ForeColor;
                             item.SubItems[j].BackColor = item.SubItems[0].BackColor;
                             this.dirtyCount--;
                         }
-                        if ("" != listViewSubItem && DialogResult.Cancel == MessageBox.Show (EncodedStringTable.LookupString (37528) + this.myListView.Columns [j].Text + EncodedStringTable.LookupString (37542) + item.SubItems [j].Text + EncodedStringTable.LookupString (37549) + listViewSubItem + EncodedStringTable.LookupString (37579), EncodedStringTable.LookupString (37581), MessageBoxButtons.OKCancel, MessageBoxIcon.Hand))
-                            dath = false;
+                        if ("" != response && DialogResult.Cancel == MessageBox.Show (EncodedStringTable.LookupString (37528) + this.myListView.Columns [j].Text + EncodedStringTable.LookupString (37542) + item.SubItems [j].Text + EncodedStringTable.LookupString (37549) + response + EncodedStringTable.LookupString (37579), EncodedStringTable.LookupString (37581), MessageBoxButtons.OKCancel, MessageBoxIcon.Hand))
+                            keepWriting = false;
                     }
                 }
             }
-            var operationEndedDelegate1 = new UiCallback (this.OperationEnded);
+            var operationEnded = new UiCallback (this.OperationEnded);
             // Cleared before OperationEnded so the form can close again even if the form has
             // already been disposed.
-            this.hook = false;
-            operationEndedDelegate1.Invoke ();
+            this.writing = false;
+            operationEnded.Invoke ();
         }
 
         /// <summary>
@@ -1135,8 +1135,8 @@ namespace RenriRel
                 return;
             if (this.InvokeRequired)
             {
-                var operationEndedDelegate1 = new UiCallback (this.OperationEnded);
-                this.Invoke (operationEndedDelegate1);
+                var operationEnded = new UiCallback (this.OperationEnded);
+                this.Invoke (operationEnded);
                 return;
             }
             this.applyButton.Enabled = this.dirtyCount > 0;

@@ -238,7 +238,7 @@ namespace RenriRel
 
           thgFhgOptimizeButton.Visible = headMajor > 0 || headMinor > 48;
           onNewDataRunning--;
-          int ddtop = 0;
+          int rowShift = 0;
           if (fpgaMajor == 9 && fpgaMinor >= 31)
           {
             // The row's position shows its current layout state. If the IPOF row shares its Top
@@ -250,7 +250,7 @@ namespace RenriRel
               ipofModeComboBox.Visible = true;
               ipofModeLabel.Visible = true;
               ipofModeUnitLabel.Visible = true;
-              ddtop = ipofModeComboBox.Top - pdComboBox.Top;
+              rowShift = ipofModeComboBox.Top - pdComboBox.Top;
             }
           }
           else if (ipofModeComboBox.Top != ndepUpDown.Top)
@@ -258,28 +258,28 @@ namespace RenriRel
             ipofModeComboBox.Visible = false;
             ipofModeLabel.Visible = false;
             ipofModeUnitLabel.Visible = false;
-            ddtop = pdComboBox.Top - ipofModeComboBox.Top;
+            rowShift = pdComboBox.Top - ipofModeComboBox.Top;
           }
-          // ddtop is 0 when the layout already matches the firmware, so repeated connects with the
+          // rowShift is 0 when the layout already matches the firmware, so repeated connects with the
           // same FPGA do not move anything.
-          if (ddtop != 0)
+          if (rowShift != 0)
           {
-            ndepUpDown.Top += ddtop;
-            ndepLabel.Top += ddtop;
-            ndepUnitLabel.Top += ddtop;
-            bpUpDown.Top += ddtop;
-            bpLabel1.Top += ddtop;
-            bpLabel2.Top += ddtop;
-            tepenCheckBox.Top += ddtop;
-            tepenLabel.Top += ddtop;
-            tepioffUpDown.Top += ddtop;
-            tepioffDescLabel.Top += ddtop;
-            tepioffLabel.Top += ddtop;
-            tepirdUpDown.Top += ddtop;
-            tepirdDescLabel.Top += ddtop;
-            tepirdLabel.Top += ddtop;
-            triggerCustomerGroupBox.Height += ddtop;
-            triggerServiceGroupBox.Top += ddtop;
+            ndepUpDown.Top += rowShift;
+            ndepLabel.Top += rowShift;
+            ndepUnitLabel.Top += rowShift;
+            bpUpDown.Top += rowShift;
+            bpLabel1.Top += rowShift;
+            bpLabel2.Top += rowShift;
+            tepenCheckBox.Top += rowShift;
+            tepenLabel.Top += rowShift;
+            tepioffUpDown.Top += rowShift;
+            tepioffDescLabel.Top += rowShift;
+            tepioffLabel.Top += rowShift;
+            tepirdUpDown.Top += rowShift;
+            tepirdDescLabel.Top += rowShift;
+            tepirdLabel.Top += rowShift;
+            triggerCustomerGroupBox.Height += rowShift;
+            triggerServiceGroupBox.Top += rowShift;
           }
           // This makes the next one-second tick look for the last time the baseplate temperature
           // was in range.

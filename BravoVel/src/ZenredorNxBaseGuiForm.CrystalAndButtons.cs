@@ -87,7 +87,7 @@ namespace BravoVel
 				string signalText, signalPText, backgroundText, backgroundPText;
 				// Values for a "Too Small" spot are replaced by a placeholder string unless the
 				// user has Factory access or higher.
-				if (spotState != 1 || (int)dataLogger.accessLevel >= (int)BaseGui.AccessLevel.Factory)
+				if (spotState != 1 || dataLogger.accessLevel >= BaseGui.AccessLevel.Factory)
 				{
 					signalText = signal.ToString(StringTable.GetString(32504));
 					signalPText = signalP.ToString(StringTable.GetString(32504));
@@ -609,7 +609,7 @@ namespace BravoVel
 				{
 					// The raw parameter name and value are added to the message only for
 					// Factory-level users.
-					if ((int)dataLogger.accessLevel >= (int)AccessLevel.Factory)
+					if (dataLogger.accessLevel >= AccessLevel.Factory)
 						text = text + StringTable.GetString(25113) + param + StringTable.GetString(25166) + value.ToString();
 
 					text = text + StringTable.GetString(25164) + response;
@@ -641,7 +641,7 @@ namespace BravoVel
 				String text = StringTable.GetString(25016);
 				if (response != "")
 				{
-					if ((int)dataLogger.accessLevel >= (int)AccessLevel.Factory)
+					if (dataLogger.accessLevel >= AccessLevel.Factory)
 						text = text + StringTable.GetString(25070) + param + StringTable.GetString(25047) + value.ToString();
 
 					text = text + StringTable.GetString(25045) + response;

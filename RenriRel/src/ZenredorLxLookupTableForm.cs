@@ -1018,7 +1018,7 @@ namespace RenriRel
             int rfValue;
             if (!this.RFcalBits.ReadOnly && this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (36947), out rfValue))
             {
-                int newRfValue = (int) (this.RFcalBits.Value * ((decimal) 1000));
+                int newRfValue = (int) (this.RFcalBits.Value * 1000);
                 if (newRfValue != rfValue)
                 {
                     string response;
@@ -1042,7 +1042,7 @@ namespace RenriRel
             int toValue;
             if (!this.TOcalBits.ReadOnly && this.dLog.iSerial.GetParam (EncodedStringTable.LookupString (37817), out toValue))
             {
-                int newToValue = (int) (this.TOcalBits.Value * ((decimal) 1000));
+                int newToValue = (int) (this.TOcalBits.Value * 1000);
                 if (newToValue != toValue)
                 {
                     string response2;

@@ -140,18 +140,18 @@ namespace BaseGui
         /// </summary>
         private void RefreshForm()
         {
-            int i, j, int1, int2, int3;
+            int i, j, amb1, amb3, amb4;
             string line;
 
             // While loading is set, the ambient checkbox handlers return early. Setting Checked
             // from the device values therefore does not send the same values back to the device.
             loading = true;
-            dataLogger.iSerial.GetParam(StringTable.GetString(16394), out int1);
-            dataLogger.iSerial.GetParam(StringTable.GetString(16402), out int2);
-            dataLogger.iSerial.GetParam(StringTable.GetString(16411), out int3);
-            amb1CheckBox.Checked = int1 == 1;
-            amb3CheckBox.Checked = int2 == 1;
-            amb4CheckBox.Checked = int3 == 1;
+            dataLogger.iSerial.GetParam(StringTable.GetString(16394), out amb1);
+            dataLogger.iSerial.GetParam(StringTable.GetString(16402), out amb3);
+            dataLogger.iSerial.GetParam(StringTable.GetString(16411), out amb4);
+            amb1CheckBox.Checked = amb1 == 1;
+            amb3CheckBox.Checked = amb3 == 1;
+            amb4CheckBox.Checked = amb4 == 1;
 
             polyList.Clear();
 

@@ -935,11 +935,10 @@ namespace BaseGui
             }
 
             // completed
-            UiCallback d = new UiCallback(ThreadFinishedCB);
             // busy is cleared before the UI is restored, so FormClosing no longer blocks once the
             // buttons are enabled again.
             busy = false;
-            d();
+            ThreadFinishedCB();
         }
 
         /// <summary>

@@ -1118,11 +1118,10 @@ namespace RenriRel
                     }
                 }
             }
-            var operationEnded = new UiCallback (this.OperationEnded);
             // Cleared before OperationEnded so the form can close again even if the form has
             // already been disposed.
             this.writing = false;
-            operationEnded.Invoke ();
+            this.OperationEnded ();
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace BravoVel
 
 		private Label MessageLabel4;
 
-		public CrystalHoursWarningForm(int spotNumber, float spotHours, float cwi)
+		public CrystalHoursWarningForm(int spotNumber, float spotHours, float chirpWidth)
 		{
 			InitializeComponent();
 			// Overwrites the designer placeholder text; hours always show two decimals, e.g.
@@ -27,7 +27,7 @@ namespace BravoVel
 			MessageLabel2.Text = "Spot frequency " + spotNumber + " has reached " + spotHours.ToString("0.00") + " hours.";
 			// Format "#.0" drops the leading zero, so 0.5 shows ".5" and 0 shows ".0"; the
 			// designer's swap-crystals wording is replaced.
-			MessageLabel3.Text = "Chirp width is now " + cwi.ToString("#.0") + ".";
+			MessageLabel3.Text = "Chirp width is now " + chirpWidth.ToString("#.0") + ".";
 		}
 
 		private void OKButton_Click(object sender, EventArgs e)

@@ -135,7 +135,7 @@ namespace SytaZo {
 
     //=========================================================
     // MainForm-------------------------------------------
-    private void f_Load(object sender, EventArgs e) {
+    private void MainForm_Shown(object sender, EventArgs e) {
     }
 
     //=========================================================
@@ -425,7 +425,7 @@ namespace SytaZo {
       this.Name = StringDecoder.bw(36234);
       this.Text = StringDecoder.bw(36229);
       this.WindowState = FormWindowState.Maximized;
-      this.Shown += new EventHandler(this.f_Load);
+      this.Shown += new EventHandler(this.MainForm_Shown);
       this.menuStrip.ResumeLayout(false);
       this.menuStrip.PerformLayout();
       this.ResumeLayout(false);

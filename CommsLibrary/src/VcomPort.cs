@@ -49,7 +49,7 @@ namespace CommsLibrary
         private byte[] buffer = new byte[1024];
         public bool expectEcho = true;
         private bool previousTransactionFailed = false;
-        private CheckSum hash;
+        private CheckSum checksumMode;
         private CRC8 crc;
         private int protocolNestingLevel = 0;
         public uint expectedNewDataSequence = 1;
@@ -83,10 +83,10 @@ namespace CommsLibrary
         }
         public CheckSum UseChecksums
         {
-            get { return hash; }
+            get { return checksumMode; }
             set
             {
-                CheckSum oldValue = hash;
+                CheckSum oldValue = checksumMode;
 
                 // The loop always runs at most once and only does something when the mode changes.
                 // A mode counts as set only if the device accepts it, and the setting is then
@@ -100,7 +100,7 @@ namespace CommsLibrary
                         string reply;
                         if (Transaction("sPROTOCOL=2", out reply) && reply.IndexOf("Error") < 0)
                         {
-                            hash = value;
+                            checksumMode = value;
                             SendCommand("sSAVE");
                         }
                         break;
@@ -110,7 +110,7 @@ namespace CommsLibrary
                         string reply;
                         if (Transaction("sPROTOCOL=3", out reply) && reply.IndexOf("Error") < 0)
                         {
-                            hash = value;
+                            checksumMode = value;
                             SendCommand("sSAVE");
                         }
                         break;
@@ -120,7 +120,7 @@ namespace CommsLibrary
                         string reply;
                         if (Transaction("sPROTOCOL=4", out reply) && reply.IndexOf("Error") < 0)
                         {
-                            hash = value;
+                            checksumMode = value;
                             SendCommand("sSAVE");
                         }
                         break;
@@ -130,7 +130,7 @@ namespace CommsLibrary
                         string reply;
                         if (Transaction("sPROTOCOL=5", out reply) && reply.IndexOf("Error") < 0)
                         {
-                            hash = value;
+                            checksumMode = value;
                             SendCommand("sSAVE");
                         }
                         break;
@@ -141,7 +141,7 @@ namespace CommsLibrary
                         // reply. terminal notifications are then re-enabled.
                         SendCommand("sPROTOCOL=0");
                     }
-                    hash = CheckSum.None;
+                    checksumMode = CheckSum.None;
                     previousTransactionFailed = false;
                     SendCommand("sNOTIFYTERMINAL=1");
                     break;
@@ -829,7 +829,7 @@ namespace CommsLibrary
                 if (GetMutex())
                 {
                     // The mutex taken above is released inside whichever transaction method runs.
-                    if (hash == CheckSum.None)
+                    if (checksumMode == CheckSum.None)
                         retVal = TransactionChecksumZero(command, out reply);
                     else
                         retVal = TransactionChecksumNonZero(command, out reply);
@@ -1016,11 +1016,11 @@ namespace CommsLibrary
                 inputString = crc.AddChecksum(inputString);
                 WriteLine(inputString);
                 System.Threading.Thread.Sleep(100);
-                if (hash == CheckSum.DigitOrLetterSequence)
+                if (checksumMode == CheckSum.DigitOrLetterSequence)
                     WriteLine("sPROTOCOL=3");
-                else if (hash == CheckSum.Binary)
+                else if (checksumMode == CheckSum.Binary)
                     WriteLine("sPROTOCOL=4");
-                else if (hash == CheckSum.Compressed)
+                else if (checksumMode == CheckSum.Compressed)
                     WriteLine("sPROTOCOL=5");
                 else
                     WriteLine("sPROTOCOL=2");
@@ -1056,12 +1056,12 @@ namespace CommsLibrary
             }
             // After a sequence gap, the protocol command is re-sent once a later transaction
             // succeeds.
-            if (success && previousTransactionFailed && this.hash >= CheckSum.Binary)
+            if (success && previousTransactionFailed && this.checksumMode >= CheckSum.Binary)
             {
                 previousTransactionFailed = false;
                 if (command != "sPROTOCOL=3")
                 {
-                    if (hash == CheckSum.Compressed)
+                    if (checksumMode == CheckSum.Compressed)
                         SendCommand("sPROTOCOL=5");
                     else
                         SendCommand("sPROTOCOL=4");
@@ -1078,7 +1078,7 @@ namespace CommsLibrary
             value = (char)(value + 1);
             if (value == ':')
             {
-                if (hash >= CheckSum.DigitOrLetterSequence)
+                if (checksumMode >= CheckSum.DigitOrLetterSequence)
                 {
                     value = 'A';
                     return;
@@ -1156,14 +1156,14 @@ namespace CommsLibrary
                             // This removes the last three characters, the '!' marker and the two
                             // characters around it, before any decompression.
                             reply = reply.Substring(0, reply.Length - 3);
-                            if (hash == CheckSum.Compressed)
+                            if (checksumMode == CheckSum.Compressed)
                             {
                                 reply = LZO.Decompress(reply);
                             }
                             if (this.notifications != null)
                             {
-                                NotificationDetails details = new NotificationDetails(ch, reply, this.hash);
-                                if (hash >= CheckSum.Binary)
+                                NotificationDetails details = new NotificationDetails(ch, reply, this.checksumMode);
+                                if (checksumMode >= CheckSum.Binary)
                                 {
                                     string[] sep = new string[] { Environment.NewLine };
                                     string[] parts = details.text.Split(sep, StringSplitOptions.None);
@@ -1232,7 +1232,7 @@ namespace CommsLibrary
                             ack = crc.AddChecksum(ack);
                             WriteLine(ack);
                             reply = reply.Substring(0, reply.Length - 3);
-                            if (hash == CheckSum.Compressed)
+                            if (checksumMode == CheckSum.Compressed)
                             {
                                 reply = LZO.Decompress(reply);
                             }
@@ -1242,7 +1242,7 @@ namespace CommsLibrary
                                 string[] lines = reply.Split(sep, StringSplitOptions.None);
                                 foreach (string line in lines)
                                 {
-                                    NotificationDetails info = new NotificationDetails('T', line, this.hash);
+                                    NotificationDetails info = new NotificationDetails('T', line, this.checksumMode);
                                     string[] timeAndLevel = info.text.Split(',');
                                     long ticks;
                                     int level;
@@ -1283,7 +1283,7 @@ namespace CommsLibrary
                             else if (reply.EndsWith("enotify"))
                             {
                                 reply = reply.Substring(0, reply.Length - 3);
-                                if (hash == CheckSum.Compressed)
+                                if (checksumMode == CheckSum.Compressed)
                                 {
                                     reply = LZO.Decompress(reply);
                                 }
@@ -1348,7 +1348,7 @@ namespace CommsLibrary
         {
             // The block runs at most once and only in checksum mode when no transaction is in
             // progress. Any data that is waiting is read as notifications.
-            while (this.hash != CheckSum.None && protocolNestingLevel == 0)
+            while (this.checksumMode != CheckSum.None && protocolNestingLevel == 0)
             {
                 if (GetMutex())
                 {
@@ -1389,10 +1389,10 @@ namespace CommsLibrary
                     }
                 }
                 // A sequence gap seen while polling leads to the protocol command being re-sent.
-                if (previousTransactionFailed && hash >= CheckSum.Binary)
+                if (previousTransactionFailed && checksumMode >= CheckSum.Binary)
                 {
                     previousTransactionFailed = false;
-                    if (hash == CheckSum.Compressed)
+                    if (checksumMode == CheckSum.Compressed)
                         SendCommand("sPROTOCOL=5");
                     else
                         SendCommand("sPROTOCOL=4");

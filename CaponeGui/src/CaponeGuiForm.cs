@@ -241,11 +241,11 @@ namespace CaponeGui
             // Every motor control is given the tab width minus a margin equal to motor0's left
             // offset on each side.
             int newWidth = size.Width - 2 * motor0.Left;
-            int newEjWidth = motor0.Width - 2 * motor0.gruMove.Left;
+            int newMoveGroupWidth = motor0.Width - 2 * motor0.gruMove.Left;
             foreach (MotorControl mc in motorControlList)
             {
                 mc.Width = newWidth;
-                mc.gruMove.Width = newEjWidth;
+                mc.gruMove.Width = newMoveGroupWidth;
             }
         }
 

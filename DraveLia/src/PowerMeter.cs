@@ -340,17 +340,17 @@ namespace DraveLia
                     base.Write(cPower);
                     // The meter answers with several lines and only the third one is parsed as the
                     // power; the first two reads are discarded to keep the stream aligned.
-                    string battleship = base.ReadLine();
+                    string line = base.ReadLine();
                     Thread.Sleep(5);
-                    battleship = base.ReadLine();
+                    line = base.ReadLine();
                     Thread.Sleep(5);
-                    battleship = base.ReadLine();
+                    line = base.ReadLine();
 
                     // Trim with a single-character array removes only that character from both
                     // ends, so carriage return and line feed are stripped in two passes.
-                    battleship = battleship.Trim(new char[] { '\r' });
-                    battleship = battleship.Trim(new char[] { '\n' });
-                    result = float.TryParse(battleship, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out power);
+                    line = line.Trim(new char[] { '\r' });
+                    line = line.Trim(new char[] { '\n' });
+                    result = float.TryParse(line, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out power);
                 }
                 catch (InvalidOperationException)
                 {
@@ -514,12 +514,12 @@ namespace DraveLia
 
                         Thread.Sleep(200);
                         base.Write(cWavelength);                   
-                        string battleship = base.ReadLine();
+                        string line = base.ReadLine();
                         Thread.Sleep(50);
-                        battleship = base.ReadLine();
+                        line = base.ReadLine();
                         Thread.Sleep(50);
-                        battleship = base.ReadLine();
-                        string[] val = battleship.Split('\t');
+                        line = base.ReadLine();
+                        string[] val = line.Split('\t');
                         // Only a reply of exactly 22 tab-separated fields is accepted; the wavelength
                         // is the sixth field.
                         if (val.Length == 22)

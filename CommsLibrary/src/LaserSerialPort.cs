@@ -21,8 +21,8 @@ namespace CommsLibrary
             get { return prompt; }
         }
 
-		bool connected1;
-		public bool connected { get { return connected1; } }
+		bool isConnected;
+		public bool connected { get { return isConnected; } }
 
 		DateTime doubleTime = DateTime.Now;
 
@@ -59,7 +59,7 @@ namespace CommsLibrary
 
 			int orgBaudRate = BaudRate;
 			bool connected = false;
-			connected1 = false;
+			isConnected = false;
 			connectedBaudRate = 0;
 
 			attemptConnection = true;
@@ -597,18 +597,18 @@ namespace CommsLibrary
 				}
 			}
 
-			// If attemptConnection was cleared during the probe, the port state and connected1 are
+			// If attemptConnection was cleared during the probe, the port state and isConnected are
 			// left as they were.
 			if (attemptConnection)
 			{
 				if (connected)
 				{
- 					connected1 = true;
+ 					isConnected = true;
 					connectedBaudRate = BaudRate;
 				}
 				else
 				{
-					connected1 = false;
+					isConnected = false;
 					base.Close();
 				}
 			}
@@ -691,7 +691,7 @@ namespace CommsLibrary
                     }
                 }
             }
-            connected1 = false;
+            isConnected = false;
 			base.Close();
 			ReleaseMutex();
 		}

@@ -246,7 +246,7 @@ namespace CommsLibrary
 						char c = (char)ReadByte();
 						bannerText += c;
 						int watchdog = new int();
-						int tensies = 0;
+						int extraBlankLinesSent = 0;
 						int loopsSinceLastRead = 0;
 						while (watchdog++ < 5000 && c != '>')
 						{
@@ -260,7 +260,7 @@ namespace CommsLibrary
 								if (loopsSinceLastRead >= 20)
 								{
 									WriteLine("");
-									tensies++;
+									extraBlankLinesSent++;
 									loopsSinceLastRead = 0;
 								}
 								else
@@ -271,7 +271,7 @@ namespace CommsLibrary
 							}
 						}
 						string reply = ReadLine();
-						for (int i = 0; i < tensies; i++)
+						for (int i = 0; i < extraBlankLinesSent; i++)
 						{
 							reply = ReadLine();
 						}
@@ -1012,10 +1012,10 @@ namespace CommsLibrary
 							response2 += checksumNumber;
 							response2 = crc.AddChecksum(response2);
 							WriteLine(response2);
-							char z = (char)(0);
+							char notificationType = (char)(0);
 							// The char before the "r$" marker becomes the notification kind, then
 							// three characters are cut, removing that char and the marker.
-							z = reply[reply.Length - 3];
+							notificationType = reply[reply.Length - 3];
 							reply = reply.Substring(0, reply.Length - 3);
 							if (checksumMode == CheckSum.Compressed)
 							{
@@ -1023,7 +1023,7 @@ namespace CommsLibrary
 							}
 							if (notificationHandler != null)
 							{
-								NotificationDetails nd = new NotificationDetails(z, reply, checksumMode);
+								NotificationDetails nd = new NotificationDetails(notificationType, reply, checksumMode);
 								if (checksumMode >= CheckSum.Binary)
 								{
 									string[] ssplit;

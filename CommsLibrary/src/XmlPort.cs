@@ -252,24 +252,24 @@ namespace CommsLibrary
         {
             StringBuilder str = new StringBuilder();
             char ch = (char)0;
-            char ch_1 = (char)0;
+            char previousCh = (char)0;
             try
             {
                 if (connected)
                 {
                     while (true)
                     {
-                        ch_1 = ch;
+                        previousCh = ch;
                         ch = (char)ReadByte();
-                        // The previous character is kept in ch_1 so that the character after a 'p'
+                        // The previous character is kept in previousCh so that the character after a 'p'
                         // is always appended, even when it is ';'. A ';' that comes after any
                         // other character ends the line and is dropped.
-                        if (ch_1 == 'p' || ch != ';')
+                        if (previousCh == 'p' || ch != ';')
                             str.Append(ch);
                         // The line ends on CR followed by LF, on an unescaped ';', or on a 0 byte.
                         // A 0 byte is also what ReadByte returns when the port is not connected.
                         // Both the CR and the LF stay in the returned text.
-                        if (ch_1 == '\r' && ch == '\n' || (ch_1 != 'p' && ch ==';') || ch == 0x00)
+                        if (previousCh == '\r' && ch == '\n' || (previousCh != 'p' && ch ==';') || ch == 0x00)
                             break;
                     }
                 }
@@ -419,14 +419,14 @@ namespace CommsLibrary
         public bool GetParam(string query, out float param)
         {
             param = 0.0f;
-            string reply_1;
-            bool ok = Transaction(query, out reply_1);
+            string reply;
+            bool ok = Transaction(query, out reply);
             if (ok)
             {
                 try
                 {
-                    if (reply_1 != "")
-                        ok = float.TryParse(reply_1, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out param);
+                    if (reply != "")
+                        ok = float.TryParse(reply, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out param);
                     else
                         ok = false;
                 }
@@ -459,16 +459,16 @@ namespace CommsLibrary
         {
             param1 = 0.0f;
             param2 = 0.0f;
-            string reply_1;
-            bool ok = Transaction(query, out reply_1);
+            string reply;
+            bool ok = Transaction(query, out reply);
             if (ok)
             {
                 try
                 {
 
-                    if (reply_1 != "")
+                    if (reply != "")
                     {
-                        string[] resultparts = reply_1.Split(new char[] { ',' });
+                        string[] resultparts = reply.Split(new char[] { ',' });
                         if (resultparts.GetUpperBound(0) < 1)
                             ok = false;
                         else
@@ -500,26 +500,26 @@ namespace CommsLibrary
         public bool GetParam(string query, out int param)
         {
             param = 0;
-            string reply_1;
-            bool ok = Transaction(query, out reply_1);
+            string reply;
+            bool ok = Transaction(query, out reply);
             if (ok)
             {
                 try
                 {
                     // OFF is treated as 0 and reported as success.
-                    if (reply_1 == "OFF")      // interface bug because query may include *XX and require different body
+                    if (reply == "OFF")      // interface bug because query may include *XX and require different body
                     {
                         param = 0;
                         ok = true;
                     }
-                    else if (reply_1 != "")
+                    else if (reply != "")
                     {
                         // Everything from the first '.' onward is dropped, with no rounding. For
                         // example, "12.000" gives 12 and "7.9" gives 7.
-                        int j = reply_1.IndexOf('.');  // allow .000 decimals on an int return
+                        int j = reply.IndexOf('.');  // allow .000 decimals on an int return
                         if (j >= 0)
-                            reply_1 = reply_1.Substring(0, j);
-                        ok = int.TryParse(reply_1, out param);
+                            reply = reply.Substring(0, j);
+                        ok = int.TryParse(reply, out param);
                     }
                     else
                         ok = false;

@@ -50,8 +50,7 @@ namespace CommsLibrary
                 MS.Dispose();
                 return result;
             }
-            result = source;
-            return result;
+            return source;
         }
     }
 }

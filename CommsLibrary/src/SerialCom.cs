@@ -402,8 +402,7 @@ namespace CommsLibrary
             {
                 foreach (char nextCharacter in str)
                 {
-                    string str1 = nextCharacter.ToString();
-                    Write(str1);
+                    Write(nextCharacter.ToString());
                     System.Threading.Thread.Sleep(delayBetweenBytes);
                 }
             }

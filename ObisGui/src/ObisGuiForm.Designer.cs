@@ -1022,8 +1022,7 @@ namespace ObisGui
 		private void maintenanceSaveSetPointsButton_Click(object sender, EventArgs e)
 		{
 			string returnValue;
-			bool tf = dataLogger.iSerial.Transaction(ResourceStringTable.LookupString(18711), out returnValue);
-			if (!tf)
+			if (!dataLogger.iSerial.Transaction(ResourceStringTable.LookupString(18711), out returnValue))
 			{
 				MessageBox.Show(this, ResourceStringTable.LookupString(18620), ResourceStringTable.LookupString(18593), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;

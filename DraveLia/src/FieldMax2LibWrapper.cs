@@ -80,7 +80,7 @@ class FieldMax2LibWrapper
                 {
                     fm2LibInit();
                     driverHandle = fm2LibOpenDriver(0);
-                    if (driverHandle != -1)
+                    if (driverHandle != InvalidHandle)
                     {
                         if (property_serialNumber(out this.serialNumber))
                         {
@@ -124,8 +124,8 @@ class FieldMax2LibWrapper
         {
             if (this.connected)
             {
-                var sequence = new fieldmax_data[8]; // Maximum of 8 entries might be returned.
-                Int16 sequenceLength = (Int16)8;
+                var sequence = new fieldmax_data[MaxDataEntries]; // Maximum of 8 entries might be returned.
+                Int16 sequenceLength = MaxDataEntries;
 
                 // This command tells the FieldMax2 to send the latest data and clear the buffer:
                 if (fm2LibGetData(this.driverHandle, sequence, ref sequenceLength) > 0 && sequenceLength > 0)

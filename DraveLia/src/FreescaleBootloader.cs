@@ -416,7 +416,7 @@ namespace DraveLia
                     while (true) // eat leftover stuff
                     {
                         int ch = iSerial.ReadByte();
-                        if (ch == '\n' || ch == '\r' || ch == 17 || ch == 19)
+                        if (ch == '\n' || ch == '\r' || ch == XOn || ch == XOff)
                         {
                         }
                     };
@@ -512,7 +512,7 @@ namespace DraveLia
                         }
                         // In the normal protocol, reading stops at the first XON or at a read
                         // timeout. A timeout leaves gotX false, so the transfer fails.
-                        if (gotByte && (ch == 17))
+                        if (gotByte && (ch == XOn))
                             gotX = true;
                         chars += ch.ToString();
                         charcount++;
@@ -550,7 +550,7 @@ namespace DraveLia
                                     gotPeriod = true;
                                 if (ch == 'x')
                                     gotChar = true;
-                                if (ch == 17)
+                                if (ch == XOn)
                                     gotX = true;
                                 chars += ch.ToString();
                                 charcount++;

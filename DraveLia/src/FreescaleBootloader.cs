@@ -591,9 +591,9 @@ namespace DraveLia
 
         private ISerial iSerial;
 
-        private const int XOn = (int)17;
+        private const int XOn = 17;
 
-        private const int XOff = (int)19;
+        private const int XOff = 19;
 
         private uint checksumTotal = 0;
 

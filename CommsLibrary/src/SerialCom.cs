@@ -790,7 +790,7 @@ namespace CommsLibrary
         private bool Transaction_NonChecksum(string command, Stream returnData, out string reply)
         {
             int timeoutTries = 0;
-            int replyrtn = 0;
+            int mismatchTries = 0;
             int disconnects = 0;
             bool retVal = false;
             reply = "";
@@ -798,7 +798,7 @@ namespace CommsLibrary
             // at once if the port closes.
             try
             {
-            while (retVal == false && IsOpen == true && timeoutTries < 3 && replyrtn < 10 && disconnects == 0)	// Try up to 3 times to get the desired reply...
+            while (retVal == false && IsOpen == true && timeoutTries < 3 && mismatchTries < 10 && disconnects == 0)	// Try up to 3 times to get the desired reply...
             {
                 TimeSpan commandInterval = DateTime.Now - lastQuery;
                 int commandIntervalMsec = (int)commandInterval.TotalMilliseconds;
@@ -933,12 +933,12 @@ namespace CommsLibrary
                         {
                             // A mismatched echo counts toward the 10-mismatch limit and the
                             // dropped-element statistic, and the command is sent again.
-                            replyrtn++;
+                            mismatchTries++;
                             droppedElementCount++;
                             if (onError != null)
                             {
                                 string errorMessage = "Reply did not match for '" + command + "' to get '" + reply + "'";
-                                onError(errorMessage + "; mismatch errors: " + replyrtn.ToString() + "; timeout errors: " + timeoutTries.ToString());
+                                onError(errorMessage + "; mismatch errors: " + mismatchTries.ToString() + "; timeout errors: " + timeoutTries.ToString());
                             }
                         }   // else (reply.StartsWith(compare) == true)
                     }   // if(expectEcho == true)
@@ -965,7 +965,7 @@ namespace CommsLibrary
                     if (onError != null)
                     {
                         string errorMessage = "Timeout while sending '" + command + "' to get '" + reply + "'";
-                        onError(errorMessage + "; mismatch errors: " + replyrtn.ToString() + "; timeout errors: " + timeoutTries.ToString());
+                        onError(errorMessage + "; mismatch errors: " + mismatchTries.ToString() + "; timeout errors: " + timeoutTries.ToString());
                     }
                 }   // catch (TimeoutException)
                 catch (System.OverflowException)
@@ -975,7 +975,7 @@ namespace CommsLibrary
                     if (onError != null)
                     {
                         string errorMessage = "Overflow while sending '" + command + "' to get '" + reply + "'";
-                        onError(errorMessage + "; mismatch errors: " + replyrtn.ToString() + "; timeout errors: " + timeoutTries.ToString());
+                        onError(errorMessage + "; mismatch errors: " + mismatchTries.ToString() + "; timeout errors: " + timeoutTries.ToString());
                     }
                 }   // catch (OverflowException)
                 catch (System.ArgumentOutOfRangeException)
@@ -985,7 +985,7 @@ namespace CommsLibrary
                     if (onError != null)
                     {
                         string errorMessage = "Timeout waiting on Serial Port while sending '" + command + "' to get '" + reply + "'";
-                        onError(errorMessage + "; mismatch errors: " + replyrtn.ToString() + "; timeout errors: " + timeoutTries.ToString());
+                        onError(errorMessage + "; mismatch errors: " + mismatchTries.ToString() + "; timeout errors: " + timeoutTries.ToString());
                     }
                 }   // catch (ArgumentOutOfRangeException)
                 catch (System.UnauthorizedAccessException)
@@ -997,7 +997,7 @@ namespace CommsLibrary
                     if (onError != null)
                     {
                         string errorMessage = "USB/Serial Port disconnected while sending '" + command + "' to get '" + reply + "'";
-                        onError(errorMessage + "; mismatch errors: " + replyrtn.ToString() + "; timeout errors: " + timeoutTries.ToString());
+                        onError(errorMessage + "; mismatch errors: " + mismatchTries.ToString() + "; timeout errors: " + timeoutTries.ToString());
                     }
                 }   // catch (UnauthorizedAccessException)
                 catch (System.IO.IOException)
@@ -1007,7 +1007,7 @@ namespace CommsLibrary
                     if (onError != null)
                     {
                         string errorMessage = "IO error while sending '" + command + "' to get '" + reply + "'";
-                        onError(errorMessage + "; mismatch errors: " + replyrtn.ToString() + "; timeout errors: " + timeoutTries.ToString());
+                        onError(errorMessage + "; mismatch errors: " + mismatchTries.ToString() + "; timeout errors: " + timeoutTries.ToString());
                     }
                 }   // catch (IOException)
             }   // while(retVal == false && IsOpen == true && timeoutTries < 3 ...)

@@ -14,8 +14,8 @@ namespace CommsLibrary
 		public string hostname = "";
 		public string ReadLine()
 		{
-			bool tempB1;
-			return ReadLine(out tempB1);
+			bool lineEnded;
+			return ReadLine(out lineEnded);
 		}
 		string prompt = "";
 		string ipAddress = "";
@@ -478,30 +478,30 @@ namespace CommsLibrary
 		{
 			param = 0;
 			string reply;
-			bool tempB = Transaction(query, out reply);
-			if (tempB)
+			bool ok = Transaction(query, out reply);
+			if (ok)
 			{
 				try
 				{
 					if (reply != "")
 					{
-						tempB = MyFloat.TryParse(reply, out param);
+						ok = MyFloat.TryParse(reply, out param);
 					}
 					else
 					{
-						tempB = false;
+						ok = false;
 					}
 				}
 				catch (OverflowException)
 				{
-					tempB = false;
+					ok = false;
 				}
 				catch (ArgumentNullException)
 				{
-					tempB = false;
+					ok = false;
 				}
 			}
-			return tempB;
+			return ok;
 		}
 		public bool SetParam(string cmd, float param, string format)
 		{
@@ -556,8 +556,8 @@ namespace CommsLibrary
 			param1 = 0;
 			param2 = 0;
 			string reply;
-			bool tempB = Transaction(query, out reply);
-			if (tempB)
+			bool ok = Transaction(query, out reply);
+			if (ok)
 			{
 				try
 				{
@@ -571,35 +571,35 @@ namespace CommsLibrary
 						}
 						else
 						{
-							tempB = false;
+							ok = false;
 						}
 					}
 					else
 					{
-						tempB = false;
+						ok = false;
 					}
 				}
 				catch (FormatException)
 				{
-					tempB = false;
+					ok = false;
 				}
 				catch (OverflowException)
 				{
-					tempB = false;
+					ok = false;
 				}
 				catch (ArgumentNullException)
 				{
-					tempB = false;
+					ok = false;
 				}
 			}
-			return tempB;
+			return ok;
 		}
 		public bool GetParam(string query, out int param)
 		{
 			param = 0;
 			string reply;
-			bool tempB = Transaction(query, out reply);
-			if (tempB)
+			bool ok = Transaction(query, out reply);
+			if (ok)
 			{
 				try
 				{
@@ -608,7 +608,7 @@ namespace CommsLibrary
 					if (reply == "?")
 					{
 						param = 0;
-						tempB = true;
+						ok = true;
 					}
 					else
 					{
@@ -619,28 +619,28 @@ namespace CommsLibrary
 							{
 								reply = reply.Substring(0, dotIndex);
 							}
-							tempB = int.TryParse(reply, out param);
+							ok = int.TryParse(reply, out param);
 						}
 						else
 						{
-							tempB = false;
+							ok = false;
 						}
 					}
 				}
 				catch (FormatException)
 				{
-					tempB = false;
+					ok = false;
 				}
 				catch (OverflowException)
 				{
-					tempB = false;
+					ok = false;
 				}
 				catch (ArgumentNullException)
 				{
-					tempB = false;
+					ok = false;
 				}
 			}
-			return tempB;
+			return ok;
 		}
 		public bool GetParam(string query, out string param)
 		{
@@ -1253,8 +1253,8 @@ namespace CommsLibrary
 						{
 							try
 							{
-								string tempS1;
-								ReadResponse("", out tempS1, '\0', ref pendingNotifications);
+								string reply;
+								ReadResponse("", out reply, '\0', ref pendingNotifications);
 							}
 							catch (TimeoutException)
 							{

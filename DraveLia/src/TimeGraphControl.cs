@@ -934,7 +934,7 @@ namespace DraveLia
 						if (seriesList[index].data.Count > j)
 						{
 							DateTime dt = seriesList[index].data[j].x;
-							string xstr = xdmGetXAsString(dateTimeFormatInfo, dt, seriesList[index], j);
+							string xstr = GetPointAsString(dateTimeFormatInfo, dt, seriesList[index], j);
 
 							s.Append(xstr);
 						}
@@ -950,7 +950,7 @@ namespace DraveLia
 			return s.ToString();
 		}
 
-		private string xdmGetXAsString(System.Globalization.DateTimeFormatInfo dateTimeFormatInfo, DateTime dt, Series ss, int dd)
+		private string GetPointAsString(System.Globalization.DateTimeFormatInfo dateTimeFormatInfo, DateTime dt, Series ss, int dd)
 		{
 			DateTime dtSource = Convert.ToDateTime(dt, dateTimeFormatInfo);
 			string ts = dtSource.ToString(dateTimeFormatInfo.ShortDatePattern);
@@ -1043,7 +1043,7 @@ namespace DraveLia
 							if (seriesList[index].data.Count > j)
 							{
 								DateTime dt = seriesList[index].data[j].x;
-								str += xdmGetXAsString(System.Globalization.CultureInfo.InstalledUICulture.DateTimeFormat, dt, seriesList[index], j);
+								str += GetPointAsString(System.Globalization.CultureInfo.InstalledUICulture.DateTimeFormat, dt, seriesList[index], j);
 							}
 							else
 							{

@@ -16,7 +16,7 @@ namespace MonacoGui
 		
 		#region registers
 		
-		private void registersButton_Click(object e, EventArgs ea)
+		private void registersButton_Click(object sender, EventArgs e)
 		{
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
@@ -51,7 +51,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void registers00Button_Click(object e, EventArgs ea)
+		private void registers00Button_Click(object sender, EventArgs e)
 		{
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
@@ -86,7 +86,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void registers10Button_Click(object e, EventArgs ea)
+		private void registers10Button_Click(object sender, EventArgs e)
 		{
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
@@ -121,7 +121,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void registers20Button_Click(object e, EventArgs ea)
+		private void registers20Button_Click(object sender, EventArgs e)
 		{
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
@@ -164,7 +164,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void registers30Button_Click(object e, EventArgs ea)
+		private void registers30Button_Click(object sender, EventArgs e)
 		{
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
@@ -402,7 +402,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void outputRepRateComboBox_SelectedIndexChanged(object sender, EventArgs ea)
+		private void outputRepRateComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if(onNewDataRunning == 0)
 			{
@@ -465,7 +465,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void advancedTab_Enter(object e, EventArgs ea)
+		private void advancedTab_Enter(object sender, EventArgs e)
 		{
 			// The layout of this tab's control stack is updated only on its first entry.
 			if(controlStacks.ContainsKey(tabControl.SelectedTab) && (controlStacks[tabControl.SelectedTab].firstUpdate))
@@ -505,7 +505,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void ethernetPingButton_Click(object e, EventArgs ea)
+		private void ethernetPingButton_Click(object sender, EventArgs e)
 		{
 			// The XML port is preferred over the IP port. If neither is connected, nothing opens.
 			if (dataLogger.xmlPort.connected)
@@ -667,7 +667,7 @@ namespace MonacoGui
 			return found;
 		}
 		
-		private void enableHeartbeatButton_Click(object e, EventArgs ea)
+		private void enableHeartbeatButton_Click(object sender, EventArgs e)
 		{
 			string error;
 			bool success = dataLogger.iSerial.Transaction("enableHeartbeat", out error);
@@ -697,7 +697,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void clearHeartbeatFaultButton_Click(object e, EventArgs ea)
+		private void clearHeartbeatFaultButton_Click(object sender, EventArgs e)
 		{
 			string error;
 			bool success = dataLogger.iSerial.Transaction("clearHeartbeatFault", out error);
@@ -716,7 +716,7 @@ namespace MonacoGui
 			dataLogger.Transaction("clearFaults", out error);
 		}
 		
-		private void meterAutoButton_Click(object e, EventArgs ea)
+		private void meterAutoButton_Click(object sender, EventArgs e)
 		{
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
@@ -750,7 +750,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void energyButton_Click(object e, EventArgs ea)
+		private void energyButton_Click(object sender, EventArgs e)
 		{
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
@@ -758,7 +758,7 @@ namespace MonacoGui
 			}
 		}
 		
-		private void animeventsButton_Click(object e, EventArgs ea)
+		private void animeventsButton_Click(object sender, EventArgs e)
 		{
 			EventViewerForm form = new EventViewerForm(this);
 			
@@ -815,12 +815,12 @@ namespace MonacoGui
 			form.ReadFromDatabase();
 		}
 		
-		private void rawVSBurstCountButton_Click(object e, EventArgs ea)
+		private void rawVSBurstCountButton_Click(object sender, EventArgs e)
 		{
 			CreateTimeGraphForm().SelectParam("vmon", Color.Red);
 		}
 		
-		private void temperatureButton_Click(object e, EventArgs ea)
+		private void temperatureButton_Click(object sender, EventArgs e)
 		{
 			TimeGraphForm form = CreateTimeGraphForm();
 			

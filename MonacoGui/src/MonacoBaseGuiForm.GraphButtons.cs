@@ -11,7 +11,7 @@ namespace MonacoGui
         #region TimeGraphPlots
 
         //to plot Capacitance, TEC voltage, and laser voltage
-        private void capLaserTec_Click(Object e, EventArgs @as)
+        private void capLaserTec_Click(Object sender, EventArgs e)
         {
            	TimeGraphForm timeGraphForm = CreateTimeGraphForm();
             // nz picks between two parameter naming sets for the same three traces. The names must
@@ -33,7 +33,7 @@ namespace MonacoGui
         }
 
         //only capacitance
-        private void capacitance_Click(Object e, EventArgs @as)
+        private void capacitance_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
 
@@ -43,7 +43,7 @@ namespace MonacoGui
         }
 
         //MPD1B current
-        private void mpd1BCurrent_Click(Object e, EventArgs @as)
+        private void mpd1BCurrent_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
 
@@ -53,7 +53,7 @@ namespace MonacoGui
         }
 
         //MPD2B current
-        private void mpd2BCurrent_Click(Object e, EventArgs @as)
+        private void mpd2BCurrent_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
 
@@ -63,7 +63,7 @@ namespace MonacoGui
         }
 
         //MPD3B current
-        private void mpd3BCurrent_Click(Object e, EventArgs @as)
+        private void mpd3BCurrent_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
 
@@ -122,7 +122,7 @@ namespace MonacoGui
         }
 
         //BP1 Body Temp
-        private void bp1Temp_Click(Object e, EventArgs @as)
+        private void bp1Temp_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
             timeGraphForm.SelectParam(("BodyTemp1"), Color.Red);
@@ -130,7 +130,7 @@ namespace MonacoGui
         }
 
         //WL1 Body Temp
-        private void wl1Temp_Click(Object e, EventArgs @as)
+        private void wl1Temp_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
             timeGraphForm.SelectParam(("BaseplateTemp1"), Color.Red);
@@ -144,7 +144,7 @@ namespace MonacoGui
         }
 
         //Power supply current
-        void powerSupplyCurrent_Click(Object e, EventArgs @as)
+        void powerSupplyCurrent_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
             timeGraphForm.SelectParam(("PowerSupplyCurrentMA"), Color.Red);
@@ -163,7 +163,7 @@ namespace MonacoGui
         }
 
         //Case temp
-        private void caseTemp_Click(Object e, EventArgs @as)
+        private void caseTemp_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
 
@@ -175,7 +175,7 @@ namespace MonacoGui
         }
 
         //Total Laser Power
-        private void totalPowerButton_Click(Object e, EventArgs @as)
+        private void totalPowerButton_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
 
@@ -185,7 +185,7 @@ namespace MonacoGui
         }
 
         //Output power
-        private void outputPowerButton_Click(Object e, EventArgs @as)
+        private void outputPowerButton_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
 
@@ -200,7 +200,7 @@ namespace MonacoGui
 
         #region CrystalMapping
 
-        private void crystalMapButton_Click(Object e, EventArgs @as)
+        private void crystalMapButton_Click(Object sender, EventArgs e)
         {
             CrystalMapForm2 crystalMapForm = new CrystalMapForm2(this);
             crystalMapForm.Icon = Icon;
@@ -260,7 +260,7 @@ namespace MonacoGui
         #endregion
 
         //Restore last Maximum Y Axis Value
-        private void restoreYValueButton_Click(Object e, System.EventArgs @as)
+        private void restoreYValueButton_Click(Object sender, System.EventArgs e)
         {
             // The saved maximum tc is restored only when og is true.
             if (og == true)
@@ -270,7 +270,7 @@ namespace MonacoGui
         }
 
         //Fiber Power 1A in graph
-        void wlFiber1_Click(Object e, EventArgs @as)
+        void wlFiber1_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
             timeGraphForm.SelectParam(("FibrePower1"), Color.Red);
@@ -278,7 +278,7 @@ namespace MonacoGui
         }
 
         //Board Temp
-        void boardTempButton_Click(Object e, EventArgs @as)
+        void boardTempButton_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
             // sn selects BoardTemp. Otherwise BoardTemp2 is used when the logger has data for it,
@@ -292,7 +292,7 @@ namespace MonacoGui
         }
 
 ////      One/Three Read end iteration
-        void oriTransactionButton_Click(Object e, EventArgs @as)
+        void oriTransactionButton_Click(Object sender, EventArgs e)
         {
             DialogResult answer = MessageBox.Show("This will run the Read ExploreOS Software Completion Iteration Command and should NOT be normally used. Click  'Yes' with extreme caution.", "Monaco", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             // Only Yes acts. Any other answer falls out of the switch without sending anything.
@@ -317,14 +317,14 @@ namespace MonacoGui
         }
 
         //Case Temp
-        void caseTempButton_Click(Object e, EventArgs @as)
+        void caseTempButton_Click(Object sender, EventArgs e)
         {
             TimeGraphForm timeGraphForm = CreateTimeGraphForm();
             timeGraphForm.SelectParam(("CaseTemp1"), Color.Red);
             timeGraphForm.AddParam(("CaseTemp4"), Color.Blue, DraveLia.TimeGraphControl.Axis.Left);
         }
 
-        void pulsingButton_Click(Object e, EventArgs @as)
+        void pulsingButton_Click(Object sender, EventArgs e)
         {
             // The button caption is the only pulsing state: it offers what a click does. "On" (set
             // by the status while pulsing is off) and "Manual Pulsing ON" (set in enablePulsing
@@ -408,7 +408,7 @@ namespace MonacoGui
 
          // Monaco
         //Set Reset ApdA1
-        void setResetApdA1Button_Click(Object e, EventArgs @as)
+        void setResetApdA1Button_Click(Object sender, EventArgs e)
         {
            	// Only access levels strictly above Operator can send this setting. Lower levels get
            	// no message; the click does nothing.
@@ -446,7 +446,7 @@ namespace MonacoGui
 
          // Monaco
         //Set Reset ApdB1
-        void setResetApdB1Button_Click(Object e, EventArgs @as)
+        void setResetApdB1Button_Click(Object sender, EventArgs e)
         {
             	if((int)dataLogger.accessLevel>(int)AccessLevel.Operator)
             	{
@@ -474,7 +474,7 @@ namespace MonacoGui
 
          // Monaco
         //Set Reset 5A1
-        void setReset5A1Button_Click(Object e, EventArgs @as)
+        void setReset5A1Button_Click(Object sender, EventArgs e)
         {
             	if((int)dataLogger.accessLevel>(int)AccessLevel.Operator)
             	{
@@ -502,7 +502,7 @@ namespace MonacoGui
 
         // MPD
         //Pulse Power supply on/off
-        void pulseOsButton_Click(Object e, EventArgs @as)
+        void pulseOsButton_Click(Object sender, EventArgs e)
         {
             string response;
             // Once qy is non-zero, a click sends the Off command instead and disables vy for good.
@@ -535,7 +535,7 @@ namespace MonacoGui
 
         // MPD
         //Setting Max Ladder To Card
-        void apdA1Button_Click(Object e, EventArgs @as)
+        void apdA1Button_Click(Object sender, EventArgs e)
         {
             string response;
             // After a successful set (rk = 1), the next click sends the clearing command and
@@ -565,7 +565,7 @@ namespace MonacoGui
 
         // MPD
         //Setting Max Ladder To Card
-        void apdB1Button_Click(Object e, EventArgs @as)
+        void apdB1Button_Click(Object sender, EventArgs e)
         {
             string response;
             // Same one-shot pattern as the A1 handler, using re and aak.

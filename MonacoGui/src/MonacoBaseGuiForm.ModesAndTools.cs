@@ -10,7 +10,7 @@ namespace MonacoGui
 {
 	public partial class MonacoBaseGuiForm : BaseGuiForm
 	{
-		private void showPhotodiode1Button_Click(object e, EventArgs s)
+		private void showPhotodiode1Button_Click(object sender, EventArgs e)
 		{
 			TimeGraphForm timeGraphForm = base.CreateTimeGraphForm();
 			timeGraphForm.SelectParam("pd1", Color.Red);
@@ -23,17 +23,17 @@ namespace MonacoGui
 			base.CreateTimeGraphForm().SelectParam("pd3", Color.Red);
 		}
 
-		private void showPhotodiode4Button_Click(object e, EventArgs s)
+		private void showPhotodiode4Button_Click(object sender, EventArgs e)
 		{
 			base.CreateTimeGraphForm().SelectParam("pd4", Color.Red);
 		}
 
-		private void pd1EnableLed_Click(object e, EventArgs s)
+		private void pd1EnableLed_Click(object sender, EventArgs e)
 		{
 			this.pdEnableLed_Click(pd1Interlock);
 		}
 
-		private void pd2EnableLed_Click(object e, EventArgs s)
+		private void pd2EnableLed_Click(object sender, EventArgs e)
 		{
 			this.pdEnableLed_Click(pd2Interlock);
 		}
@@ -132,14 +132,14 @@ namespace MonacoGui
 				xp.State = Led.LedState.OFF;
 		}
 
-		private void uiBurstMode_CheckedChanged(object e, EventArgs s)
+		private void uiBurstMode_CheckedChanged(object sender, EventArgs e)
 		{
 			if (onNewDataRunning != 0)
 				return;
 			this.ToggleOutputMode();
 		}
 
-		private void uiMaintMode_CheckedChanged(object e, EventArgs s)
+		private void uiMaintMode_CheckedChanged(object sender, EventArgs e)
 		{
 			if (onNewDataRunning != 0)
 				return;
@@ -175,17 +175,17 @@ namespace MonacoGui
 			uc.Enabled = !this.sf;
 		}
 
-		private void uiFreeMode_CheckedChanged(object e, EventArgs s)
+		private void uiFreeMode_CheckedChanged(object sender, EventArgs e)
 		{
 			this.ToggleOutputMode();
 		}
 
-		private void uiExtSync_CheckedChanged(object e, EventArgs s)
+		private void uiExtSync_CheckedChanged(object sender, EventArgs e)
 		{
 			this.ToggleOutputMode();
 		}
 
-		private void uiDoublePulseMode_CheckedChanged(object e, EventArgs s)
+		private void uiDoublePulseMode_CheckedChanged(object sender, EventArgs e)
 		{
 			this.ToggleOutputMode();
 		}

@@ -242,7 +242,7 @@ namespace MonacoGui
 			graphControl.Invalidate();
 		}
         
-		private void refreshButton_Click(object sender, EventArgs eS)
+		private void refreshButton_Click(object sender, EventArgs e)
 		{
 			UpdateDataTable();		//Refresh list data
 		}
@@ -281,7 +281,7 @@ namespace MonacoGui
 		}
 
         // cancels a running download, otherwise closes this form
-		private void closeButton_Click(object sender, EventArgs eS)
+		private void closeButton_Click(object sender, EventArgs e)
 		{
 			if (downloading)
 			{
@@ -294,12 +294,12 @@ namespace MonacoGui
 				Close();
 		}
 
-		private void PulseWidthCalibrationForm_Load(object sender, EventArgs eS)
+		private void PulseWidthCalibrationForm_Load(object sender, EventArgs e)
 		{
 		}
 
         // download changed values in another thread, as the commands could take a while.
-		private void downloadButton_Click(object sender, EventArgs eS)
+		private void downloadButton_Click(object sender, EventArgs e)
 		{
 			if (downloading)
 				return;
@@ -425,7 +425,7 @@ namespace MonacoGui
 
 		#region Files Code
 
-		private void exportButton_Click(object sender, EventArgs eS)
+		private void exportButton_Click(object sender, EventArgs e)
 		{
 			DataTableExportForm expoForm = new DataTableExportForm(Font);
 			expoForm.Text = "Exporting calibration table to...";
@@ -650,7 +650,7 @@ namespace MonacoGui
 			return sb.ToString();
 		}
 		
-		private void importButton_Click(object sender, EventArgs eS)
+		private void importButton_Click(object sender, EventArgs e)
 		{
 			OpenFileDialog ofd = new OpenFileDialog();
 			ofd.Filter = "Excel 2007 files (*.xlsx)|*.xlsx|Excel files (*.xls)|*.xls|Tab delimited text files (*.dat, *.txt)|*.dat;*.txt";
@@ -877,7 +877,7 @@ namespace MonacoGui
 		}
 
 		//Axis Scale
-		private void numUpDnES_ValueChanged(object sender, EventArgs eS)
+		private void numUpDnES_ValueChanged(object sender, EventArgs e)
 		{
 			// A command is queued only when the change came from the user and not from a live-data
 			// update or during a mouse press; MouseUp calls this again to send the final value.
@@ -888,15 +888,15 @@ namespace MonacoGui
 			graphData();
 		}
 
-		private void numUpDnES_MouseDown(object sender, MouseEventArgs eS)
+		private void numUpDnES_MouseDown(object sender, MouseEventArgs e)
 		{
 			axLocked = true;
 		}
                         
-		private void numUpDnES_MouseUp(object sender, MouseEventArgs eS)
+		private void numUpDnES_MouseUp(object sender, MouseEventArgs e)
 		{
 			axLocked = false;
-			numUpDnES_ValueChanged(sender, eS);
+			numUpDnES_ValueChanged(sender, e);
 		}
 
 		protected override void Dispose(bool disposing)

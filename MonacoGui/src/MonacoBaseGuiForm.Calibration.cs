@@ -167,17 +167,17 @@ namespace MonacoGui
 
 		private void checkBoxChannel1Enabled_CheckedChanged(object sender, System.EventArgs e)
 		{
-			SetParam(PPT_Constants.SET_OUTPUTCHANNEL1_ENABLED, PPT_Constants.OUTPUTCHANNEL1_ENABLED, PPT_Constants.OUTPUTCHANNEL1_ENABLED, yn);
+			SetParam(PPT_Constants.SET_OUTPUTCHANNEL1_ENABLED, PPT_Constants.OUTPUTCHANNEL1_ENABLED, PPT_Constants.OUTPUTCHANNEL1_ENABLED, checkBoxChannel1Enabled);
 		}
 
 		private void checkBoxChannel2Enabled_CheckedChanged(object sender, System.EventArgs e)
 		{
-			SetParam(PPT_Constants.SET_OUTPUTCHANNEL2_ENABLED, PPT_Constants.OUTPUTCHANNEL2_ENABLED, PPT_Constants.OUTPUTCHANNEL2_ENABLED, yv);
+			SetParam(PPT_Constants.SET_OUTPUTCHANNEL2_ENABLED, PPT_Constants.OUTPUTCHANNEL2_ENABLED, PPT_Constants.OUTPUTCHANNEL2_ENABLED, checkBoxChannel2Enabled);
 		}
 
 		private void checkBoxChannel3Enabled_CheckedChanged(object sender, System.EventArgs e)
 		{
-			SetParam(PPT_Constants.SET_OUTPUTCHANNEL3_ENABLED, PPT_Constants.OUTPUTCHANNEL3_ENABLED, PPT_Constants.OUTPUTCHANNEL3_ENABLED, ze);
+			SetParam(PPT_Constants.SET_OUTPUTCHANNEL3_ENABLED, PPT_Constants.OUTPUTCHANNEL3_ENABLED, PPT_Constants.OUTPUTCHANNEL3_ENABLED, checkBoxChannel3Enabled);
 		}
 
 		protected override string WrikeFormText()

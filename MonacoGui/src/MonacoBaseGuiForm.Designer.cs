@@ -20,13 +20,10 @@ namespace MonacoGui
 
 		private delegate void ListViewEvent(int spot, double value, int startCount, int status);
 		private delegate void RefreshStepDelegate(int step);
-		private System.Windows.Forms.Button aab;
 		private System.Windows.Forms.Label aae;
 		private DraveLia.Led aah;
-		private System.Windows.Forms.Button aak;
 		private System.Windows.Forms.Label aan;
 		private DraveLia.Led aaq;
-		private System.Windows.Forms.CheckBox abn;
 		private System.Windows.Forms.CheckBox acToggleCheckbox;
 		private bool alwaysWriteBurstMode;
 		private int amplifierPower;
@@ -612,7 +609,6 @@ namespace MonacoGui
 		private BaseGui.GuiUpDownControl upDownThg2TempI;
 		private bool useAlternativeSeedRepRateRegister;
 		private bool visionProduct;
-		private System.Windows.Forms.Button vy;
 		private DraveLia.Led warningsLed;
 		private bool warningsLedPreviouslyOn;
 		private System.Windows.Forms.Label wb;
@@ -621,21 +617,12 @@ namespace MonacoGui
 		private System.Windows.Forms.Label xILabel;
 		private System.Windows.Forms.Button xl;
 		private System.Windows.Forms.Label xn;
-		private DraveLia.Led xp;
 		private System.Windows.Forms.Label xPLabel;
-		private DraveLia.Led xq;
-		private System.Windows.Forms.CheckBox xv;
-		private System.Windows.Forms.CheckBox xw;
 		private BaseGui.GuiUpDownControl xy;
 		private System.Windows.Forms.ListView yg;
 		private System.Windows.Forms.Button yh;
 		private System.Windows.Forms.Button yi;
 		private System.Windows.Forms.Button yj;
-		private System.Windows.Forms.CheckBox yk;
-		private System.Windows.Forms.CheckBox yn;
-		private System.Windows.Forms.CheckBox yv;
-		private System.Windows.Forms.CheckBox ze;
-		private System.Windows.Forms.CheckBox zf;
 		private System.Windows.Forms.TabPage advancedTab;
 		private System.Windows.Forms.Button animeventsButton;
 		private System.Windows.Forms.Button apdA1Button;
@@ -1544,19 +1531,6 @@ namespace MonacoGui
 			this.yh = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "yh");
 			this.yi = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "yi");
 			this.yj = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "yj");
-			this.aab = this.apdA1Button;
-			this.aak = this.apdB1Button;
-			this.abn = this.uiBurstMode;
-			this.vy = this.pulseOsButton;
-			this.xp = this.pd2EnableLed;
-			this.xq = this.pd1EnableLed;
-			this.xv = this.uiDoublePulseMode;
-			this.xw = this.uiExtSync;
-			this.yk = this.uiFreeMode;
-			this.yn = this.checkBoxChannel1Enabled;
-			this.yv = this.checkBoxChannel2Enabled;
-			this.ze = this.checkBoxChannel3Enabled;
-			this.zf = this.uiMaintMode;
 			this.buttonPulseWidthCalibration.Click += new System.EventHandler(this.buttonPulseWidthCalibration_Click);
 			this.buttonEnergyCalibration.Click += new System.EventHandler(this.buttonEnergyCalibration_Click);
 			this.buttonSwitchModeToEB.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSwitchModeToEB_Click);
@@ -2017,10 +1991,10 @@ namespace MonacoGui
 		private void UpdateParams()
 		{
 			onNewDataRunning++;
-			abn.Checked = pulseMode == 6;
-			xw.Checked = pulseMode == 1 || pulseMode == 3 || pulseMode == 4 || pulseMode == 5;
-			xv.Checked = pulseMode == 4 || pulseMode == 5;
-			yk.Checked = pulseMode == 2 || pulseMode == 3 || pulseMode == 5;
+			uiBurstMode.Checked = pulseMode == 6;
+			uiExtSync.Checked = pulseMode == 1 || pulseMode == 3 || pulseMode == 4 || pulseMode == 5;
+			uiDoublePulseMode.Checked = pulseMode == 4 || pulseMode == 5;
+			uiFreeMode.Checked = pulseMode == 2 || pulseMode == 3 || pulseMode == 5;
 			onNewDataRunning--;
 		}
 

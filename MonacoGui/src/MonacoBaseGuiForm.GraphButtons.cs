@@ -505,13 +505,13 @@ namespace MonacoGui
         void pulseOsButton_Click(Object sender, EventArgs e)
         {
             string response;
-            // Once qy is non-zero, a click sends the Off command instead and disables vy for good.
+            // Once qy is non-zero, a click sends the Off command instead and disables pulseOsButton for good.
             // The Off response is not checked, and qy is never reset here, so the On path runs at
             // most once per form.
             if (qy != 0)
             {
                 dataLogger.iSerial.Transaction("SettingPowerSupply1OutputStateOff", out response);
-                vy.Enabled = false;
+                pulseOsButton.Enabled = false;
                 return;
             }
 
@@ -522,7 +522,7 @@ namespace MonacoGui
                 if (response == "")
                 {
                     qy = 1;
-                    vy.Text = "Power Supply Off";
+                    pulseOsButton.Text = "Power Supply Off";
                     we.State = Led.LedState.LitGreen;
                     wb.Text = "Power Supply ON";
                 }
@@ -539,11 +539,11 @@ namespace MonacoGui
         {
             string response;
             // After a successful set (rk = 1), the next click sends the clearing command and
-            // disables aab. The clear result is not checked.
+            // disables apdA1Button. The clear result is not checked.
             if (rk != 0)
             {
                 dataLogger.iSerial.Transaction("ClearingActiveAPD1A1Maximum", out response);
-                aab.Enabled = false;
+                apdA1Button.Enabled = false;
                 return;
             }
 
@@ -552,7 +552,7 @@ namespace MonacoGui
                 if (response == "")
                 {
                     rk = 1;
-                    aab.Text = "Done";
+                    apdA1Button.Text = "Done";
                     aah.State = Led.LedState.LitGreen;
                     aae.Text = "Complete";
                 }
@@ -568,11 +568,11 @@ namespace MonacoGui
         void apdB1Button_Click(Object sender, EventArgs e)
         {
             string response;
-            // Same one-shot pattern as the A1 handler, using re and aak.
+            // Same one-shot pattern as the A1 handler, using re and apdB1Button.
             if (re != 0)
             {
                 dataLogger.iSerial.Transaction("ClearingActiveAPD1BMaximum", out response);
-                aak.Enabled = false;
+                apdB1Button.Enabled = false;
                 return;
             }
 
@@ -581,7 +581,7 @@ namespace MonacoGui
                 if (response == "")
                 {
                     re = 1;
-                    aak.Text = "Done";
+                    apdB1Button.Text = "Done";
                     aaq.State = Led.LedState.LitGreen;
                     aan.Text = "Complete";
                 }

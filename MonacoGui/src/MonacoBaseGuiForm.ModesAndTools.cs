@@ -125,11 +125,11 @@ namespace MonacoGui
 
 		protected virtual void UpdateInterlockLatchLeds(int interlockLatch)
 		{
-			xq.State = ((interlockLatch & pd1Interlock) == 0) ? Led.LedState.OFF : Led.LedState.ON;
+			pd1EnableLed.State = ((interlockLatch & pd1Interlock) == 0) ? Led.LedState.OFF : Led.LedState.ON;
 			if ((interlockLatch & pd2Interlock) != 0)
-				xp.State = Led.LedState.ON;
+				pd2EnableLed.State = Led.LedState.ON;
 			else
-				xp.State = Led.LedState.OFF;
+				pd2EnableLed.State = Led.LedState.OFF;
 		}
 
 		private void uiBurstMode_CheckedChanged(object sender, EventArgs e)
@@ -143,35 +143,35 @@ namespace MonacoGui
 		{
 			if (onNewDataRunning != 0)
 				return;
-			string text1 = zf.Checked ? "maintmode 1" : "maintmode 0";
+			string text1 = uiMaintMode.Checked ? "maintmode 1" : "maintmode 0";
 			string error;
 			// The laser is switched off before the maintenance mode changes. On any failure the
 			// checkbox goes back to sf, the last state the device accepted.
 			if (!base.dataLogger.Transaction("laseronoff 0", out error))
 			{
 				MessageBox.Show(this, "Error communicating with data logger.", "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				zf.Checked = this.sf;
+				uiMaintMode.Checked = this.sf;
 				return;
 			}
 			if (!(error == ""))
 			{
 				MessageBox.Show(this, "Error toggling laser on/off command.  Error: " + error, "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				zf.Checked = this.sf;
+				uiMaintMode.Checked = this.sf;
 				return;
 			}
 			if (!base.dataLogger.Transaction(text1, out error))
 			{
 				MessageBox.Show(this, "Error communicating with data logger.", "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				zf.Checked = this.sf;
+				uiMaintMode.Checked = this.sf;
 				return;
 			}
 			if (error != "")
 			{
 				MessageBox.Show(this, "Error entering maintenance mode! Error: " + error, "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				zf.Checked = this.sf;
+				uiMaintMode.Checked = this.sf;
 				return;
 			}
-			this.sf = zf.Checked;
+			this.sf = uiMaintMode.Checked;
 			uc.Enabled = !this.sf;
 		}
 
@@ -191,27 +191,27 @@ namespace MonacoGui
 		}
 
 		/// <summary>
-		/// Mode codes: 6 when abn is checked. With xw checked: 1, 3, 4 or 5, chosen by xv and yk.
-		/// Otherwise 0, or 2 when yk is checked. The code is computed before the early return but
+		/// Mode codes: 6 when uiBurstMode is checked. With uiExtSync checked: 1, 3, 4 or 5, chosen by uiDoublePulseMode and uiFreeMode.
+		/// Otherwise 0, or 2 when uiFreeMode is checked. The code is computed before the early return but
 		/// is only sent when no programmatic update is running.
 		/// </summary>
 		private void ToggleOutputMode()
 		{
 			int num2;
-			if (abn.Checked)
+			if (uiBurstMode.Checked)
 			{
 				num2 = 6;
 			}
-			else if (xw.Checked)
+			else if (uiExtSync.Checked)
 			{
-				if (xv.Checked)
-					num2 = yk.Checked ? 5 : 4;
+				if (uiDoublePulseMode.Checked)
+					num2 = uiFreeMode.Checked ? 5 : 4;
 				else
-					num2 = yk.Checked ? 3 : 1;
+					num2 = uiFreeMode.Checked ? 3 : 1;
 			}
 			else
 			{
-				num2 = yk.Checked ? 2 : 0;
+				num2 = uiFreeMode.Checked ? 2 : 0;
 			}
 			if (this.onNewDataRunning != 0)
 				return;
@@ -369,7 +369,7 @@ namespace MonacoGui
 				return;
 			// Output mode 6 has no selectable rate. The list is rebuilt as "Not available" only
 			// once, when its text changes.
-			if (abn.Checked)
+			if (uiBurstMode.Checked)
 			{
 				if (this.outputRepRateComboBox.Text != "Not available")
 				{
@@ -408,7 +408,7 @@ namespace MonacoGui
 			this.te.Clear();
 			this.tf.Clear();
 			this.tg = false;
-			if (!abn.Checked)
+			if (!uiBurstMode.Checked)
 			{
 				// With no amplifier rate (setRow not positive) and no grating pulse picker (su not
 				// positive), the list stays empty.

@@ -244,7 +244,7 @@ namespace SytaZo.Tests
 				Click(form, "pulseOsButton");
 				Assert.Equal("Power Supply ON", Get<Label>(form, "wb").Text);
 				Click(form, "apdA1Button");
-				Assert.Equal("Done", Get<Button>(form, "aab").Text);
+				Assert.Equal("Done", Get<Button>(form, "apdA1Button").Text);
 				Click(form, "oriTransactionButton");
 				Assert.True(WaitFor(() => dialogs.seen.Count == 2));
 				Assert.Contains("Completion Iteration Successfully Read.", dialogs.seen[1]);

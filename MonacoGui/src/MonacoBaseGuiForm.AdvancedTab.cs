@@ -475,15 +475,15 @@ namespace MonacoGui
 				controlStacks[tabControl.SelectedTab].firstUpdate = false;
 			}
 
-			// A child form with an empty yg list copies the parent's entries once, item by item,
+			// A child form with an empty calibrationStepsListView list copies the parent's entries once, item by item,
 			// because a ListViewItem cannot belong to two lists.
-			if((parentGuiForm != null) && (yg.Items.Count == 0))
+			if((parentGuiForm != null) && (calibrationStepsListView.Items.Count == 0))
 			{
 				MonacoBaseGuiForm pForm = (MonacoBaseGuiForm)parentGuiForm;
 
-				if(!pForm.ok && pForm.ol && (pForm.yg.Items.Count > 0))
+				if(!pForm.ok && pForm.ol && (pForm.calibrationStepsListView.Items.Count > 0))
 				{
-					foreach(ListViewItem item in pForm.yg.Items)
+					foreach(ListViewItem item in pForm.calibrationStepsListView.Items)
 					{
 						ListViewItem newitem = new ListViewItem(item.Text);
 
@@ -492,7 +492,7 @@ namespace MonacoGui
 							newitem.SubItems.Add(subitem.Text);
 						}
 
-						yg.Items.Add(newitem);
+						calibrationStepsListView.Items.Add(newitem);
 					}
 
 					int lastHead;
@@ -676,7 +676,7 @@ namespace MonacoGui
 			{
 				if(error == "")
 				{
-					xn.Text = "Press Try Heartbeat button";
+					heartbeatLabel.Text = "Press Try Heartbeat button";
 
 					nu = false;
 

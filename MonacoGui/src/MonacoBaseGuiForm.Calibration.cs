@@ -70,14 +70,14 @@ namespace MonacoGui
 
 		private void buttonSwitchModeToFE_Click(object sender, System.EventArgs e)
 		{
-			int selectedCount = yg.SelectedIndices.Count;
+			int selectedCount = calibrationStepsListView.SelectedIndices.Count;
 			// With no row selected or while simulating, nothing is sent and only the "All done"
 			// notice is shown.
 			if (selectedCount > 0 && dataLogger.connectionMode != BaseGui.DataLogger.ConnectionModes.eSimulating)
 			{
 				// SelectedIndices is zero-based and device steps are one-based, so row 0 is step
 				// 1.
-				int stepNumber = (int)(yg.SelectedIndices[0] + 1);
+				int stepNumber = (int)(calibrationStepsListView.SelectedIndices[0] + 1);
 				UseWaitCursor = true;
 				string response;
 				int stepToRefresh = stepNumber;
@@ -143,25 +143,25 @@ namespace MonacoGui
 				oi = e;
 				// oi is one-based, so oi rows are needed to reach index oi - 1; e.g. oi = 3 needs
 				// at least 3 items.
-				if (yg.Items.Count >= oi)
+				if (calibrationStepsListView.Items.Count >= oi)
 				{
-					yg.Items[oi - 1].BackColor = Color.DarkSeaGreen;
-					yg.Items[oi - 1].ForeColor = Color.White;
+					calibrationStepsListView.Items[oi - 1].BackColor = Color.DarkSeaGreen;
+					calibrationStepsListView.Items[oi - 1].ForeColor = Color.White;
 				}
 				// Clears the highlight on the previously marked step only when the step actually
 				// changed.
-				if (oldStepNumber != oi && yg.Items.Count >= oldStepNumber && oldStepNumber > 0)
+				if (oldStepNumber != oi && calibrationStepsListView.Items.Count >= oldStepNumber && oldStepNumber > 0)
 				{
-					yg.Items[oldStepNumber - 1].BackColor = Color.White;
-					yg.Items[oldStepNumber - 1].ForeColor = Color.Black;
+					calibrationStepsListView.Items[oldStepNumber - 1].BackColor = Color.White;
+					calibrationStepsListView.Items[oldStepNumber - 1].ForeColor = Color.Black;
 				}
-				// yj needs a step before the current one and yh a step after it; all three stay
+				// previousStepButton needs a step before the current one and nextStepButton a step after it; all three stay
 				// off while simulating.
-				yj.Enabled = oi > 1 &&
+				previousStepButton.Enabled = oi > 1 &&
 					dataLogger.connectionMode != BaseGui.DataLogger.ConnectionModes.eSimulating;
 				yi.Enabled = !(dataLogger.connectionMode == BaseGui.DataLogger.ConnectionModes.eSimulating);
-				yh.Enabled = (oi < (yg.Items.Count)) && !(dataLogger.connectionMode == BaseGui.DataLogger.ConnectionModes.eSimulating);
-				yg.Update();
+				nextStepButton.Enabled = (oi < (calibrationStepsListView.Items.Count)) && !(dataLogger.connectionMode == BaseGui.DataLogger.ConnectionModes.eSimulating);
+				calibrationStepsListView.Update();
 			}
 		}
 

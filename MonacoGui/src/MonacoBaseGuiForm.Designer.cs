@@ -20,10 +20,10 @@ namespace MonacoGui
 
 		private delegate void ListViewEvent(int spot, double value, int startCount, int status);
 		private delegate void RefreshStepDelegate(int step);
-		private System.Windows.Forms.Label aae;
-		private DraveLia.Led aah;
-		private System.Windows.Forms.Label aan;
-		private DraveLia.Led aaq;
+		private System.Windows.Forms.Label apdA1StatusLabel;
+		private DraveLia.Led apdA1Led;
+		private System.Windows.Forms.Label apdB1StatusLabel;
+		private DraveLia.Led apdB1Led;
 		private System.Windows.Forms.CheckBox acToggleCheckbox;
 		private bool alwaysWriteBurstMode;
 		private int amplifierPower;
@@ -586,8 +586,8 @@ namespace MonacoGui
 		private BaseGui.GuiUpDownControl trkbarChillerTemp;
 		private System.Windows.Forms.Button twentyKhzButton;
 		private System.Windows.Forms.Button uc;
-		private DraveLia.Led ue;
-		private System.Windows.Forms.Label uf;
+		private DraveLia.Led manualPulsingLed;
+		private System.Windows.Forms.Label manualPulsingLabel;
 		public System.Drawing.Image unlockedImage = new Bitmap(16, 16);
 		private int updateCounter;
 		private bool updateMonTemperature;
@@ -611,18 +611,18 @@ namespace MonacoGui
 		private bool visionProduct;
 		private DraveLia.Led warningsLed;
 		private bool warningsLedPreviouslyOn;
-		private System.Windows.Forms.Label wb;
-		private DraveLia.Led we;
+		private System.Windows.Forms.Label powerSupplyStateLabel;
+		private DraveLia.Led powerSupplyStateLed;
 		private System.Windows.Forms.Label xDLabel;
 		private System.Windows.Forms.Label xILabel;
 		private System.Windows.Forms.Button xl;
-		private System.Windows.Forms.Label xn;
+		private System.Windows.Forms.Label heartbeatLabel;
 		private System.Windows.Forms.Label xPLabel;
 		private BaseGui.GuiUpDownControl xy;
-		private System.Windows.Forms.ListView yg;
-		private System.Windows.Forms.Button yh;
+		private System.Windows.Forms.ListView calibrationStepsListView;
+		private System.Windows.Forms.Button nextStepButton;
 		private System.Windows.Forms.Button yi;
-		private System.Windows.Forms.Button yj;
+		private System.Windows.Forms.Button previousStepButton;
 		private System.Windows.Forms.TabPage advancedTab;
 		private System.Windows.Forms.Button animeventsButton;
 		private System.Windows.Forms.Button apdA1Button;
@@ -779,10 +779,10 @@ namespace MonacoGui
 			this.toolsPanel = NewControl<System.Windows.Forms.Panel>(this.toolsGroupBox, "toolsPanel");
 			this.triggerGroupBox = NewControl<System.Windows.Forms.GroupBox>(this.triggeringTabPage, "triggerGroupBox");
 			this.uvPhotodiodeGroupBox = NewControl<System.Windows.Forms.GroupBox>(this.photodiodesTabPage, "uvPhotodiodeGroupBox");
-			this.aae = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "aae");
-			this.aah = NewControl<DraveLia.Led>(this.statusTabPage, "aah");
-			this.aan = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "aan");
-			this.aaq = NewControl<DraveLia.Led>(this.statusTabPage, "aaq");
+			this.apdA1StatusLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "apdA1StatusLabel");
+			this.apdA1Led = NewControl<DraveLia.Led>(this.statusTabPage, "apdA1Led");
+			this.apdB1StatusLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "apdB1StatusLabel");
+			this.apdB1Led = NewControl<DraveLia.Led>(this.statusTabPage, "apdB1Led");
 			this.acToggleCheckbox = NewControl<System.Windows.Forms.CheckBox>(this.statusTabPage, "acToggleCheckbox");
 			this.adcOverUnderLed = NewControl<DraveLia.Led>(this.statusTabPage, "adcOverUnderLed");
 			this.amplifierFrequencySetpointUpDown = NewControl<BaseGui.GuiUpDownControl>(this.currentTabPage, "amplifierFrequencySetpointUpDown");
@@ -1487,8 +1487,8 @@ namespace MonacoGui
 			this.trkbarChillerTemp = NewControl<BaseGui.GuiUpDownControl>(this.temperatureTabPage, "trkbarChillerTemp");
 			this.twentyKhzButton = NewControl<System.Windows.Forms.Button>(this.statusTabPage, "twentyKhzButton");
 			this.uc = NewControl<System.Windows.Forms.Button>(this.statusTabPage, "uc");
-			this.ue = NewControl<DraveLia.Led>(this.statusTabPage, "ue");
-			this.uf = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "uf");
+			this.manualPulsingLed = NewControl<DraveLia.Led>(this.statusTabPage, "manualPulsingLed");
+			this.manualPulsingLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "manualPulsingLabel");
 			this.uiBurstMode = NewControl<System.Windows.Forms.CheckBox>(this.triggeringTabPage, "uiBurstMode");
 			this.uiDoublePulseMode = NewControl<System.Windows.Forms.CheckBox>(this.triggeringTabPage, "uiDoublePulseMode");
 			this.uiExtSync = NewControl<System.Windows.Forms.CheckBox>(this.triggeringTabPage, "uiExtSync");
@@ -1517,20 +1517,20 @@ namespace MonacoGui
 			this.vacuumStateMachineAvailableColor = NewControl<System.Windows.Forms.CheckBox>(this.statusTabPage, "vacuumStateMachineAvailableColor");
 			this.vacuumStateMachineEnableCheckBox = NewControl<System.Windows.Forms.CheckBox>(this.statusTabPage, "vacuumStateMachineEnableCheckBox");
 			this.warningsLed = NewControl<DraveLia.Led>(this.statusTabPage, "warningsLed");
-			this.wb = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "wb");
-			this.we = NewControl<DraveLia.Led>(this.statusTabPage, "we");
+			this.powerSupplyStateLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "powerSupplyStateLabel");
+			this.powerSupplyStateLed = NewControl<DraveLia.Led>(this.statusTabPage, "powerSupplyStateLed");
 			this.wl1Temp = NewControl<System.Windows.Forms.Button>(this.temperatureTabPage, "wl1Temp");
 			this.wlFiber1 = NewControl<System.Windows.Forms.Button>(this.statusTabPage, "wlFiber1");
 			this.xDLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "xDLabel");
 			this.xILabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "xILabel");
 			this.xl = NewControl<System.Windows.Forms.Button>(this.statusTabPage, "xl");
-			this.xn = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "xn");
+			this.heartbeatLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "heartbeatLabel");
 			this.xPLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "xPLabel");
 			this.xy = NewControl<BaseGui.GuiUpDownControl>(this.statusTabPage, "xy");
-			this.yg = NewControl<System.Windows.Forms.ListView>(this.testSetupTabPage, "yg");
-			this.yh = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "yh");
+			this.calibrationStepsListView = NewControl<System.Windows.Forms.ListView>(this.testSetupTabPage, "calibrationStepsListView");
+			this.nextStepButton = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "nextStepButton");
 			this.yi = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "yi");
-			this.yj = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "yj");
+			this.previousStepButton = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "previousStepButton");
 			this.buttonPulseWidthCalibration.Click += new System.EventHandler(this.buttonPulseWidthCalibration_Click);
 			this.buttonEnergyCalibration.Click += new System.EventHandler(this.buttonEnergyCalibration_Click);
 			this.buttonSwitchModeToEB.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSwitchModeToEB_Click);
@@ -1770,7 +1770,7 @@ namespace MonacoGui
 		/// </summary>
 		private void CheckAeShifts(int lastHead)
 		{
-			foreach (ListViewItem item in yg.Items)
+			foreach (ListViewItem item in calibrationStepsListView.Items)
 				item.BackColor = item.Text == lastHead.ToString() ? Color.LightYellow : Color.White;
 		}
 

@@ -362,8 +362,8 @@ namespace MonacoGui
 							// display follows the device state rather than what was requested.
 							if (dataLogger.iSerial.GetParam("PowerSupplyOutputState", out state) && state == 1)
 							{
-								ue.State = Led.LedState.Green;
-								uf.Text = "Manual Pulsing ON";
+								manualPulsingLed.State = Led.LedState.Green;
+								manualPulsingLabel.Text = "Manual Pulsing ON";
 								pulsingButton.Text = "Disable Pulsing";
 							}
 							else
@@ -389,8 +389,8 @@ namespace MonacoGui
                             // unchanged and an error is shown.
                             if (dataLogger.iSerial.GetParam("PowerSupplyOutputState", out state) && state == 0)
 							{
-								ue.State = Led.LedState.Off;
-								uf.Text = "Manual Pulsing OFF";
+								manualPulsingLed.State = Led.LedState.Off;
+								manualPulsingLabel.Text = "Manual Pulsing OFF";
 								pulsingButton.Text = "Manual Pulsing ON";
 							}
 							else
@@ -523,8 +523,8 @@ namespace MonacoGui
                 {
                     qy = 1;
                     pulseOsButton.Text = "Power Supply Off";
-                    we.State = Led.LedState.LitGreen;
-                    wb.Text = "Power Supply ON";
+                    powerSupplyStateLed.State = Led.LedState.LitGreen;
+                    powerSupplyStateLabel.Text = "Power Supply ON";
                 }
                 else
                     MessageBox.Show(this, "Failed to send Setting Power Supply Output State On: " + response + ".", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -553,8 +553,8 @@ namespace MonacoGui
                 {
                     rk = 1;
                     apdA1Button.Text = "Done";
-                    aah.State = Led.LedState.LitGreen;
-                    aae.Text = "Complete";
+                    apdA1Led.State = Led.LedState.LitGreen;
+                    apdA1StatusLabel.Text = "Complete";
                 }
                 else
                     MessageBox.Show(this, "Failed to send Settting Active Apd1A1 Maximum To Card: " + response + ".", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -582,8 +582,8 @@ namespace MonacoGui
                 {
                     re = 1;
                     apdB1Button.Text = "Done";
-                    aaq.State = Led.LedState.LitGreen;
-                    aan.Text = "Complete";
+                    apdB1Led.State = Led.LedState.LitGreen;
+                    apdB1StatusLabel.Text = "Complete";
                 }
                 else
                     MessageBox.Show(this, "Failed to send Settting Active Apd1B1 Maximum To Card: " + response + ".", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -244,7 +244,7 @@ namespace MonacoGui
     /// <returns>Text</returns>
     internal string GetLabelText()
     {
-      return xn.Text;
+      return heartbeatLabel.Text;
     }
 
     protected void ReadSeedRepRateFromDatalogger()

@@ -208,7 +208,7 @@ namespace SytaZo.Tests
 				Click(form, "systemStartButton");
 				Assert.True(Get<Button>(form, "xl").Enabled);
 				Click(form, "enableHeartbeatButton");
-				Assert.Equal("Press Try Heartbeat button", Get<Label>(form, "xn").Text);
+				Assert.Equal("Press Try Heartbeat button", Get<Label>(form, "heartbeatLabel").Text);
 				Click(form, "registersButton");
 				Assert.Equal("1", Laser(sim, "reg0"));
 				Click(form, "uiBurstMode");
@@ -238,11 +238,11 @@ namespace SytaZo.Tests
 				SetLaser(sim, "PowerSupplyOutputState", "1");
 				Assert.True(WaitFor(() => pulsing.Text == "On"));
 				Click(form, "pulsingButton");
-				Assert.Equal(Led.LedState.Green, Get<Led>(form, "ue").State);
+				Assert.Equal(Led.LedState.Green, Get<Led>(form, "manualPulsingLed").State);
 				Click(form, "setResetApdA1Button");
 				Assert.Equal("1", Laser(sim, "SettingApdA1AMinimumCrossingAttempt"));
 				Click(form, "pulseOsButton");
-				Assert.Equal("Power Supply ON", Get<Label>(form, "wb").Text);
+				Assert.Equal("Power Supply ON", Get<Label>(form, "powerSupplyStateLabel").Text);
 				Click(form, "apdA1Button");
 				Assert.Equal("Done", Get<Button>(form, "apdA1Button").Text);
 				Click(form, "oriTransactionButton");

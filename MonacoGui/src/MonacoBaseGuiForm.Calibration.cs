@@ -57,8 +57,8 @@ namespace MonacoGui
 					// Blocks the UI thread for one second before reading steps back from the
 					// device.
 					Thread.Sleep(1000);
-					// Refreshes with the step after the current one, oi + 1.
-					RefreshStepsWhileCalibrating(oi + 1);
+					// Refreshes with the step after the current one, currentStepNumber + 1.
+					RefreshStepsWhileCalibrating(currentStepNumber + 1);
 				}
 				else MessageBox.Show(this, "Switch Mode returned: " + response, "EB Cal Error", 
 						 MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -109,7 +109,7 @@ namespace MonacoGui
 				if (response == "")
 				{
 					Thread.Sleep(1000);
-					RefreshStepsWhileCalibrating(oi + 1);
+					RefreshStepsWhileCalibrating(currentStepNumber + 1);
 				}
 				else MessageBox.Show(this, "Accept Energy Calibration returned: " + response, "EB Cal Error",
 						 MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -120,7 +120,7 @@ namespace MonacoGui
 		}
 
 		/// <param name="e">in, if less than 0 then look up the state</param>
-		private void RefreshStepsWhileCalibrating(int e)
+		private void RefreshStepsWhileCalibrating(int stepNumber)
 		{
 			// Returns early so a refresh after the form closes does not touch disposed controls.
 			if (IsDisposed) return;
@@ -128,39 +128,39 @@ namespace MonacoGui
 			{
 				RefreshStepDelegate rsd = new RefreshStepDelegate(RefreshStepsWhileCalibrating);
 				// Invoke blocks the calling thread until the UI thread has finished the refresh.
-				Invoke(rsd, new object[] { e });
+				Invoke(rsd, new object[] { stepNumber });
 				return;
 			}
-			int oldStepNumber = oi;
-			// A negative argument asks the device for its last step; zero, or a read that leaves e
+			int oldStepNumber = currentStepNumber;
+			// A negative argument asks the device for its last step; zero, or a read that leaves stepNumber
 			// at zero or below, changes nothing.
-			if (e < 0)
+			if (stepNumber < 0)
 			{
-				dataLogger.iSerial.GetParam(PPT_Constants.GET_LAST_STEP, out e);
+				dataLogger.iSerial.GetParam(PPT_Constants.GET_LAST_STEP, out stepNumber);
 			}
-			if (e > 0)
+			if (stepNumber > 0)
 			{
-				oi = e;
-				// oi is one-based, so oi rows are needed to reach index oi - 1; e.g. oi = 3 needs
+				currentStepNumber = stepNumber;
+				// currentStepNumber is one-based, so currentStepNumber rows are needed to reach index currentStepNumber - 1; e.g. currentStepNumber = 3 needs
 				// at least 3 items.
-				if (calibrationStepsListView.Items.Count >= oi)
+				if (calibrationStepsListView.Items.Count >= currentStepNumber)
 				{
-					calibrationStepsListView.Items[oi - 1].BackColor = Color.DarkSeaGreen;
-					calibrationStepsListView.Items[oi - 1].ForeColor = Color.White;
+					calibrationStepsListView.Items[currentStepNumber - 1].BackColor = Color.DarkSeaGreen;
+					calibrationStepsListView.Items[currentStepNumber - 1].ForeColor = Color.White;
 				}
 				// Clears the highlight on the previously marked step only when the step actually
 				// changed.
-				if (oldStepNumber != oi && calibrationStepsListView.Items.Count >= oldStepNumber && oldStepNumber > 0)
+				if (oldStepNumber != currentStepNumber && calibrationStepsListView.Items.Count >= oldStepNumber && oldStepNumber > 0)
 				{
 					calibrationStepsListView.Items[oldStepNumber - 1].BackColor = Color.White;
 					calibrationStepsListView.Items[oldStepNumber - 1].ForeColor = Color.Black;
 				}
 				// previousStepButton needs a step before the current one and nextStepButton a step after it; all three stay
 				// off while simulating.
-				previousStepButton.Enabled = oi > 1 &&
+				previousStepButton.Enabled = currentStepNumber > 1 &&
 					dataLogger.connectionMode != BaseGui.DataLogger.ConnectionModes.eSimulating;
 				yi.Enabled = !(dataLogger.connectionMode == BaseGui.DataLogger.ConnectionModes.eSimulating);
-				nextStepButton.Enabled = (oi < (calibrationStepsListView.Items.Count)) && !(dataLogger.connectionMode == BaseGui.DataLogger.ConnectionModes.eSimulating);
+				nextStepButton.Enabled = (currentStepNumber < (calibrationStepsListView.Items.Count)) && !(dataLogger.connectionMode == BaseGui.DataLogger.ConnectionModes.eSimulating);
 				calibrationStepsListView.Update();
 			}
 		}

@@ -289,7 +289,7 @@ namespace MonacoGui
 		private bool oc;
 		private bool of;
 		private bool og;
-		private int oi;
+		private int currentStepNumber;
 		private bool ok;
 		private bool ol;
 		private System.Windows.Forms.GroupBox olpStateGroupBox;

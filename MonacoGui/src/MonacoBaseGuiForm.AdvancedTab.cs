@@ -289,8 +289,8 @@ namespace MonacoGui
 								
 							string voltage;
 							// A null voltage leaves the " v" part off the command; an empty string
-							// still adds " v2" when st is set.
-							if(st == null)
+							// still adds " v2" when setGratingDescription is set.
+							if(setGratingDescription == null)
 							{
 								voltage = null;
 							}
@@ -545,9 +545,9 @@ namespace MonacoGui
 				}
 			}
 
-			// Starting is blocked when no amplifier rep rate is selected while sr is 1 and ss is
+			// Starting is blocked when no amplifier rep rate is selected while sr is 1 and setAmplifierPulsePicker is
 			// 0.
-			if((sr == 1) && (ss == 0) && (amplifierRepRateComboBox.SelectedIndex == -1))
+			if((sr == 1) && (setAmplifierPulsePicker == 0) && (amplifierRepRateComboBox.SelectedIndex == -1))
 			{
 				MessageBox.Show(this, "Please specify a valid rep rate.", "Initialize Laser Head", MessageBoxButtons.OK, MessageBoxIcon.Error);
 

@@ -418,15 +418,15 @@ namespace MonacoGui
 		private float slaveLinearOptPower;
 		private int sm;
 		private bool sn;
-		private int so;
+		private int setGrid;
 		private bool spectraFind;
 		private System.Windows.Forms.ListView spotsListView;
 		private bool spotsRead;
 		private bool spotsThreadRunning;
 		private int sq;
 		private int sr;
-		private int ss;
-		private string st;
+		private int setAmplifierPulsePicker;
+		private string setGratingDescription;
 		private bool stateNamesRead;
 		private bool stateNamesThreadRunning;
 		private System.Windows.Forms.ListBox statusListBox;
@@ -476,19 +476,19 @@ namespace MonacoGui
 		private BaseGui.GuiUpDownControl structuredLaserTecUpDown1;
 		private BaseGui.GuiUpDownControl structuredLaserTecUpDown2;
 		private System.Windows.Forms.GroupBox stSeedFIDGroupBox;
-		private int su;
+		private int setGratingPulsePicker;
 		private System.Windows.Forms.TabPage supervisoryTabPage;
-		private int sx;
-		private int sy;
-		private string sz;
-		private int ta;
+		private int lastRow;
+		private int lastGrid;
+		private string lastGratingDescription;
+		private int lastGratingPulsePicker;
 		private System.Windows.Forms.Label tabLogoURLLabel;
 		private System.Windows.Forms.Label targetPulseWidthLabel;
 		private int targetPulseWidthMode;
 		private System.Windows.Forms.NumericUpDown targetPulseWidthNumeric;
 		private System.Windows.Forms.Label targetPulseWidthUnitsLabel;
 		private DraveLia.Led targetStateLed;
-		private float tb;
+		private float lastPower;
 		private decimal tc;
 		private List<int> td = new List<int>();
 		private Dictionary<int, int> te = new Dictionary<int, int>();
@@ -1753,7 +1753,7 @@ namespace MonacoGui
 		/// </summary>
 		private void onRepRateChange()
 		{
-			amplifierRepRateComboBox.SelectedIndex = amplifierRepRateComboBox.Items.IndexOf(FormatAmpRepRateComboBoxSetting(setRow, so, st, su, setPower));
+			amplifierRepRateComboBox.SelectedIndex = amplifierRepRateComboBox.Items.IndexOf(FormatAmpRepRateComboBoxSetting(setRow, setGrid, setGratingDescription, setGratingPulsePicker, setPower));
 		}
 
 		/// <summary>

@@ -255,9 +255,9 @@ namespace MonacoGui
 			// power-only change on the same row and grating raises it too.
 			if (this.ob != 0)
 				return;
-			if (this.setRow == 0 && this.su != 1)
+			if (this.setRow == 0 && this.setGratingPulsePicker != 1)
 				return;
-			string setting = this.FormatAmpRepRateComboBoxSetting(this.setRow, this.so, this.st, this.su, this.setPower);
+			string setting = this.FormatAmpRepRateComboBoxSetting(this.setRow, this.setGrid, this.setGratingDescription, this.setGratingPulsePicker, this.setPower);
 			int index1 = this.amplifierRepRateComboBox.Items.IndexOf(setting);
 			if (index1 >= 0)
 			{
@@ -265,18 +265,18 @@ namespace MonacoGui
 				this.amplifierRepRateComboBox.Enabled = true;
 				this.oa = false;
 			}
-			else if (base.dataLogger.iSerial.GetParam("amprow", out this.setRow) && base.dataLogger.iSerial.GetParam("amplifierPulsePicker", out this.ss) && (base.dataLogger.iSerial.GetParam("actualgrat", out this.so) || base.dataLogger.iSerial.GetParam("amplifierGrid", out this.so)))
+			else if (base.dataLogger.iSerial.GetParam("amprow", out this.setRow) && base.dataLogger.iSerial.GetParam("amplifierPulsePicker", out this.setAmplifierPulsePicker) && (base.dataLogger.iSerial.GetParam("actualgrat", out this.setGrid) || base.dataLogger.iSerial.GetParam("amplifierGrid", out this.setGrid)))
 			{
-				if (!base.dataLogger.iSerial.GetParam("actualgratdesc", out this.st) || this.st.StartsWith("No Grating Defined"))
-					this.st = null;
-				if (!base.dataLogger.iSerial.GetParam("gratingpulsepicker", out this.su))
-					this.su = 0;
+				if (!base.dataLogger.iSerial.GetParam("actualgratdesc", out this.setGratingDescription) || this.setGratingDescription.StartsWith("No Grating Defined"))
+					this.setGratingDescription = null;
+				if (!base.dataLogger.iSerial.GetParam("gratingpulsepicker", out this.setGratingPulsePicker))
+					this.setGratingPulsePicker = 0;
 				float result;
 				if (base.dataLogger.iSerial.GetParam("ampmodepw", out result))
 					this.setPower = result;
 				else
 					this.setPower = this.lmPower;
-				string setting1 = this.FormatAmpRepRateComboBoxSetting(this.setRow, this.so, this.st, this.su, this.setPower);
+				string setting1 = this.FormatAmpRepRateComboBoxSetting(this.setRow, this.setGrid, this.setGratingDescription, this.setGratingPulsePicker, this.setPower);
 				int index2 = this.amplifierRepRateComboBox.Items.IndexOf(setting1);
 				string result1;
 				if (index2 >= 0)
@@ -289,12 +289,12 @@ namespace MonacoGui
 				{
 					this.oa = true;
 				}
-				else if (this.setRow == this.sx && this.so == this.sy && this.st == this.sz && this.setPower != this.tb)
+				else if (this.setRow == this.lastRow && this.setGrid == this.lastGrid && this.setGratingDescription == this.lastGratingDescription && this.setPower != this.lastPower)
 				{
 					++this.ob;
-					this.tb = this.setPower;
+					this.lastPower = this.setPower;
 				}
-				else if (this.so == 1 && this.amplifierRepRateComboBox.Items.Count > 0)
+				else if (this.setGrid == 1 && this.amplifierRepRateComboBox.Items.Count > 0)
 				{
 					int index3 = this.amplifierRepRateComboBox.Items.Count;
 					if (this.amplifierRepRateComboBox.Items[index3 - 1].ToString() == "No valid row rates defined")
@@ -326,7 +326,7 @@ namespace MonacoGui
 						this.amplifierRepRateComboBox.Enabled = true;
 						this.oa = false;
 					}
-					if (this.ss == 0)
+					if (this.setAmplifierPulsePicker == 0)
 						this.oc = true;
 				}
 				else if (base.dataLogger.connectionMode == DataLogger.ConnectionModes.SERIAL)
@@ -343,7 +343,7 @@ namespace MonacoGui
 					this.oa = true;
 				}
 			}
-			else if (this.sr == 1 && this.ss == 0)
+			else if (this.sr == 1 && this.setAmplifierPulsePicker == 0)
 			{
 				this.oa = false;
 				this.amplifierRepRateComboBox.Enabled = this.amplifierRepRateComboBox.Items.Count > 0;
@@ -352,11 +352,11 @@ namespace MonacoGui
 			// comparison at the power-change branch always refers to an accepted setting.
 			if (this.amplifierRepRateComboBox.SelectedIndex < 0)
 				return;
-			this.sx = this.setRow;
-			this.sy = this.so;
-			this.sz = this.st;
-			this.ta = this.su;
-			this.tb = this.setPower;
+			this.lastRow = this.setRow;
+			this.lastGrid = this.setGrid;
+			this.lastGratingDescription = this.setGratingDescription;
+			this.lastGratingPulsePicker = this.setGratingPulsePicker;
+			this.lastPower = this.setPower;
 		}
 
 		protected void SetOutputRepRateComboBox()
@@ -410,9 +410,9 @@ namespace MonacoGui
 			this.tg = false;
 			if (!uiBurstMode.Checked)
 			{
-				// With no amplifier rate (setRow not positive) and no grating pulse picker (su not
+				// With no amplifier rate (setRow not positive) and no grating pulse picker (setGratingPulsePicker not
 				// positive), the list stays empty.
-				if (!((double)this.setRow > 0.0) && this.su <= 0)
+				if (!((double)this.setRow > 0.0) && this.setGratingPulsePicker <= 0)
 					return;
 				// Lists 100 dividers starting at repRateDividerMin. The current divider is added
 				// afterwards in sorted place if it lies outside that range, so tf[repRateDivider]
@@ -452,7 +452,7 @@ namespace MonacoGui
 			if (this.tf.ContainsKey(rrd))
 				return;
 			string text;
-			if (this.su != 0)
+			if (this.setGratingPulsePicker != 0)
 			{
 				text = string.Format(Resources.ARCHITECTURE._4, rrd);
 			}

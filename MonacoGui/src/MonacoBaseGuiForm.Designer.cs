@@ -1741,7 +1741,7 @@ namespace MonacoGui
 		/// <summary>
 		/// Selects the current amplifier rep rate after the list was filled.
 		/// </summary>
-		private void aff()
+		private void SelectCurrentAmplifierRepRate()
 		{
 			if (setRow == 0)
 				dataLogger.iSerial.GetParam("amprow", out setRow);

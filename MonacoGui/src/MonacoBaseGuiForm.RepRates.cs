@@ -135,7 +135,7 @@ namespace MonacoGui
 
         ob -= e;
         onNewDataRunning++;
-        aff();
+        SelectCurrentAmplifierRepRate();
         onNewDataRunning--;
         break;
       case  0:

@@ -387,11 +387,10 @@ namespace MonacoGui
 				}
 			}
             
-			ChangeFormVariable v = new ChangeFormVariable(ChangeVariable);
 			// downloading is cleared before the UI update, so the form can close as soon as this
 			// thread is done with its cells.
 			downloading = false;
-			v();
+			ChangeVariable();
 		}
 
 

@@ -601,8 +601,8 @@ namespace VelmeRix
 
         #region Methods the other files call
 
-        // The procedure code of .3.cs and .4.cs drives one state set: these are .4.cs's names for
-        // .3.cs's start commands.
+        // The procedure code of ZenredorGuiForm.StatusAndButtons.cs and ZenredorGuiForm.Commands.cs drives one state
+        // set: these are the Commands file's names for the StatusAndButtons file's start commands.
         private void StartOptimizeATHCommand()
         {
             SparkOptimize();

@@ -284,7 +284,7 @@ namespace HyperNxGui
         private Label infoLabel4;
         private CheckBox jumpModeRadio;
         private Label ke;
-        private ComboBox km;
+        private ComboBox repRateComboBox2;
         private TabPage kontronPageTabPage;
         private Button ky;
         private CheckBox l1PresentCheckBox;
@@ -550,9 +550,9 @@ namespace HyperNxGui
         private TextBox upperObjectivesPositions;
         private TextBox upperSpeedInput;
         private GuiUpDownControl uy;
-        private ComboBox vb;
-        private CheckBox vk;
-        private CheckBox vl;
+        private ComboBox repRateComboBox1;
+        private CheckBox autoFcpsCheckBox;
+        private CheckBox autoTemperatureCheckBox;
         private GuiUpDownControl vn;
         private Button vu;
         private Button vv;
@@ -1231,7 +1231,7 @@ namespace HyperNxGui
             this.infoLabel4 = Add(this.operationTabPage, new Label(), "infoLabel4", 182, 90, "Info Label 4");
             this.jumpModeRadio = Add(this.operationTabPage, new CheckBox(), "jumpModeRadio", 182, 118, "Jump Mode Radio");
             this.ke = Add(this.operationTabPage, new Label(), "ke", 182, 146, "Ke");
-            this.km = Add(this.operationTabPage, new ComboBox(), "km", 182, 174, "");
+            this.repRateComboBox2 = Add(this.operationTabPage, new ComboBox(), "repRateComboBox2", 182, 174, "");
             this.kontronPageTabPage.Name = "kontronPageTabPage";
             this.kontronPageTabPage.Text = "Kontron Page";
             this.kontronPageTabPage.AutoScroll = true;
@@ -1516,9 +1516,9 @@ namespace HyperNxGui
             this.upperObjectivesPositions = Add(this.operationTabPage, new TextBox(), "upperObjectivesPositions", 1238, 146, "");
             this.upperSpeedInput = Add(this.operationTabPage, new TextBox(), "upperSpeedInput", 1238, 174, "");
             this.uy = Add(this.operationTabPage, new GuiUpDownControl(), "uy", 1238, 202, "");
-            this.vb = Add(this.operationTabPage, new ComboBox(), "vb", 1238, 230, "");
-            this.vk = Add(this.operationTabPage, new CheckBox(), "vk", 1238, 258, "Vk");
-            this.vl = Add(this.operationTabPage, new CheckBox(), "vl", 1238, 286, "Vl");
+            this.repRateComboBox1 = Add(this.operationTabPage, new ComboBox(), "repRateComboBox1", 1238, 230, "");
+            this.autoFcpsCheckBox = Add(this.operationTabPage, new CheckBox(), "autoFcpsCheckBox", 1238, 258, "Vk");
+            this.autoTemperatureCheckBox = Add(this.operationTabPage, new CheckBox(), "autoTemperatureCheckBox", 1238, 286, "Vl");
             this.vn = Add(this.operationTabPage, new GuiUpDownControl(), "vn", 1238, 314, "");
             this.vu = Add(this.operationTabPage, new Button(), "vu", 1238, 342, "Vu");
             this.vv = Add(this.operationTabPage, new Button(), "vv", 1238, 370, "Vv");
@@ -2148,8 +2148,8 @@ namespace HyperNxGui
             this.QuickPulseEnergyGraphStripMenuItem.Click += this.QuickPulseEnergyGraphStripMenuItem_Click;
             this.QuickSeedingWattageGraphStripMenuItem.Click += this.QuickSeedingWattageGraphStripMenuItem_Click;
             this.QuickRepRateGraphStripMenuItem.Click += this.QuickRepRateGraphStripMenuItem_Click;
-            this.vb.SelectedIndexChanged += this.repRateComboBox1_SelectedIndexChanged;
-            this.km.SelectedIndexChanged += this.repRateComboBox2_SelectedIndexChanged;
+            this.repRateComboBox1.SelectedIndexChanged += this.repRateComboBox1_SelectedIndexChanged;
+            this.repRateComboBox2.SelectedIndexChanged += this.repRateComboBox2_SelectedIndexChanged;
             this.flowResetButton.Click += this.flowResetButton_Click;
             this.flowReset2Button.Click += this.flowReset2Button_Click;
             this.udpButton.Click += this.udpButton_Click;
@@ -2192,8 +2192,8 @@ namespace HyperNxGui
             this.vw.Leave += this.fcpsNumericUpDown_Leave;
             this.vw.MouseDown += this.fcps_MouseDown;
             this.vw.MouseUp += this.fcps_MouseUp;
-            this.vl.Click += this.autoTemperatureCheckBox_Click;
-            this.vk.Click += this.autoFcpsCheckBox_Click;
+            this.autoTemperatureCheckBox.Click += this.autoTemperatureCheckBox_Click;
+            this.autoFcpsCheckBox.Click += this.autoFcpsCheckBox_Click;
             this.mp.SelectionChangeCommitted += this.mCW_ValueChanged;
             this.ng.SelectionChangeCommitted += this.ng_ValueChanged;
             this.ox.CheckedChanged += this.ox_CheckedChanged;

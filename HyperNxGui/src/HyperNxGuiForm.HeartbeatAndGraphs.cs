@@ -227,7 +227,7 @@ namespace HyperNxGui
             if (onNewDataRunning == 0)
             {
                 SetParam("RepRateCommand", "Select Repetition Rate", "Select Repetition Rate",
-                    vb);
+                    repRateComboBox1);
             }
         }
 
@@ -236,7 +236,7 @@ namespace HyperNxGui
             if (onNewDataRunning == 0)
             {
                 SetParam("RepRateCommand2", "Select Repetition Rate 2", "Select Repetition Rate 2",
-                    km);
+                    repRateComboBox2);
             }
         }
 
@@ -586,7 +586,7 @@ namespace HyperNxGui
         {
             // Acts only on a user click that checks the box. Programmatic changes
             // (onNewDataRunning non-zero) and unchecking are ignored.
-            if ((onNewDataRunning == 0) && vl.Checked)
+            if ((onNewDataRunning == 0) && autoTemperatureCheckBox.Checked)
             {
                 string command = "SetPccTempControl_ON";
                 string s_Result;
@@ -609,16 +609,16 @@ namespace HyperNxGui
                 // counter is raised around these changes so their change handlers do not send
                 // commands.
                 onNewDataRunning++;
-                vb.SelectedIndex = ih;
-                km.SelectedIndex = ih;
-                vl.Checked = false;
+                repRateComboBox1.SelectedIndex = ih;
+                repRateComboBox2.SelectedIndex = ih;
+                autoTemperatureCheckBox.Checked = false;
                 onNewDataRunning--;
             }
         }
 
         private void autoFcpsCheckBox_Click(object sender, EventArgs e)
         {
-            if ((onNewDataRunning == 0) && vk.Checked)
+            if ((onNewDataRunning == 0) && autoFcpsCheckBox.Checked)
             {
                 string command = "SetFlowControl_30F0";
                 string s_Result;
@@ -638,8 +638,8 @@ namespace HyperNxGui
                 }
                 // After a failure both rep-rate lists go back to ih. The counter is not raised
                 // here, so the combo box handlers may send the rate again.
-                vb.SelectedIndex = ih;
-                km.SelectedIndex = ih;
+                repRateComboBox1.SelectedIndex = ih;
+                repRateComboBox2.SelectedIndex = ih;
             }
         }
 

@@ -154,7 +154,7 @@ namespace HyperNxGui
 		}
 
 		/// <summary>
-		/// Fills both lists vb and km with the same four names in the same order. The second entry
+		/// Fills both lists repRateComboBox1 and repRateComboBox2 with the same four names in the same order. The second entry
 		/// is "nx1KpCic" when initiallyClear is true, else "nx1Kp", and the fourth is that name
 		/// plus "HZ".
 		/// </summary>
@@ -166,16 +166,16 @@ namespace HyperNxGui
 				text = "nx1KpCic";
 			}
 
-			this.vb.Items.Clear();
-			this.vb.Items.Add("nx10");
-			this.vb.Items.Add(text);
-			this.vb.Items.Add("nx10HZ");
-			this.vb.Items.Add(text + "HZ");
-			this.km.Items.Clear();
-			this.km.Items.Add("nx10");
-			this.km.Items.Add(text);
-			this.km.Items.Add("nx10HZ");
-			this.km.Items.Add(text + "HZ");
+			this.repRateComboBox1.Items.Clear();
+			this.repRateComboBox1.Items.Add("nx10");
+			this.repRateComboBox1.Items.Add(text);
+			this.repRateComboBox1.Items.Add("nx10HZ");
+			this.repRateComboBox1.Items.Add(text + "HZ");
+			this.repRateComboBox2.Items.Clear();
+			this.repRateComboBox2.Items.Add("nx10");
+			this.repRateComboBox2.Items.Add(text);
+			this.repRateComboBox2.Items.Add("nx10HZ");
+			this.repRateComboBox2.Items.Add(text + "HZ");
 		}
 
 		private void onMenu_OutputPowerCalibration(object sender, EventArgs ev)

@@ -162,7 +162,7 @@ namespace SytaZo.Tests
 			{
 				Click(form, "flowResetButton");
 				Assert.Equal("1", Laser(sim, "FlowReset"));
-				Get<ComboBox>(form, "vb").SelectedIndex = 2;
+				Get<ComboBox>(form, "repRateComboBox1").SelectedIndex = 2;
 				Assert.Equal("2", Laser(sim, "RepRateCommand"));
 				Label heartbeat = Get<Label>(form, "heartbeatLabel");
 				Click(form, "connectSerialButton");

@@ -650,28 +650,28 @@ namespace HyperNxGui
         /// </summary>
         public void FillRepRateComboBox()
         {
-            mp.Items.Clear();
-            ng.Items.Clear();
+            lsgFrequencyComboBox.Items.Clear();
+            lsgOffsetFrequencyComboBox.Items.Clear();
             if ((ht > 0d) && (hu > 0d))
             {
                 double minimumRate = GetMinimumRepRate();
                 // The device minimum is capped at ht. When the device gives no minimum, hu is
                 // used, so the cap gives ht.
                 minimumRate = Math.Min(minimumRate, ht);
-                mp.Items.Add(minimumRate.ToString("0"));
-                ng.Items.Add(minimumRate.ToString("0"));
+                lsgFrequencyComboBox.Items.Add(minimumRate.ToString("0"));
+                lsgOffsetFrequencyComboBox.Items.Add(minimumRate.ToString("0"));
                 // i stops below hu/100, so no step reaches hu, which is added once after the loop.
                 for (int i = 1; i < hu / 100d; i++)
                 {
                     double rate = i * 100;
                     if (rate > minimumRate && rate < hu)
                     {
-                        mp.Items.Add(rate.ToString("0"));
-                        ng.Items.Add(rate.ToString("0"));
+                        lsgFrequencyComboBox.Items.Add(rate.ToString("0"));
+                        lsgOffsetFrequencyComboBox.Items.Add(rate.ToString("0"));
                     }
                 }
-                mp.Items.Add(hu.ToString("0"));
-                ng.Items.Add(hu.ToString("0"));
+                lsgFrequencyComboBox.Items.Add(hu.ToString("0"));
+                lsgOffsetFrequencyComboBox.Items.Add(hu.ToString("0"));
             }
         }
 

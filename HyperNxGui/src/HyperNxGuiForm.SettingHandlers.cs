@@ -16,14 +16,14 @@ namespace HyperNxGui
         private void mCW_ValueChanged(object sender, EventArgs e)
         {
             // Skips the device write when the box already holds the last value read back, so
-            // programmatic updates of mp do not send the same frequency again.
-            if (hv == float.Parse(mp.Text))
+            // programmatic updates of lsgFrequencyComboBox do not send the same frequency again.
+            if (hv == float.Parse(lsgFrequencyComboBox.Text))
                 return;
 
             string ems;
             // A true return with an empty ems counts as success and leaves the text as typed; a
             // true return with a message still shows that message.
-            if (dataLogger.SetParam("lsg frequency", float.Parse(mp.Text), out ems))
+            if (dataLogger.SetParam("lsg frequency", float.Parse(lsgFrequencyComboBox.Text), out ems))
             {
                 if (ems != "")
                     MessageBox.Show(this, "can't update LSG frequency to "+ems, "update frequency error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -33,26 +33,26 @@ namespace HyperNxGui
 		//this will cause that event to fire so...
 		
 			onNewDataRunning++;	
-			// Writing mp and ng fires their ValueChanged handlers again; onNewDataRunning is
+			// Writing lsgFrequencyComboBox and lsgOffsetFrequencyComboBox fires their ValueChanged handlers again; onNewDataRunning is
 			// raised around the writes so other code can tell these updates came from here, not
 			// from the user.
-			mp.Text=hv.ToString("F1");
-            ng.Text = hv.ToString("F1");
+			lsgFrequencyComboBox.Text=hv.ToString("F1");
+            lsgOffsetFrequencyComboBox.Text = hv.ToString("F1");
 			onNewDataRunning--;	
             // On failure the boxes have already been put back to hv, formatted with one decimal,
             // before the error is shown.
             MessageBox.Show(this, "can't update LSG frequency to "+ems, "update frequency error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        private void ng_ValueChanged(object sender, EventArgs e)
+        private void lsgOffsetFrequencyComboBox_ValueChanged(object sender, EventArgs e)
         {
-            // Same guard as the frequency box: no write when ng already matches the last value
+            // Same guard as the frequency box: no write when lsgOffsetFrequencyComboBox already matches the last value
             // read back.
-            if (hv == float.Parse(ng.Text))
+            if (hv == float.Parse(lsgOffsetFrequencyComboBox.Text))
                 return;
 
             string ems;
-            if (dataLogger.SetParam("lsg off offset", float.Parse(ng.Text), out ems))
+            if (dataLogger.SetParam("lsg off offset", float.Parse(lsgOffsetFrequencyComboBox.Text), out ems))
             {
                 if (ems != "")
                     MessageBox.Show(this, "can't update LSG offset frequency to "+ems, "update frequency error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -64,8 +64,8 @@ namespace HyperNxGui
 			onNewDataRunning++;	
 			// Both boxes are reset here with three decimals, while the frequency handler uses one
 			// decimal, so the same hv can show differently depending on which box failed.
-			mp.Text=hv.ToString("F3");
-            ng.Text = hv.ToString("F3");
+			lsgFrequencyComboBox.Text=hv.ToString("F3");
+            lsgOffsetFrequencyComboBox.Text = hv.ToString("F3");
 			onNewDataRunning--;	
             MessageBox.Show(this, "can't update LSG offset frequency to "+ems, "update frequency error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
@@ -83,7 +83,7 @@ namespace HyperNxGui
             this.AddForm(frm, FormLocation.CENTERED);
         }
         
-        private void rs_CheckedChanged(object sender, EventArgs e)
+        private void rfPulseEnableCheckBox_CheckedChanged(object sender, EventArgs e)
         {
 		int pulseEnableState;
 		// Reads the current pulse-enable state so the click can flip it; if the read fails, pulseEnableState
@@ -125,14 +125,14 @@ namespace HyperNxGui
             MessageBox.Show(this, "can't update LSG rfpulse enable: " + ems, "update RF pulse error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        private void mm_CheckedChanged(object sender, EventArgs e)
+        private void rfPulseHighTimeCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            SetParam("lsg rf pulse high time", "Set LSG RF Pulse high time", lp, "update RF pulse high time error");
+            SetParam("lsg rf pulse high time", "Set LSG RF Pulse high time", rfPulseHighTimeNumeric, "update RF pulse high time error");
         }
 
-        private void np_CheckedChanged(object sender, EventArgs e)
+        private void rfPulseRepeatPeriodCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            SetParam("lsg rf pulse repeat", "Set LSG RF Pulse repeat period", nl, "update RF pulse repeat period error");
+            SetParam("lsg rf pulse repeat", "Set LSG RF Pulse repeat period", rfPulseRepeatPeriodNumeric, "update RF pulse repeat period error");
         }
         #endregion
 
@@ -400,7 +400,7 @@ namespace HyperNxGui
 			Thread.Sleep(10);
 		}
 
-		// Uses the same toggle rule as rs_CheckedChanged: 0 and 1 swap, and anything else becomes
+		// Uses the same toggle rule as rfPulseEnableCheckBox_CheckedChanged: 0 and 1 swap, and anything else becomes
 		// 0.
 		switch(ie)
 		{

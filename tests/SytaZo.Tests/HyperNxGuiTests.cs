@@ -178,7 +178,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4", "lsg rfpulse enable=0"))
 			using (HyperNxGuiForm form = Open(sim))
 			{
-				Get<CheckBox>(form, "rs").Checked = true;
+				Get<CheckBox>(form, "rfPulseEnableCheckBox").Checked = true;
 				Assert.Equal("1", Laser(sim, "lsg rfpulse enable"));
 				Get<ComboBox>(form, "os").SelectedIndex = 1;
 				Get<ComboBox>(form, "ou").SelectedIndex = 3;
@@ -240,7 +240,7 @@ namespace SytaZo.Tests
 				typeof(HyperNxGuiForm).GetField("ht", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 250d);
 				typeof(HyperNxGuiForm).GetField("hu", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 1000d);
 				form.FillRepRateComboBox();
-				Assert.Equal(new[] { "150", "200", "300", "400", "500", "600", "700", "800", "900", "1000" }, Get<ComboBox>(form, "mp").Items.Cast<string>());
+				Assert.Equal(new[] { "150", "200", "300", "400", "500", "600", "700", "800", "900", "1000" }, Get<ComboBox>(form, "lsgFrequencyComboBox").Items.Cast<string>());
 			}
 		}
 

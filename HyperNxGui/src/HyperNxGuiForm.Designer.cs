@@ -396,8 +396,8 @@ namespace HyperNxGui
         private Label pdSetPowerTip;
         private Label photodiode11Label;
         private TabPage photoresistorTabPage;
-        private NumericUpDown pl;
-        private NumericUpDown pm;
+        private NumericUpDown hpPowerOffsetNumeric;
+        private NumericUpDown lpPowerOffsetNumeric;
         private GuiUpDownControl postCollectDelayUpDown;
         private GuiUpDownControl preCollectDelayUpDown;
         private TabPage pulseGenTabPage;
@@ -1356,8 +1356,8 @@ namespace HyperNxGui
             this.photoresistorTabPage.Text = "Photoresistor";
             this.photoresistorTabPage.AutoScroll = true;
             this.photoresistorTabPage.Size = new Size(962, 634);
-            this.pl = Add(this.operationTabPage, new NumericUpDown(), "pl", 710, 202, "");
-            this.pm = Add(this.operationTabPage, new NumericUpDown(), "pm", 710, 230, "");
+            this.hpPowerOffsetNumeric = Add(this.operationTabPage, new NumericUpDown(), "hpPowerOffsetNumeric", 710, 202, "");
+            this.lpPowerOffsetNumeric = Add(this.operationTabPage, new NumericUpDown(), "lpPowerOffsetNumeric", 710, 230, "");
             this.postCollectDelayUpDown = Add(this.pulseGenTabPage, new GuiUpDownControl(), "postCollectDelayUpDown", 182, 314, "");
             this.preCollectDelayUpDown = Add(this.pulseGenTabPage, new GuiUpDownControl(), "preCollectDelayUpDown", 182, 342, "");
             this.pulseGenTabPage.Name = "pulseGenTabPage";
@@ -2211,8 +2211,8 @@ namespace HyperNxGui
             this.cart_optimum_xpd_90.CheckStateChanged += this.cart_optimum_xpd_90_CheckStateChanged;
             this.cart_optimum_xpd_phase.CheckStateChanged += this.cart_optimum_xpd_phase_CheckStateChanged;
             this.cart_optimum_90_pulse_width.CheckStateChanged += this.cart_optimum_90_pulse_width_CheckStateChanged;
-            this.pm.ValueChanged += this.setLPPowerOffset_ValueChanged;
-            this.pl.ValueChanged += this.setHPPowerOffset_ValueChanged;
+            this.lpPowerOffsetNumeric.ValueChanged += this.setLPPowerOffset_ValueChanged;
+            this.hpPowerOffsetNumeric.ValueChanged += this.setHPPowerOffset_ValueChanged;
             this.labelPDSetPower.Click += this.labelPDSetPower_Click;
             this.oc.Click += this.oc_click;
             this.ob.Click += this.ob_click;

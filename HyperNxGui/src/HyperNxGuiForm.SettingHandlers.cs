@@ -343,13 +343,13 @@ namespace HyperNxGui
         private void setLPPowerOffset_ValueChanged(object sender, EventArgs e)
         {
 
-            SetParam("setpower lp offset dacbits", "Set LP offset in DAC bits", pm, "update LP offset error");
+            SetParam("setpower lp offset dacbits", "Set LP offset in DAC bits", lpPowerOffsetNumeric, "update LP offset error");
         }
 
         private void setHPPowerOffset_ValueChanged(object sender, EventArgs e)
         {
 
-            SetParam("setpower hp offset dacbits", "Set HP offset in DAC bits", pl, "update HP offset error");
+            SetParam("setpower hp offset dacbits", "Set HP offset in DAC bits", hpPowerOffsetNumeric, "update HP offset error");
         }
 
         private void labelPDSetPower_Click(object sender, EventArgs e)

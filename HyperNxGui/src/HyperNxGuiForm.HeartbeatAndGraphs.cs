@@ -504,7 +504,7 @@ namespace HyperNxGui
             if (!temperatureSetpointMouseDown && !loadingControls && (configurationName != ""))
             {
                 string paramName = "CoolingFlowTemperatureCommand_" + configurationName;
-                decimal value = op.Value;
+                decimal value = temperatureSetpointUpDown.Value;
                 dataLogger.SetParam(paramName, value, "Cooling Flow Setpoint");
             }
         }
@@ -526,7 +526,7 @@ namespace HyperNxGui
         {
             if (!flowMouseDown && !loadingControls && (configurationName != ""))
             {
-                float flowReference = (float)oq.Value;
+                float flowReference = (float)flowReferenceUpDown.Value;
                 // The value is sent only when it differs from ji, so leaving the control unchanged
                 // sends nothing.
                 if ((ji != flowReference))
@@ -539,7 +539,7 @@ namespace HyperNxGui
                         // typed value in place without a message.
                         if ((s_Result == "not permitted"))
                         {
-                            oq.Value = (decimal)ji;
+                            flowReferenceUpDown.Value = (decimal)ji;
                             MessageBox.Show(this, "Flow Reference set not permitted: " + s_Result, "HyperNG Gui",
                                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
@@ -553,7 +553,7 @@ namespace HyperNxGui
             if (!fcpsMouseDown && !loadingControls && (configurationName != ""))
             {
                 string paramName = "FCPS_ReferenceCommand_" + configurationName;
-                float fcpsReference = (float)vw.Value;
+                float fcpsReference = (float)fcpsReferenceUpDown.Value;
                 dataLogger.SetParam(paramName, fcpsReference, "FCPS_Reference");
             }
         }

@@ -159,25 +159,25 @@ namespace HyperNxGui
             if (accepted == 1) MessageBox.Show(this, f.anh(43054), f.anh(43356), MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
-        private void os_CheckedChanged(object sender, EventArgs e)
+        private void denominationComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Outside remote-terminal mode the controls are enabled again; ou, ot and their labels
+            // Outside remote-terminal mode the controls are enabled again; autorangeModeComboBox, smd25ModeComboBox and their labels
             // need access level 4 or higher.
             if (dataLogger.connectionMode != DataLogger.ConnectionModes.REMOTE_TERMINAL)
             {
-                oq.Enabled = true;
-                vw.Enabled = true;
-                op.Enabled = true;
-                ou.Enabled = ((int)dataLogger.accessLevel >= 4);
+                flowReferenceUpDown.Enabled = true;
+                fcpsReferenceUpDown.Enabled = true;
+                temperatureSetpointUpDown.Enabled = true;
+                autorangeModeComboBox.Enabled = ((int)dataLogger.accessLevel >= 4);
                 label100.Enabled = ((int)dataLogger.accessLevel >= 4);
                 label84.Enabled = ((int)dataLogger.accessLevel >= 4);
-                ot.Enabled = ((int)dataLogger.accessLevel >= 4);
+                smd25ModeComboBox.Enabled = ((int)dataLogger.accessLevel >= 4);
             }
 
             int intValue = 0;
             float floatValue = 0f;
             string paramName = "";
-            string selectedName = os.SelectedItem.ToString();
+            string selectedName = denominationComboBox.SelectedItem.ToString();
             // Builds every per-configuration parameter key from the selected item with
             // "Denomination" removed. For example, the item "Denomination3" gives the name "3" and
             // the prefix "Denomination3::".
@@ -197,60 +197,60 @@ namespace HyperNxGui
             string atmTip = jg + f.anh(43750) + configurationName + f.anh(43702);
 
             SetToolTip(labelPDSetPower, setPowerTip);
-            SetToolTip(op, persistentTip);
-            SetToolTip(oq, synthControlsTip);
-            SetToolTip(vw, wasteFractionTip);
-            // Below access level 4, the tooltips on ou and ot are cleared so they do not show keys
+            SetToolTip(temperatureSetpointUpDown, persistentTip);
+            SetToolTip(flowReferenceUpDown, synthControlsTip);
+            SetToolTip(fcpsReferenceUpDown, wasteFractionTip);
+            // Below access level 4, the tooltips on autorangeModeComboBox and smd25ModeComboBox are cleared so they do not show keys
             // for controls that stay disabled.
             if ((int)dataLogger.accessLevel >= 4)
             {
-                SetToolTip(ou, autorangeTip);
-                SetToolTip(ot, atmTip);
+                SetToolTip(autorangeModeComboBox, autorangeTip);
+                SetToolTip(smd25ModeComboBox, atmTip);
             }
             else
             {
-                SetToolTip(ou, "");
-                SetToolTip(ot, "");
+                SetToolTip(autorangeModeComboBox, "");
+                SetToolTip(smd25ModeComboBox, "");
             }
             // loadingControls is held set while the values read from the device are loaded into the controls,
-            // so ou_CheckedChanged and ot_CheckedChanged do not write those same values back to
+            // so autorangeModeComboBox_SelectedIndexChanged and smd25ModeComboBox_SelectedIndexChanged do not write those same values back to
             // the device.
             loadingControls = true;
             paramName = f.anh(43591) + configurationName + f.anh(43716);
             this.dataLogger.iSerial.GetParam(paramName, out intValue);
             // SelectedIndex takes the raw device integer, so a reading outside the list's range
             // makes WinForms throw here.
-            ou.SelectedIndex = intValue;
+            autorangeModeComboBox.SelectedIndex = intValue;
             paramName = f.anh(43591) + configurationName + f.anh(43725);
             this.dataLogger.iSerial.GetParam(paramName, out intValue);
-            ot.SelectedIndex = intValue;
+            smd25ModeComboBox.SelectedIndex = intValue;
             paramName = f.anh(43591) + configurationName + "::persistentConfiguration::";
             this.dataLogger.iSerial.GetParam(paramName, out intValue);
             // Setting a NumericUpDown Value outside its Minimum or Maximum throws
             // ArgumentOutOfRangeException, which would leave loadingControls set.
-            op.Value = (decimal)intValue;
+            temperatureSetpointUpDown.Value = (decimal)intValue;
             paramName = f.anh(43591) + configurationName + "::synthControls::";
             this.dataLogger.iSerial.GetParam(paramName, out floatValue);
-            oq.Value = (decimal)floatValue;
+            flowReferenceUpDown.Value = (decimal)floatValue;
             // ji holds the loaded synth value as a reference for later comparisons.
             ji = floatValue;
             paramName = f.anh(43591) + configurationName + f.anh(43324);
             this.dataLogger.iSerial.GetParam(paramName, out floatValue);
-            vw.Value = (decimal)floatValue;
+            fcpsReferenceUpDown.Value = (decimal)floatValue;
             paramName = f.anh(43591) + configurationName + "::";
             this.dataLogger.iSerial.GetParam(paramName, out floatValue);
             labelPDSetPower.Text = floatValue.ToString(f.anh(43587)) + f.anh(43584);
             loadingControls = false;
         }
 
-        private void ou_CheckedChanged(object sender, EventArgs e)
+        private void autorangeModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
 	    // Returns during configuration loading; nothing is written until a configuration name has
 	    // been chosen.
 	    if(loadingControls)return;
             if (configurationName != "")
 	    {
-		ja = ou.SelectedIndex;
+		ja = autorangeModeComboBox.SelectedIndex;
 		string command = f.anh(43596) + configurationName + f.anh(43593);
 
 		string ems;
@@ -266,14 +266,14 @@ namespace HyperNxGui
 	    }
         }
 
-        private void ot_CheckedChanged(object sender, EventArgs e)
+        private void smd25ModeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-	// Same loading guard and result handling as ou_CheckedChanged, but writes ot's index through a
+	// Same loading guard and result handling as autorangeModeComboBox_SelectedIndexChanged, but writes smd25ModeComboBox's index through a
 	// different command.
 	if(loadingControls)return;
         if (configurationName != "")
 	    {
-		iz = ot.SelectedIndex;
+		iz = smd25ModeComboBox.SelectedIndex;
 		string command = f.anh(43987) + configurationName + f.anh(43984);
 
 		string ems;
@@ -389,7 +389,7 @@ namespace HyperNxGui
             SetParam(f.anh(54666), f.anh(54700), pv, f.anh(54709));
 	}
 
-	private void op_click(object sender, EventArgs e)
+	private void temperatureSetpointUpDown_click(object sender, EventArgs e)
 	{
 		int ie;
 

@@ -180,8 +180,8 @@ namespace SytaZo.Tests
 			{
 				Get<CheckBox>(form, "rfPulseEnableCheckBox").Checked = true;
 				Assert.Equal("1", Laser(sim, "lsg rfpulse enable"));
-				Get<ComboBox>(form, "os").SelectedIndex = 1;
-				Get<ComboBox>(form, "ou").SelectedIndex = 3;
+				Get<ComboBox>(form, "denominationComboBox").SelectedIndex = 1;
+				Get<ComboBox>(form, "autorangeModeComboBox").SelectedIndex = 3;
 				Assert.Equal("3", Laser(sim, "HyperNxGui.f#435962HyperNxGui.f#43593"));
 			}
 		}
@@ -250,10 +250,10 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=4"))
 			using (HyperNxGuiForm form = Open(sim))
 			{
-				Get<ComboBox>(form, "os").SelectedIndex = 1;
-				Get<GuiUpDownControl>(form, "op").Value = 21;
-				Get<GuiUpDownControl>(form, "oq").Value = 3.5m;
-				Get<GuiUpDownControl>(form, "vw").Value = 2;
+				Get<ComboBox>(form, "denominationComboBox").SelectedIndex = 1;
+				Get<GuiUpDownControl>(form, "temperatureSetpointUpDown").Value = 21;
+				Get<GuiUpDownControl>(form, "flowReferenceUpDown").Value = 3.5m;
+				Get<GuiUpDownControl>(form, "fcpsReferenceUpDown").Value = 2;
 				Call(form, "temperatureSetpoint_NumericUpDown_Leave", form, EventArgs.Empty);
 				Call(form, "flow_NumericUpDown_Leave", form, EventArgs.Empty);
 				Call(form, "fcpsNumericUpDown_Leave", form, EventArgs.Empty);

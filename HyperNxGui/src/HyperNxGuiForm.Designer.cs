@@ -353,7 +353,7 @@ namespace HyperNxGui
         private GuiUpDownControl numericShgFundPhDTarget;
         private NumericUpDown ob;
         private NumericUpDown oc;
-        private GuiUpDownControl of;
+        private GuiUpDownControl pdSetPowerUpDown;
         private Button oldGuiButton;
         private GuiUpDownControl temperatureSetpointUpDown;
         private GuiUpDownControl flowReferenceUpDown;
@@ -1307,7 +1307,7 @@ namespace HyperNxGui
             this.numericShgFundPhDTarget = Add(this.operationTabPage, new GuiUpDownControl(), "numericShgFundPhDTarget", 534, 34, "");
             this.ob = Add(this.operationTabPage, new NumericUpDown(), "ob", 534, 62, "");
             this.oc = Add(this.operationTabPage, new NumericUpDown(), "oc", 534, 90, "");
-            this.of = Add(this.operationTabPage, new GuiUpDownControl(), "of", 534, 118, "");
+            this.pdSetPowerUpDown = Add(this.operationTabPage, new GuiUpDownControl(), "pdSetPowerUpDown", 534, 118, "");
             this.oldGuiButton = Add(this.operationTabPage, new Button(), "oldGuiButton", 534, 146, "Old Gui");
             this.temperatureSetpointUpDown = Add(this.operationTabPage, new GuiUpDownControl(), "temperatureSetpointUpDown", 534, 174, "");
             this.flowReferenceUpDown = Add(this.operationTabPage, new GuiUpDownControl(), "flowReferenceUpDown", 534, 202, "");

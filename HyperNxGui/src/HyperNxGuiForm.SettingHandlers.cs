@@ -354,7 +354,7 @@ namespace HyperNxGui
 
         private void labelPDSetPower_Click(object sender, EventArgs e)
         {
-            float localPower = (float)of.Value;
+            float localPower = (float)pdSetPowerUpDown.Value;
 
             dataLogger.SetParam(f.anh(54485), localPower);
 

@@ -734,7 +734,7 @@ namespace HyperNxGui
         private bool flowMouseDown;
         private bool fcpsMouseDown;
         private double ht;
-        private double hu;
+        private double maximumRepRate;
         private float hv;
         private int ih;
         private bool ij;
@@ -744,12 +744,12 @@ namespace HyperNxGui
         private int ir;
         private bool ix;
         private bool iy;
-        private int iz;
-        private int ja;
+        private int smd25Mode;
+        private int autorangeMode;
         private string jf = "";
         private string jg = "";
         private string jh = "";
-        private float ji;
+        private float loadedFlowReference;
         private DateTime serialHeartbeatStartTime;
         private bool photodiodePresent;
         private bool jumpMode;

@@ -527,19 +527,19 @@ namespace HyperNxGui
             if (!flowMouseDown && !loadingControls && (configurationName != ""))
             {
                 float flowReference = (float)flowReferenceUpDown.Value;
-                // The value is sent only when it differs from ji, so leaving the control unchanged
+                // The value is sent only when it differs from loadedFlowReference, so leaving the control unchanged
                 // sends nothing.
-                if ((ji != flowReference))
+                if ((loadedFlowReference != flowReference))
                 {
                     string paramName = "cavityFlowReferenceCommand_" + configurationName;
                     string s_Result;
                     if (!(dataLogger.SetParam(paramName, flowReference, "Cavity Flow Reference", out s_Result)))
                     {
-                        // On "not permitted" the control goes back to ji. Other failures leave the
+                        // On "not permitted" the control goes back to loadedFlowReference. Other failures leave the
                         // typed value in place without a message.
                         if ((s_Result == "not permitted"))
                         {
-                            flowReferenceUpDown.Value = (decimal)ji;
+                            flowReferenceUpDown.Value = (decimal)loadedFlowReference;
                             MessageBox.Show(this, "Flow Reference set not permitted: " + s_Result, "HyperNG Gui",
                                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
@@ -645,33 +645,33 @@ namespace HyperNxGui
 
         /// <summary>
         /// The list runs from the minimum rate, through every multiple of 100 strictly between that
-        /// minimum and hu, up to hu. For example, ht=250, hu=1000 and a device minimum of 150 give
-        /// 150, 200, 300, ... 900, 1000. Both lists are left empty unless ht and hu are positive.
+        /// minimum and maximumRepRate, up to maximumRepRate. For example, ht=250, maximumRepRate=1000 and a device minimum of 150 give
+        /// 150, 200, 300, ... 900, 1000. Both lists are left empty unless ht and maximumRepRate are positive.
         /// </summary>
         public void FillRepRateComboBox()
         {
             lsgFrequencyComboBox.Items.Clear();
             lsgOffsetFrequencyComboBox.Items.Clear();
-            if ((ht > 0d) && (hu > 0d))
+            if ((ht > 0d) && (maximumRepRate > 0d))
             {
                 double minimumRate = GetMinimumRepRate();
-                // The device minimum is capped at ht. When the device gives no minimum, hu is
+                // The device minimum is capped at ht. When the device gives no minimum, maximumRepRate is
                 // used, so the cap gives ht.
                 minimumRate = Math.Min(minimumRate, ht);
                 lsgFrequencyComboBox.Items.Add(minimumRate.ToString("0"));
                 lsgOffsetFrequencyComboBox.Items.Add(minimumRate.ToString("0"));
-                // i stops below hu/100, so no step reaches hu, which is added once after the loop.
-                for (int i = 1; i < hu / 100d; i++)
+                // i stops below maximumRepRate/100, so no step reaches maximumRepRate, which is added once after the loop.
+                for (int i = 1; i < maximumRepRate / 100d; i++)
                 {
                     double rate = i * 100;
-                    if (rate > minimumRate && rate < hu)
+                    if (rate > minimumRate && rate < maximumRepRate)
                     {
                         lsgFrequencyComboBox.Items.Add(rate.ToString("0"));
                         lsgOffsetFrequencyComboBox.Items.Add(rate.ToString("0"));
                     }
                 }
-                lsgFrequencyComboBox.Items.Add(hu.ToString("0"));
-                lsgOffsetFrequencyComboBox.Items.Add(hu.ToString("0"));
+                lsgFrequencyComboBox.Items.Add(maximumRepRate.ToString("0"));
+                lsgOffsetFrequencyComboBox.Items.Add(maximumRepRate.ToString("0"));
             }
         }
 
@@ -680,13 +680,13 @@ namespace HyperNxGui
             string reply = "";
             // The reply is read as a number followed by a space, and only the text before the
             // first space is parsed, e.g. "150 Hz" gives 150. An empty or failed reply falls back
-            // to hu.
+            // to maximumRepRate.
             if (dataLogger.iSerial.GetParam("MinimumRepRate", out reply) && (reply.Length > 0))
             {
                 int index = reply.IndexOf(" ");
                 return double.Parse(reply.Substring(0, index));
             }
-            return hu;
+            return maximumRepRate;
         }
 
         private void snapshotButton_Click(object sender, EventArgs e)

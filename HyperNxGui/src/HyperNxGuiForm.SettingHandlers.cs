@@ -232,8 +232,8 @@ namespace HyperNxGui
             paramName = f.anh(43591) + configurationName + "::synthControls::";
             this.dataLogger.iSerial.GetParam(paramName, out floatValue);
             flowReferenceUpDown.Value = (decimal)floatValue;
-            // ji holds the loaded synth value as a reference for later comparisons.
-            ji = floatValue;
+            // loadedFlowReference holds the loaded synth value as a reference for later comparisons.
+            loadedFlowReference = floatValue;
             paramName = f.anh(43591) + configurationName + f.anh(43324);
             this.dataLogger.iSerial.GetParam(paramName, out floatValue);
             fcpsReferenceUpDown.Value = (decimal)floatValue;
@@ -250,12 +250,12 @@ namespace HyperNxGui
 	    if(loadingControls)return;
             if (configurationName != "")
 	    {
-		ja = autorangeModeComboBox.SelectedIndex;
+		autorangeMode = autorangeModeComboBox.SelectedIndex;
 		string command = f.anh(43596) + configurationName + f.anh(43593);
 
 		string ems;
 		// Same result rule as the frequency handlers: a true return with an empty ems is success.
-		if(dataLogger.SetParam(command, ja, out ems))
+		if(dataLogger.SetParam(command, autorangeMode, out ems))
 		{
 			if(ems != "")
 				MessageBox.Show(this, "can't update LSG denomination autorange mode to " + ems, "update auto range mode error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -273,11 +273,11 @@ namespace HyperNxGui
 	if(loadingControls)return;
         if (configurationName != "")
 	    {
-		iz = smd25ModeComboBox.SelectedIndex;
+		smd25Mode = smd25ModeComboBox.SelectedIndex;
 		string command = f.anh(43987) + configurationName + f.anh(43984);
 
 		string ems;
-		if(dataLogger.SetParam(command, iz, out ems))
+		if(dataLogger.SetParam(command, smd25Mode, out ems))
 		{
 			if(ems != "")
 				MessageBox.Show(this, "can't Change SMD25 mode " + ems, "update auto range mode error", MessageBoxButtons.OK, MessageBoxIcon.Error);

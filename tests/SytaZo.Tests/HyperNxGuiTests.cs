@@ -238,7 +238,7 @@ namespace SytaZo.Tests
 			using (HyperNxGuiForm form = Open(sim))
 			{
 				typeof(HyperNxGuiForm).GetField("ht", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 250d);
-				typeof(HyperNxGuiForm).GetField("hu", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 1000d);
+				typeof(HyperNxGuiForm).GetField("maximumRepRate", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 1000d);
 				form.FillRepRateComboBox();
 				Assert.Equal(new[] { "150", "200", "300", "400", "500", "600", "700", "800", "900", "1000" }, Get<ComboBox>(form, "lsgFrequencyComboBox").Items.Cast<string>());
 			}

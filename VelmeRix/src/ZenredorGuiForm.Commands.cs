@@ -62,7 +62,7 @@ namespace VelmeRix
                     // This only queues the procedure. IndicateCommandResponses decides when the
                     // command is actually sent.
                     optimizeFrontAndRearState = TrackState.Starting;
-                    fg.Text = "Stopping Optimization";
+                    optimizeFrontAndRearButton.Text = "Stopping Optimization";
                     if (soform.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack when optimazation is done, start the ath
                         // optimization command.  This will cause the ath state to be set to the start state
@@ -110,7 +110,7 @@ namespace VelmeRix
                 if (soform.ShowDialog(this) == DialogResult.OK)
                 {
                     loTrackState = TrackState.Starting;
-                    ef.Text = "Stopping LO Track";
+                    loTrackButton.Text = "Stopping LO Track";
                     if (soform.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack, start the ath optimization command
                         athOptimizeState = TrackState.Starting;
@@ -144,7 +144,7 @@ namespace VelmeRix
         private void PosiLockButtonClicked(object sender, System.EventArgs e)
         {
             // When ai is set, this button drives the autotrack procedure (autoTrackState) instead of posilock
-            // (posiLockState). Both modes share the ek button text.
+            // (posiLockState). Both modes share the posiLockProcedureButton text.
             if (ai)
             {
                 if (autoTrackState != TrackState.Stopped)
@@ -161,7 +161,7 @@ namespace VelmeRix
                 if (atoForm.ShowDialog(this) == DialogResult.OK)
                 {
                     autoTrackState = TrackState.Starting;
-                    ek.Text = "Stopping PosiLock";
+                    posiLockProcedureButton.Text = "Stopping PosiLock";
                     if (atoForm.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack, start the ath optimization command
                         athOptimizeState = TrackState.Starting;
@@ -183,7 +183,7 @@ namespace VelmeRix
                 if (soform.ShowDialog(this) == DialogResult.OK)
                 {
                     posiLockState = TrackState.Starting;
-                    ek.Text = "Stopping PosiLock";
+                    posiLockProcedureButton.Text = "Stopping PosiLock";
                     if (soform.thermaTrackCheckBox.Checked && athOptimizeState == TrackState.Stopped)
                         // If user wants to also thermatrack, start the ath optimization command
                         athOptimizeState = TrackState.Starting;
@@ -299,28 +299,28 @@ namespace VelmeRix
         {
             // Stop every procedure in the device and reset the buttons.
             dataLogger.SetParam("optimizeath", 0);
-            gw.Text = "Start";
+            athOptimizeButton.Text = "Start";
             athOptimizeState = TrackState.Stopping;
             dataLogger.SetParam("nodetrack", 0);
-            er.Text = "Start";
+            nodeTrackButton.Text = "Start";
             nodeTrackState = TrackState.Stopping;
             dataLogger.SetParam("fibertrack", 0);
-            ew.Text = "Start";
+            fiberTrackButton.Text = "Start";
             fiberTrackState = TrackState.Stopping;
             dataLogger.SetParam("optimize", 0);
-            fb.Text = "Start";
+            optimizeButton.Text = "Start";
             optimizeState = TrackState.Stopping;
             dataLogger.SetParam("optimizefrontandrear", 0);
-            fg.Text = "Start";
+            optimizeFrontAndRearButton.Text = "Start";
             optimizeFrontAndRearState = TrackState.Stopping;
             dataLogger.SetParam("lotrack", 0);
-            ef.Text = "Start";
+            loTrackButton.Text = "Start";
             loTrackState = TrackState.Stopping;
             dataLogger.SetParam("posilock", 0);
-            ek.Text = "Start";
+            posiLockProcedureButton.Text = "Start";
             posiLockState = TrackState.Stopping;
             dataLogger.SetParam("autotrack", 0);
-            ek.Text = "Start";
+            posiLockProcedureButton.Text = "Start";
             autoTrackState = TrackState.Stopping;
         }
        
@@ -342,14 +342,14 @@ namespace VelmeRix
                 if (indicateParamValue == 1)
                 {
                     dataLogger.SetParam(parameterString, 0);
-                    gn.State = Led.LedState.Off;
+                    indicateLed.State = Led.LedState.Off;
                     if (posiLockDitherForm != null)
                         posiLockDitherForm.Stop();
                 }
                 else
                 {
                     dataLogger.SetParam(parameterString, 1);
-                    gn.State = Led.LedState.On;
+                    indicateLed.State = Led.LedState.On;
                     // The dither form is stopped or started with indicate only if that form has
                     // been opened. Starting it also requires its auto-start box to be checked.
                     if (posiLockDitherForm != null)

@@ -89,11 +89,12 @@ namespace VelmeRix
 
         private Button broadbandButton, broadbandRefreshButton, clearListButton, clearSerialPortButton,
             degasRefreshButton, degasToggleButton, deselectCrystalButton, doorOtherFailureClear,
-            doorReceivedUnusualFailureClear, powerOnButton, duplicateCrystalButton, powerOffButton, editCrystalButton, ef, ek, er,
-            eraseSelectedButton, ew, externalPowerButton, factoryButton, fb, fg, filterButton,
-            filterRefreshButton, gateButton, goodiesPowerButton, goodiesRefreshButton, gw, id, ie, ig,
-            interlockGroupButton, interlockRefreshButton, lampRefreshButton, lampToggleButton,
-            motorResetButton, motorSetButton, powerSupplyRefreshButton, sensorStatusButton,
+            doorReceivedUnusualFailureClear, powerOnButton, duplicateCrystalButton, powerOffButton,
+            editCrystalButton, loTrackButton, posiLockProcedureButton, nodeTrackButton, eraseSelectedButton,
+            fiberTrackButton, externalPowerButton, factoryButton, optimizeButton, optimizeFrontAndRearButton,
+            filterButton, filterRefreshButton, gateButton, goodiesPowerButton, goodiesRefreshButton,
+            athOptimizeButton, id, ie, ig, interlockGroupButton, interlockRefreshButton, lampRefreshButton,
+            lampToggleButton, motorResetButton, motorSetButton, powerSupplyRefreshButton, sensorStatusButton,
             serialPortCloseButton, serialPortWriteButton, spa3Button, tecButton, ventButton;
         private Button graph1Button, graph2Button, graph3Button, graph4Button, graph5Button, graph6Button,
             graph7Button, graph8Button, graph9Button, showSecondTab, spare1, spare2, spare3, calibrateButton,
@@ -133,7 +134,7 @@ namespace VelmeRix
         private Led ambientTempValveStateLed, auxHeatValveStateLed, broadbandLed, cabinValveStateLed,
             cargoValveStateLed, coolingCoolantValveStateLed, coolingValveStateLed, degasLed,
             diodeSummaryStateLed, doorOtherFailureLed, doorReceivedUnusualFailureLed, powerOnLed, powerOffLed,
-            exhaustValveStateLed, filterLed, gateLed, gn, goodiesLed, intakeValveStateLed, interlockLed,
+            exhaustValveStateLed, filterLed, gateLed, indicateLed, goodiesLed, intakeValveStateLed, interlockLed,
             lampToggleLed, motorCurrentLed, powerSupplyLed, refrigerationValveStateLed, sensorStatusLed,
             tecLed, ventLed;
         private ListView ih, it, valveAuxHeatList;
@@ -280,11 +281,11 @@ namespace VelmeRix
             this.ig = new Button { Text = "<" };
             this.ie = new Button { Text = "Go To" };
             this.id = new Button { Text = ">" };
-            this.gw = new Button { Text = "Start" }; this.er = new Button { Text = "Start" };
-            this.ew = new Button { Text = "Start" }; this.fb = new Button { Text = "Start" };
-            this.fg = new Button { Text = "Start" }; this.ef = new Button { Text = "Start" };
-            this.ek = new Button { Text = "Start" };
-            this.gn = NewLed();
+            this.athOptimizeButton = new Button { Text = "Start" }; this.nodeTrackButton = new Button { Text = "Start" };
+            this.fiberTrackButton = new Button { Text = "Start" }; this.optimizeButton = new Button { Text = "Start" };
+            this.optimizeFrontAndRearButton = new Button { Text = "Start" }; this.loTrackButton = new Button { Text = "Start" };
+            this.posiLockProcedureButton = new Button { Text = "Start" };
+            this.indicateLed = NewLed();
             this.indicateButton = new Button { Text = "Indicate" };
             this.fp = new NumericUpDown(); this.fn = new NumericUpDown();
             this.fk = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
@@ -432,9 +433,9 @@ namespace VelmeRix
                 this.posiLockDitherMenu, this.fhgDitherMenu);
             Place(this.groupBox9, "Power", this.powerOnLed, this.powerOnLabel, this.powerOnButton, this.powerOffLed, this.powerOffLabel, this.powerOffButton, this.gr, this.io, this.gv, this.im, this.dk);
             Place(this.groupBox10, "Map Records", this.ih, this.ig, this.ie, this.id);
-            Place(this.groupBox16, "Optimization", "ATH optimize", this.gw, "Node track", this.er, "Fiber track", this.ew,
-                "Optimize", this.fb, "Front and rear", this.fg, "LO track", this.ef, "PosiLock", this.ek,
-                this.gn, this.indicateButton);
+            Place(this.groupBox16, "Optimization", "ATH optimize", this.athOptimizeButton, "Node track", this.nodeTrackButton, "Fiber track", this.fiberTrackButton,
+                "Optimize", this.optimizeButton, "Front and rear", this.optimizeFrontAndRearButton, "LO track", this.loTrackButton, "PosiLock", this.posiLockProcedureButton,
+                this.indicateLed, this.indicateButton);
             Place(this.groupBox19, "Tracking Settings", "Temperature interval", this.fp, "PosiLock delay", this.fn,
                 "Startup mode", this.fk, this.gz, this.ij, "PosiLock reference power", this.gp,
                 "Node track reference power", this.gt, "LO track reference power", this.gy,
@@ -504,13 +505,13 @@ namespace VelmeRix
             this.ig.Click += new EventHandler(this.leftButton_Click);
             this.id.Click += new EventHandler(this.rightButton_Click);
             this.ie.Click += new EventHandler(this.gotoButton_Click);
-            this.gw.Click += new EventHandler(this.sparkOptimizeButton_Click);
-            this.er.Click += new EventHandler(this.ckEngineOptimizeButton_Click1);
-            this.ew.Click += new EventHandler(this.startOptimizeButton_Click1);
-            this.fb.Click += new EventHandler(this.profileOptimizeButton_Click1);
-            this.fg.Click += new EventHandler(this.OptimizeFrontAndRearButtonClicked);
-            this.ef.Click += new EventHandler(this.LtButtonClicked);
-            this.ek.Click += new EventHandler(this.PosiLockButtonClicked);
+            this.athOptimizeButton.Click += new EventHandler(this.sparkOptimizeButton_Click);
+            this.nodeTrackButton.Click += new EventHandler(this.ckEngineOptimizeButton_Click1);
+            this.fiberTrackButton.Click += new EventHandler(this.startOptimizeButton_Click1);
+            this.optimizeButton.Click += new EventHandler(this.profileOptimizeButton_Click1);
+            this.optimizeFrontAndRearButton.Click += new EventHandler(this.OptimizeFrontAndRearButtonClicked);
+            this.loTrackButton.Click += new EventHandler(this.LtButtonClicked);
+            this.posiLockProcedureButton.Click += new EventHandler(this.PosiLockButtonClicked);
             this.indicateButton.Click += new EventHandler(this.IndicateButtonClicked);
             this.fp.ValueChanged += new EventHandler(this.TempIntervalSelectedIndexChange);
             this.fn.ValueChanged += new EventHandler(this.posiLockDelaySelectedIndexChange);

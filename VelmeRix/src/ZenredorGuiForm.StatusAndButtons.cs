@@ -594,7 +594,7 @@ namespace VelmeRix
 
             if (dlgResult == DialogResult.OK)
             {
-                gw.Text = l.va(18667);
+                athOptimizeButton.Text = l.va(18667);
                 athOptimizeState = TrackState.Starting;
                 IndicateCommandResponses();
             }
@@ -617,7 +617,7 @@ namespace VelmeRix
             if (response == "")
             {
                 athOptimizeState = TrackState.Busy;
-                gw.Text = l.va(18648);
+                athOptimizeButton.Text = l.va(18648);
                 return;
             }
 
@@ -645,7 +645,7 @@ namespace VelmeRix
                 return;
 
             nodeTrackState = TrackState.Starting;
-            er.Text = l.va(18505);
+            nodeTrackButton.Text = l.va(18505);
 
             // The checkbox also queues spark optimisation, but only if it is idle, so a run
             // already under way is not restarted.
@@ -698,7 +698,7 @@ namespace VelmeRix
                 return;
 
             fiberTrackState = TrackState.Starting;
-            ew.Text = l.va(18744);
+            fiberTrackButton.Text = l.va(18744);
 
             if (sof.thermaTrackCheckBox.Checked)
                 if (athOptimizeState == TrackState.Stopped)
@@ -749,7 +749,7 @@ namespace VelmeRix
                 return;
 
             optimizeState = TrackState.Starting;
-            fb.Text = l.va(19111);
+            optimizeButton.Text = l.va(19111);
 
             if (sof.thermaTrackCheckBox.Checked)
                 if (athOptimizeState == TrackState.Stopped)

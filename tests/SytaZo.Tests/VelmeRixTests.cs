@@ -174,16 +174,16 @@ namespace SytaZo.Tests
 			using (ZenredorGuiForm form = Open(sim))
 			{
 				Answer("Start");
-				Click(form, "fg");
-				Assert.Equal("Stopping Optimization", Get<Button>(form, "fg").Text);
-				Click(form, "fg");
+				Click(form, "optimizeFrontAndRearButton");
+				Assert.Equal("Stopping Optimization", Get<Button>(form, "optimizeFrontAndRearButton").Text);
+				Click(form, "optimizeFrontAndRearButton");
 				Assert.Equal("0", Laser(sim, "optimizefrontandrear"));
 				Assert.Equal("0", Laser(sim, "autotrack"));
-				Assert.Equal("Start", Get<Button>(form, "fg").Text);
+				Assert.Equal("Start", Get<Button>(form, "optimizeFrontAndRearButton").Text);
 				Assert.True(WaitFor(() => Get<object>(form, "optimizeFrontAndRearState").ToString() == "Stopped"));
 				Answer("HiddenString:l.va:22351");
-				Click(form, "gw");
-				Assert.Equal("HiddenString:l.va:18648", Get<Button>(form, "gw").Text);
+				Click(form, "athOptimizeButton");
+				Assert.Equal("HiddenString:l.va:18648", Get<Button>(form, "athOptimizeButton").Text);
 			}
 		}
 
@@ -195,9 +195,9 @@ namespace SytaZo.Tests
 			{
 				Answer("Start");
 				Answer("OK");
-				Click(form, "fb");
+				Click(form, "optimizeButton");
 				Assert.Equal("0", Laser(sim, "optimize"));
-				Assert.Equal("Start", Get<Button>(form, "fb").Text);
+				Assert.Equal("Start", Get<Button>(form, "optimizeButton").Text);
 			}
 		}
 
@@ -209,7 +209,7 @@ namespace SytaZo.Tests
 			{
 				Click(form, "indicateButton");
 				Assert.Equal("1", Laser(sim, "receivermodule.optimization.indicate"));
-				Assert.Equal(Led.LedState.On, Get<Led>(form, "gn").State);
+				Assert.Equal(Led.LedState.On, Get<Led>(form, "indicateLed").State);
 				Get<CheckBox>(form, "gz").Checked = true;
 				Assert.Equal("1", Laser(sim, "posilockautostart"));
 				Get<NumericUpDown>(form, "gp").Value = 5;
@@ -395,7 +395,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
 			using (ZenredorGuiForm form = Open(sim))
 			{
-				foreach (string name in new[] { "ig", "ie", "id", "ek", "indicateButton", "gp", "gt", "gy", "ik" })
+				foreach (string name in new[] { "ig", "ie", "id", "posiLockProcedureButton", "indicateButton", "gp", "gt", "gy", "ik" })
 				{
 					Control control = ShowPage(Get<Control>(form, name)), box = control.Parent;
 					Application.DoEvents();

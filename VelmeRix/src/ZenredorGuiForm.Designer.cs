@@ -93,9 +93,10 @@ namespace VelmeRix
             editCrystalButton, loTrackButton, posiLockProcedureButton, nodeTrackButton, eraseSelectedButton,
             fiberTrackButton, externalPowerButton, factoryButton, optimizeButton, optimizeFrontAndRearButton,
             filterButton, filterRefreshButton, gateButton, goodiesPowerButton, goodiesRefreshButton,
-            athOptimizeButton, id, ie, ig, interlockGroupButton, interlockRefreshButton, lampRefreshButton,
-            lampToggleButton, motorResetButton, motorSetButton, powerSupplyRefreshButton, sensorStatusButton,
-            serialPortCloseButton, serialPortWriteButton, spa3Button, tecButton, ventButton;
+            athOptimizeButton, nextRecordButton, gotoRecordButton, previousRecordButton, interlockGroupButton,
+            interlockRefreshButton, lampRefreshButton, lampToggleButton, motorResetButton, motorSetButton,
+            powerSupplyRefreshButton, sensorStatusButton, serialPortCloseButton, serialPortWriteButton,
+            spa3Button, tecButton, ventButton;
         private Button graph1Button, graph2Button, graph3Button, graph4Button, graph5Button, graph6Button,
             graph7Button, graph8Button, graph9Button, showSecondTab, spare1, spare2, spare3, calibrateButton,
             indicateButton, refreshButton, powerCalibrationButton, posiLockDitherMenu, fhgDitherMenu,
@@ -137,7 +138,7 @@ namespace VelmeRix
             exhaustValveStateLed, filterLed, gateLed, indicateLed, goodiesLed, intakeValveStateLed, interlockLed,
             lampToggleLed, motorCurrentLed, powerSupplyLed, refrigerationValveStateLed, sensorStatusLed,
             tecLed, ventLed;
-        private ListView ih, it, valveAuxHeatList;
+        private ListView mapRecordsListView, it, valveAuxHeatList;
         private MyListView crystalList, messageList;
         private MyNumericUpDown externalFrequencyNud, externalPowerNud, foreBaselineNud, foreNominalNud,
             foreReferenceNud, laserWarmupNud, lecNud, ledDarkPerSlotNud, rearBaselineNud, rearNominalNud,
@@ -274,13 +275,13 @@ namespace VelmeRix
             this.gr = new Label { AutoSize = true }; this.io = new Label { AutoSize = true };
             this.gv = new Label { AutoSize = true }; this.im = new Label { AutoSize = true };
             this.dk = new Label { AutoSize = true };
-            this.ih = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false, Size = new Size(330, 150) };
-            this.ih.Columns.Add("Record", 60);
-            this.ih.Columns.Add("Reading", 120);
-            this.ih.Columns.Add("Flag", 140);
-            this.ig = new Button { Text = "<" };
-            this.ie = new Button { Text = "Go To" };
-            this.id = new Button { Text = ">" };
+            this.mapRecordsListView = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false, Size = new Size(330, 150) };
+            this.mapRecordsListView.Columns.Add("Record", 60);
+            this.mapRecordsListView.Columns.Add("Reading", 120);
+            this.mapRecordsListView.Columns.Add("Flag", 140);
+            this.previousRecordButton = new Button { Text = "<" };
+            this.gotoRecordButton = new Button { Text = "Go To" };
+            this.nextRecordButton = new Button { Text = ">" };
             this.athOptimizeButton = new Button { Text = "Start" }; this.nodeTrackButton = new Button { Text = "Start" };
             this.fiberTrackButton = new Button { Text = "Start" }; this.optimizeButton = new Button { Text = "Start" };
             this.optimizeFrontAndRearButton = new Button { Text = "Start" }; this.loTrackButton = new Button { Text = "Start" };
@@ -432,7 +433,7 @@ namespace VelmeRix
                 this.posiLockStartButton, this.posiLockStopButton, this.posiLockButton, this.calibrateButton,
                 this.posiLockDitherMenu, this.fhgDitherMenu);
             Place(this.groupBox9, "Power", this.powerOnLed, this.powerOnLabel, this.powerOnButton, this.powerOffLed, this.powerOffLabel, this.powerOffButton, this.gr, this.io, this.gv, this.im, this.dk);
-            Place(this.groupBox10, "Map Records", this.ih, this.ig, this.ie, this.id);
+            Place(this.groupBox10, "Map Records", this.mapRecordsListView, this.previousRecordButton, this.gotoRecordButton, this.nextRecordButton);
             Place(this.groupBox16, "Optimization", "ATH optimize", this.athOptimizeButton, "Node track", this.nodeTrackButton, "Fiber track", this.fiberTrackButton,
                 "Optimize", this.optimizeButton, "Front and rear", this.optimizeFrontAndRearButton, "LO track", this.loTrackButton, "PosiLock", this.posiLockProcedureButton,
                 this.indicateLed, this.indicateButton);
@@ -502,9 +503,9 @@ namespace VelmeRix
             this.spare2.Click += new EventHandler(this.spare2_Click);
             this.spare3.Click += new EventHandler(this.spare3_Click);
             this.calibrateButton.Click += new EventHandler(this.calibrateButton_Click);
-            this.ig.Click += new EventHandler(this.leftButton_Click);
-            this.id.Click += new EventHandler(this.rightButton_Click);
-            this.ie.Click += new EventHandler(this.gotoButton_Click);
+            this.previousRecordButton.Click += new EventHandler(this.leftButton_Click);
+            this.nextRecordButton.Click += new EventHandler(this.rightButton_Click);
+            this.gotoRecordButton.Click += new EventHandler(this.gotoButton_Click);
             this.athOptimizeButton.Click += new EventHandler(this.sparkOptimizeButton_Click);
             this.nodeTrackButton.Click += new EventHandler(this.ckEngineOptimizeButton_Click1);
             this.fiberTrackButton.Click += new EventHandler(this.startOptimizeButton_Click1);

@@ -120,27 +120,27 @@ namespace VelmeRix
 
                 // Record numbers are 1-based list rows. The guard skips numbers beyond the rows
                 // loaded so far.
-                if (ih.Items.Count >= currentRecordNumber)
+                if (mapRecordsListView.Items.Count >= currentRecordNumber)
                 {
-                    ih.Items[currentRecordNumber - 1].BackColor = Color.DarkSeaGreen;
-                    ih.Items[currentRecordNumber - 1].ForeColor = Color.White;
+                    mapRecordsListView.Items[currentRecordNumber - 1].BackColor = Color.DarkSeaGreen;
+                    mapRecordsListView.Items[currentRecordNumber - 1].ForeColor = Color.White;
                 }
 
                 // The previous row is reset only when it differs from the new one. Otherwise the
                 // highlight just set would be wiped.
-                if (prevRecordNumber > 0 && prevRecordNumber != currentRecordNumber && ih.Items.Count >= prevRecordNumber)
+                if (prevRecordNumber > 0 && prevRecordNumber != currentRecordNumber && mapRecordsListView.Items.Count >= prevRecordNumber)
                 {
-                    ih.Items[prevRecordNumber - 1].BackColor = Color.White;
-                    ih.Items[prevRecordNumber - 1].ForeColor = Color.Black;
+                    mapRecordsListView.Items[prevRecordNumber - 1].BackColor = Color.White;
+                    mapRecordsListView.Items[prevRecordNumber - 1].ForeColor = Color.Black;
                 }
 
                 // Stepping back is allowed only above record 1, and stepping forward only before
                 // the last loaded row.
-                ig.Enabled = currentRecordNumber > 1;
+                previousRecordButton.Enabled = currentRecordNumber > 1;
 
-                ie.Enabled = true;
-                id.Enabled = (currentRecordNumber < ih.Items.Count);
-                ih.Update();
+                gotoRecordButton.Enabled = true;
+                nextRecordButton.Enabled = (currentRecordNumber < mapRecordsListView.Items.Count);
+                mapRecordsListView.Update();
             }
         }
 
@@ -419,23 +419,23 @@ namespace VelmeRix
 
             // Adds numbered rows up to recNum, each with two empty subitems, so SubItems[1] and
             // [2] exist. For example, recNum 5 with 2 rows adds rows 3, 4 and 5.
-            while (ih.Items.Count < recNum)
+            while (mapRecordsListView.Items.Count < recNum)
             {
-                ListViewItem ix = ih.Items.Add((ih.Items.Count + 1).ToString());
-                ih.Items[ih.Items.Count - 1].SubItems.Add("");
-                ih.Items[ih.Items.Count - 1].SubItems.Add("");
+                ListViewItem ix = mapRecordsListView.Items.Add((mapRecordsListView.Items.Count + 1).ToString());
+                mapRecordsListView.Items[mapRecordsListView.Items.Count - 1].SubItems.Add("");
+                mapRecordsListView.Items[mapRecordsListView.Items.Count - 1].SubItems.Add("");
             }
-            ih.Items[recNum - 1].SubItems[1].Text = reading.ToString();
+            mapRecordsListView.Items[recNum - 1].SubItems[1].Text = reading.ToString();
 
             // Flags 0, 1 and 2 each have their own text. Any other value shares the last one.
             if (flag == 0)
-                ih.Items[recNum - 1].SubItems[2].Text = l.va(21806);
+                mapRecordsListView.Items[recNum - 1].SubItems[2].Text = l.va(21806);
             else if (flag == 1)
-                ih.Items[recNum - 1].SubItems[2].Text = l.va(21779);
+                mapRecordsListView.Items[recNum - 1].SubItems[2].Text = l.va(21779);
             else if (flag == 2)
-                ih.Items[recNum - 1].SubItems[2].Text = l.va(21783);
+                mapRecordsListView.Items[recNum - 1].SubItems[2].Text = l.va(21783);
             else
-                ih.Items[recNum - 1].SubItems[2].Text = l.va(21788);
+                mapRecordsListView.Items[recNum - 1].SubItems[2].Text = l.va(21788);
         }
 
         private void calibrateButton_Click(object sender, EventArgs e)
@@ -510,13 +510,13 @@ namespace VelmeRix
             }
 
             // A selected row is needed; its 1-based number is the target record.
-            if (ih.SelectedIndices.Count <= 0)
+            if (mapRecordsListView.SelectedIndices.Count <= 0)
             {
                 MessageBox.Show(this, l.va(22408), l.va(22483), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
-            int target = ih.SelectedIndices[0] + 1;
+            int target = mapRecordsListView.SelectedIndices[0] + 1;
             // The walk runs on its own thread because each step may wait up to 5 s.
             Thread gotoThread = new Thread(new ParameterizedThreadStart(GotoIterationThread));
             gotoThread.Name = l.va(22421);

@@ -158,12 +158,12 @@ namespace SytaZo.Tests
 				"HiddenString:l.va:217941=1.5", "HiddenString:l.va:218001=0", "HiddenString:l.va:217942=2.5", "HiddenString:l.va:218002=1"))
 			using (ZenredorGuiForm form = Open(sim))
 			{
-				ListView records = Get<ListView>(form, "ih");
+				ListView records = Get<ListView>(form, "mapRecordsListView");
 				Assert.True(WaitFor(() => records.Items.Count == 2 && records.Items[1].SubItems[2].Text == "HiddenString:l.va:21779"));
 				Assert.Equal("1.5", records.Items[0].SubItems[1].Text);
-				Click(form, "id");
+				Click(form, "nextRecordButton");
 				Assert.Equal(System.Drawing.Color.DarkSeaGreen, records.Items[0].BackColor);
-				Assert.True(Get<Button>(form, "id").Enabled);
+				Assert.True(Get<Button>(form, "nextRecordButton").Enabled);
 			}
 		}
 
@@ -395,7 +395,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
 			using (ZenredorGuiForm form = Open(sim))
 			{
-				foreach (string name in new[] { "ig", "ie", "id", "posiLockProcedureButton", "indicateButton", "gp", "gt", "gy", "ik" })
+				foreach (string name in new[] { "previousRecordButton", "gotoRecordButton", "nextRecordButton", "posiLockProcedureButton", "indicateButton", "gp", "gt", "gy", "ik" })
 				{
 					Control control = ShowPage(Get<Control>(form, name)), box = control.Parent;
 					Application.DoEvents();

@@ -370,7 +370,7 @@ namespace VelmeRix
             if (onNewDataRunning == 0)
             {
                 // Set the interval parameter and indicate of success when available...
-                SetParam(globals.tempIntervalGetSetString, "", "", fp);
+                SetParam(globals.tempIntervalGetSetString, "", "", tempIntervalNumeric);
             }
         }
 
@@ -379,7 +379,7 @@ namespace VelmeRix
             if (onNewDataRunning == 0)
             {
                 // Set the interval parameter and indicate of success when available...
-                SetParam(globals.startupDelayGetSetString, "", "", fn);
+                SetParam(globals.startupDelayGetSetString, "", "", posiLockDelayNumeric);
             }
         }
 
@@ -388,7 +388,7 @@ namespace VelmeRix
             if (onNewDataRunning == 0)
             {
                 // Set the interval parameter and indicate of success when available...
-                SetParam(globals.startupModeGetSetString, "", "", fk, 1);
+                SetParam(globals.startupModeGetSetString, "", "", startupModeComboBox, 1);
             }
         }
 
@@ -396,7 +396,7 @@ namespace VelmeRix
         {
             if (onNewDataRunning == 0)
             {
-                if (gz.Checked)
+                if (posiLockAutoStartCheckBox.Checked)
                     dataLogger.SetParam("posilockautostart", 1);
                 else
                     dataLogger.SetParam("posilockautostart", 0);
@@ -407,10 +407,10 @@ namespace VelmeRix
         {
             // The autotrack power control is enabled to match the checkbox even during a device
             // refresh. Only the write is guarded.
-            ik.Enabled = ij.Checked;
+            autotrackRefPowerNumeric.Enabled = aggressiveAtoLOCheckBox.Checked;
             if (onNewDataRunning == 0)
             {
-                if (ij.Checked)
+                if (aggressiveAtoLOCheckBox.Checked)
                     dataLogger.SetParam(globals.aggressiveAtoLOGetSetString, 1);
                 else
                     dataLogger.SetParam(globals.aggressiveAtoLOGetSetString, 0);
@@ -431,7 +431,7 @@ namespace VelmeRix
                 SetParam(globals.posiLockRefPowerGetSetString, 
                                  globals.posiLockRefPowerMinString, 
                                  globals.posiLockRefPowerMaxString,
-                                 gp,
+                                 posiLockRefPowerNumeric,
                                  globals.posiLockRefPowerIndicate);
             }
         }
@@ -450,7 +450,7 @@ namespace VelmeRix
             SetParam(globals.posiLockRefPowerGetSetString, 
                              globals.posiLockRefPowerMinString, 
                              globals.posiLockRefPowerMaxString,
-                             gp,
+                             posiLockRefPowerNumeric,
                              globals.posiLockRefPowerIndicate);
         }
 
@@ -464,7 +464,7 @@ namespace VelmeRix
             {
                 SetParam(globals.nodeTrackRefPowerGetSetString,
                                  globals.nodeTrackRefPowerMinString,
-                                 gt);
+                                 nodeTrackRefPowerNumeric);
             }
 
         }
@@ -479,7 +479,7 @@ namespace VelmeRix
             nodeTrackRefPowerHeld = false;
             SetParam(globals.nodeTrackRefPowerGetSetString,
                              globals.nodeTrackRefPowerMinString,
-                             gt);
+                             nodeTrackRefPowerNumeric);
         }
 
         private void ltRefPowNumericUpDownValueChanged(object sender, System.EventArgs e)
@@ -488,7 +488,7 @@ namespace VelmeRix
             {
                 SetParam(globals.loTrackRefPowerGetSetString,
                                 globals.loTrackRefPowerMinString,
-                                gy);
+                                loTrackRefPowerNumeric);
             }
 
         }
@@ -503,7 +503,7 @@ namespace VelmeRix
             loTrackRefPowerHeld = false;
             SetParam(globals.loTrackRefPowerGetSetString,
                              globals.loTrackRefPowerMinString,
-                             gy);
+                             loTrackRefPowerNumeric);
         }
 
         private void atoRefPowValueChange(Object sender, EventArgs e)
@@ -512,7 +512,7 @@ namespace VelmeRix
             {
                 SetParam(globals.autotrackRefPowerGetSetString,
                                  globals.autotrackRefPowerMinString,
-                                 ik);
+                                 autotrackRefPowerNumeric);
             }
         }
 
@@ -526,7 +526,7 @@ namespace VelmeRix
             autotrackRefPowerHeld = false;
             SetParam(globals.autotrackRefPowerGetSetString,
                              globals.autotrackRefPowerMinString,
-                             ik);
+                             autotrackRefPowerNumeric);
         }
 
         // Power calibration callback methods

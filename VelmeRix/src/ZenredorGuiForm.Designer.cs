@@ -101,11 +101,11 @@ namespace VelmeRix
             graph7Button, graph8Button, graph9Button, showSecondTab, spare1, spare2, spare3, calibrateButton,
             indicateButton, refreshButton, powerCalibrationButton, posiLockDitherMenu, fhgDitherMenu,
             changeSerialNumberMenu;
-        private CheckBox doorInitialOpenCheckBox, gz, heater0CheckBox, ij, ledDisableCheckBox,
-            ledTimingDefaultsCheckBox;
+        private CheckBox doorInitialOpenCheckBox, posiLockAutoStartCheckBox, heater0CheckBox,
+            aggressiveAtoLOCheckBox, ledDisableCheckBox, ledTimingDefaultsCheckBox;
         private ColumnHeader messageColumn, timeColumn;
-        private ComboBox doors0StateComboBox, doors1StateComboBox, doors2StateComboBox, fk, laserComboBox,
-            lecDacComboBox, powerRootComboBox;
+        private ComboBox doors0StateComboBox, doors1StateComboBox, doors2StateComboBox, startupModeComboBox,
+            laserComboBox, lecDacComboBox, powerRootComboBox;
         private GroupBox broadbandGroupBox, calibrationValueGroupBox, connectionGroupBox, degasGroupBox,
             externalPowerGroupBox, faultsGroupBox, filterGroupBox, gateGroupBox, interlockGroupBox,
             keySwitchGroupBox, lampToggleGroupBox, ledTimingGroupBox, motorGroupBox, powerGroupBox,
@@ -144,8 +144,9 @@ namespace VelmeRix
             foreReferenceNud, laserWarmupNud, lecNud, ledDarkPerSlotNud, rearBaselineNud, rearNominalNud,
             rearReferenceNud, timeNud, volumeNud;
         private NumericUpDown bottomHatchHeat0Numeric, bottomHatchHeat1Numeric, bottomHatchHeat2Numeric,
-            doorHeat0Numeric, doorHeat1Numeric, doorHeat2Numeric, doorHeatDurationNumeric, fn, fp, gp, gt,
-            gy, ik, softstopFinalCloseNumeric, topHatchHeat0Numeric, topHatchHeat1Numeric,
+            doorHeat0Numeric, doorHeat1Numeric, doorHeat2Numeric, doorHeatDurationNumeric, posiLockDelayNumeric,
+            tempIntervalNumeric, posiLockRefPowerNumeric, nodeTrackRefPowerNumeric, loTrackRefPowerNumeric,
+            autotrackRefPowerNumeric, softstopFinalCloseNumeric, topHatchHeat0Numeric, topHatchHeat1Numeric,
             topHatchHeat2Numeric, valveAuxHeatHoldTimeNumeric, valveAuxHeatTempNumeric;
         private TabPage calibrationTabPage, controlsTabPage, detailsTabPage, ir, messageTabPage,
             settingsTabPage;
@@ -288,12 +289,12 @@ namespace VelmeRix
             this.posiLockProcedureButton = new Button { Text = "Start" };
             this.indicateLed = NewLed();
             this.indicateButton = new Button { Text = "Indicate" };
-            this.fp = new NumericUpDown(); this.fn = new NumericUpDown();
-            this.fk = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
-            this.gz = new CheckBox { Text = "PosiLock auto start", AutoSize = true };
-            this.ij = new CheckBox { Text = "Aggressive autotrack to LO", AutoSize = true };
-            this.gp = new NumericUpDown(); this.gt = new NumericUpDown();
-            this.gy = new NumericUpDown(); this.ik = new NumericUpDown();
+            this.tempIntervalNumeric = new NumericUpDown(); this.posiLockDelayNumeric = new NumericUpDown();
+            this.startupModeComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+            this.posiLockAutoStartCheckBox = new CheckBox { Text = "PosiLock auto start", AutoSize = true };
+            this.aggressiveAtoLOCheckBox = new CheckBox { Text = "Aggressive autotrack to LO", AutoSize = true };
+            this.posiLockRefPowerNumeric = new NumericUpDown(); this.nodeTrackRefPowerNumeric = new NumericUpDown();
+            this.loTrackRefPowerNumeric = new NumericUpDown(); this.autotrackRefPowerNumeric = new NumericUpDown();
             this.graph1Button = new Button { Text = "Graph 1" }; this.graph2Button = new Button { Text = "Graph 2" };
             this.graph3Button = new Button { Text = "Graph 3" }; this.graph4Button = new Button { Text = "Graph 4" };
             this.graph5Button = new Button { Text = "Graph 5" }; this.graph6Button = new Button { Text = "Graph 6" };
@@ -437,10 +438,10 @@ namespace VelmeRix
             Place(this.groupBox16, "Optimization", "ATH optimize", this.athOptimizeButton, "Node track", this.nodeTrackButton, "Fiber track", this.fiberTrackButton,
                 "Optimize", this.optimizeButton, "Front and rear", this.optimizeFrontAndRearButton, "LO track", this.loTrackButton, "PosiLock", this.posiLockProcedureButton,
                 this.indicateLed, this.indicateButton);
-            Place(this.groupBox19, "Tracking Settings", "Temperature interval", this.fp, "PosiLock delay", this.fn,
-                "Startup mode", this.fk, this.gz, this.ij, "PosiLock reference power", this.gp,
-                "Node track reference power", this.gt, "LO track reference power", this.gy,
-                "Autotrack reference power", this.ik);
+            Place(this.groupBox19, "Tracking Settings", "Temperature interval", this.tempIntervalNumeric, "PosiLock delay", this.posiLockDelayNumeric,
+                "Startup mode", this.startupModeComboBox, this.posiLockAutoStartCheckBox, this.aggressiveAtoLOCheckBox, "PosiLock reference power", this.posiLockRefPowerNumeric,
+                "Node track reference power", this.nodeTrackRefPowerNumeric, "LO track reference power", this.loTrackRefPowerNumeric,
+                "Autotrack reference power", this.autotrackRefPowerNumeric);
             Place(this.tabPage3, null, this.groupBox17, this.groupBox9, this.groupBox10, this.groupBox16, this.groupBox19,
                 this.graph1Button, this.graph2Button, this.graph3Button, this.graph4Button, this.graph5Button,
                 this.graph6Button, this.graph7Button, this.graph8Button, this.graph9Button, this.showSecondTab,
@@ -514,23 +515,23 @@ namespace VelmeRix
             this.loTrackButton.Click += new EventHandler(this.LtButtonClicked);
             this.posiLockProcedureButton.Click += new EventHandler(this.PosiLockButtonClicked);
             this.indicateButton.Click += new EventHandler(this.IndicateButtonClicked);
-            this.fp.ValueChanged += new EventHandler(this.TempIntervalSelectedIndexChange);
-            this.fn.ValueChanged += new EventHandler(this.posiLockDelaySelectedIndexChange);
-            this.fk.SelectedIndexChanged += new EventHandler(this.startupModeSelectedIndexChange);
-            this.gz.CheckedChanged += new EventHandler(this.posiLockAutoStartStateChanged);
-            this.ij.CheckedChanged += new EventHandler(this.aggressiveAtoLOstateChanged);
-            this.gp.ValueChanged += new EventHandler(this.mainCrystalPowerNumericUpDownValueChanged);
-            this.gp.MouseDown += new MouseEventHandler(this.mainCrystalPowerMousedown);
-            this.gp.MouseUp += new MouseEventHandler(this.mainCrystalPowerMouseupEvent);
-            this.gt.ValueChanged += new EventHandler(this.nodeTrackRefPowNumericUpDownValueChanged);
-            this.gt.MouseDown += new MouseEventHandler(this.nodeTrackMousedown);
-            this.gt.MouseUp += new MouseEventHandler(this.nodeTrackMouseupEvent);
-            this.gy.ValueChanged += new EventHandler(this.ltRefPowNumericUpDownValueChanged);
-            this.gy.MouseDown += new MouseEventHandler(this.ltRefPowMousedown);
-            this.gy.MouseUp += new MouseEventHandler(this.ltRefPowMouseupEvent);
-            this.ik.ValueChanged += new EventHandler(this.atoRefPowValueChange);
-            this.ik.MouseDown += new MouseEventHandler(this.atoMousedown);
-            this.ik.MouseUp += new MouseEventHandler(this.atoMouseupEvent);
+            this.tempIntervalNumeric.ValueChanged += new EventHandler(this.TempIntervalSelectedIndexChange);
+            this.posiLockDelayNumeric.ValueChanged += new EventHandler(this.posiLockDelaySelectedIndexChange);
+            this.startupModeComboBox.SelectedIndexChanged += new EventHandler(this.startupModeSelectedIndexChange);
+            this.posiLockAutoStartCheckBox.CheckedChanged += new EventHandler(this.posiLockAutoStartStateChanged);
+            this.aggressiveAtoLOCheckBox.CheckedChanged += new EventHandler(this.aggressiveAtoLOstateChanged);
+            this.posiLockRefPowerNumeric.ValueChanged += new EventHandler(this.mainCrystalPowerNumericUpDownValueChanged);
+            this.posiLockRefPowerNumeric.MouseDown += new MouseEventHandler(this.mainCrystalPowerMousedown);
+            this.posiLockRefPowerNumeric.MouseUp += new MouseEventHandler(this.mainCrystalPowerMouseupEvent);
+            this.nodeTrackRefPowerNumeric.ValueChanged += new EventHandler(this.nodeTrackRefPowNumericUpDownValueChanged);
+            this.nodeTrackRefPowerNumeric.MouseDown += new MouseEventHandler(this.nodeTrackMousedown);
+            this.nodeTrackRefPowerNumeric.MouseUp += new MouseEventHandler(this.nodeTrackMouseupEvent);
+            this.loTrackRefPowerNumeric.ValueChanged += new EventHandler(this.ltRefPowNumericUpDownValueChanged);
+            this.loTrackRefPowerNumeric.MouseDown += new MouseEventHandler(this.ltRefPowMousedown);
+            this.loTrackRefPowerNumeric.MouseUp += new MouseEventHandler(this.ltRefPowMouseupEvent);
+            this.autotrackRefPowerNumeric.ValueChanged += new EventHandler(this.atoRefPowValueChange);
+            this.autotrackRefPowerNumeric.MouseDown += new MouseEventHandler(this.atoMousedown);
+            this.autotrackRefPowerNumeric.MouseUp += new MouseEventHandler(this.atoMouseupEvent);
             this.powerCalibrationButton.Click += new EventHandler(this.powerCalibrationButtonClick);
             this.helpButton.Click += new EventHandler(this.hyperlinkButton_Click);
             this.refreshButton.Click += new EventHandler(this.refreshButtonClicked);

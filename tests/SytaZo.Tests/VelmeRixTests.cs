@@ -210,9 +210,9 @@ namespace SytaZo.Tests
 				Click(form, "indicateButton");
 				Assert.Equal("1", Laser(sim, "receivermodule.optimization.indicate"));
 				Assert.Equal(Led.LedState.On, Get<Led>(form, "indicateLed").State);
-				Get<CheckBox>(form, "gz").Checked = true;
+				Get<CheckBox>(form, "posiLockAutoStartCheckBox").Checked = true;
 				Assert.Equal("1", Laser(sim, "posilockautostart"));
-				Get<NumericUpDown>(form, "gp").Value = 5;
+				Get<NumericUpDown>(form, "posiLockRefPowerNumeric").Value = 5;
 				Assert.Equal(5f, float.Parse(Laser(sim, "posiLockRefPowerGetSetString")));
 			}
 		}
@@ -395,7 +395,7 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
 			using (ZenredorGuiForm form = Open(sim))
 			{
-				foreach (string name in new[] { "previousRecordButton", "gotoRecordButton", "nextRecordButton", "posiLockProcedureButton", "indicateButton", "gp", "gt", "gy", "ik" })
+				foreach (string name in new[] { "previousRecordButton", "gotoRecordButton", "nextRecordButton", "posiLockProcedureButton", "indicateButton", "posiLockRefPowerNumeric", "nodeTrackRefPowerNumeric", "loTrackRefPowerNumeric", "autotrackRefPowerNumeric" })
 				{
 					Control control = ShowPage(Get<Control>(form, name)), box = control.Parent;
 					Application.DoEvents();
@@ -412,9 +412,9 @@ namespace SytaZo.Tests
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser"))
 			using (ZenredorGuiForm form = Open(sim))
 			{
-				foreach (string[] named in new[] { new[] { "fp", "Temperature interval" }, new[] { "fn", "PosiLock delay" },
-					new[] { "fk", "Startup mode" }, new[] { "gp", "PosiLock reference power" }, new[] { "gt", "Node track reference power" },
-					new[] { "gy", "LO track reference power" }, new[] { "ik", "Autotrack reference power" }, new[] { "numericUpDown2", "Setpoint 2:" } })
+				foreach (string[] named in new[] { new[] { "tempIntervalNumeric", "Temperature interval" }, new[] { "posiLockDelayNumeric", "PosiLock delay" },
+					new[] { "startupModeComboBox", "Startup mode" }, new[] { "posiLockRefPowerNumeric", "PosiLock reference power" }, new[] { "nodeTrackRefPowerNumeric", "Node track reference power" },
+					new[] { "loTrackRefPowerNumeric", "LO track reference power" }, new[] { "autotrackRefPowerNumeric", "Autotrack reference power" }, new[] { "numericUpDown2", "Setpoint 2:" } })
 				{
 					Control box = ShowPage(Get<Control>(form, named[0]));
 					Application.DoEvents();

@@ -589,7 +589,7 @@ we are looking for it in the following locations.
             TabPage selectedTab = tabControl.SelectedTab;
             // Parameters are requested only while the last complete read has not succeeded.
             // Refresh always reloads.
-            if (selectedTab == ir && !allParametersRead)
+            if (selectedTab == vitalSignsTabPage && !allParametersRead)
             {
                 GetAllParameters();
             }
@@ -607,49 +607,49 @@ we are looking for it in the following locations.
             // because the reading for each row is attached through Items[row].
             int row = 0;
             bool notAborting = true;
-            it.Items.Clear();
+            vitalSignsListView.Items.Clear();
             // If a read fails, notAborting becomes false. The failing row shows "N/A" and every
             // following loop is skipped.
             for (int i = 1; i <= 8 && notAborting; i++)
             {
                 int readingInt;
                 notAborting = dataLogger.iSerial.GetParam(globals.pumpCurrentGetSetString + i.ToString(), out readingInt);
-                it.Items.Add("Pump Current " + i.ToString());
+                vitalSignsListView.Items.Add("Pump Current " + i.ToString());
                 if (notAborting)
-                    it.Items[row].SubItems.Add(readingInt.ToString());
+                    vitalSignsListView.Items[row].SubItems.Add(readingInt.ToString());
                 else
-                    it.Items[row].SubItems.Add("N/A");
+                    vitalSignsListView.Items[row].SubItems.Add("N/A");
                 row++;
             }
-            it.Items.Add("");
+            vitalSignsListView.Items.Add("");
             row++;
             for (int i = 1; i <= 8 && notAborting; i++)
             {
                 string readingString;
                 notAborting = dataLogger.iSerial.GetParam(globals.laserTempControllerGetSetString + i.ToString(), out readingString);
-                it.Items.Add("Laser Heater Current " + i.ToString());
+                vitalSignsListView.Items.Add("Laser Heater Current " + i.ToString());
                 if (notAborting)
-                    it.Items[row].SubItems.Add(readingString);
+                    vitalSignsListView.Items[row].SubItems.Add(readingString);
                 else
-                    it.Items[row].SubItems.Add("N/A");
+                    vitalSignsListView.Items[row].SubItems.Add("N/A");
                 row++;
             }
-            it.Items.Add("");
+            vitalSignsListView.Items.Add("");
             row++;
             for (int i = 1; i <= 8 && notAborting; i++)
             {
                 float readingFloat;
                 notAborting = dataLogger.iSerial.GetParam(globals.loopPowerGetSetString + i.ToString(), out readingFloat);
-                it.Items.Add("Loop Power " + i.ToString());
+                vitalSignsListView.Items.Add("Loop Power " + i.ToString());
                 if (notAborting)
-                    it.Items[row].SubItems.Add(readingFloat.ToString());
+                    vitalSignsListView.Items[row].SubItems.Add(readingFloat.ToString());
                 else
-                    it.Items[row].SubItems.Add("N/A");
+                    vitalSignsListView.Items[row].SubItems.Add("N/A");
                 row++;
             }
-            it.Columns[0].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
-            it.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
-            ix.Text = "Last Update: " + DateTime.Now.ToShortTimeString();
+            vitalSignsListView.Columns[0].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+            vitalSignsListView.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+            lastUpdateLabel.Text = "Last Update: " + DateTime.Now.ToShortTimeString();
             // The tab handler only reloads while allParametersRead is false. A complete read therefore suppresses
             // the automatic reload, and a failed read lets the next visit to the tab retry.
             allParametersRead = notAborting;
@@ -667,12 +667,12 @@ we are looking for it in the following locations.
         /// </summary>
         private void ListViewMouseClick(object sender, EventArgs e)
         {
-            int count = it.SelectedIndices.Count;
-            if (count > 0 && it.Items[it.SelectedIndices[0]].SubItems.Count > 1)
+            int count = vitalSignsListView.SelectedIndices.Count;
+            if (count > 0 && vitalSignsListView.Items[vitalSignsListView.SelectedIndices[0]].SubItems.Count > 1)
             {
                 // Rows 0-7 hold the pump currents, rows 9-16 the laser heater
                 // currents and rows 18-25 the loop powers.
-                int port = it.SelectedIndices[0];
+                int port = vitalSignsListView.SelectedIndices[0];
                 int group;
                 // Each row index is mapped to a 1-based port number. For example, row 20 gives 20
                 // - 17 = port 3 of the loop powers, row 9 gives port 1 of the heater currents, and
@@ -694,7 +694,7 @@ we are looking for it in the following locations.
                 }
                 TextForm form = new TextForm(this.Font);
                 form.Text = "Enter Value";
-                form.editText = it.Items[it.SelectedIndices[0]].SubItems[1].Text;
+                form.editText = vitalSignsListView.Items[vitalSignsListView.SelectedIndices[0]].SubItems[1].Text;
                 form.StartPosition = FormStartPosition.Manual;
                 form.Location = new Point( this.Left + 20, this.Top + 20);
                 if (group == 0)
@@ -744,7 +744,7 @@ we are looking for it in the following locations.
                 dataLogger.iSerial.SendCommand(setCommand);
                 string readback;
                 dataLogger.iSerial.GetParam(globals.readbackReceivedGetString + setCommand, out readback);
-                it.Items[it.SelectedIndices[0]].SubItems[1].Text = readback;
+                vitalSignsListView.Items[vitalSignsListView.SelectedIndices[0]].SubItems[1].Text = readback;
                 return;
             }
             MessageBox.Show(this, globals.itemNotSelectableOrEditableString,

@@ -124,7 +124,7 @@ namespace VelmeRix
             foreBaselineLabel, foreBaselineValueLabel, foreNominalLabel, foreNominalValueLabel,
             foreReferenceLabel, foreReferenceValueLabel, gateText, goodiesPowerText, goodiesTempText, gr, gv,
             heaterTemperatureLabel, im, intakeMethodLabel, intakeTempLabel, interlockText1, interlockText2,
-            io, ix, lampToggleText1, lampToggleText2, laserLabel, laserWarmupLabel1, laserWarmupLabel2,
+            io, lastUpdateLabel, lampToggleText1, lampToggleText2, laserLabel, laserWarmupLabel1, laserWarmupLabel2,
             lecDacLabel, ledTimingLabel, motorCurrentLabel, motorCurrentText, peakDarkLabel, peakSlotLabel,
             powerRootLabel, powerSupplyText1, powerSupplyText2, rearBaselineLabel, rearBaselineValueLabel,
             rearNominalLabel, rearNominalValueLabel, rearReferenceLabel, rearReferenceValueLabel,
@@ -138,7 +138,7 @@ namespace VelmeRix
             exhaustValveStateLed, filterLed, gateLed, indicateLed, goodiesLed, intakeValveStateLed, interlockLed,
             lampToggleLed, motorCurrentLed, powerSupplyLed, refrigerationValveStateLed, sensorStatusLed,
             tecLed, ventLed;
-        private ListView mapRecordsListView, it, valveAuxHeatList;
+        private ListView mapRecordsListView, vitalSignsListView, valveAuxHeatList;
         private MyListView crystalList, messageList;
         private MyNumericUpDown externalFrequencyNud, externalPowerNud, foreBaselineNud, foreNominalNud,
             foreReferenceNud, laserWarmupNud, lecNud, ledDarkPerSlotNud, rearBaselineNud, rearNominalNud,
@@ -148,7 +148,7 @@ namespace VelmeRix
             tempIntervalNumeric, posiLockRefPowerNumeric, nodeTrackRefPowerNumeric, loTrackRefPowerNumeric,
             autotrackRefPowerNumeric, softstopFinalCloseNumeric, topHatchHeat0Numeric, topHatchHeat1Numeric,
             topHatchHeat2Numeric, valveAuxHeatHoldTimeNumeric, valveAuxHeatTempNumeric;
-        private TabPage calibrationTabPage, controlsTabPage, detailsTabPage, ir, messageTabPage,
+        private TabPage calibrationTabPage, controlsTabPage, detailsTabPage, vitalSignsTabPage, messageTabPage,
             settingsTabPage;
         public Button posiLockButton;
 
@@ -390,16 +390,16 @@ namespace VelmeRix
             this.label27 = new Label { AutoSize = true };
 
             // Vital signs
-            this.it = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, Size = new Size(330, 480) };
-            this.it.Columns.Add("Parameter");
-            this.it.Columns.Add("Value");
+            this.vitalSignsListView = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, Size = new Size(330, 480) };
+            this.vitalSignsListView.Columns.Add("Parameter");
+            this.vitalSignsListView.Columns.Add("Value");
             this.refreshButton = new Button { Text = "Refresh" };
-            this.ix = new Label { AutoSize = true };
+            this.lastUpdateLabel = new Label { AutoSize = true };
 
             this.tabPage1 = new TabPage { Text = "Faults", UseVisualStyleBackColor = true };
             this.tabPage2 = new TabPage { Text = "Doors", UseVisualStyleBackColor = true };
             this.tabPage3 = new TabPage { Text = "Procedures", UseVisualStyleBackColor = true };
-            this.ir = new TabPage { Text = "Vital Signs", UseVisualStyleBackColor = true };
+            this.vitalSignsTabPage = new TabPage { Text = "Vital Signs", UseVisualStyleBackColor = true };
             this.attenuatorTabPage = new TabPage { Text = "Attenuator", UseVisualStyleBackColor = true };
             this.softInterlocksTabPage = new TabPage { Text = "Soft Interlocks", UseVisualStyleBackColor = true };
             this.helpButton = new Button { Text = "User Manual", Location = new Point(89, 412), Size = new Size(190, 23) };
@@ -473,7 +473,7 @@ namespace VelmeRix
                 this.cabinValveStateLed, this.cabinTempLabel, this.cabinMethodLabel, this.cabinMethodTempLabel,
                 this.cargoValveStateLed, this.cargoTempLabel, this.cargoMethodLabel, this.cargoMethodTempLabel,
                 this.auxHeatValveStateLed, this.auxHeatMethodLabel, this.auxHeatMethodTempLabel);
-            Place(this.ir, null, this.it, this.refreshButton, this.ix);
+            Place(this.vitalSignsTabPage, null, this.vitalSignsListView, this.refreshButton, this.lastUpdateLabel);
             Place(this.attenuatorTabPage, null, this.wizardNowButton, this.slowWaveButton, this.scanButton,
                 this.attenuatorPositionText, this.outputPowerText, this.attenuatorListView,
                 this.autoInterpolateHLowerYCheckBox, this.autoInterpolateHLowerYNumeric, this.label25);
@@ -482,7 +482,7 @@ namespace VelmeRix
             // Below the SPA3 button as the font scaling left it.
             this.helpButton.Location = new Point(this.spa3Button.Left, this.spa3Button.Bottom + 6);
             this.aboutTabPage.Controls.Add(this.helpButton);
-            this.tabControl.TabPages.AddRange(new TabPage[] { this.tabPage1, this.tabPage2, this.tabPage3, this.ir,
+            this.tabControl.TabPages.AddRange(new TabPage[] { this.tabPage1, this.tabPage2, this.tabPage3, this.vitalSignsTabPage,
                 this.attenuatorTabPage, this.softInterlocksTabPage });
 
             // Handlers of the other files, each on the control that its name or its code names.
@@ -535,7 +535,7 @@ namespace VelmeRix
             this.powerCalibrationButton.Click += new EventHandler(this.powerCalibrationButtonClick);
             this.helpButton.Click += new EventHandler(this.hyperlinkButton_Click);
             this.refreshButton.Click += new EventHandler(this.refreshButtonClicked);
-            this.it.MouseClick += new MouseEventHandler(this.vitalSignsListViewMouseClick);
+            this.vitalSignsListView.MouseClick += new MouseEventHandler(this.vitalSignsListViewMouseClick);
             this.posiLockDitherMenu.Click += new EventHandler(this.posiLockDitherMenuClick);
             this.posiLockStartButton.Click += new EventHandler(this.ShowPosiLockForm);
             this.fhgDitherMenu.Click += new EventHandler(this.FhgDitherMenuClick);

@@ -226,7 +226,7 @@ namespace SytaZo.Tests
 			using (ZenredorGuiForm form = Open(sim))
 			{
 				Click(form, "refreshButton");
-				ListView list = Get<ListView>(form, "it");
+				ListView list = Get<ListView>(form, "vitalSignsListView");
 				Assert.Equal("11", list.Items[0].SubItems[1].Text);
 				Assert.Equal("AB", list.Items[9].SubItems[1].Text);
 				Assert.Equal("N/A", list.Items[18].SubItems[1].Text);

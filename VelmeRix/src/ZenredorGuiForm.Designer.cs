@@ -122,9 +122,9 @@ namespace VelmeRix
             exhaustTempLabel, externalCurrentLabel, externalFrequencyLabel, externalPowerLabel,
             externalSetpointLabel, externalStateLabel, externalVoltageLabel, filterLabel, filterTimeLabel,
             foreBaselineLabel, foreBaselineValueLabel, foreNominalLabel, foreNominalValueLabel,
-            foreReferenceLabel, foreReferenceValueLabel, gateText, goodiesPowerText, goodiesTempText, gr, gv,
-            heaterTemperatureLabel, im, intakeMethodLabel, intakeTempLabel, interlockText1, interlockText2,
-            io, lastUpdateLabel, lampToggleText1, lampToggleText2, laserLabel, laserWarmupLabel1, laserWarmupLabel2,
+            foreReferenceLabel, foreReferenceValueLabel, gateText, goodiesPowerText, goodiesTempText, powerLabel1, throttleLabel1,
+            heaterTemperatureLabel, throttleLabel2, intakeMethodLabel, intakeTempLabel, interlockText1, interlockText2,
+            powerLabel2, lastUpdateLabel, lampToggleText1, lampToggleText2, laserLabel, laserWarmupLabel1, laserWarmupLabel2,
             lecDacLabel, ledTimingLabel, motorCurrentLabel, motorCurrentText, peakDarkLabel, peakSlotLabel,
             powerRootLabel, powerSupplyText1, powerSupplyText2, rearBaselineLabel, rearBaselineValueLabel,
             rearNominalLabel, rearNominalValueLabel, rearReferenceLabel, rearReferenceValueLabel,
@@ -273,8 +273,8 @@ namespace VelmeRix
             this.fhgDitherMenu = new Button { Text = "FHG Dither", AutoSize = true };
             this.powerOnLed = NewLed(); this.powerOnLabel = new Label { Text = "Power Off", AutoSize = true }; this.powerOnButton = new Button { Text = "Power On", AutoSize = true };
             this.powerOffLed = NewLed(); this.powerOffLabel = new Label { Text = "Full Power", AutoSize = true }; this.powerOffButton = new Button { Text = "Cycle Power", AutoSize = true };
-            this.gr = new Label { AutoSize = true }; this.io = new Label { AutoSize = true };
-            this.gv = new Label { AutoSize = true }; this.im = new Label { AutoSize = true };
+            this.powerLabel1 = new Label { AutoSize = true }; this.powerLabel2 = new Label { AutoSize = true };
+            this.throttleLabel1 = new Label { AutoSize = true }; this.throttleLabel2 = new Label { AutoSize = true };
             this.dk = new Label { AutoSize = true };
             this.mapRecordsListView = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false, Size = new Size(330, 150) };
             this.mapRecordsListView.Columns.Add("Record", 60);
@@ -433,7 +433,7 @@ namespace VelmeRix
             Place(this.groupBox17, "PosiLock", this.posiLockLed, this.posiLockLabel, this.posiLockStatusLabel,
                 this.posiLockStartButton, this.posiLockStopButton, this.posiLockButton, this.calibrateButton,
                 this.posiLockDitherMenu, this.fhgDitherMenu);
-            Place(this.groupBox9, "Power", this.powerOnLed, this.powerOnLabel, this.powerOnButton, this.powerOffLed, this.powerOffLabel, this.powerOffButton, this.gr, this.io, this.gv, this.im, this.dk);
+            Place(this.groupBox9, "Power", this.powerOnLed, this.powerOnLabel, this.powerOnButton, this.powerOffLed, this.powerOffLabel, this.powerOffButton, this.powerLabel1, this.powerLabel2, this.throttleLabel1, this.throttleLabel2, this.dk);
             Place(this.groupBox10, "Map Records", this.mapRecordsListView, this.previousRecordButton, this.gotoRecordButton, this.nextRecordButton);
             Place(this.groupBox16, "Optimization", "ATH optimize", this.athOptimizeButton, "Node track", this.nodeTrackButton, "Fiber track", this.fiberTrackButton,
                 "Optimize", this.optimizeButton, "Front and rear", this.optimizeFrontAndRearButton, "LO track", this.loTrackButton, "PosiLock", this.posiLockProcedureButton,

@@ -38,14 +38,14 @@ namespace VelmeRix
 
         private void UpdateLabels(double physicalPower)
         {
-            gr.Text = "Power: " + physicalPower.ToString("0.0") + " kW";
-            io.Text = gr.Text;
+            powerLabel1.Text = "Power: " + physicalPower.ToString("0.0") + " kW";
+            powerLabel2.Text = powerLabel1.Text;
         }
 
         private void UpdateLabels2(double physicalThrottle)
         {
-            gv.Text = "Throttle: " + physicalThrottle.ToString("0.0") + " %";
-            im.Text = gv.Text;
+            throttleLabel1.Text = "Throttle: " + physicalThrottle.ToString("0.0") + " %";
+            throttleLabel2.Text = throttleLabel1.Text;
         }
 
 

@@ -421,7 +421,7 @@ namespace VelmeRix
             // [2] exist. For example, recNum 5 with 2 rows adds rows 3, 4 and 5.
             while (mapRecordsListView.Items.Count < recNum)
             {
-                ListViewItem ix = mapRecordsListView.Items.Add((mapRecordsListView.Items.Count + 1).ToString());
+                mapRecordsListView.Items.Add((mapRecordsListView.Items.Count + 1).ToString());
                 mapRecordsListView.Items[mapRecordsListView.Items.Count - 1].SubItems.Add("");
                 mapRecordsListView.Items[mapRecordsListView.Items.Count - 1].SubItems.Add("");
             }

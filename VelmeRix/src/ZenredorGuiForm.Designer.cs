@@ -83,7 +83,7 @@ namespace VelmeRix
         /// </summary>
         private bool smartControlHeld;
 
-        // The files name one thing twice: these names stand for the fields and delegate of .cs.
+        // The files name one thing twice: these names stand for the fields and delegate of ZenredorGuiForm.cs.
         public FhgDitherForm fhgDitherInstance { get { return fhgDitherForm; } }
         private DataLogger.NewDataDelegate newDataHandler { get { return newData; } }
 

@@ -21,7 +21,7 @@ namespace MonacoGui
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
 				int data = 0;
-				if((ro == 0) || (ro == 5))
+				if((reg0State == 0) || (reg0State == 5))
 				{
 					data = 1;
 				}
@@ -56,7 +56,7 @@ namespace MonacoGui
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
 				int data = 0;
-				if((rs == 0) || (rs == 5))
+				if((reg00State == 0) || (reg00State == 5))
 				{
 					data = 1;
 				}
@@ -91,7 +91,7 @@ namespace MonacoGui
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
 				int data = 0;
-				if((rw == 0) || (rw == 5))
+				if((reg10State == 0) || (reg10State == 5))
 				{
 					data = 1;
 				}
@@ -126,7 +126,7 @@ namespace MonacoGui
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
 				int data = 0;
-				if((sa == 0) || (sa == 5))
+				if((reg20State == 0) || (reg20State == 5))
 				{
 					data = 1;
 				}
@@ -169,7 +169,7 @@ namespace MonacoGui
 			if(dataLogger.accessLevel >= AccessLevel.Tech)
 			{
 				int data = 0;
-				if((se == 0) || (se == 5))
+				if((reg30State == 0) || (reg30State == 5))
 				{
 					data = 1;
 				}

@@ -332,10 +332,10 @@ namespace MonacoGui
 		private DraveLia.Led pwrUpHumidityLed;
 		private System.Windows.Forms.Label pwrUpHumidityText;
 		private System.Windows.Forms.Label qswitchDelayText;
-		private int qx;
+		private int apdA1CrossingAttemptState;
 		private int qy;
 		private bool qz;
-		private int rd;
+		private int apdB1CrossingAttemptState;
 		private int re;
 		private bool readFirstData = true;
 		private bool readingSpots;
@@ -350,19 +350,19 @@ namespace MonacoGui
 		private BaseGui.GuiUpDownControl resetHourUpDown;
 		private bool restartRequested;
 		private System.Windows.Forms.TextBox rinDataLogTextBox;
-		private int rj;
+		private int fiveVolt1ACrossingAttemptState;
 		private int rk;
-		private int ro;
-		private int rs;
-		private int rw;
-		private int sa;
+		private int reg0State;
+		private int reg00State;
+		private int reg10State;
+		private int reg20State;
 		private DraveLia.Led safetyEnableLed1;
 		private DraveLia.Led safetyEnableLed2;
 		private DraveLia.Led safetyLatchLed1;
 		private DraveLia.Led safetyLatchLed2;
 		private DraveLia.Led safetySignalLed1;
 		private DraveLia.Led safetySignalLed2;
-		private int se;
+		private int reg30State;
 		private BaseGui.GuiUpDownControl seedCrystalCurrentSetUpDown;
 		private BaseGui.GuiUpDownControl seedCrystalTemperatureMaximumAlarmLimitUpDown;
 		private BaseGui.GuiUpDownControl seedCrystalTemperatureMinimumAlarmLimitUpDown;
@@ -1838,14 +1838,14 @@ namespace MonacoGui
 		private void ReadFactorySettings()
 		{
 			ISerial port = dataLogger.iSerial;
-			if (!port.GetParam("reg0", out ro)) ro = 0;
-			if (!port.GetParam("reg00", out rs)) rs = 0;
-			if (!port.GetParam("reg10", out rw)) rw = 0;
-			if (!port.GetParam("reg20", out sa)) sa = 0;
-			if (!port.GetParam("reg30", out se)) se = 0;
-			if (!port.GetParam("SettingApdA1AMinimumCrossingAttempt", out qx)) qx = 0;
-			if (!port.GetParam("SettingApdB1MinimumCrossingAttempt", out rd)) rd = 0;
-			if (!port.GetParam("SettingFiveVolt1AMinimumCrossingAttempt", out rj)) rj = 0;
+			if (!port.GetParam("reg0", out reg0State)) reg0State = 0;
+			if (!port.GetParam("reg00", out reg00State)) reg00State = 0;
+			if (!port.GetParam("reg10", out reg10State)) reg10State = 0;
+			if (!port.GetParam("reg20", out reg20State)) reg20State = 0;
+			if (!port.GetParam("reg30", out reg30State)) reg30State = 0;
+			if (!port.GetParam("SettingApdA1AMinimumCrossingAttempt", out apdA1CrossingAttemptState)) apdA1CrossingAttemptState = 0;
+			if (!port.GetParam("SettingApdB1MinimumCrossingAttempt", out apdB1CrossingAttemptState)) apdB1CrossingAttemptState = 0;
+			if (!port.GetParam("SettingFiveVolt1AMinimumCrossingAttempt", out fiveVolt1ACrossingAttemptState)) fiveVolt1ACrossingAttemptState = 0;
 			sr = port.GetParam("lookupTableRows", out int rows) && rows > 0 ? 1 : 0;
 			sq = port.GetParam("rrd", out int divider) ? 1 : 0;
 			if (sq == 1)

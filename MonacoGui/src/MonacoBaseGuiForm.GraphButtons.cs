@@ -415,9 +415,9 @@ namespace MonacoGui
            	if((int)dataLogger.accessLevel>(int)AccessLevel.Operator)
             	{
 			int value = 0;
-			// The value written is 1 when qx is 0 or 5, and 0 for any other qx. For example, qx =
-			// 5 sends 1 and qx = 3 sends 0.
-			if (qx == 0 || qx == 5)
+			// The value written is 1 when apdA1CrossingAttemptState is 0 or 5, and 0 for any other apdA1CrossingAttemptState. For example, apdA1CrossingAttemptState =
+			// 5 sends 1 and apdA1CrossingAttemptState = 3 sends 0.
+			if (apdA1CrossingAttemptState == 0 || apdA1CrossingAttemptState == 5)
 				value = 1;
 
 			string error = "", param = "SettingApdA1AMinimumCrossingAttempt";
@@ -451,8 +451,8 @@ namespace MonacoGui
             	if((int)dataLogger.accessLevel>(int)AccessLevel.Operator)
             	{
 			int value = 0;
-			// Same rule as the A1 handler: rd of 0 or 5 sends 1, any other rd sends 0.
-			if (rd == 0 || rd == 5)
+			// Same rule as the A1 handler: apdB1CrossingAttemptState of 0 or 5 sends 1, any other apdB1CrossingAttemptState sends 0.
+			if (apdB1CrossingAttemptState == 0 || apdB1CrossingAttemptState == 5)
 				value = 1;
 
 			string error = "", param = "SettingApdB1MinimumCrossingAttempt";
@@ -479,8 +479,8 @@ namespace MonacoGui
             	if((int)dataLogger.accessLevel>(int)AccessLevel.Operator)
             	{
 			int value = 0;
-			// rj of 0 or 5 sends 1, any other rj sends 0.
-			if (rj == 0 || rj == 5)
+			// fiveVolt1ACrossingAttemptState of 0 or 5 sends 1, any other fiveVolt1ACrossingAttemptState sends 0.
+			if (fiveVolt1ACrossingAttemptState == 0 || fiveVolt1ACrossingAttemptState == 5)
 				value = 1;
 
 			string error = "", param = "SettingFiveVolt1AMinimumCrossingAttempt";

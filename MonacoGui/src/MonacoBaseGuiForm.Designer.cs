@@ -333,10 +333,10 @@ namespace MonacoGui
 		private System.Windows.Forms.Label pwrUpHumidityText;
 		private System.Windows.Forms.Label qswitchDelayText;
 		private int apdA1CrossingAttemptState;
-		private int qy;
+		private int powerSupplyOutputState;
 		private bool qz;
 		private int apdB1CrossingAttemptState;
-		private int re;
+		private int apdB1MaximumState;
 		private bool readFirstData = true;
 		private bool readingSpots;
 		private bool readingStates;
@@ -351,7 +351,7 @@ namespace MonacoGui
 		private bool restartRequested;
 		private System.Windows.Forms.TextBox rinDataLogTextBox;
 		private int fiveVolt1ACrossingAttemptState;
-		private int rk;
+		private int apdA1MaximumState;
 		private int reg0State;
 		private int reg00State;
 		private int reg10State;

@@ -505,10 +505,10 @@ namespace MonacoGui
         void pulseOsButton_Click(Object sender, EventArgs e)
         {
             string response;
-            // Once qy is non-zero, a click sends the Off command instead and disables pulseOsButton for good.
-            // The Off response is not checked, and qy is never reset here, so the On path runs at
+            // Once powerSupplyOutputState is non-zero, a click sends the Off command instead and disables pulseOsButton for good.
+            // The Off response is not checked, and powerSupplyOutputState is never reset here, so the On path runs at
             // most once per form.
-            if (qy != 0)
+            if (powerSupplyOutputState != 0)
             {
                 dataLogger.iSerial.Transaction("SettingPowerSupply1OutputStateOff", out response);
                 pulseOsButton.Enabled = false;
@@ -517,11 +517,11 @@ namespace MonacoGui
 
             if (dataLogger.iSerial.Transaction("SettingPowerSupply1OutputState", out response))
             {
-                // The transaction succeeds only with an empty response. qy is set only here, so a
+                // The transaction succeeds only with an empty response. powerSupplyOutputState is set only here, so a
                 // failed On attempt can be retried.
                 if (response == "")
                 {
-                    qy = 1;
+                    powerSupplyOutputState = 1;
                     pulseOsButton.Text = "Power Supply Off";
                     powerSupplyStateLed.State = Led.LedState.LitGreen;
                     powerSupplyStateLabel.Text = "Power Supply ON";
@@ -538,9 +538,9 @@ namespace MonacoGui
         void apdA1Button_Click(Object sender, EventArgs e)
         {
             string response;
-            // After a successful set (rk = 1), the next click sends the clearing command and
+            // After a successful set (apdA1MaximumState = 1), the next click sends the clearing command and
             // disables apdA1Button. The clear result is not checked.
-            if (rk != 0)
+            if (apdA1MaximumState != 0)
             {
                 dataLogger.iSerial.Transaction("ClearingActiveAPD1A1Maximum", out response);
                 apdA1Button.Enabled = false;
@@ -551,7 +551,7 @@ namespace MonacoGui
             {
                 if (response == "")
                 {
-                    rk = 1;
+                    apdA1MaximumState = 1;
                     apdA1Button.Text = "Done";
                     apdA1Led.State = Led.LedState.LitGreen;
                     apdA1StatusLabel.Text = "Complete";
@@ -568,8 +568,8 @@ namespace MonacoGui
         void apdB1Button_Click(Object sender, EventArgs e)
         {
             string response;
-            // Same one-shot pattern as the A1 handler, using re and apdB1Button.
-            if (re != 0)
+            // Same one-shot pattern as the A1 handler, using apdB1MaximumState and apdB1Button.
+            if (apdB1MaximumState != 0)
             {
                 dataLogger.iSerial.Transaction("ClearingActiveAPD1BMaximum", out response);
                 apdB1Button.Enabled = false;
@@ -580,7 +580,7 @@ namespace MonacoGui
             {
                 if (response == "")
                 {
-                    re = 1;
+                    apdB1MaximumState = 1;
                     apdB1Button.Text = "Done";
                     apdB1Led.State = Led.LedState.LitGreen;
                     apdB1StatusLabel.Text = "Complete";

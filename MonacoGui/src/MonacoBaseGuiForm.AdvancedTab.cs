@@ -428,7 +428,7 @@ namespace MonacoGui
 				}
 				else if(outputRepRateComboBox.Text != "639Hz")
 				{
-					int divider = te[outputRepRateComboBox.SelectedIndex];
+					int divider = dividerByOutputIndex[outputRepRateComboBox.SelectedIndex];
 
 					// No command is sent while the box is disabled or the divider is unchanged.
 					if(outputRepRateComboBox.Enabled && (divider != repRateDivider))
@@ -443,7 +443,7 @@ namespace MonacoGui
 
 								// On failure the selection is put back to the unit's current
 								// divider under the re-entry guard.
-								outputRepRateComboBox.SelectedIndex = tf[repRateDivider];
+								outputRepRateComboBox.SelectedIndex = outputIndexByDivider[repRateDivider];
 
 								onNewDataRunning--;
 
@@ -454,7 +454,7 @@ namespace MonacoGui
 						{
 							onNewDataRunning++;
 
-							outputRepRateComboBox.SelectedIndex = tf[repRateDivider];
+							outputRepRateComboBox.SelectedIndex = outputIndexByDivider[repRateDivider];
 
 							onNewDataRunning--;
 

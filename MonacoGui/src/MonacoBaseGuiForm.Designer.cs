@@ -491,7 +491,7 @@ namespace MonacoGui
 		private float lastPower;
 		private decimal tc;
 		private List<int> td = new List<int>();
-		private Dictionary<int, int> te = new Dictionary<int, int>();
+		private Dictionary<int, int> dividerByOutputIndex = new Dictionary<int, int>();
 		private int tec1Count;
 		private System.Windows.Forms.Label tec1CountText;
 		private System.Windows.Forms.Button tec1GraphButton;
@@ -561,8 +561,8 @@ namespace MonacoGui
 		private BaseGui.GuiUpDownControl temperatureLTUpDown;
 		private System.Windows.Forms.TabPage temperatureSensorTabPage;
 		private System.Windows.Forms.TabPage testSetupTabPage;
-		private Dictionary<int, int> tf = new Dictionary<int, int>();
-		private bool tg;
+		private Dictionary<int, int> outputIndexByDivider = new Dictionary<int, int>();
+		private bool internalClockListed;
 		private System.Windows.Forms.CheckBox thermalSimulatorEnableCheckbox;
 		private System.Windows.Forms.Button thg1TempGraphButton;
 		private DraveLia.Led thg1TempLed;

@@ -374,9 +374,9 @@ namespace MonacoGui
 				if (this.outputRepRateComboBox.Text != "Not available")
 				{
 					this.outputRepRateComboBox.Items.Clear();
-					this.te.Clear();
-					this.tf.Clear();
-					this.tg = false;
+					this.dividerByOutputIndex.Clear();
+					this.outputIndexByDivider.Clear();
+					this.internalClockListed = false;
 					this.outputRepRateComboBox.Items.Add("Not available");
 					this.outputRepRateComboBox.SelectedIndex = 0;
 					this.outputRepRateComboBox.Enabled = false;
@@ -392,7 +392,7 @@ namespace MonacoGui
 				if (this.outputRepRateComboBox.Text != "Not available" && this.repRateDivider - this.repRateDividerMin >= 0)
 				{
 					this.FillOutputRepRateComboBoxElements(this.repRateDivider);
-					this.outputRepRateComboBox.SelectedIndex = this.tf[this.repRateDivider];
+					this.outputRepRateComboBox.SelectedIndex = this.outputIndexByDivider[this.repRateDivider];
 				}
 				else
 					this.FillOutputRepRateComboBox();
@@ -405,9 +405,9 @@ namespace MonacoGui
 		protected virtual void FillOutputRepRateComboBox()
 		{
 			this.outputRepRateComboBox.Items.Clear();
-			this.te.Clear();
-			this.tf.Clear();
-			this.tg = false;
+			this.dividerByOutputIndex.Clear();
+			this.outputIndexByDivider.Clear();
+			this.internalClockListed = false;
 			if (!uiBurstMode.Checked)
 			{
 				// With no amplifier rate (setRow not positive) and no grating pulse picker (setGratingPulsePicker not
@@ -415,21 +415,21 @@ namespace MonacoGui
 				if (!((double)this.setRow > 0.0) && this.setGratingPulsePicker <= 0)
 					return;
 				// Lists 100 dividers starting at repRateDividerMin. The current divider is added
-				// afterwards in sorted place if it lies outside that range, so tf[repRateDivider]
+				// afterwards in sorted place if it lies outside that range, so outputIndexByDivider[repRateDivider]
 				// always exists for the selection below.
 				for (int index = this.repRateDividerMin; index <= this.repRateDividerMin + 99; ++index)
 					this.FillOutputRepRateComboBoxElements(index);
 				this.FillOutputRepRateComboBoxElements(this.repRateDivider);
-				// "Internal Clock" is keyed as divider -1 and always stays last. tg records that
+				// "Internal Clock" is keyed as divider -1 and always stays last. internalClockListed records that
 				// it is present.
-				this.te.Add(this.outputRepRateComboBox.Items.Count, -1);
-				this.tf.Add(-1, this.outputRepRateComboBox.Items.Count);
+				this.dividerByOutputIndex.Add(this.outputRepRateComboBox.Items.Count, -1);
+				this.outputIndexByDivider.Add(-1, this.outputRepRateComboBox.Items.Count);
 				this.outputRepRateComboBox.Items.Add("Internal Clock");
-				this.tg = true;
+				this.internalClockListed = true;
 				// Raising onNewDataRunning makes the CheckedChanged handlers, which check it,
 				// return early while the selection is set in code.
 				++this.onNewDataRunning;
-				this.outputRepRateComboBox.SelectedIndex = this.tf[this.repRateDivider];
+				this.outputRepRateComboBox.SelectedIndex = this.outputIndexByDivider[this.repRateDivider];
 				--this.onNewDataRunning;
 			}
 			else
@@ -443,13 +443,13 @@ namespace MonacoGui
 		}
 
 		/// <summary>
-		/// Keeps two maps in step with the combo box: te maps item position to divider and tf maps
-		/// divider to item position. A divider already in tf is skipped, so repeated calls never
+		/// Keeps two maps in step with the combo box: dividerByOutputIndex maps item position to divider and outputIndexByDivider maps
+		/// divider to item position. A divider already in outputIndexByDivider is skipped, so repeated calls never
 		/// add duplicates.
 		/// </summary>
 		private void FillOutputRepRateComboBoxElements(int rrd)
 		{
-			if (this.tf.ContainsKey(rrd))
+			if (this.outputIndexByDivider.ContainsKey(rrd))
 				return;
 			string text;
 			if (this.setGratingPulsePicker != 0)
@@ -501,34 +501,34 @@ namespace MonacoGui
 			// Appends at the end while the list is empty or no "Internal Clock" entry closes it.
 			// Otherwise the new divider is inserted in ascending order, ahead of that closing
 			// entry.
-			if (this.te.Count == 0 || !this.tg)
+			if (this.dividerByOutputIndex.Count == 0 || !this.internalClockListed)
 			{
-				this.te.Add(this.outputRepRateComboBox.Items.Count, rrd);
-				this.tf.Add(rrd, this.outputRepRateComboBox.Items.Count);
+				this.dividerByOutputIndex.Add(this.outputRepRateComboBox.Items.Count, rrd);
+				this.outputIndexByDivider.Add(rrd, this.outputRepRateComboBox.Items.Count);
 				this.outputRepRateComboBox.Items.Add(text);
 				return;
 			}
 			int num2 = 0;
-			// With tg set, the last position belongs to "Internal Clock" (divider -1), so the
+			// With internalClockListed set, the last position belongs to "Internal Clock" (divider -1), so the
 			// search stops before it.
-			int limit = this.tg ? this.te.Count - 1 : this.te.Count;
-			while (num2 < limit && this.te[num2] < rrd)
+			int limit = this.internalClockListed ? this.dividerByOutputIndex.Count - 1 : this.dividerByOutputIndex.Count;
+			while (num2 < limit && this.dividerByOutputIndex[num2] < rrd)
 				++num2;
-			// Every item from the insert point onward moves down one position, so its tf index is
+			// Every item from the insert point onward moves down one position, so its outputIndexByDivider index is
 			// raised first.
-			for (int index = num2; index < this.tf.Count; ++index)
-				this.tf[this.te[index]]++;
-			this.tf.Add(rrd, num2);
-			// Grows te by one slot at the end, then shifts entries down from num2 to open the slot
-			// for rrd. This keeps te keyed by position 0..Count-1.
-			this.te.Add(this.outputRepRateComboBox.Items.Count, this.te[this.outputRepRateComboBox.Items.Count - 1]);
-			int num3 = this.te.Count - 2;
+			for (int index = num2; index < this.outputIndexByDivider.Count; ++index)
+				this.outputIndexByDivider[this.dividerByOutputIndex[index]]++;
+			this.outputIndexByDivider.Add(rrd, num2);
+			// Grows dividerByOutputIndex by one slot at the end, then shifts entries down from num2 to open the slot
+			// for rrd. This keeps dividerByOutputIndex keyed by position 0..Count-1.
+			this.dividerByOutputIndex.Add(this.outputRepRateComboBox.Items.Count, this.dividerByOutputIndex[this.outputRepRateComboBox.Items.Count - 1]);
+			int num3 = this.dividerByOutputIndex.Count - 2;
 			while (num3 > num2)
 			{
-				this.te[num3] = this.te[num3 - 1];
+				this.dividerByOutputIndex[num3] = this.dividerByOutputIndex[num3 - 1];
 				--num3;
 			}
-			this.te[num2] = rrd;
+			this.dividerByOutputIndex[num2] = rrd;
 			this.outputRepRateComboBox.Items.Insert(num2, text);
 		}
 

@@ -256,7 +256,7 @@ namespace MonacoGui
 								onNewDataRunning--;
 							}
 						}
-						else if(td[amplifierRepRateComboBox.SelectedIndex] == 1)
+						else if(amplifierRepRateTypes[amplifierRepRateComboBox.SelectedIndex] == 1)
 						{
 							cmd = "rep_rate" + amplifierRepRateComboBox.Text + "2";
 						}
@@ -384,14 +384,14 @@ namespace MonacoGui
 						}
 					}
 
-					// A pending oc flag is counted into ob once, then cleared whatever the
+					// A pending amplifierRepRateInserted flag is counted into amplifierUpdateBlockCount once, then cleared whatever the
 					// outcome.
-					if(oc)
+					if(amplifierRepRateInserted)
 					{
-						ob++;
+						amplifierUpdateBlockCount++;
 					}
 					
-					oc = false;
+					amplifierRepRateInserted = false;
 				}
 				else
 				{

@@ -284,9 +284,9 @@ namespace MonacoGui
 		private BaseGui.GuiUpDownControl nupBurstLength;
 		private BaseGui.GuiUpDownControl nupHarmonicPower;
 		private bool nz;
-		private bool oa;
-		private int ob;
-		private bool oc;
+		private bool amplifierRepRateUndefined;
+		private int amplifierUpdateBlockCount;
+		private bool amplifierRepRateInserted;
 		private bool of;
 		private bool og;
 		private int currentStepNumber;
@@ -490,7 +490,7 @@ namespace MonacoGui
 		private DraveLia.Led targetStateLed;
 		private float lastPower;
 		private decimal tc;
-		private List<int> td = new List<int>();
+		private List<int> amplifierRepRateTypes = new List<int>();
 		private Dictionary<int, int> dividerByOutputIndex = new Dictionary<int, int>();
 		private int tec1Count;
 		private System.Windows.Forms.Label tec1CountText;

@@ -251,9 +251,9 @@ namespace MonacoGui
 
 		private void UpdateAmplifierControls()
 		{
-			// A non-zero ob blocks all updates. lookupTableForm_ReadKeys raises it, and a
+			// A non-zero amplifierUpdateBlockCount blocks all updates. lookupTableForm_ReadKeys raises it, and a
 			// power-only change on the same row and grating raises it too.
-			if (this.ob != 0)
+			if (this.amplifierUpdateBlockCount != 0)
 				return;
 			if (this.setRow == 0 && this.setGratingPulsePicker != 1)
 				return;
@@ -263,7 +263,7 @@ namespace MonacoGui
 			{
 				this.amplifierRepRateComboBox.SelectedIndex = index1;
 				this.amplifierRepRateComboBox.Enabled = true;
-				this.oa = false;
+				this.amplifierRepRateUndefined = false;
 			}
 			else if (base.dataLogger.iSerial.GetParam("amprow", out this.setRow) && base.dataLogger.iSerial.GetParam("amplifierPulsePicker", out this.setAmplifierPulsePicker) && (base.dataLogger.iSerial.GetParam("actualgrat", out this.setGrid) || base.dataLogger.iSerial.GetParam("amplifierGrid", out this.setGrid)))
 			{
@@ -283,15 +283,15 @@ namespace MonacoGui
 				{
 					this.amplifierRepRateComboBox.SelectedIndex = index2;
 					this.amplifierRepRateComboBox.Enabled = true;
-					this.oa = false;
+					this.amplifierRepRateUndefined = false;
 				}
 				else if (base.dataLogger.iSerial.GetParam("pulserepratingStatus", out result1) && result1 == "not defined")
 				{
-					this.oa = true;
+					this.amplifierRepRateUndefined = true;
 				}
 				else if (this.setRow == this.lastRow && this.setGrid == this.lastGrid && this.setGratingDescription == this.lastGratingDescription && this.setPower != this.lastPower)
 				{
-					++this.ob;
+					++this.amplifierUpdateBlockCount;
 					this.lastPower = this.setPower;
 				}
 				else if (this.setGrid == 1 && this.amplifierRepRateComboBox.Items.Count > 0)
@@ -312,40 +312,40 @@ namespace MonacoGui
 					if (index3 < this.amplifierRepRateComboBox.Items.Count)
 					{
 						this.amplifierRepRateComboBox.Items.Insert(index3 + 1, setting1);
-						this.td.Insert(index3 + 1, 0);
+						this.amplifierRepRateTypes.Insert(index3 + 1, 0);
 					}
 					else
 					{
 						this.amplifierRepRateComboBox.Items.Add(setting1);
-						this.td.Add(0);
+						this.amplifierRepRateTypes.Add(0);
 					}
 					int index4 = this.amplifierRepRateComboBox.Items.IndexOf(setting1);
 					if (index4 >= 0)
 					{
 						this.amplifierRepRateComboBox.SelectedIndex = index4;
 						this.amplifierRepRateComboBox.Enabled = true;
-						this.oa = false;
+						this.amplifierRepRateUndefined = false;
 					}
 					if (this.setAmplifierPulsePicker == 0)
-						this.oc = true;
+						this.amplifierRepRateInserted = true;
 				}
 				else if (base.dataLogger.connectionMode == DataLogger.ConnectionModes.SERIAL)
 				{
 					this.amplifierRepRateComboBox.Items.Clear();
 					this.amplifierRepRateComboBox.Items.Add(setting1);
-					this.td.Clear();
-					this.td.Add(0);
+					this.amplifierRepRateTypes.Clear();
+					this.amplifierRepRateTypes.Add(0);
 					this.amplifierRepRateComboBox.SelectedIndex = 0;
 				}
 				else
 				{
 					this.amplifierRepRateComboBox.SelectedIndex = -1;
-					this.oa = true;
+					this.amplifierRepRateUndefined = true;
 				}
 			}
 			else if (this.sr == 1 && this.setAmplifierPulsePicker == 0)
 			{
-				this.oa = false;
+				this.amplifierRepRateUndefined = false;
 				this.amplifierRepRateComboBox.Enabled = this.amplifierRepRateComboBox.Items.Count > 0;
 			}
 			// The last-seen values are cached only when a valid entry is selected, so the
@@ -590,7 +590,7 @@ namespace MonacoGui
 
 		private void lookupTableForm_ReadKeys()
 		{
-			++this.ob;
+			++this.amplifierUpdateBlockCount;
 		}
 
 		private void snapshotToolButton_Click(object sender, EventArgs e)

@@ -17,7 +17,7 @@ namespace MonacoGui
   {
     void FillAmplifierRepRateComboBox()
     {
-      int e = ob;
+      int e = amplifierUpdateBlockCount;
       // Any value other than 0 or 1 leaves the list untouched.
       switch (sr)
       {
@@ -46,7 +46,7 @@ namespace MonacoGui
         int seedCount = 0;
         string[] vals = val.Split(new string[] {",",";"},StringSplitOptions.RemoveEmptyEntries);
         amplifierRepRateComboBox.Items.Clear();
-        td.Clear();
+        amplifierRepRateTypes.Clear();
         foreach (string oneVal in vals)
         {
           string[] parts = oneVal.Split(new char[] {':'});
@@ -118,7 +118,7 @@ namespace MonacoGui
             seedCount++;
           }
           amplifierRepRateComboBox.Items.Add(strVal);
-          td.Add(events);
+          amplifierRepRateTypes.Add(events);
         }
         if (allowInterpolation)
         {
@@ -129,11 +129,11 @@ namespace MonacoGui
             if (seedCount >= 2)
             {
               amplifierRepRateComboBox.Items.Add("Auto");
-              td.Add(0);
+              amplifierRepRateTypes.Add(0);
             }
         }
 
-        ob -= e;
+        amplifierUpdateBlockCount -= e;
         onNewDataRunning++;
         SelectCurrentAmplifierRepRate();
         onNewDataRunning--;
@@ -141,8 +141,8 @@ namespace MonacoGui
       case  0:
         amplifierRepRateComboBox.Items.Clear();
         amplifierRepRateComboBox.Items.Add(FormatRepRate(1000,1,null,0,lmPower));
-        td.Clear();
-        td.Add(0);
+        amplifierRepRateTypes.Clear();
+        amplifierRepRateTypes.Add(0);
         setRow   = 1000;
         FillOutputRepRateComboBox();
         // Setting SelectedIndex raises SelectedIndexChanged. The counter stays raised while that
@@ -150,7 +150,7 @@ namespace MonacoGui
         onNewDataRunning++;
         amplifierRepRateComboBox.SelectedIndex = 0;
         onNewDataRunning--;
-        ob = 0;
+        amplifierUpdateBlockCount = 0;
         break;
       }
     }

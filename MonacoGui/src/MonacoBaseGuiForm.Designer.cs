@@ -403,7 +403,7 @@ namespace MonacoGui
 		private BaseGui.GuiUpDownControl seInitialAttenuatorSettingValue;
 		private int selectedListenerRow;
 		private System.Windows.Forms.Button setTargetStateButton;
-		private bool sf;
+		private bool acceptedMaintMode;
 		private int shgPower;
 		private bool shgTemperatureSensorPresent;
 		private DraveLia.Led shgTempLed;

@@ -146,33 +146,33 @@ namespace MonacoGui
 			string text1 = uiMaintMode.Checked ? "maintmode 1" : "maintmode 0";
 			string error;
 			// The laser is switched off before the maintenance mode changes. On any failure the
-			// checkbox goes back to sf, the last state the device accepted.
+			// checkbox goes back to acceptedMaintMode, the last state the device accepted.
 			if (!base.dataLogger.Transaction("laseronoff 0", out error))
 			{
 				MessageBox.Show(this, "Error communicating with data logger.", "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				uiMaintMode.Checked = this.sf;
+				uiMaintMode.Checked = this.acceptedMaintMode;
 				return;
 			}
 			if (!(error == ""))
 			{
 				MessageBox.Show(this, "Error toggling laser on/off command.  Error: " + error, "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				uiMaintMode.Checked = this.sf;
+				uiMaintMode.Checked = this.acceptedMaintMode;
 				return;
 			}
 			if (!base.dataLogger.Transaction(text1, out error))
 			{
 				MessageBox.Show(this, "Error communicating with data logger.", "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				uiMaintMode.Checked = this.sf;
+				uiMaintMode.Checked = this.acceptedMaintMode;
 				return;
 			}
 			if (error != "")
 			{
 				MessageBox.Show(this, "Error entering maintenance mode! Error: " + error, "Maintenance Mode", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				uiMaintMode.Checked = this.sf;
+				uiMaintMode.Checked = this.acceptedMaintMode;
 				return;
 			}
-			this.sf = uiMaintMode.Checked;
-			uc.Enabled = !this.sf;
+			this.acceptedMaintMode = uiMaintMode.Checked;
+			uc.Enabled = !this.acceptedMaintMode;
 		}
 
 		private void uiFreeMode_CheckedChanged(object sender, EventArgs e)

@@ -288,7 +288,7 @@ namespace MonacoGui
 		private int amplifierUpdateBlockCount;
 		private bool amplifierRepRateInserted;
 		private bool of;
-		private bool og;
+		private bool lastMaxYValueSaved;
 		private int currentStepNumber;
 		private bool ok;
 		private bool ol;
@@ -489,7 +489,7 @@ namespace MonacoGui
 		private System.Windows.Forms.Label targetPulseWidthUnitsLabel;
 		private DraveLia.Led targetStateLed;
 		private float lastPower;
-		private decimal tc;
+		private decimal lastMaxYValue;
 		private List<int> amplifierRepRateTypes = new List<int>();
 		private Dictionary<int, int> dividerByOutputIndex = new Dictionary<int, int>();
 		private int tec1Count;
@@ -618,7 +618,7 @@ namespace MonacoGui
 		private System.Windows.Forms.Button xl;
 		private System.Windows.Forms.Label heartbeatLabel;
 		private System.Windows.Forms.Label xPLabel;
-		private BaseGui.GuiUpDownControl xy;
+		private BaseGui.GuiUpDownControl maxYValueUpDown;
 		private System.Windows.Forms.ListView calibrationStepsListView;
 		private System.Windows.Forms.Button nextStepButton;
 		private System.Windows.Forms.Button yi;
@@ -1526,7 +1526,7 @@ namespace MonacoGui
 			this.xl = NewControl<System.Windows.Forms.Button>(this.statusTabPage, "xl");
 			this.heartbeatLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "heartbeatLabel");
 			this.xPLabel = NewControl<System.Windows.Forms.Label>(this.statusTabPage, "xPLabel");
-			this.xy = NewControl<BaseGui.GuiUpDownControl>(this.statusTabPage, "xy");
+			this.maxYValueUpDown = NewControl<BaseGui.GuiUpDownControl>(this.statusTabPage, "maxYValueUpDown");
 			this.calibrationStepsListView = NewControl<System.Windows.Forms.ListView>(this.testSetupTabPage, "calibrationStepsListView");
 			this.nextStepButton = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "nextStepButton");
 			this.yi = NewControl<System.Windows.Forms.Button>(this.testSetupTabPage, "yi");

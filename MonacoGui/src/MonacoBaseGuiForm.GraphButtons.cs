@@ -262,10 +262,10 @@ namespace MonacoGui
         //Restore last Maximum Y Axis Value
         private void restoreYValueButton_Click(Object sender, System.EventArgs e)
         {
-            // The saved maximum tc is restored only when og is true.
-            if (og == true)
+            // The saved maximum lastMaxYValue is restored only when lastMaxYValueSaved is true.
+            if (lastMaxYValueSaved == true)
             {
-                xy.Value = tc;
+                maxYValueUpDown.Value = lastMaxYValue;
             }
         }
 

@@ -17,7 +17,7 @@ namespace MonacoGui
   {
     void FillAmplifierRepRateComboBox()
     {
-      int e = amplifierUpdateBlockCount;
+      int blockCountAtStart = amplifierUpdateBlockCount;
       // Any value other than 0 or 1 leaves the list untouched.
       switch (sr)
       {
@@ -133,7 +133,7 @@ namespace MonacoGui
             }
         }
 
-        amplifierUpdateBlockCount -= e;
+        amplifierUpdateBlockCount -= blockCountAtStart;
         onNewDataRunning++;
         SelectCurrentAmplifierRepRate();
         onNewDataRunning--;

@@ -1851,15 +1851,15 @@ namespace MonacoGui
                     // and the twelfth word, which the editor does not change, is appended as read.
                     for (int x = 1; x <= 11; x++)
                     {
-                        int d;
-                        int q;
-                        int r;
-                        d = (int)Math.Round((double)(bsf.targetDacSettings[x] * 655.35f), 0);
-                        q = (int)Math.Round((double)(bsf.minDacSettings[x] * 655.35f), 0);
-                        r = (int)Math.Round((double)(bsf.maxDacSettings[x] * 655.35f), 0);
-                        burstString.Append(d.ToString("X4"));
-                        minString.Append(q.ToString("X4"));
-                        maxString.Append(r.ToString("X4"));
+                        int targetWord;
+                        int minWord;
+                        int maxWord;
+                        targetWord = (int)Math.Round((double)(bsf.targetDacSettings[x] * 655.35f), 0);
+                        minWord = (int)Math.Round((double)(bsf.minDacSettings[x] * 655.35f), 0);
+                        maxWord = (int)Math.Round((double)(bsf.maxDacSettings[x] * 655.35f), 0);
+                        burstString.Append(targetWord.ToString("X4"));
+                        minString.Append(minWord.ToString("X4"));
+                        maxString.Append(maxWord.ToString("X4"));
 
                         if (x != 12)
                         {
@@ -2933,7 +2933,7 @@ namespace MonacoGui
         }
 
         public delegate void ReadKeysDelegate();
-        private delegate DialogResult MessageBoxDelegate(string p0);
+        private delegate DialogResult MessageBoxDelegate(string messageText);
         private delegate void DisableControlsDelegate();
     }
 }

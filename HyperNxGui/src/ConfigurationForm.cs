@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -34,7 +35,8 @@ namespace HyperNxGui
 		private void ReadConfiguration()
 		{
 			string url = dataLogger.iSerial.IPAddress + "/MODULES.AVR";
-			NetworkCredential networkCredential = new NetworkCredential("admin", "<password>");
+			KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(GetType().Assembly.Location).AppSettings.Settings;
+			NetworkCredential networkCredential = new NetworkCredential(settings["ConfigurationHttpUser"].Value, settings["ConfigurationHttpPassword"].Value);
 			CredentialCache credentialCache = new CredentialCache();
 			credentialCache.Add(new Uri("http://" + dataLogger.iSerial.IPAddress), "Digest", networkCredential);
 			// Checks are cleared before the request, so a failed read leaves every module
@@ -235,7 +237,8 @@ namespace HyperNxGui
 					// this folder under the same name that the upload command later asks for.
 					SaveConfiguration(text + text2);
 					TelnetConnection telnetConnection = new TelnetConnection(dataLogger.ipPort.IPAddress, 24);
-					string text3 = telnetConnection.Login("service", "<password>", 1000);
+					KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(GetType().Assembly.Location).AppSettings.Settings;
+					string text3 = telnetConnection.Login(settings["ServiceUser"].Value, settings["ServicePassword"].Value, 1000);
 					// This telnet session stays open during the FTP transfer; the upload menu
 					// commands are sent on it only after the dialog returns OK.
 					telnetConnection.WriteLine("update mtccp");
@@ -245,8 +248,8 @@ namespace HyperNxGui
 						mode = FtpForm.Mode.Mode_PASV,
 						direction = FtpForm.Direction.Upload,
 						retries = 5,
-						userName = "service",
-						password = "<password>",
+						userName = settings["ServiceUser"].Value,
+						password = settings["ServicePassword"].Value,
 						server = dataLogger.ipPort.IPAddress,
 						localFilename = text2,
 						localFolder = text,

@@ -1,5 +1,6 @@
 using DraveLia;
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Windows.Forms;
@@ -18,7 +19,8 @@ namespace HyperNxGui
             InitializeComponent();
             server = url;
 
-            NetworkCredential credential = new NetworkCredential("ftpuser", "<ftp-password>");
+            KeyValueConfigurationCollection settings = ConfigurationManager.OpenExeConfiguration(GetType().Assembly.Location).AppSettings.Settings;
+            NetworkCredential credential = new NetworkCredential(settings["SequenceFtpUser"].Value, settings["SequenceFtpPassword"].Value);
 
             cache.Add(new Uri($"ftp://{url}"), "ftp", credential);
         }

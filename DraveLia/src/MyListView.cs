@@ -250,6 +250,10 @@ namespace DraveLia {
                     if (foreColor != System.Drawing.Color.Black) {
                         this.Items[row].UseItemStyleForSubItems = false;
                         this.Items[row].SubItems[column].ForeColor = foreColor;
+                    }
+                    // As Black does for the text, the list's own background keeps the sub-item's colour.
+                    if (backColor != this.BackColor) {
+                        this.Items[row].UseItemStyleForSubItems = false;
                         this.Items[row].SubItems[column].BackColor = backColor;
                     }
                     break;

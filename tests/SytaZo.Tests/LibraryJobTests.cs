@@ -42,7 +42,7 @@ namespace SytaZo.Tests
         }
 
         [Fact]
-        public void ListViewCellEditCommitsUnlessCancelled()
+        public void ListViewCellEditCommitsUnlessCancelledAndASubItemTakesItsBackground()
         {
             MyListView list = new MyListView { View = View.Details, Size = new Size(300, 200) };
             list.Columns.Add("A", 100);
@@ -64,6 +64,9 @@ namespace SytaZo.Tests
             editor.Press((char)Keys.Escape);
             Assert.Equal("new", item.SubItems[1].Text);
             Assert.Equal(new[] { "1:new:False", "1:new:True" }, ended);
+
+            list.AddSubItem(0, 1, "marked", Color.Black, Color.Yellow);
+            Assert.Equal(Color.Yellow, item.SubItems[1].BackColor);
         }
 
         [Fact]

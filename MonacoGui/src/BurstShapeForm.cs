@@ -1025,7 +1025,7 @@ namespace MonacoGui
 				int dac = (int)Math.Round((float)Math.Round(settings[i], 2) *
 						655.35f, 0);
 				sb.Append(dac.ToString(s.aqd(29122)));
-				if(i < 12)
+				if(i < Channels)
 					sb.Append('-');
 			}
 			sb.Append(s.aqd(29135));

@@ -197,16 +197,16 @@ namespace MonacoGui
 		private void rgaRotationUpDownValueChanged(object sender, System.EventArgs e)
 		{
 			if (rgaRotationUpDown.ReadOnly == false) {
-				// The thousandth button gives 0.001, the hundreadth button 0.005, and any other
-				// choice 0.05.
+				// Each step button gives the step its text names: the thousandth button 0.05, the
+				// hundreadth button 0.5, and any other choice 1 degree.
 				if (thousandthButton.Checked == true) {
-					rgaRotationUpDown.Increment = (decimal) 0.001;
+					rgaRotationUpDown.Increment = (decimal) 0.05;
 				}
 				else if (hundreadthButton.Checked == true) {
-					rgaRotationUpDown.Increment = (decimal) 0.005;
+					rgaRotationUpDown.Increment = (decimal) 0.5;
 				}
 				else {
-					rgaRotationUpDown.Increment = (decimal) 0.05;
+					rgaRotationUpDown.Increment = (decimal) 1;
 				}
 				// Focus returns to the target so the arrow keys step it right away.
 				rgaRotationUpDown.Focus();
@@ -375,7 +375,7 @@ namespace MonacoGui
             0,
             0,
             0});
-			this.rgaMinUpDown.Location = new System.Drawing.Point(68, 156);
+			this.rgaMinUpDown.Location = new System.Drawing.Point(68, 130);
 			this.rgaMinUpDown.Maximum = new System.Decimal(new int[] {
             360,
             0,
@@ -408,7 +408,7 @@ namespace MonacoGui
             0,
             0,
             0});
-			this.rgaMaxUpDown.Location = new System.Drawing.Point(68, 130);
+			this.rgaMaxUpDown.Location = new System.Drawing.Point(68, 156);
 			this.rgaMaxUpDown.Maximum = new System.Decimal(new int[] {
             360,
             0,

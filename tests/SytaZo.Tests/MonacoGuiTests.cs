@@ -272,6 +272,34 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
+		public void Grating_rotation_steps_by_the_chosen_step_and_shows_each_limit_beside_its_label()
+		{
+			using (LaserSimProcess sim = Start("GRA_MIN=10", "GRA_MAX=50", "grat_rotation=20"))
+			using (MonacoGuiForm form = Open(sim))
+			{
+				Click(form, "uiGratingRotationButton");
+				GratingRotationForm grating = Windows().OfType<GratingRotationForm>().Single();
+				GuiUpDownControl target = Get<GuiUpDownControl>(grating, "rgaRotationUpDown");
+				Assert.Equal(1m, target.Increment);
+				Get<RadioButton>(grating, "hundreadthButton").Checked = true;
+				Assert.Equal(0.5m, target.Increment);
+				Assert.Equal("Min :", Get<Label>(grating, "label5").Text);
+				Assert.InRange(Get<Control>(grating, "rgaMinUpDown").Top - Get<Label>(grating, "label5").Top, -5, 5);
+				Assert.InRange(Get<Control>(grating, "rgaMaxUpDown").Top - Get<Label>(grating, "label6").Top, -5, 5);
+			}
+		}
+
+		[Fact]
+		public void Burst_shape_channels_are_sent_with_a_separator_between_them_only()
+		{
+			object shape = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(BurstShapeForm));
+			GC.SuppressFinalize(shape);
+			string dac = (string)typeof(BurstShapeForm).GetMethod("targetDacSettingsString", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(shape, new object[] { new float[BurstShapeForm.Channels + 1] });
+			Assert.Equal(BurstShapeForm.Channels - 1, dac.Count(c => c == '-'));
+		}
+
+		[Fact]
 		public void An_empty_lookup_table_is_initialised_only_on_an_OK_reply_and_old_tables_open_the_old_form()
 		{
 			using (LaserSimProcess sim = Start("lookupTableRows=0", "lookupTableInit=FAIL", "lookupTableVersion=old", "INDICES=0"))

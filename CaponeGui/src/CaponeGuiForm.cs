@@ -1135,9 +1135,8 @@ namespace CaponeGui
 
         private void lookupTablesButton_Click(object sender, EventArgs e)
         {
-            // For configuration version 0, this only asks the firmware to stop monitoring (command
-            // "52") and then returns without opening the tables. A reply without "success" is
-            // reported to the user.
+            // For configuration version 0, the firmware is first asked to stop monitoring (command
+            // "52"). A reply without "success" is reported to the user and the tables stay closed.
             if (configurationVersionNumber == 0)
             {
                 DialogResult r = MessageBox.Show(this, "This may affect the laser.  Opening this dialog will suspend the gui's monitoring of the laser and delay updates to the data displayed.  It may be dangerous to modify these tables while the calibration software is using them.  Are you sure you want to do this?", "Capone GUI", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
@@ -1150,8 +1149,10 @@ namespace CaponeGui
                     return;
                 }
                 if (!resp.Contains("success"))
+                {
                     MessageBox.Show(this, "Unable to stop low-level monitoring in the laser firmware.  The operation has been cancelled.  Failure Code: " + resp, "Capone GUI", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
+                    return;
+                }
             }
 
             LookupTableForm lookupTableForm = (LookupTableForm)FindForm(typeof(LookupTableForm));

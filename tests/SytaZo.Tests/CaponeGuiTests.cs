@@ -139,7 +139,7 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
-		public void Lookup_tables_open_and_with_configuration_0_only_stop_the_monitoring()
+		public void Lookup_tables_open_and_with_configuration_0_open_once_the_monitoring_stopped()
 		{
 			using (LaserSimProcess sim = LaserSimProcess.Start(false, "PRODUCT=Laser", "ACCESS_LEVEL=4", "lookupTableColumns=Key 1,Power", "lookupTableRows=1", "lookupTableRow0=2,50", "52=busy"))
 			using (CaponeGuiForm form = Open(sim))
@@ -157,6 +157,10 @@ namespace SytaZo.Tests
 				Click(form, "lookupTablesButton");
 				Assert.EndsWith("Failure Code: busy", refused());
 				Assert.Equal(before, Count(typeof(LookupTableForm)));
+				SetLaser(sim, "52", "success");
+				Answer("OK");
+				Click(form, "lookupTablesButton");
+				Assert.Equal(before + 1, Count(typeof(LookupTableForm)));
 			}
 		}
 

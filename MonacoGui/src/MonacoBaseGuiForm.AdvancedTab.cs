@@ -487,9 +487,11 @@ namespace MonacoGui
 					{
 						ListViewItem newitem = new ListViewItem(item.Text);
 
+						// The first sub-item is the item's own text, which the constructor already holds.
 						foreach(ListViewItem.ListViewSubItem subitem in item.SubItems)
 						{
-							newitem.SubItems.Add(subitem.Text);
+							if(subitem != item.SubItems[0])
+								newitem.SubItems.Add(subitem.Text);
 						}
 
 						calibrationStepsListView.Items.Add(newitem);

@@ -359,9 +359,9 @@ namespace RenriRel
 
       DateTime fiveMinutesAgo = DateTime.UtcNow.AddMinutes(-5);
       bool updateLastBtInRange = false;
-      // A live reading counts only if it is valid, equals 1 and is under five minutes old.
-      // Otherwise the logged history is searched.
-      if (value.dataValid && value.data == 1 && value.timeStamp >= fiveMinutesAgo)
+      // A live reading counts only if it is valid, equals 0 (in range, as in the logged history
+      // below) and is under five minutes old. Otherwise the logged history is searched.
+      if (value.dataValid && value.data == 0 && value.timeStamp >= fiveMinutesAgo)
       {
         updateLastBtInRange = true;
         lastBtInRangeTime = value.timeStamp;

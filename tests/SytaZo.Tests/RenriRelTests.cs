@@ -105,7 +105,7 @@ namespace SytaZo.Tests
 			// A product of its own: the log thread reads every parameter logged for the product, and the one-second check
 			// waits for a pass to end.
 			using (LaserSimProcess sim = Sim("PRODUCT=Nx266_INF", E(33816) + "=1.0", E(34483) + "=1", E(34673) + "=20", E(34677) + "=15", E(34682) + "=25",
-				"intbp=30", "intbpmn=10", "intbpmx=60", "deviceEnabled=0", E(34508) + "=20", E(34516) + "=25", E(34790) + "=1"))
+				"intbp=30", "intbpmn=10", "intbpmx=60", "deviceEnabled=0", E(34508) + "=20", E(34516) + "=25", E(34790) + "=0"))
 			using (RenriRelForm form = Open(sim))
 			{
 				Assert.Equal(E(34017) + "R100", form.Text);
@@ -121,7 +121,7 @@ namespace SytaZo.Tests
 				Assert.True(WaitFor(() => !Get<bool>(form, "updateSettings") && Get<Led>(form, "baseplateTempLed").State == Led.LedState.Green));
 
 				// Not in range now: the log database (its hidden query) and the amplifier log give no time, so yellow.
-				Query(form, E(34790) + "=0");
+				Query(form, E(34790) + "=1");
 				form.dataLogger.Disconnect();
 				Assert.True(form.dataLogger.Connect(DataLogger.ConnectionModes.Direct, "127.0.0.1:" + sim.Port));
 				Assert.True(WaitFor(() => !Get<bool>(form, "updateSettings") && Get<Led>(form, "baseplateTempLed").State == Led.LedState.Yellow));

@@ -2185,7 +2185,7 @@ namespace MonacoGui
                                 {
                                     writeUpTable[rowIndex].meterType = int.Parse(cellText);
                                 }
-                                else if (columnText.ToUpper() == "REV_CODE")
+                                else if (columnText.ToUpper() == "REV")
                                 {
                                     writeUpTable[rowIndex].revCode = cellText;
                                 }

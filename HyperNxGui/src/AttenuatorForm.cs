@@ -141,7 +141,7 @@ namespace HyperNxGui
 
 		private void m_IncrementClick(object sender, System.EventArgs e)
 		{
-			attenuate(-1);
+			attenuate((int)this.nbSetAttenuation.Value);
 		}
 
 		private void AttenuatorForm_Closing(object sender, System.Windows.Forms.FormClosingEventArgs e)

@@ -113,9 +113,9 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
-		public void Attenuator_window_shows_the_fill_level_and_the_power_level_set()
+		public void Attenuator_window_shows_the_fill_level_and_sets_the_power_level_and_attenuation()
 		{
-			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=2", "PARAM_IF_FILL_LEVEL=1234", "PARAM_IF_SET_ATTENUATION=300"))
+			using (LaserSimProcess sim = LaserSimProcess.Start(false, "ACCESS_LEVEL=2", "PARAM_IF_FILL_LEVEL=1234", "PARAM_IF_SET_ATTENUATION=300", "PARAM_IF_MAX_ATTENUATION=5000"))
 			using (HyperNxGuiForm form = Open(sim))
 			{
 				Click(form, "attenuatorButton");
@@ -124,6 +124,9 @@ namespace SytaZo.Tests
 				Get<DraveLia.MyNumericUpDown>(attenuator, "nbAlcPowerLevel").Value = 50m;
 				Click(attenuator, "btnAlcPowerLevel");
 				Assert.Equal("50", Get<Label>(attenuator, "lbPowerLevel").Text);
+				Get<NumericUpDown>(attenuator, "nbSetAttenuation").Value = 700m;
+				Click(attenuator, "btnSetAttenuation");
+				Assert.Equal("700", Laser(sim, "PARAM_IF_SET_ATTENUATION"));
 			}
 		}
 

@@ -483,9 +483,11 @@ namespace BaseGui
                     LookupEntry p = new LookupEntry();
                     p.Key = reader.ReadInt32();
                     p.Frequency = reader.ReadInt32();
-                    // For version 1 files Slot is not read and keeps the field default of 0.
+                    // Version 1 files hold no Slot, so it is unknown (-1), as for text rows without one.
                     if (ver >= 2) // old style poly files don't have a zone number
                         p.Slot = reader.ReadInt16();
+                    else
+                        p.Slot = -1;
                     p.Rank = reader.ReadInt32();
                     if(ver == 1)
                     {

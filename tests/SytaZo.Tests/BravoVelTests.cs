@@ -359,7 +359,7 @@ namespace SytaZo.Tests
 		}
 
 		[Fact]
-		public void LookupTableReadsOffsetsAndDestroysAPolynomial()
+		public void LookupTableReadsOffsetsKeepsAnUnknownSlotThroughABinaryFileAndDestroysAPolynomial()
 		{
 			using (LaserSimProcess sim = Sim(S(16394) + "=1", "SupportPolynomialCount=1", "GetSupportPolynomial 1-1=3E8,7,25000,3,0x1,0x2,0x3"))
 			using (BravoVelForm form = Open(sim))
@@ -368,6 +368,11 @@ namespace SytaZo.Tests
 				LookupTableForm table = Application.OpenForms.OfType<LookupTableForm>().Single();
 				Assert.True(((CheckBox)table.Controls.Find("amb1CheckBox", true)[0]).Checked);
 				ListView list = (ListView)table.Controls.Find("listView", true)[0];
+				Assert.Equal(new[] { "7", "25", "<unknown>", "3", "1", "2", "3" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(7).Select(c => c.Text));
+				string bin = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".bin");
+				Call(table, "SaveBinFile", bin);
+				Call(table, "LoadCoefBinFile", bin);
+				System.IO.File.Delete(bin);
 				Assert.Equal(new[] { "7", "25", "<unknown>", "3", "1", "2", "3" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(7).Select(c => c.Text));
 				list.Items[0].Selected = true;
 				using (When<LookupTableEditForm>(f =>

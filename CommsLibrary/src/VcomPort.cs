@@ -256,15 +256,15 @@ namespace CommsLibrary
                         insideData += readRemaining();
                         WriteLine("iSERIAL");
                         string response = ReadLine();
-                        // A password challenge is answered by echoing back the 8 characters that
-                        // start at "seed ". If there is no usable seed, "00000000" is sent. A
+                        // A password challenge is answered by echoing back the 8 seed characters that
+                        // follow "seed ". If there is no usable seed, "00000000" is sent. A
                         // Ctrl-C is then sent to stop the streamed date output.
                         if (UseChecksums == CheckSum.None && response.Contains("Error:Invalid password"))
                         {
                             int startOfSeed = response.IndexOf("seed ");
-                            if (startOfSeed > 0 && response.Length >= startOfSeed + 8)
+                            if (startOfSeed > 0 && response.Length >= startOfSeed + 5 + 8)
                             {
-                                WriteLine(response.Substring(startOfSeed, 8));
+                                WriteLine(response.Substring(startOfSeed + 5, 8));
                             }
                             else
                             {

@@ -530,7 +530,7 @@ namespace CommsLibrary
             sb.Append('=');
             // Binary modes send non-integer values, or any value whose format is not "0", as "x"
             // followed by the float's raw bytes in hex, low byte first. Leading zero bytes are
-            // omitted, and each byte is written without padding. For example 1.5f (bytes 00 00 C0
+            // omitted, and each byte is written as two digits. For example 1.5f (bytes 00 00 C0
             // 3F) is sent as "xC03F".
             if ((nUseChecksums >= CheckSum.Binary) && ((format != "0") || (Math.Round(param, 0) != param)))
             {
@@ -538,17 +538,17 @@ namespace CommsLibrary
                 sb.Append('x');
                 if (bytes[0] != 0)
                 {
-                    sb.Append(bytes[0].ToString("X"));
+                    sb.Append(bytes[0].ToString("X2"));
                 }
                 if (bytes[1] != 0 || bytes[0] != 0)
                 {
-                    sb.Append(bytes[1].ToString("X"));
+                    sb.Append(bytes[1].ToString("X2"));
                 }
                 if (bytes[2] != 0 || bytes[1] != 0 || bytes[0] != 0)
                 {
-                    sb.Append(bytes[2].ToString("X"));
+                    sb.Append(bytes[2].ToString("X2"));
                 }
-                sb.Append(bytes[3].ToString("X"));
+                sb.Append(bytes[3].ToString("X2"));
             }
             else
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
@@ -911,7 +912,7 @@ namespace DraveLia
 			bmp.Save(stream, format);
 		}
 
-		public string ToString(System.Globalization.DateTimeFormatInfo dateTimeFormatInfo)
+		public string ToString(System.Globalization.DateTimeFormatInfo dateTimeFormatInfo, int firstPoint = 0)
 		{
 			System.Text.StringBuilder s = new System.Text.StringBuilder(title + "\r\n");
 
@@ -927,7 +928,7 @@ namespace DraveLia
 				}
 
 				s.Append("\r\n");
-				for (int j = 0; j < maxCount; ++j)
+				for (int j = firstPoint; j < maxCount; ++j)
 				{
 					for (index = 0; index < count; ++index)
 					{
@@ -970,9 +971,9 @@ namespace DraveLia
 			return ts + "\t" + tt + "\t" + tv + "\t";
 		}
 
-		public void CopyDataToClipboard(System.Globalization.DateTimeFormatInfo dateTimeFormatInfo)
+		public void CopyDataToClipboard(System.Globalization.DateTimeFormatInfo dateTimeFormatInfo, int firstPoint = 0)
 		{
-			string s = ToString(dateTimeFormatInfo);
+			string s = ToString(dateTimeFormatInfo, firstPoint);
 			try
 			{
 				Clipboard.Clear();
@@ -1101,11 +1102,15 @@ namespace DraveLia
 					}
 				}
 			}
-			// Caps the export at 65,000 rows to stay within an older worksheet row limit.
+			// Caps the export at the last 65,000 rows to stay within an older worksheet row limit.
+			int firstPoint = 0;
 			if (count > 65000)
 			{
 				if (MessageBox.Show("The information for this system cannot be saved in one worksheet - continue and save last 65,000 points?", "Data tabulation export", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+				{
+					firstPoint = count - 65000;
 					count = 65000;
+				}
 				else return;
 			}
 			if (count == 0)
@@ -1115,7 +1120,7 @@ namespace DraveLia
 			}
 			// The data reaches Excel by pasting the same tab-separated text used by the clipboard
 			// copy, with one column group per series.
-			CopyDataToClipboard(System.Threading.Thread.CurrentThread.CurrentCulture.DateTimeFormat);
+			CopyDataToClipboard(System.Threading.Thread.CurrentThread.CurrentCulture.DateTimeFormat, firstPoint);
 			
 			worksheet.Paste(worksheet.Cells[1, 1], false);
 			Clipboard.Clear();
@@ -1139,9 +1144,9 @@ namespace DraveLia
 					else coll1 = coll.NewSeries();
 					// Each series occupies three pasted columns (date, time, value), so the values of
 					// series j are in column 3 + 3j; its x values give date and time together.
-					coll1.XValues = seriesList[j].data.ConvertAll(d => d.x.ToOADate()).ToArray();
+					coll1.XValues = seriesList[j].data.ConvertAll(d => d.x.ToOADate()).Skip(firstPoint).ToArray();
 					coll1.Values = (Microsoft.Office.Interop.Excel.Range)worksheet.get_Range(worksheet.Cells[tabSkip, 3 + (3 * j)],
-						worksheet.Cells[tabSkip + seriesList[j].data.Count - 1, 3 + (3 * j)]);
+						worksheet.Cells[tabSkip + seriesList[j].data.Count - firstPoint - 1, 3 + (3 * j)]);
 					coll1.Name =  seriesList[j].description;
 					coll1.MarkerStyle = XlMarkerStyle.xlMarkerStyleNone;
 					if (seriesList[j].axis == Axis.Primary)

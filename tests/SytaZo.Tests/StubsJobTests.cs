@@ -76,5 +76,39 @@ namespace SytaZo.Tests
             File.Delete(file);
             excel.Quit();
         }
+
+        [Fact]
+        public void TimeGraphExportOfMoreThan65000PointsKeepsTheLast65000OnceConfirmed()
+        {
+            var graph = new TimeGraphControl { title = "Power log", xLabel = "time" };
+            var t0 = new DateTime(2024, 3, 5, 10, 0, 0);
+            graph.AddPoints(Enumerable.Range(0, 65001).Select(i => t0.AddSeconds(i)).ToArray(), Enumerable.Range(0, 65001).Select(i => (float)i).ToArray(),
+                TimeGraphControl.LineStyle.Lines, Color.Red, "power");
+            var excel = new Excel.Application();
+            var workbook = excel.Workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet);
+            var sheet = (Excel.Worksheet)workbook.Worksheets[1];
+            sheet.Name = "Export " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (var dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+                    GuiHelpers.Find(dialog, "OK")?.PerformClick();
+            };
+            answer.Start();
+
+            graph.ExportDataToExcel(workbook, sheet);
+            answer.Stop();
+            excel.Visible = true;
+
+            string file = Directory.GetFiles(Path.GetTempPath(), sheet.Name + " *.xlsx").Single();
+            using (var xlsx = new XLWorkbook(file))
+            {
+                var cells = xlsx.Worksheet(1);
+                Assert.Equal(new[] { 1.0, 65000.0 }, new[] { 3, 65002 }.Select(r => cells.Cell(r, 3).GetDouble()));
+                Assert.True(cells.Cell(65003, 3).IsEmpty());
+            }
+            File.Delete(file);
+            excel.Quit();
+        }
     }
 }
